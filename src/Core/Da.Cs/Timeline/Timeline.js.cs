@@ -1,0 +1,555 @@
+namespace Da
+{
+    using Microsoft.FSharp.Core;
+    using Microsoft.FSharp.Collections;
+    using System;
+
+    public static partial class TimelineModule
+    {
+        internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getWeeklyPartitionDescription(SimulationEventPartition @event, DateTime startDt, DateTime finishDt, Unit unitVar)
+        {
+            Da.Shared.TextFragment[] description;
+            if(@event.startInstant == @event.finishInstant)
+            {
+                description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Instant);
+            }
+            else
+            {
+                bool startDtIsDayAligned = startDt.Date.Equals(startDt);
+                bool startDtIsWeekAligned = startDtIsDayAligned && (startDt.DayOfWeek == DayOfWeek.Sunday);
+                bool finishDtIsDayAligned = finishDt.Date.Equals(finishDt);
+                bool finishDtIsWeekAligned = finishDtIsDayAligned && (finishDt.DayOfWeek == DayOfWeek.Sunday);
+                var arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+                if(startDtIsWeekAligned && finishDtIsWeekAligned)
+                {
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                    };
+                    arr.AddMany(description);
+                    arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Default));
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), arr.Close()), Da.Shared.TimelineEventDurationType.Week);
+                }
+                else if(startDtIsWeekAligned)
+                {
+                    return Da.TimelineModule.getWeekAlignedStartDescription(@event, startDt, finishDt, finishDtIsDayAligned, null);
+                }
+                else
+                {
+                    return Da.TimelineModule.getWeekUnalignedStartDescription(@event, startDt, finishDt, startDtIsDayAligned, finishDtIsDayAligned, finishDtIsWeekAligned, null);
+                }
+            }
+        }
+
+        internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getWeekAlignedStartDescription(SimulationEventPartition @event, DateTime startDt, DateTime finishDt, bool finishDtIsDayAligned, Unit unitVar)
+        {
+            Da.Shared.TextFragment[] description;
+            if(finishDtIsDayAligned)
+            {
+                if(@event.finishInstant - @event.startInstant == 1440)
+                {
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                        new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Default)
+                    };
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Day);
+                }
+                else
+                {
+                    var finishDtExclusivePrintable = finishDt.AddDays(-1);
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                        new Da.Shared.TextFragment("\u2006through\u2006 ", Da.Shared.TextFragmentEmphasis.Default),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                    };
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                }
+            }
+            else if(finishDt.Date.Equals(startDt.Date))
+            {
+                description = new Da.Shared.TextFragment[]
+                {
+                    new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                    new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                    new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Default)
+                };
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+            }
+            else
+            {
+                var arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+                arr.Add(new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis));
+                arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold));
+                arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Default));
+                description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+            }
+        }
+
+        internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getWeekUnalignedStartDescription(SimulationEventPartition @event, DateTime startDt, DateTime finishDt, bool startDtIsDayAligned, bool finishDtIsDayAligned, bool finishDtIsWeekAligned, Unit unitVar)
+        {
+            Da.Shared.TextFragment[] description;
+            Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment> arr = default, localArr = default;
+            if(finishDtIsWeekAligned)
+            {
+                if(startDt.Date.Equals(startDt))
+                {
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                    };
+                    arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+                    arr.AddMany(description);
+                    arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Default));
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), arr.Close()), Da.Shared.TimelineEventDurationType.Interval);
+                }
+                else
+                {
+                    description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
+                    localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+                    localArr.AddMany(description);
+                    localArr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Default));
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), localArr.Close()), Da.Shared.TimelineEventDurationType.Interval);
+                }
+            }
+            else if(startDtIsDayAligned && finishDtIsDayAligned)
+            {
+                if(@event.finishInstant - @event.startInstant == 1440)
+                {
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                        new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Default)
+                    };
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Day);
+                }
+                else
+                {
+                    var finishDtExclusivePrintable = finishDt.AddDays(-1);
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                        new Da.Shared.TextFragment("through ", Da.Shared.TextFragmentEmphasis.Default),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                    };
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                }
+            }
+            else
+            {
+                return Da.TimelineModule.getDayAlignmentDescription(startDt, finishDt, startDtIsDayAligned, finishDtIsDayAligned, null);
+            }
+        }
+
+        internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getDayAlignmentDescription(DateTime startDt, DateTime finishDt, bool startDtIsDayAligned, bool finishDtIsDayAligned, Unit unitVar)
+        {
+            Da.Shared.TextFragment[] description;
+            Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment> arr = default, localArr = default;
+            if(startDtIsDayAligned)
+            {
+                if(finishDt.Date.Equals(startDt.Date))
+                {
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                        new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Default)
+                    };
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+                }
+                else
+                {
+                    arr.Add(new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis));
+                    arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold));
+                    arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Default));
+                    description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                }
+            }
+            else if(finishDtIsDayAligned)
+            {
+                if(finishDt.Date.Equals(startDt.Date))
+                {
+                    localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
+                    localArr.Add(new Da.Shared.TextFragment(" through end of day", Da.Shared.TextFragmentEmphasis.Default));
+                    description = localArr.Close();
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+                }
+                else
+                {
+                    var finishDtExclusivePrintable = finishDt.AddDays(-1);
+                    localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+                    localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
+                    localArr.Add(new Da.Shared.TextFragment(" through ", Da.Shared.TextFragmentEmphasis.Default));
+                    localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis));
+                    localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold));
+                    description = localArr.Close();
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                }
+            }
+            else if(finishDt.Date.Equals(startDt.Date))
+            {
+                description = new Da.Shared.TextFragment[]
+                {
+                    new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                    new Da.Shared.TextFragment(startDt.ToString("M/d, "), Da.Shared.TextFragmentEmphasis.Bold),
+                    new Da.Shared.TextFragment($"{Da.Shared.Helpers.getNiceTimeString(startDt)} - {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Default)
+                };
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+            }
+            else
+            {
+                localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+                localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
+                localArr.Add(new Da.Shared.TextFragment(" until ", Da.Shared.TextFragmentEmphasis.Default));
+                description = localArr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+            }
+        }
+
+        internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getProgressEventDescription<T>(Da.Types.UnifiedSchedule<T> unifiedSchedule, Da.Shared.TimelinePartitionScheme scheme, SimulationEventPartition @event)
+        {
+            var arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
+            var schedStartDt = unifiedSchedule.scheduleStartDt;
+            var startDt = schedStartDt.AddMinutes(@event.startInstant);
+            var finishDt = schedStartDt.AddMinutes(@event.finishInstant);
+            Da.Shared.TextFragment[] description;
+            if(object.ReferenceEquals(scheme, Da.Shared.TimelinePartitionScheme.DailyUninterrupted))
+            {
+                if(@event.startInstant == @event.finishInstant)
+                {
+                    description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Instant);
+                }
+                else
+                {
+                    return Da.TimelineModule.getDailyPartitionDescription(startDt, finishDt, null);
+                }
+            }
+            else if(object.ReferenceEquals(scheme, Da.Shared.TimelinePartitionScheme.Weekly))
+            {
+                return Da.TimelineModule.getWeeklyPartitionDescription(@event, startDt, finishDt, null);
+            }
+            else if(@event.startInstant == @event.finishInstant)
+            {
+                description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Instant);
+            }
+            else
+            {
+                bool startDtIsDayAligned = startDt.Date.Equals(startDt);
+                bool finishDtIsDayAligned = finishDt.Date.Equals(finishDt);
+                if(startDtIsDayAligned && finishDtIsDayAligned)
+                {
+                    var finishDtExclusivePrintable = finishDt.AddDays(-1);
+                    description = new Da.Shared.TextFragment[]
+                    {
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
+                        new Da.Shared.TextFragment("\u2006through\u2006 ", Da.Shared.TextFragmentEmphasis.Default),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                    };
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Cohort);
+                }
+                else
+                {
+                    arr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
+                    arr.Add(new Da.Shared.TextFragment(" - ", Da.Shared.TextFragmentEmphasis.Default));
+                    description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Cohort);
+                }
+            }
+        }
+
+        internal static TimelineNodeDescription getEngineEventDescription(Simulation.SimulationEventDetail simEvtDetail)
+        {
+            if(simEvtDetail is Simulation.SimulationEventDetail.ForwardPassModeChangedTo modeChange)
+            {
+                if(object.ReferenceEquals(modeChange.item, Prophecy.ForwardPassMode.P6))
+                {
+                    return Da.TimelineModule.changeToP6ModeDesc;
+                }
+                else
+                {
+                    return Da.TimelineModule.changeToSdaModeDesc;
+                }
+            }
+
+            throw new System.Exception("impossible");
+        }
+
+        internal static TimelineNodeDescription getRevisionGroupDescription<T>(T numRevisions, SyntheticEventKind kind)
+        {
+            TimelineNodeDescription root;
+            if(kind.IsStructuresChanged)
+            {
+                root = Da.TimelineModule.structuresChangedDesc;
+            }
+            else if(kind.IsStructuresInverted)
+            {
+                root = Da.TimelineModule.structuresInvertedDesc;
+            }
+            else if(kind.IsCalendarsEdited)
+            {
+                root = Da.TimelineModule.calendarsEditedDesc;
+            }
+            else if(kind.IsCalendarsReassigned)
+            {
+                root = Da.TimelineModule.calendarsReassignedDesc;
+            }
+            else if(kind.IsActivityTypesChanged)
+            {
+                root = Da.TimelineModule.activityTypesChangedDesc;
+            }
+            else if(kind.IsConstraintsChanged)
+            {
+                root = Da.TimelineModule.constraintsChangedDesc;
+            }
+            else if(kind.IsSuspendResumesChanged)
+            {
+                root = Da.TimelineModule.suspendResumesChangedDesc;
+            }
+            else if(kind.IsActualStartsImproperlyChanged)
+            {
+                root = Da.TimelineModule.actualStartsImproperlyChangedDesc;
+            }
+            else if(kind.IsActualFinishesImproperlyChanged)
+            {
+                root = Da.TimelineModule.actualFinishesImproperlyChangedDesc;
+            }
+            else if(kind.IsRemainingDurationsRevised)
+            {
+                root = Da.TimelineModule.remainingDurationsRevisedDesc;
+            }
+            else if(kind.IsActivityWbsNodesChanged)
+            {
+                root = Da.TimelineModule.activityWbsNodesChangedDesc;
+            }
+            else if(kind.IsActivityNamesChanged)
+            {
+                root = Da.TimelineModule.activityNamesChangedDesc;
+            }
+            else if(kind.IsLagsChanged)
+            {
+                root = Da.TimelineModule.lagsChangedDesc;
+            }
+            else if(kind.IsWbsNodesAddedOrRemoved)
+            {
+                root = Da.TimelineModule.wbsNodesAddedOrRemovedDesc;
+            }
+            else
+            {
+                root = Da.TimelineModule.wbsNodeNamesChangedDesc;
+            }
+            var descriptionForRelLabel = root;
+            var curDesc = descriptionForRelLabel.shortDescription;
+            var description = UtilFs.Collections.Array.add(new Da.Shared.TextFragment($" ({numRevisions})", Da.Shared.TextFragmentEmphasis.Default), curDesc);
+            return new TimelineNodeDescription(description, descriptionForRelLabel.altDescription, descriptionForRelLabel.fullDescription);
+        }
+
+        internal static int getLastEventIdx(TimelineNode node)
+        {
+            while(true)
+            {
+                switch(node.nodeType)
+                {
+                    case TimelineNodeType.TimelinePeriod _:
+                        node = node.children[node.children.Count - 1];
+                        continue;
+
+                    case TimelineNodeType.TimelineInstant timelineInstant:
+                        return timelineInstant.item.eventIdx;
+
+                    case TimelineNodeType.ProgressInterval progressInterval:
+                        return progressInterval.item.lastEventIdx;
+
+                    case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
+                        return revisedEvent.item.eventIdx;
+
+                    case TimelineNodeType.EngineEvent engineEvent:
+                        return engineEvent.item.eventIdx;
+                }
+
+                var parentOption = node.parent;
+                if(parentOption.IsNone)
+                {
+                    throw new System.Exception("impossible");
+                }
+                node = parentOption.Item;
+            }
+        }
+
+        public static TimelineNode getRoot(TimelineNode node)
+        {
+            while(true)
+            {
+                var parentOption = node.parent;
+                if(parentOption.IsNone)
+                {
+                    return node;
+                }
+                node = parentOption.Item;
+            }
+        }
+
+        public static int getPeriodId(TimelineNode node)
+        {
+            if(getRoot(node).nodeType is TimelineNodeType.TimelinePeriod period)
+            {
+                return period.item.periodId;
+            }
+
+            throw new System.Exception("impossible");
+        }
+
+        public static int getPeriodNumber(TimelineNode node)
+        {
+            if(getRoot(node).nodeType is TimelineNodeType.TimelinePeriod period)
+            {
+                return period.item.periodNumber;
+            }
+
+            throw new System.Exception("impossible");
+        }
+
+        public static FSharpValueOption<int> tryGetBatchId(TimelineNode node)
+        {
+            while(true)
+            {
+                switch(node.nodeType)
+                {
+                    case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
+                        return FSharpValueOption<int>.NewValueSome(revisedEvent.item.batchId);
+
+                    case TimelineNodeType.TimelinePeriod _:
+                    case TimelineNodeType.TimelineInstant _:
+                    case TimelineNodeType.ProgressInterval _:
+                    case TimelineNodeType.EngineEvent _:
+                        return FSharpValueOption<int>.ValueNone;
+                }
+
+                var parentOption = node.parent;
+                if(parentOption.IsNone)
+                {
+                    throw new System.Exception("impossible");
+                }
+                node = parentOption.Item;
+            }
+        }
+
+        public static TargetFinishStats getTargetFinishStats(TimelineNode node)
+        {
+            while(true)
+            {
+                switch(node.nodeType)
+                {
+                    case TimelineNodeType.TimelinePeriod period:
+                        return period.item.targetFinishStats;
+
+                    case TimelineNodeType.TimelineInstant timelineInstant:
+                        return timelineInstant.item.targetFinishStats;
+
+                    case TimelineNodeType.ProgressInterval progressInterval:
+                        return progressInterval.item.targetFinishStats;
+
+                    case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
+                        return revisedEvent.item.targetFinishStats;
+
+                    case TimelineNodeType.EngineEvent engineEvent:
+                        return engineEvent.item.targetFinishStats;
+                }
+
+                var parentOption = node.parent;
+                if(parentOption.IsNone)
+                {
+                    throw new System.Exception("impossible");
+                }
+                node = parentOption.Item;
+            }
+        }
+
+        public static bool containsInstantInclusive(int instant, TimelineNode node)
+        {
+            while(true)
+            {
+                SimulationEventPartition partition;
+                switch(node.nodeType)
+                {
+                    case TimelineNodeType.TimelinePeriod period:
+                        partition = period.item.partition;
+                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+
+                    case TimelineNodeType.TimelineInstant timelineInstant:
+                        return timelineInstant.item.instant == instant;
+
+                    case TimelineNodeType.ProgressInterval progressInterval:
+                        partition = progressInterval.item.partition;
+                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+
+                    case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
+                        partition = revisedEvent.item.partition;
+                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+
+                    case TimelineNodeType.EngineEvent engineEvent:
+                        partition = engineEvent.item.partition;
+                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+                }
+
+                var parentOption = node.parent;
+                if(parentOption.IsNone)
+                {
+                    throw new System.Exception("impossible");
+                }
+                node = parentOption.Item;
+            }
+        }
+
+        public static bool containsInstantExclusive(int instant, TimelineNode node)
+        {
+            while(true)
+            {
+                SimulationEventPartition partition;
+                switch(node.nodeType)
+                {
+                    case TimelineNodeType.TimelinePeriod period:
+                        partition = period.item.partition;
+                        return partition.startInstant < instant && instant < partition.finishInstant;
+
+                    case TimelineNodeType.TimelineInstant _:
+                        return false;
+
+                    case TimelineNodeType.ProgressInterval progressInterval:
+                        partition = progressInterval.item.partition;
+                        return partition.startInstant < instant && instant < partition.finishInstant;
+
+                    case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
+                        partition = revisedEvent.item.partition;
+                        return partition.startInstant < instant && instant < partition.finishInstant;
+
+                    case TimelineNodeType.EngineEvent engineEvent:
+                        partition = engineEvent.item.partition;
+                        return partition.startInstant < instant && instant < partition.finishInstant;
+                }
+
+                var parentOption = node.parent;
+                if(parentOption.IsNone)
+                {
+                    throw new System.Exception("impossible");
+                }
+                node = parentOption.Item;
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Da.Shared;
+using Microsoft.FSharp.Core;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System;
+
+namespace Da.Startup
+{
+  static class Annotations
+  {
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly double[] columnWidths = new double[] { 234, 88, 188, 46, 287 };
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color defaultColor = global::Da.Helpers.Colors.gray;
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color green = new Color((byte)0, (byte)255, (byte)54);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color lime = new Color((byte)201, (byte)255, (byte)0);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color violet = new Color((byte)224, (byte)0, (byte)255);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color pink = new Color((byte)255, (byte)0, (byte)170);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color periwinkle = new Color((byte)123, (byte)131, (byte)255);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color skyBlue = new Color((byte)123, (byte)195, (byte)255);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color paleYellow = new Color((byte)255, (byte)238, (byte)161);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color paleOrange = new Color((byte)255, (byte)209, (byte)161);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly Color brown = new Color((byte)124, (byte)58, (byte)58);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly ActivityViewModel emptyActivityViewModel = new ActivityViewModel(FSharpValueOption<int>.ValueNone, "", "", global::Da.Helpers.Colors.gray, "", "", "", "", System.DateTime.MinValue, System.DateTime.MinValue, false, false, 0, 0, default(OverlayNodeGlowStyle), default(OverlayEdgeStyle), false);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly global::Da.Shared.VertexHoverData emptyVertexHoverData = new global::Da.Shared.VertexHoverData(global::Da.Shared.VertexViewModel.NewActivityViewModel(global::Da.Annotations.VertexHoverData.emptyActivityViewModel), new List<VertexEdgeIdPair>(), new List<VertexEdgeIdPair>());
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly global::Da.Shared.ITimelineNodeDetails emptyNodeDetails = new global::Da.Annotations.TimelineNodeDetailsModule.abx();
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly global::Da.Annotations.TimelineNodeDetails emptyTimelineNodeDetails = new global::Da.Annotations.TimelineNodeDetails(global::System.Array.Empty<global::Da.Shared.TextFragment>(), TimelineNodeType.Activity, new global::Da.Annotations.TimelineNodeDetailsModule.aby(), new global::Da.Annotations.TimelineNodeDetailsModule.abz(), global::Da.Shared.GeometryCalloutDataModule.empty, global::Da.Shared.PushPullSummaryModule.empty);
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly HashSet<int> idSet = new HashSet<int>();
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static int counter = 0;
+  }
+}

@@ -1,0 +1,6 @@
+namespace Da.Shared;
+
+public sealed record MoveCurrentInstantParameter(
+    bool restrictedToCurrentInterval,
+    bool goBackward,
+    bool usePrimaryUnit);

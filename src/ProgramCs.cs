@@ -1,0 +1,355 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading;
+using Controls;
+using Da.Shared;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using UtilFs;
+using UtilFs.Collections;
+using PartitionedDataset = DelayCalculation.PartitionedDataset;
+using Timeline = Types.Timeline;
+using TimelineNode = Types.TimelineNode;
+using TimelineNodePtr = Types.TimelineNodePtr;
+using TimelineNodeType = Types.TimelineNodeType;
+using UnifiedCalendarVersion = Types.UnifiedCalendarVersion;
+using UnifiedSchedule = Types.UnifiedSchedule;
+
+namespace Da;
+
+public static partial class Program {
+	internal static Program.CancellationSession beginSession(Program.CancellationSessionManager @this, Unit unitVar0) {
+		if (((object)@this.cts) != null) {
+			throw new InvalidOperationException("a session is still in progress");
+		}
+		@this.cts = new CancellationTokenSource();
+		FSharpFunc<Unit, Unit> endSession = new Program.SessionEnd(@this);
+		return new Program.CancellationSession(@this.cts.Token, endSession);
+	}
+
+	internal static void endSession(Program.CancellationSessionManager @this, Unit unitVar0) {
+		if (((object)@this.cts) == null) {
+			throw new InvalidOperationException("cannot end a nonexistent session");
+		}
+		@this.cts.Dispose();
+		@this.cts = null;
+	}
+
+	internal static void cancelSession(Program.CancellationSessionManager @this, Unit unitVar0) {
+		if (((object)@this.cts) != null) {
+			@this.cts.Cancel();
+		}
+	}
+
+	internal static bool modelEquals(Program.Model @this, Program.Model that, IEqualityComparer comp, Unit unitVar) {
+		if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.projectsList, that.projectsList)) {
+			if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.datasetsList, that.datasetsList)) {
+				Da.Shared.Screen a = @this.screen;
+				Da.Shared.Screen b = that.screen;
+				if (a.Equals(b, comp)) {
+					if (@this.isLoading == that.isLoading) {
+						FSharpValueOption<DatasetManagement.OpenProjectModel> c = @this.openProject;
+						FSharpValueOption<DatasetManagement.OpenProjectModel> d = that.openProject;
+						if (c.Equals(d, comp)) {
+							if (@this.isCalculating == that.isCalculating) {
+								if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.cancellation, that.cancellation)) {
+									return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.calculationProgress, that.calculationProgress);
+								}
+								return false;
+							}
+							return false;
+						}
+						return false;
+					}
+					return false;
+				}
+				return false;
+			}
+			return false;
+		}
+		return false;
+	}
+
+	internal static void assignVertexColors(NetworkRenderInputs rendering, TypedIndexArray<Trees.TreeNode> treeNodesLookup, Annotations.GlobalActivityViews activityViews, FSharpFunc<int, Da.Shared.Color> colorSetIdLookup) {
+		rendering.ClearRegisteredColors();
+		Da.Shared.VertexData[] vertices = rendering.VertexData;
+		for (int index = 0; index < vertices.Length; index++) {
+			Da.Shared.VertexData vertex = vertices[index];
+			Trees.TreeNode node = treeNodesLookup.rawArrayUnsafe[index];
+			int colorSetId;
+			switch (node.nodeType) {
+				case Trees.NodeType.Activity activity: {
+					Da.Shared.Color color = colorSetIdLookup.Invoke(activity.item);
+					activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(activity.item)).Color = color;
+					colorSetId = rendering.RegisterColor(color);
+					break;
+				}
+				case Trees.NodeType.SimpleChain chain: {
+					Trees.ChainLink[] links = chain.item;
+					foreach (Trees.ChainLink link in links) {
+						activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(link.activity)).Color = colorSetIdLookup.Invoke(link.activity);
+					}
+					Da.Shared.Color first = colorSetIdLookup.Invoke(links[0].activity);
+					Da.Shared.Color last = colorSetIdLookup.Invoke(links[links.Length - 1].activity);
+					if (!first.Equals(last, LanguagePrimitives.GenericEqualityComparer)) {
+						colorSetId = rendering.RegisterColorSet(first, last);
+					} else {
+						FSharpOption<Da.Shared.Color> middle = SeqModule.TryFind(new Program.DiffersFromColor(first), SeqModule.Map(new Program.ChainLinkColor(colorSetIdLookup), SeqModule.Skip<Trees.ChainLink>(1, links)));
+						if (middle != null) {
+							colorSetId = rendering.RegisterColorSet(first, middle.Value, last);
+						} else {
+							colorSetId = rendering.RegisterColor(first);
+						}
+					}
+					break;
+				}
+				default: {
+					colorSetId = rendering.RegisterColor(Helpers.Colors.gray);
+					break;
+				}
+			}
+			vertex.colorSetId = colorSetId;
+		}
+	}
+
+	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1, 1, })]
+	public static void updateVertexColors<TData>(Types.UnifiedSchedule<TData> unifiedSchedule, Annotations.NetworkViewState networkState, Annotations.ScheduleElementViews views, ScheduleStructure.VisualStructure visualStructure, DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs) {
+		DateTime dataDate = unifiedSchedule.dataDate;
+		NetworkRenderInputs rendering = visualStructure.renderInputs;
+		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodes;
+		Annotations.GlobalActivityViews activityViews = views.activities;
+		var colorMode = networkState.colorMode;
+		if (colorMode.IsWbs) {
+			TypedIndexArray<int> activityWbsNodes = inputsOutputs.inputs.activityWbsNodes;
+			TypedIndexArray<WbsTrees.WbsNodeView> wbsNodes = views.wbsNodes;
+			assignVertexColors(rendering, treeNodes, activityViews, new Program.WbsVertexColor(activityWbsNodes, wbsNodes));
+		} else if (colorMode.IsCalendar) {
+			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
+			TypedIndexArray<UnifiedCalendarVersion> calendarVersions = inputsOutputs.inputs.calendarVersions;
+			TypedIndexArray<Types.CalendarView> calendars = views.calendars;
+			assignVertexColors(rendering, treeNodes, activityViews, new Program.CalendarVertexColor(activities, calendarVersions, calendars));
+		} else if (colorMode.IsConstraint) {
+			TypedIndexArray<Primavera.ActivityConstraint> constraints = inputsOutputs.inputs.activityConstraints;
+			assignVertexColors(rendering, treeNodes, activityViews, new Program.ConstraintVertexColor(constraints));
+		} else if (colorMode.IsRemainingStart) {
+			Annotations.TimeColorer timeColorer = views.timeColorer;
+			TypedIndexArray<FSharpOption<int>> remainingStarts = inputsOutputs.outputs.forwardPass.actRemStarts;
+			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
+			assignVertexColors(rendering, treeNodes, activityViews, new Program.RemainingStartVertexColor(dataDate, timeColorer, remainingStarts, activities));
+		} else if (colorMode.IsRemainingFinish) {
+			Annotations.TimeColorer timeColorer = views.timeColorer;
+			TypedIndexArray<FSharpOption<int>> remainingFinishes = inputsOutputs.outputs.forwardPass.actRemFinishes;
+			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
+			assignVertexColors(rendering, treeNodes, activityViews, new Program.RemainingFinishVertexColor(dataDate, timeColorer, remainingFinishes, activities));
+		} else {
+			assignVertexColors(rendering, treeNodes, activityViews, Program.DefaultVertexColor.instance);
+		}
+	}
+
+	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1, })]
+	public static void updateVertexLabels<TData>(Types.UnifiedSchedule<TData> unifiedSchedule, Annotations.NetworkViewState networkState, ScheduleStructure.VisualStructure visualStructure, DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs) {
+		NetworkRenderInputs rendering = visualStructure.renderInputs;
+		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodes;
+		Da.Shared.VertexData[] vertices = rendering.VertexData;
+		LabelsMode labelsMode = networkState.labelsMode;
+		TypedIndexArray<string> activityIds = unifiedSchedule.activities.ids;
+		TypedIndexArray<string> names = unifiedSchedule.activities.names;
+		TypedIndexArray<int> activityNames = inputsOutputs.inputs.activityNames;
+		Dictionary<(int, int), string> chainLabels = networkState.chainLabels;
+		Dictionary<(int, int, int), string> detailedChainLabels = networkState.detailedChainLabels;
+		for (int index = 0; index < vertices.Length; index++) {
+			Da.Shared.VertexData vertex = vertices[index];
+			Trees.TreeNode node = treeNodes.rawArrayUnsafe[index];
+			Trees.NodeType nodeType = node.nodeType;
+			string label;
+			switch (nodeType) {
+				case Trees.NodeType.Activity activity: {
+					label = labelsMode.IsIds ? activityIds.rawArrayUnsafe[activity.item] : "";
+					break;
+				}
+				case Trees.NodeType.SimpleChain chain: {
+					Trees.ChainLink[] links = chain.item;
+					int first = links[0].activity;
+					int last = links[links.Length - 1].activity;
+					if (labelsMode.IsIds) {
+						if (!chainLabels.TryGetValue((first, last), out label)) {
+							string middle = links.Length == 2 ? " and " : $" ... {links.Length - 2} ... ";
+							label = $"{activityIds.rawArrayUnsafe[first]}{middle}{activityIds.rawArrayUnsafe[last]}";
+							chainLabels[(first, last)] = label;
+						}
+					} else if (labelsMode.IsIdsAndNames) {
+						int firstName = activityNames.rawArrayUnsafe[first];
+						int lastName = activityNames.rawArrayUnsafe[last];
+						if (!detailedChainLabels.TryGetValue((firstName, links.Length, lastName), out label)) {
+							string middle = links.Length == 2 ? " and " : $" ... {links.Length - 2} ... ";
+							label = $"{activityIds.rawArrayUnsafe[first]}: {names.rawArrayUnsafe[firstName]}{middle}{activityIds.rawArrayUnsafe[last]}: {names.rawArrayUnsafe[lastName]}";
+							detailedChainLabels[(firstName, links.Length, lastName)] = label;
+						}
+					} else {
+						label = "";
+					}
+					break;
+				}
+				default: {
+					if (nodeType.IsFinish) {
+						label = labelsMode.IsIds ? "FIN" : labelsMode.IsIdsAndNames ? "FIN: [Project Finish]" : "";
+					} else {
+						label = labelsMode.IsIds ? "STA" : labelsMode.IsIdsAndNames ? "STA: [Project Start]" : "";
+					}
+					break;
+				}
+			}
+			vertex.label = label;
+		}
+	}
+
+	[CompilationArgumentCounts(new int[] { 1, 1, })]
+	internal static TimelineNode pickProgressNodeAtInstant(Timeline timeline, int instant) {
+		TimelineNode[] a = TimelineModule.getProgressIntervalNodesIntersectingInstant(instant, timeline);
+		if (a.Length == 3) {
+			return a[1];
+		}
+		if (a.Length == 2) {
+			if (TimelineModule.getLength(a[0]) == 0) {
+				return a[0];
+			} else {
+				return a[1];
+			}
+		} else {
+			return a[0];
+		}
+	}
+
+	internal static FSharpValueOption<TimelineNodePtr> findRevisedEventNode(PartitionedDataset nextPartitionedDataset, int periodId, int dataDate, int batchId) {
+		FSharpValueOption<TimelineNode> byBatch = TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.timeline);
+		TimelineNode node;
+		if (byBatch.IsSome) {
+			node = byBatch.Item;
+			return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, dataDate));
+		}
+		FSharpValueOption<TimelineNode> atInstant = TimelineModule.getFirstScheduleRevisedEventNodeAtInstant(dataDate, nextPartitionedDataset.timeline);
+		if (atInstant.IsSome) {
+			node = atInstant.Item;
+			return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, dataDate));
+		}
+		node = pickProgressNodeAtInstant(nextPartitionedDataset.timeline, dataDate);
+		return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextPartitionedDataset.timeline, node.id, dataDate));
+	}
+
+	internal static FSharpValueOption<TimelineNodePtr> findRevisionNode(PartitionedDataset nextPartitionedDataset, int periodId, int dataDate, int batchId, SyntheticEventKind revisionKind) {
+		FSharpValueOption<TimelineNodePtr> a = ValueOption.Map(new Program.NodePtrAtDataDate(nextPartitionedDataset, dataDate), ValueOption.Bind(new Program.RevisionNodeOfKind(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.timeline)));
+		if (a.IsSome) {
+			return a;
+		}
+		return findRevisedEventNode(nextPartitionedDataset, periodId, dataDate, batchId);
+	}
+
+	internal static FSharpValueOption<TimelineNodePtr> findCorrespondingNode(Annotations.DatasetModel prevDatasetModel, PartitionedDataset nextPartitionedDataset, FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar) {
+		TimelineNodePtr current = matchValue.Item;
+		TimelineNode node = current.Node;
+		int periodId = TimelineModule.getPeriodId(node);
+		Timeline nextTimeline = nextPartitionedDataset.timeline;
+		TimelineNode found;
+		switch (node.nodeType) {
+			case TimelineNodeType.TimelineInstant instant: {
+				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = nextTimeline.timelineEventNodesByPeriod;
+				FSharpValueOption<TimelineNode> match = UtilFs.Collections.Array.tryFindv(new Program.MatchesTimelineInstant(instant.item), eventNodes.rawArrayUnsafe[periodId].instantNodes);
+				found = match.IsSome ? match.Item : pickProgressNodeAtInstant(nextTimeline, current.instant);
+				break;
+			}
+			case TimelineNodeType.ProgressInterval interval: {
+				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = nextTimeline.timelineEventNodesByPeriod;
+				TimelineNode[] intervalNodes = eventNodes.rawArrayUnsafe[periodId].progressIntervalNodes;
+				SimulationEventPartition partition = interval.item.partition;
+				FSharpValueOption<TimelineNode> match = UtilFs.Collections.Array.tryFindv(new Program.MatchesPartition(partition), intervalNodes);
+				found = match.IsSome ? match.Item : pickProgressNodeAtInstant(nextTimeline, current.instant);
+				break;
+			}
+			case TimelineNodeType.ScheduleRevisedEvent revisedEvent: {
+				return findRevisedEventNode(nextPartitionedDataset, periodId, current.instant, revisedEvent.item.batchId);
+			}
+			case TimelineNodeType.EngineEvent engineEvent: {
+				TypedIndexArray<Simulation.DiffSimulation> diffs = prevDatasetModel.partitionedDataset.simulation.diffs;
+				TypedIndexArray<Simulation.SimulationEvent> prevEvents = diffs.rawArrayUnsafe[periodId].events;
+				Simulation.SimulationEventDetail detail = prevEvents.rawArrayUnsafe[engineEvent.item.eventRef.index].detail;
+				if (detail.Tag != Simulation.SimulationEventDetail.Tags.Synthetic) {
+					throw new Exception("impossible");
+				}
+				diffs = nextPartitionedDataset.simulation.diffs;
+				TypedIndexArray<Simulation.SimulationEvent> nextEvents = diffs.rawArrayUnsafe[periodId].events;
+				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = nextTimeline.timelineEventNodesByPeriod;
+				found = ArrayModule.Find(new Program.MatchesEngineEvent(detail, nextEvents), eventNodes.rawArrayUnsafe[periodId].engineEventNodes);
+				break;
+			}
+			case TimelineNodeType.ScheduleRevisionGroup group: {
+				FSharpValueOption<int> batchId = TimelineModule.tryGetBatchId(node);
+				return findRevisionNode(nextPartitionedDataset, periodId, current.instant, batchId.Value, group.item.kind);
+			}
+			case TimelineNodeType.ScheduleRevision revision: {
+				ScheduleRevisionProps props = revision.item;
+				AnnotatedSyntheticEvent annotatedEvent = props.annotatedEvent;
+				TypedIndexArray<TimelineNode> periodRoots = nextTimeline.periodRoots;
+				FSharpValueOption<TimelineNodePtr> byTarget = ValueOption.Map(new Program.NodePtrAtSameInstant(nextPartitionedDataset, current), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(annotatedEvent, periodRoots.rawArrayUnsafe[periodId]));
+				int batchId = TimelineModule.tryGetBatchId(node).Value;
+				SyntheticEventKind kind = AnnotatedSyntheticEventModule.getKind(props.annotatedEvent);
+				if (byTarget.IsSome) {
+					return byTarget;
+				}
+				return findRevisionNode(nextPartitionedDataset, periodId, current.instant, batchId, kind);
+			}
+			default: {
+				TypedIndexArray<TimelineNode> periodRoots = nextTimeline.periodRoots;
+				found = periodRoots.rawArrayUnsafe[periodId];
+				break;
+			}
+		}
+		return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextTimeline, found.id, current.instant));
+	}
+
+	[CompilationArgumentCounts(new int[] { 1, 1, })]
+	public static FSharpValueOption<TimelineNodePtr> getCorrespondingNodeInNewTimeline(Annotations.DatasetModel prevDatasetModel, PartitionedDataset nextPartitionedDataset) {
+		FSharpValueOption<TimelineNodePtr> a = prevDatasetModel.timelineView.selectedNode;
+		if (a.IsSome) {
+			return findCorrespondingNode(prevDatasetModel, nextPartitionedDataset, a, null);
+		}
+		return FSharpValueOption<TimelineNodePtr>.ValueNone;
+	}
+
+	[CompilationArgumentCounts(new int[] { 1, 1, })]
+	public static TimelineNode getNodeFromCurrentInstant(Annotations.DatasetModel datasetModel, int instant) {
+		FSharpValueOption<TimelineNodePtr> selected = datasetModel.timelineView.selectedNode;
+		Timeline timeline = datasetModel.partitionedDataset.timeline;
+		TimelineNode node;
+		if (selected.IsSome && TimelineModule.containsInstantExclusive(instant, selected.Item.Node)) {
+			node = selected.Item.Node;
+		} else {
+			TypedIndexArray<Types.ScheduleSnapshot> snapshots = datasetModel.partitionedDataset.schedules.snapshots;
+			if (instant == snapshots.rawArrayUnsafe[0].dataDate) {
+				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = timeline.timelineEventNodesByPeriod;
+				TypedIndexArray<TimelineNode> firstPeriodNodes = eventNodes.rawArrayUnsafe[0].nodes;
+				node = firstPeriodNodes.rawArrayUnsafe[0];
+			} else {
+				FSharpValueOption<TimelineNode> revised = TimelineModule.getLastScheduleRevisedEventNodeAtInstant(instant, timeline);
+				node = revised.IsSome ? revised.Item : pickProgressNodeAtInstant(timeline, instant);
+			}
+		}
+		return TimelineModule.bubbleUpCollapsed(timeline, node);
+	}
+
+	[CompilationMapping(SourceConstructFlags.Value)]
+	public static Da.Shared.AnnotationPage emptyPage => StartupCode.Program.emptyPage;
+
+	[CompilationArgumentCounts(new int[] { 1, 1, })]
+	public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>> ifDatasetExists<TMsg>(FSharpFunc<Annotations.DatasetModel, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>>> f, Model model) {
+		FSharpValueOption<Annotations.DatasetModel> dataset = model.dataset;
+		if (dataset.IsSome) {
+			return f.Invoke(dataset.Item);
+		}
+		return new Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>.Empty);
+	}
+
+	internal static System.Threading.Tasks.Task<Types.Cancellable<PartitionedDataset>> startCalculation(Types.ApplicationContext appCtx, Model model, DelayCalculation.LoadedDataset loadedDataset, Guid datasetId, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Progress<DelayCalculation.CalculationProgress> progress, Unit unitVar0) {
+		return System.Threading.Tasks.Task.Run<Types.Cancellable<PartitionedDataset>>(new Func<Types.Cancellable<PartitionedDataset>>(new Program.CalculationTask(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress).Invoke));
+	}
+}

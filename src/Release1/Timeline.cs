@@ -1,0 +1,690 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Core.CompilerServices;
+using UtilFs.Collections;
+
+namespace Da
+{
+    public static partial class TimelineModule
+    {
+        internal static void AddScheduleRevisionGroupToListBox(TimelineNode node, TimelineNodeType nodeType, Unit unit)
+        {
+            var scheduleRevisionGroupProps = ((TimelineNodeType.ScheduleRevisionGroup)nodeType).Item;
+            var widthAndHeaders =
+                scheduleRevisionGroupProps.kind.Tag switch
+                {
+                    SyntheticEventKind.Tags.IdenticalActivityRevision => new ValueTuple<int?, object>(1000, networkRevisedHeaders),
+                    SyntheticEventKind.Tags.MostlyIdenticalActivityRevision => new ValueTuple<int?, object>(1000, networkRevisedHeaders),
+                    SyntheticEventKind.Tags.SimilarActivityRevision => new ValueTuple<int?, object>(800, ""),
+                    SyntheticEventKind.Tags.ActivityEarlyStartChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActivityLateStartChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActivityEarlyFinishChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActivityLateFinishChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.FreeFloatChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ForecastDurationChanged => new ValueTuple<int?, object>(700, forecastDurationChangedHeaders),
+                    SyntheticEventKind.Tags.TotalFloatChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.LateFinishDateVarianceChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.NetworkActivityRevision => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.LagRelationshipChanged => new ValueTuple<int?, object>(1100, lagRevisedHeaders),
+                    SyntheticEventKind.Tags.GetWbsSummary => new ValueTuple<int?, object>(905, new ColumnHeaderInfo<string, string>("wbs node", "The WBS code and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text.")),
+                    _ => new ValueTuple<int?, object>(900, new ColumnHeaderInfo<string, string>("wbs node", "The WBS code and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text."))
+                };
+            var width = widthAndHeaders.Item1;
+            var headers = widthAndHeaders.Item2;
+            if (width == null) { return; }
+            addToListBoxBuf.Add(new Controls.SuperListBoxItem(
+                scheduleRevisionGroupProps.lbl, headers, node.listBoxIndex,
+                width.Value,
+                false, false, false, false, false
+                ));
+        }
+
+        [Serializable]
+        internal sealed class SameWeekProgressEvents : OptimizedClosures.FSharpFunc<SimulationEventPartition, SimulationEventPartition, bool>
+        {
+            public DateTime baseDate;
+
+            public Simulation.DiffSimulation simulation;
+
+            [DebuggerNonUserCode]
+            internal SameWeekProgressEvents(DateTime baseDate, Simulation.DiffSimulation simulation)
+            {
+                this.baseDate = baseDate;
+                this.simulation = simulation;
+            }
+
+            public override bool Invoke(SimulationEventPartition evt1, SimulationEventPartition evt2)
+            {
+                TypedIndexArray<Simulation.SimulationEvent> simulationEvents = simulation.simulationEvents;
+                return simulationEvents.rawArrayUnsafe[evt1.nativeActivityEventGroupIndex].IsProgressRelated && simulationEvents.rawArrayUnsafe[evt2.nativeActivityEventGroupIndex].IsProgressRelated && DateTime.Equals(baseDate.AddMinutes(evt1.dateEpoch_minutes).Date.AddDays(-((int)baseDate.AddMinutes(evt1.dateEpoch_minutes).DayOfWeek)), baseDate.AddMinutes(evt2.dateEpoch_minutes).Date.AddDays(-((int)baseDate.AddMinutes(evt2.dateEpoch_minutes).DayOfWeek)));
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContainsInstantFilter1 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal ContainsInstantFilter1(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                return containsInstantInclusive(instant, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContainsInstantFilter2 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal ContainsInstantFilter2(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                return containsInstantInclusive(instant, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContainsInstantFilter3 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal ContainsInstantFilter3(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                return containsInstantInclusive(instant, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContainsInstantFilter4 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal ContainsInstantFilter4(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                return containsInstantInclusive(instant, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class BatchFilter : FSharpFunc<TimelineNode, bool>
+        {
+            public int batchId;
+
+            [DebuggerNonUserCode]
+            internal BatchFilter(int batchId)
+            {
+                this.batchId = batchId;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
+                if (scheduleRevisedEvent != null)
+                {
+                    return scheduleRevisedEvent.Item.batch == batchId;
+                }
+                throw new Exception("impossible");
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContainsInstantFilter5 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal ContainsInstantFilter5(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                return containsInstantInclusive(instant, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class RevisedEventAtInstantFilter1 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal RevisedEventAtInstantFilter1(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+            }
+        }
+
+        [Serializable]
+        internal sealed class RevisedEventAtInstantFilter2 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal RevisedEventAtInstantFilter2(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+            }
+        }
+
+        [Serializable]
+        internal sealed class ContainsInstantFilter6 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal ContainsInstantFilter6(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                return containsInstantInclusive(instant, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class RevisedEventAtInstantFilter3 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal RevisedEventAtInstantFilter3(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+            }
+        }
+
+        [Serializable]
+        internal sealed class RevisedEventAtInstantFilter4 : FSharpFunc<TimelineNode, bool>
+        {
+            public int instant;
+
+            [DebuggerNonUserCode]
+            internal RevisedEventAtInstantFilter4(int instant)
+            {
+                this.instant = instant;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+            }
+        }
+
+        [Serializable]
+        internal sealed class RevisionNodeChooser : FSharpFunc<TimelineNode, FSharpValueOption<TimelineNode>>
+        {
+            public AnnotatedSyntheticEvent revision;
+
+            [DebuggerNonUserCode]
+            internal RevisionNodeChooser(AnnotatedSyntheticEvent revision)
+            {
+                this.revision = revision;
+            }
+
+            public override FSharpValueOption<TimelineNode> Invoke(TimelineNode node)
+            {
+                return getScheduleRevisionNodeWithKindAndTarget(revision, node);
+            }
+        }
+
+        [Serializable]
+        internal sealed class RevisionGroupKindFilter : FSharpFunc<TimelineNode, bool>
+        {
+            public SyntheticEventKind kind;
+
+            [DebuggerNonUserCode]
+            internal RevisionGroupKindFilter(SyntheticEventKind kind)
+            {
+                this.kind = kind;
+            }
+
+            public override bool Invoke(TimelineNode node)
+            {
+                var scheduleRevisionGroup = node.Type as TimelineNodeType.ScheduleRevisionGroup;
+                return scheduleRevisionGroup != null && ((IStructuralEquatable)scheduleRevisionGroup.Item.kind).Equals(kind, LanguagePrimitives.GenericEqualityComparer);
+            }
+        }
+
+        [Serializable]
+        [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+        [SpecialName]
+        [CompilationMapping(SourceConstructFlags.Closure)]
+        internal sealed class VisibleChildrenSequence : GeneratedSequenceBase<TimelineNode>
+        {
+            public Controls.SuperListBoxController listBox;
+
+            public TimelineNode node;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public IEnumerator<TimelineNode> @enum;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public IEnumerator<TimelineNode> enum0;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public int pc;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public TimelineNode current;
+
+            public VisibleChildrenSequence(Controls.SuperListBoxController listBox, TimelineNode node, IEnumerator<TimelineNode> @enum, IEnumerator<TimelineNode> enum0, int pc, TimelineNode current)
+            {
+                this.listBox = listBox;
+                this.node = node;
+                this.@enum = @enum;
+                this.enum0 = enum0;
+                this.pc = pc;
+                this.current = current;
+            }
+
+            public override int GenerateNext(ref IEnumerable<TimelineNode> next)
+            {
+                while (true)
+                {
+                    switch (pc)
+                    {
+                        case 0:
+                            if (node.children.Count == 0 || listBox.GetIsCollapsed(node.listBoxIndex))
+                            {
+                                pc = 1;
+                                current = node;
+                                return 1;
+                            }
+                            @enum = node.children.GetEnumerator();
+                            pc = 2;
+                            break;
+                        case 1:
+                            pc = 5;
+                            break;
+                        case 2:
+                            if (@enum.MoveNext())
+                            {
+                                TimelineNode child = @enum.Current;
+                                enum0 = ThisAndPartitionSameYearSiblings(listBox, child).GetEnumerator();
+                                pc = 3;
+                            }
+                            else
+                            {
+                                pc = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                @enum = null;
+                            }
+                            break;
+                        case 3:
+                        case 4:
+                            if (enum0.MoveNext())
+                            {
+                                TimelineNode sibling = enum0.Current;
+                                pc = 4;
+                                current = sibling;
+                                return 1;
+                            }
+                            pc = 2;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
+                            enum0 = null;
+                            break;
+                        default:
+                            current = null;
+                            return 0;
+                    }
+                }
+            }
+
+            public override void Close()
+            {
+                Exception ex = null;
+                while (pc != 5)
+                {
+                    try
+                    {
+                        switch (pc)
+                        {
+                            case 3:
+                            case 4:
+                                pc = 2;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
+                                pc = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                break;
+                            case 2:
+                                pc = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                break;
+                        }
+                        pc = 5;
+                        current = null;
+                    }
+                    catch (Exception ex2)
+                    {
+                        object obj = ex2;
+                        if (obj is RuntimeWrappedException)
+                        {
+                            obj = ((RuntimeWrappedException)obj).WrappedException;
+                        }
+                        ex = (Exception)obj;
+                    }
+                }
+                if (ex != null)
+                {
+                    throw ex;
+                }
+            }
+
+            public override bool CheckClose
+            {
+                get
+                {
+                    return pc switch
+                    {
+                        2 or 3 or 4 => true,
+                        _ => false,
+                    };
+                }
+            }
+
+            [DebuggerNonUserCode]
+            public override TimelineNode LastGenerated
+            {
+                get
+                {
+                    return current;
+                }
+            }
+
+            [DebuggerNonUserCode]
+            public override IEnumerator<TimelineNode> GetFreshEnumerator()
+            {
+                return new VisibleChildrenSequence(listBox, node, null, null, 0, null);
+            }
+        }
+
+        [Serializable]
+        [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+        [SpecialName]
+        [CompilationMapping(SourceConstructFlags.Closure)]
+        internal sealed class FollowingSiblingsSequence : GeneratedSequenceBase<TimelineNode>
+        {
+            public Timeline timeline;
+
+            public Controls.SuperListBoxController listBox;
+
+            public bool includeSelf;
+
+            public TimelineNode node;
+
+            public TimelineNode parent;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public IEnumerator<int> @enum;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public IEnumerator<TimelineNode> enum0;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public IEnumerator<int> enum1;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public IEnumerator<TimelineNode> enum2;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public int pc;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public TimelineNode current;
+
+            public FollowingSiblingsSequence(Timeline timeline, Controls.SuperListBoxController listBox, bool includeSelf, TimelineNode node, TimelineNode parent, IEnumerator<int> @enum, IEnumerator<TimelineNode> enum0, IEnumerator<int> enum1, IEnumerator<TimelineNode> enum2, int pc, TimelineNode current)
+            {
+                this.timeline = timeline;
+                this.listBox = listBox;
+                this.includeSelf = includeSelf;
+                this.node = node;
+                this.parent = parent;
+                this.@enum = @enum;
+                this.enum0 = enum0;
+                this.enum1 = enum1;
+                this.enum2 = enum2;
+                this.pc = pc;
+                this.current = current;
+            }
+
+            public override int GenerateNext(ref IEnumerable<TimelineNode> next)
+            {
+                while (true)
+                {
+                    switch (pc)
+                    {
+                        case 0:
+                            {
+                                var parentOption = node.parent;
+                                if (parentOption.IsSome)
+                                {
+                                    parent = parentOption.Value;
+                                    if (listBox.HasCollapsedAncestor(node.listBoxIndex))
+                                    {
+                                        pc = 4;
+                                        next = FollowingSiblings(timeline, listBox, false, parent);
+                                        return 2;
+                                    }
+                                    @enum = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.indexInThisCohort : (node.indexInThisCohort + 1), 1, parent.children.Count - 1).GetEnumerator();
+                                    pc = 1;
+                                }
+                                else
+                                {
+                                    enum1 = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.indexInThisCohort : (node.indexInThisCohort + 1), 1, timeline.periodRoots.rawArrayUnsafe.Length - 1).GetEnumerator();
+                                    pc = 5;
+                                }
+                                break;
+                            }
+                        case 1:
+                            if (@enum.MoveNext())
+                            {
+                                int siblingIndex = @enum.Current;
+                                enum0 = ThisAndPartitionSameYearSiblings(listBox, parent.children[siblingIndex]).GetEnumerator();
+                                pc = 2;
+                                break;
+                            }
+                            pc = 8;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                            @enum = null;
+                            pc = 4;
+                            next = FollowingSiblings(timeline, listBox, false, parent);
+                            return 2;
+                        case 2:
+                        case 3:
+                            if (enum0.MoveNext())
+                            {
+                                TimelineNode sibling = enum0.Current;
+                                pc = 3;
+                                current = sibling;
+                                return 1;
+                            }
+                            pc = 1;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
+                            enum0 = null;
+                            break;
+                        case 4:
+                            parent = null;
+                            pc = 8;
+                            break;
+                        case 5:
+                            if (enum1.MoveNext())
+                            {
+                                int rootIndex = enum1.Current;
+                                enum2 = ThisAndPartitionSameYearSiblings(listBox, timeline.periodRoots.rawArrayUnsafe[rootIndex]).GetEnumerator();
+                                pc = 6;
+                                break;
+                            }
+                            pc = 8;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum1);
+                            enum1 = null;
+                            break;
+                        case 6:
+                        case 7:
+                            if (enum2.MoveNext())
+                            {
+                                TimelineNode root = enum2.Current;
+                                pc = 7;
+                                current = root;
+                                return 1;
+                            }
+                            pc = 5;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum2);
+                            enum2 = null;
+                            break;
+                        default:
+                            current = null;
+                            return 0;
+                    }
+                }
+            }
+
+            public override void Close()
+            {
+                Exception ex = null;
+                while (pc != 8)
+                {
+                    try
+                    {
+                        switch (pc)
+                        {
+                            case 2:
+                            case 3:
+                                pc = 1;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
+                                pc = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                break;
+                            case 1:
+                                pc = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                break;
+                            case 6:
+                            case 7:
+                                pc = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum2);
+                                pc = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum1);
+                                break;
+                            case 5:
+                                pc = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum1);
+                                break;
+                        }
+                        pc = 8;
+                        current = null;
+                    }
+                    catch (Exception ex2)
+                    {
+                        object obj = ex2;
+                        if (obj is RuntimeWrappedException)
+                        {
+                            obj = ((RuntimeWrappedException)obj).WrappedException;
+                        }
+                        ex = (Exception)obj;
+                    }
+                }
+                if (ex != null)
+                {
+                    throw ex;
+                }
+            }
+
+            public override bool CheckClose
+            {
+                get
+                {
+                    return pc switch
+                    {
+                        1 or 2 or 3 or 5 or 6 or 7 => true,
+                        _ => false,
+                    };
+                }
+            }
+
+            [DebuggerNonUserCode]
+            public override TimelineNode LastGenerated
+            {
+                get
+                {
+                    return current;
+                }
+            }
+
+            [DebuggerNonUserCode]
+            public override IEnumerator<TimelineNode> GetFreshEnumerator()
+            {
+                return new FollowingSiblingsSequence(timeline, listBox, includeSelf, node, null, null, null, null, null, 0, null);
+            }
+        }
+
+        [Serializable]
+        [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+        [SpecialName]
+        [CompilationMapping(SourceConstructFlags.Closure)]
+        internal sealed partial class TimelineNodesSequence : GeneratedSequenceBase<TimelineNode>
+        {
+            public Timeline timeline;
+
+            public TimelineNode current;
+
+            public Controls.SuperListBoxController listBox;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public int pc;
+
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public TimelineNode current0;
+        }
+    }
+}

@@ -1,0 +1,367 @@
+using Da.Shared;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using System;
+using System.Collections.Generic;
+using static Da.Shared.RevisionKey;
+
+namespace Da
+{
+    public static partial class TimelineModule
+    {
+        internal static RevisionSortKeys setKeyArray(SyntheticEventKind kind, List<(RevisionKey, RevisionKeyDirection)> keyArray, RevisionSortKeys sortKeys) 
+        {
+            if (kind == SyntheticEventKind.StructureChanged)
+                return new RevisionSortKeys
+                (
+                    keyArray[0], keyArray[1], keyArray[2],
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ActivityDropped)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    keyArray[0], sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.CalendarReassigned)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, keyArray[0], keyArray[1],
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ActivityTypeChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    keyArray[0], keyArray[1], sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ConstraintChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, keyArray[0],
+                    keyArray[1], sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ActualStartImproperlyChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, keyArray[0], keyArray[1],
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ActualFinishImproperlyChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    keyArray[0], keyArray[1], sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ForecastDurationChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, keyArray[0],
+                    keyArray[1], keyArray[2], sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.SuspendResumeChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, keyArray[0],
+                    keyArray[1], sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ActivityWbsNodeChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, keyArray[0], keyArray[1],
+                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.ActivityNameChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    keyArray[0], keyArray[1], sortKeys.cgr,
+                    sortKeys.cgs, sortKeys.cgt
+                );
+            if (kind == SyntheticEventKind.LagChanged)
+                return new RevisionSortKeys
+                (
+                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
+                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
+                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
+                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
+                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
+                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
+                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
+                    sortKeys.cgp, sortKeys.cgq, keyArray[0],
+                    keyArray[1], keyArray[2]
+                );
+
+            return sortKeys;
+        }
+
+
+
+        internal static int cfd(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
+        {
+            AnnotatedSyntheticEvent current = revisionProps1.aps;
+            AnnotatedSyntheticEvent other = revisionProps2.aps;
+            if (current.IsAnnotatedStructureChanged && other.IsAnnotatedStructureChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedCalendarReassigned && other.IsAnnotatedCalendarReassigned)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedActivityTypeChanged && other.IsAnnotatedActivityTypeChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedConstraintChanged && other.IsAnnotatedConstraintChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedConstraintChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedConstraintChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedActualStartImproperlyChanged && other.IsAnnotatedActualStartImproperlyChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedActualFinishImproperlyChanged && other.IsAnnotatedActualFinishImproperlyChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedForecastDurationChanged && other.IsAnnotatedForecastDurationChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedSuspendResumeChanged && other.IsAnnotatedSuspendResumeChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedActivityWbsNodeChanged && other.IsAnnotatedActivityWbsNodeChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedActivityNameChanged && other.IsAnnotatedActivityNameChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActivityNameChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActivityNameChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            if (current.IsAnnotatedLagChanged && other.IsAnnotatedLagChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedLagChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedLagChanged)current).item;
+                var ownFloat = item.beforeFloat;
+                var beforeFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(beforeFloat);
+            }
+            return 0;
+        }
+        internal static int cfe(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
+        {
+            AnnotatedSyntheticEvent current = revisionProps1.aps;
+            AnnotatedSyntheticEvent other = revisionProps2.aps;
+            if (current.IsAnnotatedStructureChanged && other.IsAnnotatedStructureChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedCalendarReassigned && other.IsAnnotatedCalendarReassigned)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedActivityTypeChanged && other.IsAnnotatedActivityTypeChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedConstraintChanged && other.IsAnnotatedConstraintChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedConstraintChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedConstraintChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedActualStartImproperlyChanged && other.IsAnnotatedActualStartImproperlyChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedActualFinishImproperlyChanged && other.IsAnnotatedActualFinishImproperlyChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedForecastDurationChanged && other.IsAnnotatedForecastDurationChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedSuspendResumeChanged && other.IsAnnotatedSuspendResumeChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedActivityWbsNodeChanged && other.IsAnnotatedActivityWbsNodeChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedActivityNameChanged && other.IsAnnotatedActivityNameChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedActivityNameChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedActivityNameChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            if (current.IsAnnotatedLagChanged && other.IsAnnotatedLagChanged)
+            {
+                var otherItem = ((AnnotatedSyntheticEvent.AnnotatedLagChanged)other).item;
+                var item = ((AnnotatedSyntheticEvent.AnnotatedLagChanged)current).item;
+                var ownFloat = item.afterFloat;
+                var afterFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(afterFloat);
+            }
+            return 0;
+        }
+
+
+    }
+}

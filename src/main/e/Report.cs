@@ -1,0 +1,15 @@
+using System;
+using Zenbera.Shared;
+
+namespace e.l;
+
+internal static class Report
+{
+  internal static readonly TimescaleRange EmptyRange;
+  internal static int Counter;
+
+#pragma warning disable CA1810
+  static Report()
+#pragma warning restore CA1810
+    => EmptyRange = new(DateTime.MinValue, DateTime.MinValue);
+}
