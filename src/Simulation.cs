@@ -5,7 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using static UtilFs.Collections;
+using UtilFs.Collections;
 using PrimaveraScheduling = Primavera.Scheduling;
 using PrimaveraSchedulingEngine = Primavera.Scheduling.Engine;
 

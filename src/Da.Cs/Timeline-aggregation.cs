@@ -147,7 +147,7 @@ namespace Da {
                 var instants = valueTuple.Item2;
                 foreach (var keyValuePair in intervals) {
                     FSharpValueOption<(int, int)> valueOption =
-                        __neced109b72586d28fcac4bd5(station, keyValuePair.Key);
+                        tryGetValue(station, keyValuePair.Key);
                     if (valueOption.IsNone) {
                         station[keyValuePair.Key] = (index, index);
                     } else {
@@ -159,7 +159,7 @@ namespace Da {
 
                 foreach (var keyValuePair in instants) {
                     FSharpValueOption<(int, int)> valueOption =
-                        __neced109b72586d28fcac4bd5(station, keyValuePair.Key);
+                        tryGetValue(station, keyValuePair.Key);
                     if (valueOption.IsNone) {
                         station[keyValuePair.Key] = (index, index);
                     } else {
@@ -200,7 +200,7 @@ namespace Da {
                     var intervals = valueTuple1.Item1;
                     var instants = valueTuple1.Item2;
                     FSharpValueOption<List<ActivityTimelineInterval>> valueOption1 =
-                        __neced109b72586d28fcac4bd5(intervals, key);
+                        tryGetValue(intervals, key);
                     if (valueOption1.IsSome) {
                         foreach (var timelineInterval in valueOption1.Item) {
                             intervalArray1[length3] = timelineInterval;
@@ -209,7 +209,7 @@ namespace Da {
                     }
 
                     FSharpValueOption<List<ActivityTimelineInstant>> valueOption2 =
-                        __neced109b72586d28fcac4bd5(instants, key);
+                        tryGetValue(instants, key);
                     if (valueOption2.IsSome) {
                         foreach (var timelineInstant in valueOption2.Item) {
                             intervalArray2[length4] = timelineInstant;
@@ -256,7 +256,7 @@ namespace Da {
                         ImpactTypeFlags typeFlags =
                             startJump.isPostponement ? ImpactTypeFlags.Postponement : ImpactTypeFlags.Stall;
                         if (startJump.isPartialDriver) {
-                            FSharpValueOption<Impacts> valueOption1 = __neced109b72586d28fcac4bd5(output,
+                            FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 startJump.activityId);
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
@@ -268,7 +268,7 @@ namespace Da {
                                     new Impacts(0, 0, simulationEvent.clo, typeFlags));
                             }
                         } else {
-                            FSharpValueOption<Impacts> valueOption1 = __neced109b72586d28fcac4bd5(output,
+                            FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 startJump.activityId);
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
@@ -288,7 +288,7 @@ namespace Da {
                         ImpactTypeFlags typeFlags =
                             finishJump.isPostponement ? ImpactTypeFlags.Postponement : ImpactTypeFlags.Stall;
                         if (finishJump.isPartialDriver) {
-                            FSharpValueOption<Impacts> valueOption1 = __neced109b72586d28fcac4bd5(output,
+                            FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 finishJump.activityId);
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
@@ -300,7 +300,7 @@ namespace Da {
                                     new Impacts(0, 0, simulationEvent.clo, typeFlags));
                             }
                         } else {
-                            FSharpValueOption<Impacts> valueOption1 = __neced109b72586d28fcac4bd5(output,
+                            FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 finishJump.activityId);
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
@@ -321,7 +321,7 @@ namespace Da {
                             ? ImpactTypeFlags.PrematureStart
                             : ImpactTypeFlags.EarlyFinish;
                         if (earlyActual.hasImpact) {
-                            FSharpValueOption<Impacts> valueOption = __neced109b72586d28fcac4bd5(output,
+                            FSharpValueOption<Impacts> valueOption = tryGetValue(output,
                                 earlyActual.activityId);
                             if (valueOption.IsSome) {
                                 Impacts obj = valueOption.Item;
@@ -350,7 +350,7 @@ namespace Da {
                                 : ImpactTypeFlags.Stall;
                             if (activityInterval.criticality.Equals(Criticality.Critical,
                                 LanguagePrimitives.GenericEqualityComparer)) {
-                                FSharpValueOption<Impacts> valueOption1 = __neced109b72586d28fcac4bd5(output,
+                                FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                     activityInterval.activityId);
                                 if (valueOption1.IsSome) {
                                     Impacts obj = valueOption1.Item;
@@ -364,7 +364,7 @@ namespace Da {
                                 }
                             } else if (activityInterval.criticality.Equals(Criticality.NearCritical,
                                 LanguagePrimitives.GenericEqualityComparer)) {
-                                FSharpValueOption<Impacts> valueOption1 = __neced109b72586d28fcac4bd5(output,
+                                FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                     activityInterval.activityId);
                                 if (valueOption1.IsSome) {
                                     Impacts obj = valueOption1.Item;
@@ -404,7 +404,7 @@ namespace Da {
                         int activityId1 = startJump.activityId;
                         int clo = source.clo;
                         FSharpValueOption<int> valueOption1 =
-                            __neced109b72586d28fcac4bd5(station, activityId1);
+                            tryGetValue(station, activityId1);
                         if (valueOption1.IsSome) {
                             int num2 = valueOption1.Item;
                             if (clo < num2)
@@ -415,7 +415,7 @@ namespace Da {
                         int activityId2 = startJump.activityId;
                         ActivityProgressStatsAccumulator accumulator;
                         FSharpValueOption<ActivityProgressStatsAccumulator> valueOption =
-                            __neced109b72586d28fcac4bd5(progressStatsAccumulatorDictionary, activityId2);
+                            tryGetValue(progressStatsAccumulatorDictionary, activityId2);
                         if (valueOption.IsSome)
                             accumulator = valueOption.Item;
                         else {
@@ -436,7 +436,7 @@ namespace Da {
                         int activityId1 = finishJump.activityId;
                         int clo = source.clo;
                         FSharpValueOption<int> valueOption1 =
-                            __neced109b72586d28fcac4bd5(station, activityId1);
+                            tryGetValue(station, activityId1);
                         if (valueOption1.IsSome) {
                             int num2 = valueOption1.Item;
                             if (clo < num2)
@@ -447,7 +447,7 @@ namespace Da {
                         int activityId2 = finishJump.activityId;
                         ActivityProgressStatsAccumulator accumulator;
                         FSharpValueOption<ActivityProgressStatsAccumulator> valueOption =
-                            __neced109b72586d28fcac4bd5(progressStatsAccumulatorDictionary, activityId2);
+                            tryGetValue(progressStatsAccumulatorDictionary, activityId2);
                         if (valueOption.IsSome)
                             accumulator = valueOption.Item;
                         else {
@@ -465,7 +465,7 @@ namespace Da {
                         int activityId1 = earlyActual.activityId;
                         ActivityProgressStatsAccumulator obj;
                         FSharpValueOption<ActivityProgressStatsAccumulator> valueOption1 =
-                            __neced109b72586d28fcac4bd5(progressStatsAccumulatorDictionary, activityId1);
+                            tryGetValue(progressStatsAccumulatorDictionary, activityId1);
                         if (valueOption1.IsSome)
                             obj = valueOption1.Item;
                         else {
@@ -481,7 +481,7 @@ namespace Da {
                             int activityId2 = earlyActual.activityId;
                             int clo = source.clo;
                             FSharpValueOption<int> valueOption2 =
-                                __neced109b72586d28fcac4bd5(station, activityId2);
+                                tryGetValue(station, activityId2);
                             if (valueOption2.IsSome) {
                                 int num3 = valueOption2.Item;
                                 if (clo < num3)
@@ -515,7 +515,7 @@ namespace Da {
                             int activityId = activityInterval.activityId;
                             ActivityProgressStatsAccumulator accumulator;
                             FSharpValueOption<ActivityProgressStatsAccumulator> valueOption =
-                                __neced109b72586d28fcac4bd5(progressStatsAccumulatorDictionary, activityId);
+                                tryGetValue(progressStatsAccumulatorDictionary, activityId);
                             if (valueOption.IsSome)
                                 accumulator = valueOption.Item;
                             else {
@@ -529,7 +529,7 @@ namespace Da {
                                 int activityId2 = activityInterval.activityId;
                                 int clo = source.clo;
                                 FSharpValueOption<int> valueOption2 =
-                                    __neced109b72586d28fcac4bd5(station, activityId2);
+                                    tryGetValue(station, activityId2);
                                 if (valueOption2.IsSome) {
                                     int num5 = valueOption2.Item;
                                     if (clo < num5)

@@ -87,7 +87,7 @@ namespace Da {
             FSharpRef<int> nextNodeId,
             Unit unitVar
         ) {
-            var loadXerFileResultOption = UtilFs.General.tryGetValueV(parseResults, xerFile.id);
+            var loadXerFileResultOption = UtilFs.General.tryGetValue(parseResults, xerFile.id);
             if (loadXerFileResultOption.IsNone) {
                 return node;
             }

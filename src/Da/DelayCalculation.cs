@@ -103,7 +103,7 @@ namespace Da
             internal ScheduleInputs<Types.UnifiedCalendarVersion> checkOutInputs(PartitionedDataset dataset, TimelineEventPtr ptr)
             {
                 int diffId = ptr.id;
-                var cachedData = UtilFs.General.arrGet(inputsCache, diffId);
+                var cachedData = UtilFs.General.tryGetValue(inputsCache, diffId);
 
                 if (cachedData.Tag == 0) // ValueNone
                 {

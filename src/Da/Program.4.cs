@@ -245,7 +245,7 @@ namespace Da
 
             public override FSharpValueOption<int> Invoke(TimelineNodePtr nodePtr)
             {
-                return UtilFs.General.__neced109b72586d28fcac4bd5<int, int>(this.dataset.bru.bpv.bpo, nodePtr.aqf);
+                return UtilFs.General.tryGetValue<int, int>(this.dataset.bru.bpv.bpo, nodePtr.aqf);
             }
         }
         

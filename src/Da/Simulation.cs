@@ -17,7 +17,7 @@ public static partial class Simulation
 
         foreach (var item in criticalSetA)
         {
-            var criticalSetBValue = UtilFs.General.__neced109b72586d28fcac4bd5(criticalSetB, item.Key);
+            var criticalSetBValue = UtilFs.General.tryGetValue(criticalSetB, item.Key);
             if (criticalSetBValue.IsSome)
             {
                 if (!anyItemTotalFloatChanged)

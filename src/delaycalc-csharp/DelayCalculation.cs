@@ -174,7 +174,7 @@ public static partial class DelayCalculation {
         return wbsOutputs;
     }
     internal static DelayCalculation.CachedScheduleInputs checkOutByDiffId(DelayCalculation.ScheduleInputsOutputsCache @this, int diffId, DelayCalculation.CustomizedDataset dataset, Customization.CustomizedDiff diff, Microsoft.FSharp.Core.Unit unitVar0) {
-        Microsoft.FSharp.Core.FSharpValueOption<System.ValueTuple<Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion>, bool, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>> cached = UtilFs.General.__na0737b51f2201b12c048cd47<int, System.ValueTuple<Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion>, bool, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>>(@this.inputsCache, diffId);
+        Microsoft.FSharp.Core.FSharpValueOption<System.ValueTuple<Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion>, bool, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>> cached = UtilFs.General.tryGetValue<int, System.ValueTuple<Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion>, bool, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>>(@this.inputsCache, diffId);
         DelayCalculation.CachedScheduleInputs ret;
         if (cached.Tag == 0) {
             Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs = createScheduleInputs(dataset, diffId);

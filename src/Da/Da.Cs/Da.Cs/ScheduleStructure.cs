@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core;
 using static Microsoft.FSharp.Core.ByRefKinds;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using static Microsoft.FSharp.Core.OptimizedClosures;
-using static UtilFs.Collections;
+using UtilFs.Collections;
 
 namespace Da
 {

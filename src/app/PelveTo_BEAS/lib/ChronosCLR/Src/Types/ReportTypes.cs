@@ -10,7 +10,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using UtilFs.Collections;
-using UtilFs.General;
+using static UtilFs.General;
 
 namespace Da
 {
