@@ -188,7 +188,7 @@ namespace Da
             internal Types.ScheduleSnapshot _after;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal ScheduleStructure.ajr _beforeStructure;
+            internal ScheduleStructure.ScheduleStructureInfo _beforeStructure;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal ActivityStartedEvent[] _actualStarts;
@@ -233,7 +233,7 @@ namespace Da
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 3)]
-            public ScheduleStructure.ajr beforeStructure
+            public ScheduleStructure.ScheduleStructureInfo beforeStructure
             {
                 get
                 {
@@ -287,7 +287,7 @@ namespace Da
             }
 
             public CustomizedDiff(int id, Types.ScheduleSnapshot before, Types.ScheduleSnapshot after,
-                ScheduleStructure.ajr beforeStructure, ActivityStartedEvent[] actualStarts,
+                ScheduleStructure.ScheduleStructureInfo beforeStructure, ActivityStartedEvent[] actualStarts,
                 ActivityFinishedEvent[] actualFinishes, int[] inProgressActsAtPeriodStart,
                 SyntheticBatch[] syntheticBatches, HashSet<int> actsWithImproperStarts)
             {

@@ -53,7 +53,7 @@ namespace Da
             return FuncConvert.FromFunc<int, Da.Shared.Color>(actId =>
             {
                 int wbsNodeId = wbsNodeIds.rawArrayUnsafe[actId];
-                return wbsNodeViews.rawArrayUnsafe[wbsNodeId].crw.color;
+                return wbsNodeViews.rawArrayUnsafe[wbsNodeId].mutableVm.color;
             });
         }
 
@@ -65,8 +65,8 @@ namespace Da
             return FuncConvert.FromFunc<int, Da.Shared.Color>(actId =>
             {
                 int calendarId = activities.rawArrayUnsafe[actId].calendarId;
-                int calendarViewIndex = calendarVersions.rawArrayUnsafe[calendarId].csy;
-                return calendarVersionViews.rawArrayUnsafe[calendarViewIndex].cvr;
+                int calendarViewIndex = calendarVersions.rawArrayUnsafe[calendarId].id;
+                return calendarVersionViews.rawArrayUnsafe[calendarViewIndex].color;
             });
         }
 
@@ -161,7 +161,7 @@ namespace Da
             FSharpFunc<int, Da.Shared.Color> colorSetIdLookup)
         {
             return FuncConvert.FromFunc<Trees.ChainLink, Da.Shared.Color>(chainLink =>
-                colorSetIdLookup.Invoke(chainLink.cqb));
+                colorSetIdLookup.Invoke(chainLink.activityId));
         }
 
         // GEOMETRY
@@ -184,7 +184,7 @@ namespace Da
             int dataDate)
         {
             return FuncConvert.FromFunc<TimelineNode, TimelineNodePtr>(newNode =>
-                new TimelineNodePtr(nextPartitionedDataset.bwy, newNode.apu, dataDate));
+                new TimelineNodePtr(nextPartitionedDataset.timeline, newNode.id, dataDate));
         }
 
         static FSharpFunc<TimelineNode, FSharpValueOption<TimelineNode>> RevisionGroupNodeOfKind(
@@ -197,15 +197,15 @@ namespace Da
         static FSharpFunc<TimelineNode, bool> IsSameInstant(TimelineInstantProps props)
         {
             return FuncConvert.FromFunc<TimelineNode, bool>(node =>
-                node.apv is TimelineNodeType.TimelineInstant instant
-                && props.aos == instant.Item.aos);
+                node.nodeType is TimelineNodeType.TimelineInstant instant
+                && props.instant == instant.Item.instant);
         }
 
         static FSharpFunc<TimelineNode, bool> IsSamePartition(SimulationEventPartition prevPartition)
         {
             return FuncConvert.FromFunc<TimelineNode, bool>(node =>
-                prevPartition.anu == TimelineModule.getStartInstant(node)
-                && prevPartition.anv == TimelineModule.getFinishInstant(node));
+                prevPartition.start == TimelineModule.getStartInstant(node)
+                && prevPartition.finish == TimelineModule.getFinishInstant(node));
         }
 
         static FSharpFunc<TimelineNode, bool> IsSameSimulationEvent(
@@ -214,10 +214,10 @@ namespace Da
         {
             return FuncConvert.FromFunc<TimelineNode, bool>(node =>
             {
-                if (node.apv is TimelineNodeType.EngineEvent engineEvent)
+                if (node.nodeType is TimelineNodeType.EngineEvent engineEvent)
                 {
-                    int simEventIndex = engineEvent.Item.apl.anw;
-                    return nextSimEvts.rawArrayUnsafe[simEventIndex].clr.Equals(detail, LanguagePrimitives.GenericEqualityComparer);
+                    int simEventIndex = engineEvent.Item.simulationPartition.firstIdx;
+                    return nextSimEvts.rawArrayUnsafe[simEventIndex].detail.Equals(detail, LanguagePrimitives.GenericEqualityComparer);
                 }
                 throw new Exception("impossible");
             });
@@ -228,19 +228,19 @@ namespace Da
             TimelineNodePtr prevSelectedNodePtr)
         {
             return FuncConvert.FromFunc<TimelineNode, TimelineNodePtr>(newNode =>
-                new TimelineNodePtr(nextPartitionedDataset.bwy, newNode.apu, prevSelectedNodePtr.aqg));
+                new TimelineNodePtr(nextPartitionedDataset.timeline, newNode.id, prevSelectedNodePtr.dataDate));
         }
 
         // FOCUS AND PROGRESS
 
         static Action FocusMainView(Types.ApplicationContext appCtx)
         {
-            return () => appCtx.csv.Focus();
+            return () => appCtx.mainWindow.Focus();
         }
 
         static Action<DelayCalculation.CalculationProgress> ReportCalculationProgress(Model model)
         {
-            return progress => model.asu.UpdateProperties(progress);
+            return progress => model.calculationProgressVM.UpdateProperties(progress);
         }
 
         // DATASET PROCESSING
@@ -267,10 +267,10 @@ namespace Da
             return FuncConvert.FromFunc<Types.Cancellable<DelayCalculation.PartitionedDataset>, Msg>(partitioned =>
             {
                 if (partitioned.IsCanceled)
-                    return Msg.NewCancelDatasetProcessing(RestorationStep.NewRestorePrevTitle(model.asj));
+                    return Msg.NewCancelDatasetProcessing(RestorationStep.NewRestorePrevTitle(model.title));
 
                 var complete = (Types.Cancellable<DelayCalculation.PartitionedDataset>.Complete)partitioned;
-                return Msg.NewDatasetInitialized(loadedDataset.bvt, datasetId, datasetName, inputsOutputsCache, complete.Item);
+                return Msg.NewDatasetInitialized(loadedDataset.time, datasetId, datasetName, inputsOutputsCache, complete.Item);
             });
         }
 
@@ -281,7 +281,7 @@ namespace Da
             FuncConvert.FromFunc<DatasetManagement.Msg, Msg>(Msg.NewDatasetManagement);
 
         internal sealed partial class SelectTimelineNodeUpdate
-            : FSharpFunc<Annotations.abv, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>>
+            : FSharpFunc<Annotations.DatasetModel, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>>
         {
             public Model model;
             public FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> props;

@@ -120,24 +120,24 @@ public static partial class Program {
 		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodes;
 		Annotations.GlobalActivityViews activityViews = views.activities;
 		var colorMode = networkState.colorMode;
-		if (colorMode.IsWbs) {
+		if (colorMode.IsWbsColors) {
 			TypedIndexArray<int> activityWbsNodes = inputsOutputs.inputs.activityWbsNodes;
 			TypedIndexArray<WbsTrees.WbsNodeView> wbsNodes = views.wbsNodes;
 			assignVertexColors(rendering, treeNodes, activityViews, new Program.WbsVertexColor(activityWbsNodes, wbsNodes));
-		} else if (colorMode.IsCalendar) {
+		} else if (colorMode.IsCalendarColors) {
 			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
 			TypedIndexArray<UnifiedCalendarVersion> calendarVersions = inputsOutputs.inputs.calendarVersions;
 			TypedIndexArray<Types.CalendarView> calendars = views.calendars;
 			assignVertexColors(rendering, treeNodes, activityViews, new Program.CalendarVertexColor(activities, calendarVersions, calendars));
-		} else if (colorMode.IsConstraint) {
+		} else if (colorMode.IsConstraintColors) {
 			TypedIndexArray<Primavera.ActivityConstraint> constraints = inputsOutputs.inputs.activityConstraints;
 			assignVertexColors(rendering, treeNodes, activityViews, new Program.ConstraintVertexColor(constraints));
-		} else if (colorMode.IsRemainingStart) {
+		} else if (colorMode.IsStartDateColors) {
 			Annotations.TimeColorer timeColorer = views.timeColorer;
 			TypedIndexArray<FSharpOption<int>> remainingStarts = inputsOutputs.outputs.forwardPass.actRemStarts;
 			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
 			assignVertexColors(rendering, treeNodes, activityViews, new Program.RemainingStartVertexColor(dataDate, timeColorer, remainingStarts, activities));
-		} else if (colorMode.IsRemainingFinish) {
+		} else if (colorMode.IsFinishDateColors) {
 			Annotations.TimeColorer timeColorer = views.timeColorer;
 			TypedIndexArray<FSharpOption<int>> remainingFinishes = inputsOutputs.outputs.forwardPass.actRemFinishes;
 			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;

@@ -41,7 +41,7 @@ namespace Da
 
             public override bool Invoke(SimulationEvent simEvent1, SimulationEvent simEvent2)
             {
-                (SimulationEventDetail, SimulationEventDetail) tuple = (simEvent1.clr, simEvent2.clr);
+                (SimulationEventDetail, SimulationEventDetail) tuple = (simEvent1.detail, simEvent2.detail);
                 SimulationEventDetail item = tuple.Item1;
                 if (item.Tag == 3)
                 {
@@ -79,7 +79,7 @@ namespace Da
 
             public override Tuple<int, int> Invoke(int actId)
             {
-                int num = diff.after.cvh.rawArrayUnsafe[actId];
+                int num = diff.after.activityRemainingDuration.rawArrayUnsafe[actId];
                 int num2 = actId;
                 int num3 = scheduleInputs.activities.rawArrayUnsafe[actId].remainingDuration;
                 int num4 = num3 - num;

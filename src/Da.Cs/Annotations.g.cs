@@ -35,7 +35,7 @@ namespace Da.Startup
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly global::Da.Shared.VertexHoverData emptyVertexHoverData = new global::Da.Shared.VertexHoverData(global::Da.Shared.VertexViewModel.NewActivityViewModel(global::Da.Annotations.VertexHoverData.emptyActivityViewModel), new List<VertexEdgeIdPair>(), new List<VertexEdgeIdPair>());
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly global::Da.Shared.ITimelineNodeDetails emptyNodeDetails = new global::Da.Annotations.TimelineNodeDetailsModule.abx();
+    internal static readonly global::Da.Shared.ITimelineNodeDetails emptyNodeDetails = new global::Da.Annotations.TimelineNodeDetailsModule.EmptyNodeDetails();
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly global::Da.Annotations.TimelineNodeDetails emptyTimelineNodeDetails = new global::Da.Annotations.TimelineNodeDetails(global::System.Array.Empty<global::Da.Shared.TextFragment>(), TimelineNodeType.Activity, new global::Da.Annotations.TimelineNodeDetailsModule.aby(), new global::Da.Annotations.TimelineNodeDetailsModule.abz(), global::Da.Shared.GeometryCalloutDataModule.empty, global::Da.Shared.PushPullSummaryModule.empty);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -18,8 +18,8 @@ namespace Da
                 var storedDataset = openProjectModel.bgq[storedDatasetIdx];
                 var indexPath = Path.Combine(storedDataset.bgb, "files");
                 var serializedDataset = await Task.Run(() => JsonConvert.DeserializeObject<SerializedDataset>(File.ReadAllText(indexPath)));
-                var folders = serializedDataset.blt.Select(folder => (folder, PathType.Folder));
-                var xerFiles = serializedDataset.blu.Select(xer => xer.Item1).Select(xer => (xer, PathType.Xer));
+                var folders = serializedDataset.rootFolders.Select(folder => (folder, PathType.Folder));
+                var xerFiles = serializedDataset.rootXerFiles.Select(xer => xer.Item1).Select(xer => (xer, PathType.Xer));
                 var restoredModel = await addFilesAndFolders(folders.Concat(xerFiles).ToArray(), clearDataset(openProjectModel));
                 return await finishRestore(storedDatasetIdx, storedDataset, serializedDataset, restoredModel);
             }

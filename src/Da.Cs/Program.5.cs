@@ -447,17 +447,17 @@ namespace Da
 
 
         [Serializable]
-        internal sealed class mn : FSharpFunc<Tuple<Model, Annotations.abv>, DateTime>
+        internal sealed class mn : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, DateTime>
         {
             [DebuggerNonUserCode]
             internal mn()
             {
             }
 
-            public override DateTime Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override DateTime Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model _arg117 = tupledArg.Item1;
-                Annotations.abv sf = tupledArg.Item2;
+                Annotations.DatasetModel sf = tupledArg.Item2;
                 return sf.timeline.minStartedAt;
             }
 
@@ -465,17 +465,17 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mo : FSharpFunc<Tuple<Model, Annotations.abv>, DateTime>
+        internal sealed class mo : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, DateTime>
         {
             [DebuggerNonUserCode]
             internal mo()
             {
             }
 
-            public override DateTime Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override DateTime Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model _arg118 = tupledArg.Item1;
-                Annotations.abv sf = tupledArg.Item2;
+                Annotations.DatasetModel sf = tupledArg.Item2;
                 return sf.timeline.maxEndedAt;
             }
 
@@ -483,17 +483,17 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mp : FSharpFunc<Tuple<Model, Annotations.abv>, double>
+        internal sealed class mp : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, double>
         {
             [DebuggerNonUserCode]
             internal mp()
             {
             }
 
-            public override double Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override double Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model _arg119 = tupledArg.Item1;
-                Annotations.abv sf = tupledArg.Item2;
+                Annotations.DatasetModel sf = tupledArg.Item2;
                 if (sf.view.options.maxPushPullSize == 0)
                 {
                     return 1.0;
@@ -506,14 +506,14 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mq : FSharpFunc<Tuple<Model, Annotations.abv>, TimelinePartitionScheme[]>
+        internal sealed class mq : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, TimelinePartitionScheme[]>
         {
             [DebuggerNonUserCode]
             internal mq()
             {
             }
 
-            public override TimelinePartitionScheme[] Invoke(Tuple<Model, Annotations.abv> _arg1)
+            public override TimelinePartitionScheme[] Invoke(Tuple<Model, Annotations.DatasetModel> _arg1)
             {
                 return partitionSchemes;
             }
@@ -524,10 +524,10 @@ namespace Da
         [Serializable]
         internal sealed class mr : FSharpFunc<TimelinePartitionScheme, bool>
         {
-            public Annotations.abv d;
+            public Annotations.DatasetModel d;
 
             [DebuggerNonUserCode]
-            internal mr(Annotations.abv d)
+            internal mr(Annotations.DatasetModel d)
             {
                 this.d = d;
             }
@@ -540,17 +540,17 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class ms : FSharpFunc<Tuple<Model, Annotations.abv>, int>
+        internal sealed class ms : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, int>
         {
             [DebuggerNonUserCode]
             internal ms()
             {
             }
 
-            public override int Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override int Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model model = tupledArg.Item1;
-                Annotations.abv args = tupledArg.Item2;
+                Annotations.DatasetModel args = tupledArg.Item2;
                 var source = partitionSchemes;
                 var d = args;
                 return ArrayModule.FindIndex(new mr(d), source);
@@ -560,14 +560,14 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mt : OptimizedClosures.FSharpFunc<int, Tuple<Model, Annotations.abv>, Msg>
+        internal sealed class mt : OptimizedClosures.FSharpFunc<int, Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
             internal mt()
             {
             }
 
-            public override Msg Invoke(int idx, Tuple<Model, Annotations.abv> _arg120)
+            public override Msg Invoke(int idx, Tuple<Model, Annotations.DatasetModel> _arg120)
             {
                 if (idx == -1)
                 {
@@ -581,32 +581,32 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mu : FSharpFunc<Tuple<Model, Annotations.abv>, Msg>
+        internal sealed class mu : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
             internal mu()
             {
             }
 
-            public override Msg Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override Msg Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model model = tupledArg.Item1;
-                Annotations.abv args = tupledArg.Item2;
-                var matchValue = getTwoPrevNodes(model.asm, args);
+                Annotations.DatasetModel args = tupledArg.Item2;
+                var matchValue = getTwoPrevNodes(model.timelineListBox, args);
                 if (matchValue.Tag == 1)
                 {
                     if (matchValue.Item.Length > 0)
                     {
                         if (matchValue.Item.Length == 1)
                         {
-                            model.asm.ScrollToTop();
+                            model.timelineListBox.ScrollToTop();
                         }
 
                         return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].seqNum, SuperListBoxSelectionOffsetMode.Center)));
                     }
                 }
 
-                model.asm.ScrollToTop();
+                model.timelineListBox.ScrollToTop();
                 return Msg.NoOp;
             }
 
@@ -614,32 +614,32 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mv : FSharpFunc<Tuple<Model, Annotations.abv>, Msg>
+        internal sealed class mv : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
             internal mv()
             {
             }
 
-            public override Msg Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override Msg Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model model = tupledArg.Item1;
-                Annotations.abv args = tupledArg.Item2;
-                var matchValue = getTwoNextNodes(model.asm, args);
+                Annotations.DatasetModel args = tupledArg.Item2;
+                var matchValue = getTwoNextNodes(model.timelineListBox, args);
                 if (matchValue.Tag == 1)
                 {
                     if (matchValue.Item.Length > 0)
                     {
                         if (matchValue.Item.Length == 1)
                         {
-                            model.asm.ScrollToBottom();
+                            model.timelineListBox.ScrollToBottom();
                         }
 
                         return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].seqNum, SuperListBoxSelectionOffsetMode.Center)));
                     }
                 }
 
-                model.asm.ScrollToBottom();
+                model.timelineListBox.ScrollToBottom();
                 return Msg.NoOp;
             }
 
@@ -647,17 +647,17 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mw : FSharpFunc<Tuple<Model, Annotations.abv>, TimelineModule.RevisionSortKeys>
+        internal sealed class mw : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>
         {
             [DebuggerNonUserCode]
             internal mw()
             {
             }
 
-            public override TimelineModule.RevisionSortKeys Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override TimelineModule.RevisionSortKeys Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model _arg121 = tupledArg.Item1;
-                Annotations.abv sf = tupledArg.Item2;
+                Annotations.DatasetModel sf = tupledArg.Item2;
                 return sf.timeline.revisionSortKeys;
             }
 
@@ -666,33 +666,33 @@ namespace Da
 
 
         [Serializable]
-        internal sealed class mx : FSharpFunc<Unit, FSharpList<Binding<Tuple<Tuple<Model, Annotations.abv>, TimelineModule.RevisionSortKeys>, Msg>>>
+        internal sealed class mx : FSharpFunc<Unit, FSharpList<Binding<Tuple<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>, Msg>>>
         {
             [DebuggerNonUserCode]
             internal mx()
             {
             }
 
-            public override FSharpList<Binding<Tuple<Tuple<Model, Annotations.abv>, TimelineModule.RevisionSortKeys>, Msg>> Invoke(Unit a)
+            public override FSharpList<Binding<Tuple<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>, Msg>> Invoke(Unit a)
             {
-                return revisionSortKeyBindings<Model, Annotations.abv>();
+                return revisionSortKeyBindings<Model, Annotations.DatasetModel>();
             }
 
             internal static readonly mx ayz = new mx();
         }
 
         [Serializable]
-        internal sealed class my : FSharpFunc<Tuple<Model, Annotations.abv>, GeometryCalloutData>
+        internal sealed class my : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, GeometryCalloutData>
         {
             [DebuggerNonUserCode]
             internal my()
             {
             }
 
-            public override GeometryCalloutData Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override GeometryCalloutData Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model _arg122 = tupledArg.Item1;
-                Annotations.abv sf = tupledArg.Item2;
+                Annotations.DatasetModel sf = tupledArg.Item2;
                 var match = sf.timeline.aggregateDetails.CalloutData;
                 if (match.Tag != 0)
                 {
@@ -706,17 +706,17 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class mz : FSharpFunc<Tuple<Model, Annotations.abv>, ITimelineNodeDetails>
+        internal sealed class mz : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, ITimelineNodeDetails>
         {
             [DebuggerNonUserCode]
             internal mz()
             {
             }
 
-            public override ITimelineNodeDetails Invoke(Tuple<Model, Annotations.abv> tupledArg)
+            public override ITimelineNodeDetails Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model _arg123 = tupledArg.Item1;
-                Annotations.abv sf = tupledArg.Item2;
+                Annotations.DatasetModel sf = tupledArg.Item2;
                 return sf.timeline.aggregateDetails;
             }
 
@@ -724,7 +724,7 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed partial class na : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.abv>, Msg>
+        internal sealed partial class na : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
             internal na()

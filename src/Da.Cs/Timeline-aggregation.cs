@@ -184,10 +184,10 @@ namespace Da {
             int length4 = 0;
             var intervalArray3 =
                 new TypedIndexArray<ReadOnlyMemory<ActivityTimelineInterval>>(new
-                    ReadOnlyMemory<ActivityTimelineInterval>[unifiedSchedule.cur.cue]);
+                    ReadOnlyMemory<ActivityTimelineInterval>[unifiedSchedule.network.numActivities]);
             var intervalArray4 =
                 new TypedIndexArray<ReadOnlyMemory<ActivityTimelineInstant>>(new
-                    ReadOnlyMemory<ActivityTimelineInstant>[unifiedSchedule.cur.cue]);
+                    ReadOnlyMemory<ActivityTimelineInstant>[unifiedSchedule.network.numActivities]);
             foreach (KeyValuePair<int, (int, int)> keyValuePair in station) {
                 int key = keyValuePair.Key;
                 var valueTuple = keyValuePair.Value;
@@ -247,10 +247,10 @@ namespace Da {
         public static void computeProgressImpacts(DiffSimulation simulation, SimulationEventPartition partition,
         Dictionary<int, Impacts> output) {
             output.Clear();
-            var rawArrayUnsafe = simulation.cmb.rawArrayUnsafe;
-            for (int index = partition.anw; index <= partition.anx; index++) {
+            var rawArrayUnsafe = simulation.events.rawArrayUnsafe;
+            for (int index = partition.firstIdx; index <= partition.lastIdx; index++) {
                 SimulationEvent simulationEvent = rawArrayUnsafe[index];
-                switch (simulationEvent.clr) {
+                switch (simulationEvent.detail) {
                 case SimulationEventDetail.StartJumps startJumps: {
                     foreach (StartJump startJump in startJumps.item) {
                         ImpactTypeFlags typeFlags =
@@ -261,22 +261,22 @@ namespace Da {
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
                                 output[startJump.activityId] = new Impacts(obj._delay, obj._recovery,
-                                    (obj._earliestImpact < simulationEvent.clo ? obj._earliestImpact : simulationEvent.clo),
+                                    (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
                                     obj._typeFlags | typeFlags);
                             } else {
                                 output.Add(startJump.activityId,
-                                    new Impacts(0, 0, simulationEvent.clo, typeFlags));
+                                    new Impacts(0, 0, simulationEvent.start, typeFlags));
                             }
                         } else {
                             FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 startJump.activityId);
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
-                                output[startJump.activityId] = new Impacts(obj._delay + simulationEvent.clq,
+                                output[startJump.activityId] = new Impacts(obj._delay + simulationEvent.targetFinishDelta,
                                     obj._recovery, obj._earliestImpact, obj._typeFlags | typeFlags);
                             } else {
                                 output.Add(startJump.activityId,
-                                    new Impacts(simulationEvent.clq, 0, simulationEvent.clo, typeFlags));
+                                    new Impacts(simulationEvent.targetFinishDelta, 0, simulationEvent.start, typeFlags));
                             }
                         }
                     }
@@ -293,22 +293,22 @@ namespace Da {
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
                                 output[finishJump.activityId] = new Impacts(obj._delay, obj._recovery,
-                                    (obj._earliestImpact < simulationEvent.clo ? obj._earliestImpact : simulationEvent.clo),
+                                    (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
                                     obj._typeFlags | typeFlags);
                             } else {
                                 output.Add(finishJump.activityId,
-                                    new Impacts(0, 0, simulationEvent.clo, typeFlags));
+                                    new Impacts(0, 0, simulationEvent.start, typeFlags));
                             }
                         } else {
                             FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 finishJump.activityId);
                             if (valueOption1.IsSome) {
                                 Impacts obj = valueOption1.Item;
-                                output[finishJump.activityId] = new Impacts(obj._delay + simulationEvent.clq,
+                                output[finishJump.activityId] = new Impacts(obj._delay + simulationEvent.targetFinishDelta,
                                     obj._recovery, obj._earliestImpact, obj._typeFlags | typeFlags);
                             } else {
                                 output.Add(finishJump.activityId,
-                                    new Impacts(simulationEvent.clq, 0, simulationEvent.clo, typeFlags));
+                                    new Impacts(simulationEvent.targetFinishDelta, 0, simulationEvent.start, typeFlags));
                             }
                         }
                     }
@@ -326,12 +326,12 @@ namespace Da {
                             if (valueOption.IsSome) {
                                 Impacts obj = valueOption.Item;
                                 output[earlyActual.activityId] = new Impacts(obj._delay,
-                                    obj._recovery - simulationEvent.clq,
-                                    (obj._earliestImpact < simulationEvent.clo ? obj._earliestImpact : simulationEvent.clo),
+                                    obj._recovery - simulationEvent.targetFinishDelta,
+                                    (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
                                     obj._typeFlags | typeFlags);
                             } else {
                                 output.Add(earlyActual.activityId,
-                                    new Impacts(0, -simulationEvent.clq, simulationEvent.clo, typeFlags));
+                                    new Impacts(0, -simulationEvent.targetFinishDelta, simulationEvent.start, typeFlags));
                             }
                         }
                     }
@@ -339,9 +339,9 @@ namespace Da {
                     break;
                 }
                 case SimulationEventDetail.Interval intervalDetail: {
-                    int start = partition.anu < simulationEvent.clo ? simulationEvent.clo : partition.anu;
-                    int finish = partition.anv < simulationEvent.clp ? partition.anv : simulationEvent.clp;
-                    int num = Math.Sign(simulationEvent.clq) * (finish - start);
+                    int start = partition.start < simulationEvent.start ? simulationEvent.start : partition.start;
+                    int finish = partition.finish < simulationEvent.finish ? partition.finish : simulationEvent.finish;
+                    int num = Math.Sign(simulationEvent.targetFinishDelta) * (finish - start);
                     foreach (ActivityInterval activityInterval in intervalDetail.item) {
                         if (activityInterval.status == IntervalStatus.Postponing ||
                             activityInterval.status == IntervalStatus.Stalling) {
@@ -356,11 +356,11 @@ namespace Da {
                                     Impacts obj = valueOption1.Item;
                                     output[activityInterval.activityId] = new Impacts(obj._delay + num,
                                         obj._recovery,
-                                        (obj._earliestImpact < simulationEvent.clo ? obj._earliestImpact : simulationEvent.clo),
+                                        (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
                                         obj._typeFlags | typeFlags);
                                 } else {
                                     output.Add(activityInterval.activityId,
-                                        new Impacts(num, 0, simulationEvent.clo, typeFlags));
+                                        new Impacts(num, 0, simulationEvent.start, typeFlags));
                                 }
                             } else if (activityInterval.criticality.Equals(Criticality.NearCritical,
                                 LanguagePrimitives.GenericEqualityComparer)) {
@@ -369,11 +369,11 @@ namespace Da {
                                 if (valueOption1.IsSome) {
                                     Impacts obj = valueOption1.Item;
                                     output[activityInterval.activityId] = new Impacts(obj._delay, obj._recovery,
-                                        (obj._earliestImpact < simulationEvent.clo ? obj._earliestImpact : simulationEvent.clo),
+                                        (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
                                         obj._typeFlags | typeFlags);
                                 } else {
                                     output.Add(activityInterval.activityId,
-                                        new Impacts(0, 0, simulationEvent.clo, typeFlags));
+                                        new Impacts(0, 0, simulationEvent.start, typeFlags));
                                 }
                             }
                         }
@@ -392,17 +392,17 @@ namespace Da {
         DiffSimulation simulation, SimulationEventPartition partition) {
             var progressStatsAccumulatorDictionary = new Dictionary<int, ActivityProgressStatsAccumulator>();
             var station = new Dictionary<int, int>();
-            var rawArrayUnsafe = simulation.cmb.rawArrayUnsafe;
-            for (int index = partition.anw; index < partition.anx + 1; index++) {
+            var rawArrayUnsafe = simulation.events.rawArrayUnsafe;
+            for (int index = partition.firstIdx; index < partition.lastIdx + 1; index++) {
                 SimulationEvent source = rawArrayUnsafe[index];
-                switch (source.clr) {
+                switch (source.detail) {
                 case SimulationEventDetail.StartJumps startJumps: {
                     foreach (StartJump startJump in startJumps.item) {
                         var activityEventCriticality = startJump.isPartialDriver
                             ? ActivityEventCriticality.NearCritical
                             : ActivityEventCriticality.Critical;
                         int activityId1 = startJump.activityId;
-                        int clo = source.clo;
+                        int clo = source.start;
                         FSharpValueOption<int> valueOption1 =
                             tryGetValue(station, activityId1);
                         if (valueOption1.IsSome) {
@@ -423,7 +423,7 @@ namespace Da {
                             progressStatsAccumulatorDictionary.Add(activityId2, accumulator);
                         }
 
-                        accumulateDelay(activityEventCriticality, 0, source.clq).Invoke(accumulator);
+                        accumulateDelay(activityEventCriticality, 0, source.targetFinishDelta).Invoke(accumulator);
                     }
 
                     break;
@@ -434,7 +434,7 @@ namespace Da {
                             ? ActivityEventCriticality.NearCritical
                             : ActivityEventCriticality.Critical;
                         int activityId1 = finishJump.activityId;
-                        int clo = source.clo;
+                        int clo = source.start;
                         FSharpValueOption<int> valueOption1 =
                             tryGetValue(station, activityId1);
                         if (valueOption1.IsSome) {
@@ -455,7 +455,7 @@ namespace Da {
                             progressStatsAccumulatorDictionary.Add(activityId2, accumulator);
                         }
 
-                        accumulateDelay(activityEventCriticality, 0, source.clq).Invoke(accumulator);
+                        accumulateDelay(activityEventCriticality, 0, source.targetFinishDelta).Invoke(accumulator);
                     }
 
                     break;
@@ -474,12 +474,12 @@ namespace Da {
                         }
 
                         if (earlyActual.isStart)
-                            obj.ooss = obj._ooss - (earlyActual.forecast - source.clo);
+                            obj.ooss = obj._ooss - (earlyActual.forecast - source.start);
                         else
-                            obj.earlyFinish = obj._earlyFinish - (earlyActual.forecast - source.clo);
+                            obj.earlyFinish = obj._earlyFinish - (earlyActual.forecast - source.start);
                         if (earlyActual.hasImpact) {
                             int activityId2 = earlyActual.activityId;
-                            int clo = source.clo;
+                            int clo = source.start;
                             FSharpValueOption<int> valueOption2 =
                                 tryGetValue(station, activityId2);
                             if (valueOption2.IsSome) {
@@ -489,15 +489,15 @@ namespace Da {
                             } else
                                 station[activityId2] = clo;
 
-                            obj.accelImpact = obj._accelImpact + source.clq;
+                            obj.accelImpact = obj._accelImpact + source.targetFinishDelta;
                         }
                     }
 
                     break;
                 }
                 case SimulationEventDetail.Interval intervalDetail: {
-                    int start = partition.anu < source.clo ? source.clo : partition.anu;
-                    int finish = partition.anv < source.clp ? partition.anv : source.clp;
+                    int start = partition.start < source.start ? source.start : partition.start;
+                    int finish = partition.finish < source.finish ? partition.finish : source.finish;
                     int overlap = finish - start;
                     foreach (ActivityInterval activityInterval in intervalDetail.item) {
                         Criticality criticality = activityInterval.criticality;
@@ -523,11 +523,11 @@ namespace Da {
                                 progressStatsAccumulatorDictionary.Add(activityId, accumulator);
                             }
 
-                            accumulateDelay(activityEventCriticality, overlap, source.clq).Invoke(accumulator);
+                            accumulateDelay(activityEventCriticality, overlap, source.targetFinishDelta).Invoke(accumulator);
                             if (activityEventCriticality == ActivityEventCriticality.Critical ||
                                 activityEventCriticality == ActivityEventCriticality.NearCritical) {
                                 int activityId2 = activityInterval.activityId;
-                                int clo = source.clo;
+                                int clo = source.start;
                                 FSharpValueOption<int> valueOption2 =
                                     tryGetValue(station, activityId2);
                                 if (valueOption2.IsSome) {

@@ -8,26 +8,26 @@ namespace Da;
 
 public static partial class Program
 {
-    internal sealed partial class na : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+    internal sealed partial class na : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
-        public override Program.Msg Invoke(object param, Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override Program.Msg Invoke(object param, Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             if (!LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<FSharpValueOption<int>>(param))
                 return Program.Msg.NoOp;
             FSharpValueOption<int> activityOpt = (FSharpValueOption<int>) param;
             if (activityOpt.Tag == 0)
                 return Program.Msg.NoOp;
             int activityId = activityOpt.Item;
-            switch (model.asp.Tag)
+            switch (model.screen.Tag)
             {
                 case 0:
                 case 1:
                     return Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityId * 1));
                 case 2:
                 case 3:
-                    return Program.Msg.NewSetActivityToFind(FSharpValueOption<D.ElementHandle>.NewValueSome(state.brw.bqo.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityId * 1))));
+                    return Program.Msg.NewSetActivityToFind(FSharpValueOption<D.ElementHandle>.NewValueSome(state.scheduleElementViews.activityViews.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityId * 1))));
                 default:
                     return Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityId * 1));
             }
@@ -37,7 +37,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nb : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, Report.ReportData>
+    internal sealed class nb : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, Report.ReportData>
     {
         [DebuggerNonUserCode]
         internal nb()
@@ -45,18 +45,18 @@ public static partial class Program
         }
 
         public override Report.ReportData Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return state.brt;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return state.reportView;
         }
 
         internal static readonly Program.nb azd = new Program.nb();
     }
 
     [Serializable]
-    internal sealed class nc : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, D.ReportSectionType>
+    internal sealed class nc : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.ReportSectionType>
     {
         [DebuggerNonUserCode]
         internal nc()
@@ -64,12 +64,12 @@ public static partial class Program
         }
 
         public override D.ReportSectionType Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            UtilFs.Collections.TypedIndexArray<Report.LoadedReportSection> sections = state.brt.bud;
-            int index = state.brt.buc;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            UtilFs.Collections.TypedIndexArray<Report.LoadedReportSection> sections = state.reportView.sections;
+            int index = state.reportView.loadedSection;
             if (sections.rawArrayUnsafe[index] is Report.LoadedReportSection.Period)
                 return D.ReportSectionType.Period;
             else
@@ -80,7 +80,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nd : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, object>
+    internal sealed class nd : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, object>
     {
         [DebuggerNonUserCode]
         internal nd()
@@ -88,27 +88,27 @@ public static partial class Program
         }
 
         public override object Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            UtilFs.Collections.TypedIndexArray<Report.LoadedReportSection> sections = state.brt.bud;
-            int index = state.brt.buc;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            UtilFs.Collections.TypedIndexArray<Report.LoadedReportSection> sections = state.reportView.sections;
+            int index = state.reportView.loadedSection;
             Report.LoadedReportSection section = sections.rawArrayUnsafe[index];
             if (section is Report.LoadedReportSection.Period period)
             {
                 int periodIndex = period.item;
-                UtilFs.Collections.TypedIndexArray<Report.PeriodData> periods = state.brt.bub;
+                UtilFs.Collections.TypedIndexArray<Report.PeriodData> periods = state.reportView.periods;
                 return periods.rawArrayUnsafe[periodIndex];
             }
-            return state.brt.bua;
+            return state.reportView.overview;
         }
 
         internal static readonly Program.nd azf = new Program.nd();
     }
 
     [Serializable]
-    internal sealed class ne : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, FSharpValueOption<Program.Msg>>
+    internal sealed class ne : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
         internal ne()
@@ -117,14 +117,14 @@ public static partial class Program
 
         public override FSharpValueOption<Program.Msg> Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             if (LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<int>(param))
             {
                 int index = (int) param;
-                if (model.ask.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
+                if (model.processingDisplay.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
                     return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToReportSection(index));
             }
             return FSharpValueOption<Program.Msg>.ValueNone;
@@ -134,7 +134,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nf : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, D.GanttRenderInputs>
+    internal sealed class nf : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.GanttRenderInputs>
     {
         [DebuggerNonUserCode]
         internal nf()
@@ -142,18 +142,18 @@ public static partial class Program
         }
 
         public override D.GanttRenderInputs Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return state.brv.bqd;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return state.ganttView.renderInputs;
         }
 
         internal static readonly Program.nf azh = new Program.nf();
     }
 
     [Serializable]
-    internal sealed class ng : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, FSharpValueOption<Program.Msg>>
+    internal sealed class ng : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
         internal ng()
@@ -162,20 +162,20 @@ public static partial class Program
 
         public override FSharpValueOption<Program.Msg> Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             if (LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<int>(param))
             {
                 int index = (int) param;
-                if (model.ask.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
+                if (model.processingDisplay.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
                 {
-                    if (index == state.brv.bqd.BarData.Length - 1)
+                    if (index == state.ganttView.renderInputs.BarData.Length - 1)
                         return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToNetworkActivity(FSharpValueOption<int>.ValueNone));
-                    Annotations.ActivityOrWbsNode activityOrWbsNode = state.brv.bqe.bqc.rawArrayUnsafe[index * 1];
-                    if (activityOrWbsNode.bqb != int.MinValue)
-                        return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToNetworkActivity(FSharpValueOption<int>.NewValueSome(activityOrWbsNode.bqb)));
+                    Annotations.ActivityOrWbsNode activityOrWbsNode = state.ganttView.wbsActivityUnificationTree.barLookup.rawArrayUnsafe[index * 1];
+                    if (activityOrWbsNode.activityId != int.MinValue)
+                        return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToNetworkActivity(FSharpValueOption<int>.NewValueSome(activityOrWbsNode.activityId)));
                 }
             }
             return FSharpValueOption<Program.Msg>.ValueNone;
@@ -185,7 +185,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nh : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, FSharpValueOption<Program.Msg>>
+    internal sealed class nh : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
         internal nh()
@@ -194,14 +194,14 @@ public static partial class Program
 
         public override FSharpValueOption<Program.Msg> Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             if (param is string key)
             {
-                if (model.ask.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
-                    return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(state.brq.bwx.bvu.cur.cun[key])));
+                if (model.processingDisplay.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
+                    return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(state.partitioned.unified.schedule.network.activityCodeToId[key])));
             }
             return FSharpValueOption<Program.Msg>.ValueNone;
         }
@@ -210,7 +210,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class ni : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+    internal sealed class ni : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal ni()
@@ -219,10 +219,10 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.SetCurrentInstantParameter>(param) ? Program.asf(param, state, null) : Program.Msg.NoOp;
         }
 
@@ -230,7 +230,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nj : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+    internal sealed class nj : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal nj()
@@ -239,10 +239,10 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.MoveCurrentInstantParameter>(param) ? Program.asg(param, state, null) : Program.Msg.NoOp;
         }
 
@@ -250,7 +250,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nk : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, D.NetworkRenderInputs>
+    internal sealed class nk : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.NetworkRenderInputs>
     {
         [DebuggerNonUserCode]
         internal nk()
@@ -258,18 +258,18 @@ public static partial class Program
         }
 
         public override D.NetworkRenderInputs Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return state.bru.bpw;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return state.networkView.renderInputs;
         }
 
         internal static readonly Program.nk azm = new Program.nk();
     }
 
     [Serializable]
-    internal sealed class nl : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, D.LabelsMode[]>
+    internal sealed class nl : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.LabelsMode[]>
     {
         [DebuggerNonUserCode]
         internal nl()
@@ -277,7 +277,7 @@ public static partial class Program
         }
 
         public override D.LabelsMode[] Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return Program.labelModes;
         }
@@ -288,20 +288,20 @@ public static partial class Program
     [Serializable]
     internal sealed class nm : Microsoft.FSharp.Core.FSharpFunc<D.LabelsMode, bool>
     {
-        public Annotations.abv d;
+        public Annotations.DatasetModel d;
 
         [DebuggerNonUserCode]
-        internal nm(Annotations.abv d) => this.d = d;
+        internal nm(Annotations.DatasetModel d) => this.d = d;
 
         public override bool Invoke(D.LabelsMode mode)
         {
-            D.LabelsMode current = this.d.bru.bpr;
+            D.LabelsMode current = this.d.networkView.labelsMode;
             return mode.Equals(current, LanguagePrimitives.GenericEqualityComparer);
         }
     }
 
     [Serializable]
-    internal sealed class nn : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, int>
+    internal sealed class nn : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, int>
     {
         [DebuggerNonUserCode]
         internal nn()
@@ -309,10 +309,10 @@ public static partial class Program
         }
 
         public override int Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             return ArrayModule.FindIndex<D.LabelsMode>(new Program.nm(state), Program.labelModes);
         }
 
@@ -320,7 +320,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class no : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+    internal sealed class no : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal no()
@@ -329,7 +329,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           int idx,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return idx == -1 ? Program.Msg.NoOp : Program.Msg.NewSetLabelsMode(Program.labelModes[idx]);
         }
@@ -338,18 +338,18 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class np : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed class np : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal np()
         {
         }
 
-        public override bool Invoke(Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override bool Invoke(Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return state.bru.bpp;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return state.networkView.isLegendPaneExpanded;
         }
 
         internal static readonly Program.np azq = new Program.np();
@@ -357,7 +357,7 @@ public static partial class Program
 
     [Serializable]
     internal sealed class nq : 
-      OptimizedClosures.FSharpFunc<bool, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+      OptimizedClosures.FSharpFunc<bool, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal nq()
@@ -366,7 +366,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           bool isExpanded,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return Program.Msg.NewSetIsLegendPaneExpanded(isExpanded);
         }
@@ -375,18 +375,18 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nr : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed class nr : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal nr()
         {
         }
 
-        public override bool Invoke(Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override bool Invoke(Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            D.ColorsMode current = state.bru.bpq;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            D.ColorsMode current = state.networkView.colorsMode;
             D.ColorsMode expected = D.ColorsMode.NoColors;
             return !current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -396,7 +396,7 @@ public static partial class Program
 
     [Serializable]
     internal sealed class ns : 
-      Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, D.ColorsMode[]>
+      Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.ColorsMode[]>
     {
         [DebuggerNonUserCode]
         internal ns()
@@ -404,7 +404,7 @@ public static partial class Program
         }
 
         public override D.ColorsMode[] Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return Program.colorModes;
         }
@@ -415,20 +415,20 @@ public static partial class Program
     [Serializable]
     internal sealed class nt : Microsoft.FSharp.Core.FSharpFunc<D.ColorsMode, bool>
     {
-        public Annotations.abv d;
+        public Annotations.DatasetModel d;
 
         [DebuggerNonUserCode]
-        internal nt(Annotations.abv d) => this.d = d;
+        internal nt(Annotations.DatasetModel d) => this.d = d;
 
         public override bool Invoke(D.ColorsMode mode)
         {
-            D.ColorsMode current = this.d.bru.bpq;
+            D.ColorsMode current = this.d.networkView.colorsMode;
             return mode.Equals(current, LanguagePrimitives.GenericEqualityComparer);
         }
     }
 
     [Serializable]
-    internal sealed class nu : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, int>
+    internal sealed class nu : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, int>
     {
         [DebuggerNonUserCode]
         internal nu()
@@ -436,10 +436,10 @@ public static partial class Program
         }
 
         public override int Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             return ArrayModule.FindIndex<D.ColorsMode>(new Program.nt(state), Program.colorModes);
         }
 
@@ -447,7 +447,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nv : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+    internal sealed class nv : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal nv()
@@ -456,7 +456,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           int idx,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return idx == -1 ? Program.Msg.NoOp : Program.Msg.NewSetColorsMode(Program.colorModes[idx]);
         }
@@ -466,18 +466,18 @@ public static partial class Program
 
     [Serializable]
     internal sealed class nw : 
-      Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, Annotations.abv>
+      Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, Annotations.DatasetModel>
     {
         [DebuggerNonUserCode]
         internal nw()
         {
         }
 
-        public override Annotations.abv Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override Annotations.DatasetModel Invoke(
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             return state;
         }
 
@@ -485,7 +485,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nx : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, FSharpValueOption<Program.Msg>>
+    internal sealed class nx : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
         internal nx()
@@ -494,17 +494,17 @@ public static partial class Program
 
         public override FSharpValueOption<Program.Msg> Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             if (param is D.NodeClickParameters nodeClickParameters)
             {
-                if (model.ask.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
+                if (model.processingDisplay.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
                 {
                     if (nodeClickParameters.clickType.Tag != 1)
                         return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewSelectNetworkNode(nodeClickParameters.nodeId));
-                    FSharpValueOption<TimelineNodePtr> timelineNode = state.brr.bqv;
+                    FSharpValueOption<TimelineNodePtr> timelineNode = state.timelineState.selectedNode;
                     if (timelineNode.Tag != 0)
                         return Program.ash(state, nodeClickParameters, timelineNode, null);
                 }
@@ -532,7 +532,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class nz : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.abv>, FSharpOption<Program.Msg>>
+    internal sealed class nz : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
         internal nz()
@@ -541,14 +541,14 @@ public static partial class Program
 
         public override FSharpOption<Program.Msg> Invoke(
           object param,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
+            Annotations.DatasetModel state = tupledArg.Item2;
             if (LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<FSharpValueOption<int>>(param))
             {
                 FSharpValueOption<int> idOpt = (FSharpValueOption<int>) param;
-                if (model.ask.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
+                if (model.processingDisplay.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
                     return FSharpOption<Program.Msg>.Some(Program.Msg.NewGoToGanttActivity(ValueOption.Map<int, int>(Program.ny.azy, idOpt)));
             }
             return null;
@@ -558,18 +558,18 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class oa : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed class oa : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal oa()
         {
         }
 
-        public override bool Invoke(Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override bool Invoke(Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return state.bru.bps;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return state.networkView.showNearCritical;
         }
 
         internal static readonly Program.oa baa = new Program.oa();
@@ -577,7 +577,7 @@ public static partial class Program
 
     [Serializable]
     internal sealed class ob : 
-      OptimizedClosures.FSharpFunc<bool, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+      OptimizedClosures.FSharpFunc<bool, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal ob()
@@ -586,7 +586,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           bool show,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return Program.Msg.NewSetShowNearCritical(show);
         }
@@ -595,7 +595,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class oc : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, double>
+    internal sealed class oc : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, double>
     {
         [DebuggerNonUserCode]
         internal oc()
@@ -603,11 +603,11 @@ public static partial class Program
         }
 
         public override double Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return !state.bru.bps ? 0.0 : (double) state.bru.bpt / 1440.0;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return !state.networkView.showNearCritical ? 0.0 : (double) state.networkView.nearCriticalThreshold / 1440.0;
         }
 
         internal static readonly Program.oc bac = new Program.oc();
@@ -615,7 +615,7 @@ public static partial class Program
 
     [Serializable]
     internal sealed class od : 
-      OptimizedClosures.FSharpFunc<double, Tuple<Program.Model, Annotations.abv>, Program.Msg>
+      OptimizedClosures.FSharpFunc<double, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
         internal od()
@@ -624,7 +624,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(
           double thresh,
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             return Program.Msg.NewSetNearCriticalThreshold((int) (thresh * 1440.0));
         }
@@ -633,7 +633,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class oe : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, double>
+    internal sealed class oe : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, double>
     {
         [DebuggerNonUserCode]
         internal oe()
@@ -641,29 +641,29 @@ public static partial class Program
         }
 
         public override double Invoke(
-          Tuple<Program.Model, Annotations.abv> tupledArg)
+          Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            return Math.Ceiling((double) state.bru.bpu / 1440.0);
+            Annotations.DatasetModel state = tupledArg.Item2;
+            return Math.Ceiling((double) state.networkView.nearCriticalThresholdMax / 1440.0);
         }
 
         internal static readonly Program.oe bae = new Program.oe();
     }
 
     [Serializable]
-    internal sealed class of : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed class of : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal of()
         {
         }
 
-        public override bool Invoke(Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override bool Invoke(Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            D.ColorsMode current = state.bru.bpq;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            D.ColorsMode current = state.networkView.colorsMode;
             D.ColorsMode expected = D.ColorsMode.WbsColors;
             return current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -672,18 +672,18 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class og : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed class og : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal og()
         {
         }
 
-        public override bool Invoke(Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override bool Invoke(Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            D.ColorsMode current = state.bru.bpq;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            D.ColorsMode current = state.networkView.colorsMode;
             D.ColorsMode expected = D.ColorsMode.CalendarColors;
             return current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -692,18 +692,18 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class oh : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed class oh : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal oh()
         {
         }
 
-        public override bool Invoke(Tuple<Program.Model, Annotations.abv> tupledArg)
+        public override bool Invoke(Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
             Program.Model model = tupledArg.Item1;
-            Annotations.abv state = tupledArg.Item2;
-            D.ColorsMode current = state.bru.bpq;
+            Annotations.DatasetModel state = tupledArg.Item2;
+            D.ColorsMode current = state.networkView.colorsMode;
             D.ColorsMode expected = D.ColorsMode.ConstraintColors;
             return current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -712,7 +712,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed partial class oi : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.abv>, bool>
+    internal sealed partial class oi : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
         internal oi()

@@ -20,15 +20,15 @@ public static partial class DelayCalculation
             if (this is not null) {
                 if (obj is SimulatedDataset other) {
                     return LanguagePrimitives.HashCompare
-                            .GenericEqualityWithComparerIntrinsic(comp, bwm, other.bwm) &&
-                        bwn.Equals(other.bwn, comp) &&
-                        bwo.Equals(other.bwo, comp) &&
-                        bwp.Equals(other.bwp, comp) &&
-                        bwq.Equals(other.bwq, comp) &&
+                            .GenericEqualityWithComparerIntrinsic(comp, customized, other.customized) &&
+                        analyzed.Equals(other.analyzed, comp) &&
+                        diffed.Equals(other.diffed, comp) &&
+                        unified.Equals(other.unified, comp) &&
+                        simulationParameters.Equals(other.simulationParameters, comp) &&
                         LanguagePrimitives.HashCompare
-                            .GenericEqualityWithComparerIntrinsic(comp, bwr, other.bwr) &&
+                            .GenericEqualityWithComparerIntrinsic(comp, simulations, other.simulations) &&
                         LanguagePrimitives.HashCompare
-                            .GenericEqualityWithComparerIntrinsic(comp, bws, other.bws);
+                            .GenericEqualityWithComparerIntrinsic(comp, time, other.time);
                 }
                 else return false;
             }
@@ -39,15 +39,15 @@ public static partial class DelayCalculation
             if (this is not null) {
                 if (obj is not null) {
                     return LanguagePrimitives.HashCompare
-                            .GenericEqualityERIntrinsic(bwm, obj.bwm) &&
-                        bwn.Equals(obj.bwn) &&
-                        bwo.Equals(obj.bwo) &&
-                        bwp.Equals(obj.bwp) &&
-                        bwq.Equals(obj.bwq) &&
+                            .GenericEqualityERIntrinsic(customized, obj.customized) &&
+                        analyzed.Equals(obj.analyzed) &&
+                        diffed.Equals(obj.diffed) &&
+                        unified.Equals(obj.unified) &&
+                        simulationParameters.Equals(obj.simulationParameters) &&
                         LanguagePrimitives.HashCompare
-                            .GenericEqualityERIntrinsic(bwr, obj.bwr) &&
+                            .GenericEqualityERIntrinsic(simulations, obj.simulations) &&
                         LanguagePrimitives.HashCompare
-                            .GenericEqualityERIntrinsic(bws, obj.bws);
+                            .GenericEqualityERIntrinsic(time, obj.time);
                 }
                 else return false;
             }
@@ -334,7 +334,7 @@ public static partial class DelayCalculation
         public override FSharpResult<Primavera.XerParser.Output, LoadFailure> Invoke(afj<Guid, SnapshotToLoad> s)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            var cachedParsedSchedule = Database.tryReadCachedParsedSchedule(this.appCtx.csx, s.snapshot.snapshot, s.cacheId);
+            var cachedParsedSchedule = Database.tryReadCachedParsedSchedule(this.appCtx.database, s.snapshot.snapshot, s.cacheId);
             sw.Stop();
             lock (this.totalParsedRead) {
                 this.totalParsedRead.contents += sw.ElapsedMilliseconds;

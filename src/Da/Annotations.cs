@@ -11,6 +11,7 @@ using UtilFs.Collections;
 
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using Color = Da.Shared.Color;
+using IListSource = Da.Shared.IListSource;
 
 namespace Da {
     public static partial class Annotations

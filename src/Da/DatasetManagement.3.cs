@@ -20,7 +20,7 @@ public static partial class DatasetManagement
     private static async Task<OpenProjectModel?> loadDatasets(Types.ApplicationContext appCtx)
     {
         var result = await loadDatasetsDebouncer.TryExecute(async _ =>
-            await Persistence.loadOpenProjectModel(appCtx.csw));
+            await Persistence.loadOpenProjectModel(appCtx.dataDir));
 
         return result.IsFresh ? result.Value : null;
     }
@@ -61,7 +61,7 @@ public static partial class DatasetManagement
     {
         await saveStoredDatasetDebouncer.Processing;
 
-        var (datasetId, _) = await OpenStoredDatasetRepository.saveOpenedDataset(appCtx.cs, appCtx.csw, model,
+        var (datasetId, _) = await OpenStoredDatasetRepository.saveOpenedDataset(appCtx.cs, appCtx.dataDir, model,
             loadedDataset.dataset);
 
         return Tuple.Create(datasetId, model.name, loadedDataset);

@@ -411,7 +411,7 @@ namespace Da {
 
         public static OpenProjectModel removeNode(int id, OpenProjectModel projectModel) {
             var removedIds = new HashSet<int>();
-            var rootNodeIdx = ArrayModule.TryFindIndex(FSharpFunc<IOpenedDatasetNode, bool>.FromConverter(node => node.id == id), projectModel.nodes);
+            var rootNodeIdx = ArrayModule.TryFindIndex(FSharpFunc<IOpenedDatasetNode, bool>.FromConverter(node => node.Id == id), projectModel.nodes);
             IOpenedDatasetNode[] nodesWithDupedOneRemoved;
 
             if (rootNodeIdx is FSharpOption<int> indexOption) {
@@ -420,7 +420,7 @@ namespace Da {
                 nodesWithDupedOneRemoved = removeAt(idx, projectModel.nodes);
             } else {
                 FSharpValueOption<IOpenedDatasetNode> removeFromNode(IOpenedDatasetNode node) {
-                    if (node.id == id) {
+                    if (node.Id == id) {
                         aggregateLoadedNodeIds(removedIds, node);
                         return FSharpValueOption<IOpenedDatasetNode>.ValueNone;
                     } else if (node is OpenedFolder folder) {

@@ -109,7 +109,7 @@ namespace Da
                 {
                     var inputs = createScheduleInputs(dataset.simulation.customizedDataset, diffId);
                     var outputs = createScheduleOutputs(inputs);
-                    var wbsOutputs = createWbsOutputs(dataset.network.schedule.cut);
+                    var wbsOutputs = createWbsOutputs(dataset.network.schedule.wbs);
                     Engine.forwardPass(
                         false,
                         inputs,
@@ -118,7 +118,7 @@ namespace Da
                         Engine.Impulse.NotProvided,
                         Engine.ImpulseDataModule.empty
                     );
-                    calculateWbsOutputs(inputs, outputs, dataset.network.schedule.cut, wbsOutputs);
+                    calculateWbsOutputs(inputs, outputs, dataset.network.schedule.wbs, wbsOutputs);
 
                     var schedule = dataset.simulation.customizedDataset.partition.appCtx.project.schedule;
                     var snapshots = dataset.simulation.customizedDataset.snapshots;
@@ -177,7 +177,7 @@ namespace Da
                                 Engine.ImpulseDataModule.empty
                             );
 
-                            calculateWbsOutputs(inputs, outputs, dataset.network.schedule.cut, wbsOutputs);
+                            calculateWbsOutputs(inputs, outputs, dataset.network.schedule.wbs, wbsOutputs);
                             initialRemLagsCache[diffId] = (new TypedIndexArray<int>(ArrayModule.Copy(inputs.remLags.rawArrayUnsafe)), simPtr.simulation.diff);
                             outputsCache[diffId] = (outputs, wbsOutputs, Engine.BackwardPassTarget.ProjectFinish, FSharpValueOption<Simulation.SimulationPtr>.ValueNone);
                         }

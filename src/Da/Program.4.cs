@@ -13,20 +13,20 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class em : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit> , Unit>>>>
+        internal sealed partial class em : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit> , Unit>>>>
         {
-          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            Types.GlobalActivityView globalActView = dataset.brw.bqo.GetActivityView(handle);
+            Types.GlobalActivityView globalActView = dataset.scheduleElementViews.activityViews.GetActivityView(handle);
             FSharpValueOption<int> activityId = globalActView.id;
             BackwardPassTarget graphTarget = activityId.IsSome ? BackwardPassTarget.NewActivity(activityId.Item) : BackwardPassTarget.ProjectFinish;
-            Annotations.SimulationSettings settings = new Annotations.SimulationSettings(graphTarget, handle, dataset.bro.brk, dataset.bro.brl);
-            Annotations.abv dataset2 = new Annotations.abv(dataset.brm, dataset.brn, settings, dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx);
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.abv>.NewValueSome(dataset2), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.ej(appCtx, model, dataset, graphTarget), null, new Program.ek(dataset), Program.el.asz));
+            Annotations.SimulationSettings settings = new Annotations.SimulationSettings(graphTarget, handle, dataset.simulationSettings.isEditingNearCritical, dataset.simulationSettings.nearCriticalMaxDays);
+            Annotations.DatasetModel dataset2 = new Annotations.DatasetModel(dataset.id, dataset.name, settings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.ej(appCtx, model, dataset, graphTarget), null, new Program.ek(dataset), Program.el.asz));
           }
         }
 
-        internal sealed class en : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class en : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
 
@@ -35,13 +35,13 @@ namespace Da
             this.model = model;
           }
 
-          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(new Annotations.abv(dataset.brm, dataset.brn, new Annotations.SimulationSettings(dataset.bro.bri, dataset.bro.brj, true, dataset.bro.brl), dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx)), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, true, dataset.simulationSettings.nearCriticalMaxDays), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
           }
         }
 
-        internal sealed class eo : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class eo : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
           public double days;
@@ -52,13 +52,13 @@ namespace Da
             this.days = days;
           }
 
-          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(new Annotations.abv(dataset.brm, dataset.brn, new Annotations.SimulationSettings(dataset.bro.bri, dataset.bro.brj, dataset.bro.brk, days), dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx)), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, dataset.simulationSettings.isEditingNearCritical, days), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
           }
         }
 
-        internal sealed class ep : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class ep : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
 
@@ -67,10 +67,10 @@ namespace Da
             this.model = model;
           }
 
-          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            double days = (double)dataset.brq.bwt.bwq.cmp / (double)1440;
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(new Annotations.abv(dataset.brm, dataset.brn, new Annotations.SimulationSettings(dataset.bro.bri, dataset.bro.brj, false, days), dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx)), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
+            double days = (double)dataset.partitioned.simulated.simulationParameters.nearCriticalMax / (double)1440;
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, false, days), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
           }
         }
 
@@ -78,10 +78,10 @@ namespace Da
         {
           public Types.ApplicationContext appCtx;
           public Program.Model model;
-          public Annotations.abv dataset;
+          public Annotations.DatasetModel dataset;
           public int nearCriticalMaxMinutes;
 
-          internal eq(Types.ApplicationContext appCtx, Program.Model model, Annotations.abv dataset, int nearCriticalMaxMinutes)
+          internal eq(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel dataset, int nearCriticalMaxMinutes)
           {
             this.appCtx = appCtx;
             this.model = model;
@@ -123,7 +123,7 @@ namespace Da
           }
         }
 
-        internal sealed class et : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class et : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Types.ApplicationContext appCtx;
           public Program.Model model;
@@ -134,17 +134,17 @@ namespace Da
             this.model = model;
           }
 
-          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            int num1 = (int)Math.Ceiling(dataset.bro.brl * 1440.0);
+            int num1 = (int)Math.Ceiling(dataset.simulationSettings.nearCriticalMaxDays * 1440.0);
             int num2 = 0 > num1 ? 0 : num1;
             double days = (double)num2 / 1440.0;
-            Annotations.abv dataset2 = new Annotations.abv(dataset.brm, dataset.brn, new Annotations.SimulationSettings(dataset.bro.bri, dataset.bro.brj, false, days), dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx);
-            return num2 == dataset.brq.bwt.bwq.cmp ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(dataset2), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.abv>.NewValueSome(dataset2), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.eq(appCtx, model, dataset, num2), null, Program.er.ata, Program.es.atb));
+            Annotations.DatasetModel dataset2 = new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, false, days), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            return num2 == dataset.partitioned.simulated.simulationParameters.nearCriticalMax ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.eq(appCtx, model, dataset, num2), null, Program.er.ata, Program.es.atb));
           }
         }
 
-        internal sealed class eu : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class eu : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
 
@@ -153,9 +153,9 @@ namespace Da
             this.model = model;
           }
           
-          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+          public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(new Annotations.abv(dataset.brm, dataset.brn, new Annotations.SimulationSettings(dataset.bro.bri, dataset.bro.brj, dataset.bro.brk, 0.0), dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx)), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), Cmd.OfFunc.result<Program.Msg>(Program.Msg.SubmitNearCriticalEdit));
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, dataset.simulationSettings.isEditingNearCritical, 0.0), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfFunc.result<Program.Msg>(Program.Msg.SubmitNearCriticalEdit));
           }
         }
         
@@ -169,7 +169,7 @@ namespace Da
 
             public override int Invoke(Simulation.DiffSimulation s)
             {
-                return s.cmm;
+                return s.maxActivityFloat;
             }
         }
         
@@ -184,11 +184,11 @@ namespace Da
 
             public override qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
             {
-                return new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.aqg), nodePtr.aqf, SuperListBoxSelectionOffsetMode.Center);
+                return new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.dataDate), nodePtr.nodeId, SuperListBoxSelectionOffsetMode.Center);
             }
         }
         
-        internal sealed partial class ey : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed partial class ey : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Program.Model model;
@@ -202,7 +202,7 @@ namespace Da
             }
         }
         
-        internal sealed partial class ez : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed partial class ez : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Program.Model model;
@@ -216,7 +216,7 @@ namespace Da
             }
         }
         
-        internal sealed class fa : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class fa : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
             public int nodeId;
@@ -227,29 +227,29 @@ namespace Da
                 this.nodeId = nodeId;
             }
 
-            public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+            public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
             {
-                FSharpValueOption<TimelineNodePtr> positionOpt = dataset.brr.bqv;
+                FSharpValueOption<TimelineNodePtr> positionOpt = dataset.timelineState.selectedNode;
                 return positionOpt.IsNone ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : Program.arn(model, nodeId, dataset, positionOpt, null);
             }
         }
         
         internal sealed class fb : FSharpFunc<TimelineNodePtr, FSharpValueOption<int>>
         {
-            public Annotations.abv dataset;
+            public Annotations.DatasetModel dataset;
 
-            internal fb(Annotations.abv dataset)
+            internal fb(Annotations.DatasetModel dataset)
             {
                 this.dataset = dataset;
             }
 
             public override FSharpValueOption<int> Invoke(TimelineNodePtr nodePtr)
             {
-                return UtilFs.General.tryGetValue<int, int>(this.dataset.bru.bpv.bpo, nodePtr.aqf);
+                return UtilFs.General.tryGetValue<int, int>(this.dataset.networkView.annotations.cachedSelectedPageByTimelineNode, nodePtr.nodeId);
             }
         }
         
-        internal sealed class fc : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class fc : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
             public AnnotationPage[] annotationPages;
@@ -260,20 +260,20 @@ namespace Da
                 this.annotationPages = annotationPages;
             }
 
-            public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+            public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
             {
-                int index = UtilFs.ValueOption.getOrElse<int>(0, Microsoft.FSharp.Core.ValueOption.Bind<TimelineNodePtr, int>(new Program.fb(dataset), dataset.brr.bqv));
-                Annotations.NetworkViewState networkViewState1 = dataset.bru;
-                Annotations.AnnotationState annotationState1 = networkViewState1.bpv;
-                Annotations.AnnotationState annotationState2 = new Annotations.AnnotationState(annotationState1.bpk, annotationState1.bpl, annotationPages, index, annotationState1.bpo);
-                Annotations.NetworkViewState networkViewState2 = new Annotations.NetworkViewState(networkViewState1.bpp, networkViewState1.bpq, networkViewState1.bpr, networkViewState1.bps, networkViewState1.bpt, networkViewState1.bpu, annotationState2, networkViewState1.bpw, networkViewState1.bpx, networkViewState1.bpy);
-                Annotations.abv dataset1 = new Annotations.abv(dataset.brm, dataset.brn, dataset.bro, dataset.brp, dataset.brq, dataset.brr, dataset.brs, dataset.brt, networkViewState2, dataset.brv, dataset.brw, dataset.brx);
-                return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.asj, model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(dataset1), model.asm, model.asn, model.aso, model.asp, model.asq, model.asr, model.ass, model.ast, model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
+                int index = UtilFs.ValueOption.getOrElse<int>(0, Microsoft.FSharp.Core.ValueOption.Bind<TimelineNodePtr, int>(new Program.fb(dataset), dataset.timelineState.selectedNode));
+                Annotations.NetworkViewState networkViewState1 = dataset.networkView;
+                Annotations.AnnotationState annotationState1 = networkViewState1.annotations;
+                Annotations.AnnotationState annotationState2 = new Annotations.AnnotationState(annotationState1.show, annotationState1.setId, annotationPages, index, annotationState1.cachedSelectedPageByTimelineNode);
+                Annotations.NetworkViewState networkViewState2 = new Annotations.NetworkViewState(networkViewState1.isLegendPaneExpanded, networkViewState1.colorsMode, networkViewState1.labelsMode, networkViewState1.showNearCritical, networkViewState1.nearCriticalThreshold, networkViewState1.nearCriticalThresholdMax, annotationState2, networkViewState1.renderInputs, networkViewState1.chainCodeOnlyLabelCache, networkViewState1.chainCodeAndNameLabelCache);
+                Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+                return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset1), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
             }
       }
         
         
-        internal sealed class fd : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class fd : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
             internal fd(Program.Model model)
@@ -281,14 +281,14 @@ namespace Da
                 this.model = model;
             }
 
-            public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.abv dataset)
+            public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
             {
-                FSharpValueOption<TimelineNodePtr> valueOption = dataset.brr.bqv;
+                FSharpValueOption<TimelineNodePtr> valueOption = dataset.timelineState.selectedNode;
                 return valueOption.IsNone ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : Program.aro(model, dataset, valueOption, null);
             }
         }
         
-        internal sealed partial class fe : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed partial class fe : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
             internal fe(Model model)

@@ -11,43 +11,43 @@ namespace Da;
 public static partial class Simulation {
     
     
-    internal static AnnotatedSyntheticEvent applyAndAnnotateSyntheticEvent(Types.UnifiedSchedule<ProcessedCalendar> unifiedSchedule, TypedIndexArray<Types.ScheduleSnapshot> snapshots, TypedIndexArray<ScheduleStructure.ajr> structures, ScheduleInputs<Types.UnifiedCalendarVersion> schedule, Random rand, SyntheticEvent @event) {
+    internal static AnnotatedSyntheticEvent applyAndAnnotateSyntheticEvent(Types.UnifiedSchedule<ProcessedCalendar> unifiedSchedule, TypedIndexArray<Types.ScheduleSnapshot> snapshots, TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures, ScheduleInputs<Types.UnifiedCalendarVersion> schedule, Random rand, SyntheticEvent @event) {
         switch (@event.Tag) {
             case 0:
                 var evt = ((SyntheticEvent.StructureChanged)@event).item;
-                applyStructureChangeBatch<Types.UnifiedCalendarVersion>(unifiedSchedule, schedule, snapshots.rawArrayUnsafe[evt.akq], evt.akr);
+                applyStructureChangeBatch<Types.UnifiedCalendarVersion>(unifiedSchedule, schedule, snapshots.rawArrayUnsafe[evt.sourceProject], evt.batch);
                 int structureRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedStructureChanged(new ajd<int, int, StructureChangedEvent>(rand.Next(5), structureRoll, evt));
             case 1:
                 StructureInvertedEvent evt_1 = ((SyntheticEvent.StructureInverted)@event).item;
-                Types.ScheduleSnapshot snapshot = snapshots.rawArrayUnsafe[evt_1.aks];
-                ScheduleStructure.StructureChangeBatch[] sc = evt_1.akt;
+                Types.ScheduleSnapshot snapshot = snapshots.rawArrayUnsafe[evt_1.sourceProject];
+                ScheduleStructure.StructureChangeBatch[] sc = evt_1.batches;
                 for (int n = 0; n < sc.Length; n++) {
                     applyStructureChangeBatch<Types.UnifiedCalendarVersion>(unifiedSchedule, schedule, snapshot, sc[n]);
                 }
 
-                schedule.structure = evt_1.akv;
-                schedule.topoSortedActivityIds = structures.rawArrayUnsafe[evt_1.akv].cpe;
+                schedule.structure = evt_1.afterStructure;
+                schedule.topoSortedActivityIds = structures.rawArrayUnsafe[evt_1.afterStructure].topoSortedActIds;
                 ResizeArray.sortBy<int, int>(FuncConvert.FromFunc<int, int>((int x) => {
                     int index = x | 0;
-                    return structures.rawArrayUnsafe[evt_1.akv].cpf[index] | 0;
+                    return structures.rawArrayUnsafe[evt_1.afterStructure].topoSortOrdinals[index] | 0;
                 }), schedule.topoSortedAlapActivityIds);
                 int inversionRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedStructureInverted(new ajd<int, int, StructureInvertedEvent>(rand.Next(5), inversionRoll, evt_1));
             case 2:
                 CalendarEditedEvent evt_2 = ((SyntheticEvent.CalendarEdited)@event).item;
-                schedule.calendars.rawArrayUnsafe[evt_2.akw] = unifiedSchedule.cus.ctk.rawArrayUnsafe[evt_2.ala];
-                schedule.calendarVersions.rawArrayUnsafe[evt_2.akw] = unifiedSchedule.cus.ctj.rawArrayUnsafe[evt_2.akz];
+                schedule.calendars.rawArrayUnsafe[evt_2.calId] = unifiedSchedule.calendars.processedCalendars.rawArrayUnsafe[evt_2.afterProcessedId];
+                schedule.calendarVersions.rawArrayUnsafe[evt_2.calId] = unifiedSchedule.calendars.versions.rawArrayUnsafe[evt_2.afterVersionId];
                 return AnnotatedSyntheticEvent.NewAnnotatedCalendarEdited(new aje<CalendarEditedEvent, int>(evt_2, 0));
             case 3:
                 ActivityCalendarReassignedEvent evt_3 = ((SyntheticEvent.CalendarReassigned)@event).item;
-                schedule.activities.rawArrayUnsafe[evt_3.alb].calendarId = evt_3.ald;
+                schedule.activities.rawArrayUnsafe[evt_3.actId].calendarId = evt_3.afterCal;
                 int reassignRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedCalendarReassigned(new ajd<int, int, ActivityCalendarReassignedEvent>(rand.Next(5), reassignRoll, evt_3));
             case 4:
                 ActivityTypeChangedEvent evt_4 = ((SyntheticEvent.ActivityTypeChanged)@event).item;
-                ActivityInputs act = schedule.activities.rawArrayUnsafe[evt_4.alf];
-                ActivityType actType = evt_4.alh;
+                ActivityInputs act = schedule.activities.rawArrayUnsafe[evt_4.actId];
+                ActivityType actType = evt_4.afterType;
                 act.predsOffset_activityType = (act.predsOffset_activityType & -8) + ((int)actType);
                 ActivityInputs actToUpdate = act;
                 int remaining;
@@ -55,7 +55,7 @@ public static partial class Simulation {
                     remaining = 0;
                 }
                 else {
-                    int value = snapshots.rawArrayUnsafe[evt_4.ale].cvh.rawArrayUnsafe[act.id];
+                    int value = snapshots.rawArrayUnsafe[evt_4.sourceProject].activityRemainingDuration.rawArrayUnsafe[act.id];
                     remaining = value;
                 }
                 actToUpdate.remainingDuration = remaining;
@@ -69,9 +69,9 @@ public static partial class Simulation {
                 return applySnapshotStatusSyntheticEvent(snapshots, schedule, rand, @event, null);
             case 8:
                 ForecastDurationChangedEvent evt_5 = ((SyntheticEvent.ForecastDurationChanged)@event).item;
-                ActivityInputs act_1 = schedule.activities.rawArrayUnsafe[evt_5.alw];
+                ActivityInputs act_1 = schedule.activities.rawArrayUnsafe[evt_5.actId];
                 ActivityInputs act_2 = act_1;
-                int remainingDuration = act_1.actualFinish < int.MaxValue ? 0 : evt_5.ama;
+                int remainingDuration = act_1.actualFinish < int.MaxValue ? 0 : evt_5.afterRemDur;
                 act_2.remainingDuration = remainingDuration;
                 int durationRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedForecastDurationChanged(new ajf<int, int, ForecastDurationChangedEvent>(rand.Next(5), durationRoll, evt_5));
@@ -79,24 +79,24 @@ public static partial class Simulation {
                 return applyScheduleSyntheticEvent(schedule, rand, @event, null);
             case 10:
                 ActivityWbsNodeChangedEvent evt_6 = ((SyntheticEvent.ActivityWbsNodeChanged)@event).item;
-                schedule.activityWbsNodes.rawArrayUnsafe[evt_6.amg] = evt_6.ami;
+                schedule.activityWbsNodes.rawArrayUnsafe[evt_6.actId] = evt_6.afterNode;
                 int wbsRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedActivityWbsNodeChanged(new ajd<int, int, ActivityWbsNodeChangedEvent>(rand.Next(5), wbsRoll, evt_6));
             case 11:
                 ActivityNameChangedEvent evt_7 = ((SyntheticEvent.ActivityNameChanged)@event).item;
-                schedule.activityNames.rawArrayUnsafe[evt_7.amj] = evt_7.aml;
+                schedule.activityNames.rawArrayUnsafe[evt_7.actId] = evt_7.afterName;
                 int nameRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedActivityNameChanged(new ajf<int, int, ActivityNameChangedEvent>(rand.Next(5), nameRoll, evt_7));
             case 12:
                 return applyCalendarSyntheticEvent(unifiedSchedule, schedule, rand, @event, null);
             case 13:
                 WbsNodeAddedOrRemovedEvent evt_8 = ((SyntheticEvent.WbsNodeAddedOrRemoved)@event).item;
-                schedule.wbsNodeExists.rawArrayUnsafe[evt_8.amr] = evt_8.amt;
-                schedule.wbsNodeNames.rawArrayUnsafe[evt_8.amr] = snapshots.rawArrayUnsafe[evt_8.ams].cva.rawArrayUnsafe[evt_8.amr];
+                schedule.wbsNodeExists.rawArrayUnsafe[evt_8.wbsNodeId] = evt_8.isAdded;
+                schedule.wbsNodeNames.rawArrayUnsafe[evt_8.wbsNodeId] = snapshots.rawArrayUnsafe[evt_8.sourceProject].wbsNodeName.rawArrayUnsafe[evt_8.wbsNodeId];
                 return AnnotatedSyntheticEvent.NewAnnotatedWbsNodeAddedOrRemoved(evt_8);
             default:
                 WbsNodeNameChangedEvent evt_9 = ((SyntheticEvent.WbsNodeNameChanged)@event).item;
-                schedule.wbsNodeNames.rawArrayUnsafe[evt_9.amu] = evt_9.amw;
+                schedule.wbsNodeNames.rawArrayUnsafe[evt_9.wbsNodeId] = evt_9.afterName;
                 return AnnotatedSyntheticEvent.NewAnnotatedWbsNodeNameChanged(evt_9);
         }
     }
@@ -240,7 +240,7 @@ public static partial class Simulation {
                 act_4.remainingDuration = 0;
             }
 
-            Engine.schedule<Types.UnifiedCalendarVersion>(parameters.cmo, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+            Engine.schedule<Types.UnifiedCalendarVersion>(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
             calcMaxProjectFinish(maxProjectFinish, forwardPassOutput);
             int targetFinish = getTargetFinish.Invoke(forwardPassOutput);
             earlyActuals.Clear();
@@ -289,13 +289,13 @@ public static partial class Simulation {
             currTargetFinish.contents = targetFinish;
             foreach (var actId_2 in startingActivities) {
                 int actId_3 = actId_2;
-                int tempRemaining = diff.cmy.cvh.rawArrayUnsafe[actId_3];
+                int tempRemaining = diff.after.activityRemainingDuration.rawArrayUnsafe[actId_3];
                 actMinRemainingBeforeStall.Add(actId_2, Math.Max(0, scheduleInputs.activities.rawArrayUnsafe[actId_3].remainingDuration - tempRemaining));
             }
 
             foreach (var actId_4 in finishingActivities) {
                 int actId_5 = actId_4;
-                if (!actMinRemainingBeforeStall.Remove(actId_5) && !diff.cne.Contains(actId_5)) {
+                if (!actMinRemainingBeforeStall.Remove(actId_5) && !diff.actsWithImproperStarts.Contains(actId_5)) {
                     throw new Exception("finishing act wasn't in actMinRemainingBeforeStall");
                 } else {
                 }

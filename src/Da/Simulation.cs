@@ -54,34 +54,34 @@ public static partial class Simulation
                Da.Shared.CriticalSetStatus.CriticalSetUnchanged;
     }
 
-    internal static void applyConstraintChanged(UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structures, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> schedule, SyntheticEvent @event, 
+    internal static void applyConstraintChanged(UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> schedule, SyntheticEvent @event, 
         Microsoft.FSharp.Core.Unit unitVar)
     {
         ConstraintChangedEvent constrChanged = ((SyntheticEvent.ConstraintChanged)@event).item;
-        var activity = schedule.activities.rawArrayUnsafe[constrChanged.ali];
+        var activity = schedule.activities.rawArrayUnsafe[constrChanged.actId];
         bool oldIsLate = (activity.activityConstraint & 7) == 5;
-        bool isLate = constrChanged.alm.Equals(Primavera.ActivityConstraint.AsLateAsPossible, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
-        activity.activityConstraint = constrChanged.aln;
-        schedule.activityConstraints.rawArrayUnsafe[constrChanged.ali] = constrChanged.alm;
+        bool isLate = constrChanged.afterConstraint.Equals(Primavera.ActivityConstraint.AsLateAsPossible, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+        activity.activityConstraint = constrChanged.afterCalculationConstraint;
+        schedule.activityConstraints.rawArrayUnsafe[constrChanged.actId] = constrChanged.afterConstraint;
 
         if (oldIsLate && !isLate)
         {
-            schedule.topoSortedAlapActivityIds.Remove(constrChanged.ali);
+            schedule.topoSortedAlapActivityIds.Remove(constrChanged.actId);
         }
         else if (!oldIsLate && isLate)
         {
-            var cpf = structures.rawArrayUnsafe[schedule.structure].cpf;
+            var cpf = structures.rawArrayUnsafe[schedule.structure].topoSortOrdinals;
             
-            var firstActIx = cpf.rawArrayUnsafe[constrChanged.ali];
+            var firstActIx = cpf.rawArrayUnsafe[constrChanged.actId];
             
             var fixInd = schedule.topoSortedAlapActivityIds.FindIndex(removedId => cpf.rawArrayUnsafe[removedId] >= firstActIx);
             if (fixInd == -1)
             {
-                schedule.topoSortedAlapActivityIds.Add(constrChanged.ali);
+                schedule.topoSortedAlapActivityIds.Add(constrChanged.actId);
             }
             else
             {
-                schedule.topoSortedAlapActivityIds.Insert(fixInd, constrChanged.ali);
+                schedule.topoSortedAlapActivityIds.Insert(fixInd, constrChanged.actId);
             }
         }
     }
@@ -90,55 +90,55 @@ public static partial class Simulation
         Microsoft.FSharp.Core.Unit unitVar)
     {
         LagChangedEvent lagChanged = ((SyntheticEvent.LagChanged)@event).item;
-        var nowIgnored = lagChanged.amq == 0;
+        var nowIgnored = lagChanged.afterLag == 0;
 
-        schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
-        schedule.successorRelationships[unifiedSchedule.cur.cuj.rawArrayUnsafe[lagChanged.amm]].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.successorRelationships[unifiedSchedule.cur.cuj.rawArrayUnsafe[lagChanged.amm]].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.successorRelationships[unifiedSchedule.cur.cuj.rawArrayUnsafe[lagChanged.amm]].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
-        schedule.lags.rawArrayUnsafe[lagChanged.amm] = lagChanged.amq;
-        schedule.remLags.rawArrayUnsafe[lagChanged.amm] = Primavera.Scheduling.Engine.computeRemainingLag(schedule, schedule.activities.rawArrayUnsafe[lagChanged.amo],
-            schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm]);
+        schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id = 
+            !nowIgnored ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+        schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id = 
+            !nowIgnored ? (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+        schedule.lags.rawArrayUnsafe[lagChanged.relId] = lagChanged.afterLag;
+        schedule.remLags.rawArrayUnsafe[lagChanged.relId] = Primavera.Scheduling.Engine.computeRemainingLag(schedule, schedule.activities.rawArrayUnsafe[lagChanged.succId],
+            schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId]);
     }
 
     internal static void applySyntheticEvent(Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule, UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot> snapshots, 
-        UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structures, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> schedule, SyntheticEvent @event)
+        UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> schedule, SyntheticEvent @event)
     {
         switch (@event.Tag)
         {
             case 1:
                 {
                     var e = ((SyntheticEvent.StructureInverted)@event).item;
-                    var schRec = snapshots.rawArrayUnsafe[e.aks];
-                    for (int i = 0; i < e.akt.Length; i++)
-                        applyStructureChangeBatch(unifiedSchedule, schedule, schRec, e.akt[i]);
+                    var schRec = snapshots.rawArrayUnsafe[e.sourceProject];
+                    for (int i = 0; i < e.batches.Length; i++)
+                        applyStructureChangeBatch(unifiedSchedule, schedule, schRec, e.batches[i]);
 
-                    var structure = structures.rawArrayUnsafe[e.akv];
-                    schedule.structure = e.akv;
-                    schedule.topoSortedActivityIds = structure.cpe;
-                    UtilFs.Collections.ResizeArray.sortBy(FSharpFunc<int, int>.FromConverter(id => structure.cpf.rawArrayUnsafe[id]), schedule.topoSortedAlapActivityIds);
+                    var structure = structures.rawArrayUnsafe[e.afterStructure];
+                    schedule.structure = e.afterStructure;
+                    schedule.topoSortedActivityIds = structure.topoSortedActIds;
+                    UtilFs.Collections.ResizeArray.sortBy(FSharpFunc<int, int>.FromConverter(id => structure.topoSortOrdinals.rawArrayUnsafe[id]), schedule.topoSortedAlapActivityIds);
 
                     return;
                 }
             case 2:
                 {
                     var e = ((SyntheticEvent.CalendarEdited)@event).item;
-                    schedule.calendars.rawArrayUnsafe[e.akw] = unifiedSchedule.cus.ctk.rawArrayUnsafe[e.ala];
-                    schedule.calendarVersions.rawArrayUnsafe[e.akw] = unifiedSchedule.cus.ctj.rawArrayUnsafe[e.akz];
+                    schedule.calendars.rawArrayUnsafe[e.calId] = unifiedSchedule.calendars.processedCalendars.rawArrayUnsafe[e.afterProcessedId];
+                    schedule.calendarVersions.rawArrayUnsafe[e.calId] = unifiedSchedule.calendars.versions.rawArrayUnsafe[e.afterVersionId];
                     return;
                 }
             case 3:
                 {
                     var e = ((SyntheticEvent.CalendarReassigned)@event).item;
-                    schedule.activities.rawArrayUnsafe[e.alb].calendarId = e.ald;
+                    schedule.activities.rawArrayUnsafe[e.actId].calendarId = e.afterCal;
                     return;
                 }
             case 4:
                 {
                     var e = ((SyntheticEvent.ActivityTypeChanged)@event).item;
-                    var act = schedule.activities.rawArrayUnsafe[e.alf];
-                    act.predsOffset_activityType = (act.predsOffset_activityType & ~7) + (int)e.alh;
-                    act.remainingDuration = act.actualFinish < int.MaxValue ? 0 : snapshots.rawArrayUnsafe[e.ale].cvh.rawArrayUnsafe[act.id];
+                    var act = schedule.activities.rawArrayUnsafe[e.actId];
+                    act.predsOffset_activityType = (act.predsOffset_activityType & ~7) + (int)e.afterType;
+                    act.remainingDuration = act.actualFinish < int.MaxValue ? 0 : snapshots.rawArrayUnsafe[e.sourceProject].activityRemainingDuration.rawArrayUnsafe[act.id];
                     return;
                 }
             case 5:
@@ -149,9 +149,9 @@ public static partial class Simulation
             case 6:
                 {
                     var e = ((SyntheticEvent.ActualStartImproperlyChanged)@event).item;
-                    var act = schedule.activities.rawArrayUnsafe[e.alp];
-                    if (e.alr.IsSome) {
-                        var actualStart = e.alr.Item;
+                    var act = schedule.activities.rawArrayUnsafe[e.actId];
+                    if (e.afterActualStart.IsSome) {
+                        var actualStart = e.afterActualStart.Item;
                         act.actualStart = actualStart;
                         if (act.actualFinish < actualStart || (act.predsOffset_activityType & 7) == 1 || (act.predsOffset_activityType & 7) == 2)
                         {
@@ -163,7 +163,7 @@ public static partial class Simulation
                         act.actualStart = int.MaxValue;
                         if (act.actualFinish < int.MaxValue) {
                             act.actualFinish = int.MaxValue;
-                            act.remainingDuration = snapshots.rawArrayUnsafe[e.alo].cvh.rawArrayUnsafe[act.id];
+                            act.remainingDuration = snapshots.rawArrayUnsafe[e.sourceProject].activityRemainingDuration.rawArrayUnsafe[act.id];
                         }
                     }
                     return;
@@ -171,9 +171,9 @@ public static partial class Simulation
             case 7:
                 {
                     var e = ((SyntheticEvent.ActualFinishImproperlyChanged)@event).item;
-                    var act = schedule.activities.rawArrayUnsafe[e.alt];
-                    if (e.alv.IsSome) {
-                        var actualFinish = e.alv.Item;
+                    var act = schedule.activities.rawArrayUnsafe[e.actId];
+                    if (e.afterActualFinish.IsSome) {
+                        var actualFinish = e.afterActualFinish.Item;
                         act.actualFinish = actualFinish;
                         act.remainingDuration = 0;
                         if (act.actualStart > actualFinish || (act.predsOffset_activityType & 7) == 1 || (act.predsOffset_activityType & 7) == 2)
@@ -181,32 +181,32 @@ public static partial class Simulation
                     }
                     else {
                         act.actualFinish = int.MaxValue;
-                        act.remainingDuration = snapshots.rawArrayUnsafe[e.als].cvh.rawArrayUnsafe[act.id];
+                        act.remainingDuration = snapshots.rawArrayUnsafe[e.sourceProject].activityRemainingDuration.rawArrayUnsafe[act.id];
                     }
                     return;
                 }
             case 8:
                 {
                     var e = ((SyntheticEvent.ForecastDurationChanged)@event).item;
-                    var act = schedule.activities.rawArrayUnsafe[e.alw];
-                    act.remainingDuration = act.actualFinish < int.MaxValue ? 0 : e.ama;
+                    var act = schedule.activities.rawArrayUnsafe[e.actId];
+                    act.remainingDuration = act.actualFinish < int.MaxValue ? 0 : e.afterRemDur;
                     return;
                 }
             case 9:
                 {
                     var e = ((SyntheticEvent.SuspendResumeChanged)@event).item;
                     
-                    if (e.ame.Tag == 0 &&
-                        e.amf.Tag == 0)
+                    if (e.afterSuspend.Tag == 0 &&
+                        e.afterResume.Tag == 0)
                     {
-                        schedule.activitySuspendResumeDates.Remove(e.amb);
-                        var act = schedule.activities.rawArrayUnsafe[e.amb];
+                        schedule.activitySuspendResumeDates.Remove(e.actId);
+                        var act = schedule.activities.rawArrayUnsafe[e.actId];
                         act.exists_hasSuspension = (byte)(act.exists_hasSuspension & ~0b01000000);
                     }
                     else
                     {
-                        schedule.activitySuspendResumeDates[e.amb] = (Microsoft.FSharp.Core.ValueOption.GetValue(e.ame), e.amf.Tag == 0 ? int.MinValue : e.amf.Item * 1);
-                        var act = schedule.activities.rawArrayUnsafe[e.amb];
+                        schedule.activitySuspendResumeDates[e.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(e.afterSuspend), e.afterResume.Tag == 0 ? int.MinValue : e.afterResume.Item * 1);
+                        var act = schedule.activities.rawArrayUnsafe[e.actId];
                         act.exists_hasSuspension = (byte)(act.exists_hasSuspension | 0b01000000);
                     }
                     return;
@@ -214,13 +214,13 @@ public static partial class Simulation
             case 10:
                 {
                     var e = ((SyntheticEvent.ActivityWbsNodeChanged)@event).item;
-                    schedule.activityWbsNodes.rawArrayUnsafe[e.amg] = e.ami;
+                    schedule.activityWbsNodes.rawArrayUnsafe[e.actId] = e.afterNode;
                     return;
                 }
             case 11:
                 {
                     var e = ((SyntheticEvent.ActivityNameChanged)@event).item;
-                    schedule.activityNames.rawArrayUnsafe[e.amj] = e.aml;
+                    schedule.activityNames.rawArrayUnsafe[e.actId] = e.afterName;
                     return;
                 }
             case 12:
@@ -231,53 +231,53 @@ public static partial class Simulation
             case 13:
                 {
                     var e = ((SyntheticEvent.WbsNodeAddedOrRemoved)@event).item;
-                    schedule.wbsNodeExists.rawArrayUnsafe[e.amr] = e.amt;
-                    schedule.wbsNodeNames.rawArrayUnsafe[e.amr] = snapshots.rawArrayUnsafe[e.ams].cva.rawArrayUnsafe[e.amr];
+                    schedule.wbsNodeExists.rawArrayUnsafe[e.wbsNodeId] = e.isAdded;
+                    schedule.wbsNodeNames.rawArrayUnsafe[e.wbsNodeId] = snapshots.rawArrayUnsafe[e.sourceProject].wbsNodeName.rawArrayUnsafe[e.wbsNodeId];
                     return;
                 }
             case 14:
                 {
                     var e = ((SyntheticEvent.WbsNodeNameChanged)@event).item;
-                    schedule.wbsNodeNames.rawArrayUnsafe[e.amu] = e.amw;
+                    schedule.wbsNodeNames.rawArrayUnsafe[e.wbsNodeId] = e.afterName;
                     return;
                 }
             default:
                 {
                     var e = ((SyntheticEvent.StructureChanged)@event).item;
-                    applyStructureChangeBatch(unifiedSchedule, schedule, snapshots.rawArrayUnsafe[e.akq], e.akr);
+                    applyStructureChangeBatch(unifiedSchedule, schedule, snapshots.rawArrayUnsafe[e.sourceProject], e.batch);
                     return;
                 }
         }
     }
 
-    internal static AnnotatedSyntheticEvent applyAndAnnotateConstraintChanged(UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structures, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> schedule, 
+    internal static AnnotatedSyntheticEvent applyAndAnnotateConstraintChanged(UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> schedule, 
         System.Random rand, SyntheticEvent @event, Microsoft.FSharp.Core.Unit unitVar)
     {
         ConstraintChangedEvent constrChanged = ((SyntheticEvent.ConstraintChanged)@event).item;
-        var activity = schedule.activities.rawArrayUnsafe[constrChanged.ali];
+        var activity = schedule.activities.rawArrayUnsafe[constrChanged.actId];
         bool oldIsLate = (activity.activityConstraint & 7) == 5;
-        bool isLate = constrChanged.alm.Equals(Primavera.ActivityConstraint.AsLateAsPossible, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
-        activity.activityConstraint = constrChanged.aln;
-        schedule.activityConstraints.rawArrayUnsafe[constrChanged.ali] = constrChanged.alm;
+        bool isLate = constrChanged.afterConstraint.Equals(Primavera.ActivityConstraint.AsLateAsPossible, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+        activity.activityConstraint = constrChanged.afterCalculationConstraint;
+        schedule.activityConstraints.rawArrayUnsafe[constrChanged.actId] = constrChanged.afterConstraint;
 
         if (oldIsLate && !isLate)
         {
-            schedule.topoSortedAlapActivityIds.Remove(constrChanged.ali);
+            schedule.topoSortedAlapActivityIds.Remove(constrChanged.actId);
         }
         else if (!oldIsLate && isLate)
         {
-            var cpf = structures.rawArrayUnsafe[schedule.structure].cpf;
+            var cpf = structures.rawArrayUnsafe[schedule.structure].topoSortOrdinals;
             
-            var firstActIx = cpf.rawArrayUnsafe[constrChanged.ali];
+            var firstActIx = cpf.rawArrayUnsafe[constrChanged.actId];
             
             var fixInd = schedule.topoSortedAlapActivityIds.FindIndex(removedId => cpf.rawArrayUnsafe[removedId] >= firstActIx);
             if (fixInd == -1)
             {
-                schedule.topoSortedAlapActivityIds.Add(constrChanged.ali);
+                schedule.topoSortedAlapActivityIds.Add(constrChanged.actId);
             }
             else
             {
-                schedule.topoSortedAlapActivityIds.Insert(fixInd, constrChanged.ali);
+                schedule.topoSortedAlapActivityIds.Insert(fixInd, constrChanged.actId);
             }
         }
 
@@ -293,9 +293,9 @@ public static partial class Simulation
         System.Random rand, SyntheticEvent @event, Microsoft.FSharp.Core.Unit unitVar)
     {
         ActualStartImproperlyChangedEvent actualStartImpChanged = ((SyntheticEvent.ActualStartImproperlyChanged)@event).item;
-        var activity = schedule.activities.rawArrayUnsafe[actualStartImpChanged.alp];
-        if (actualStartImpChanged.alr.IsSome) {
-            var actualStart = actualStartImpChanged.alr.Item;
+        var activity = schedule.activities.rawArrayUnsafe[actualStartImpChanged.actId];
+        if (actualStartImpChanged.afterActualStart.IsSome) {
+            var actualStart = actualStartImpChanged.afterActualStart.Item;
             activity.actualStart = actualStart;
             if (activity.actualFinish < actualStart || (activity.predsOffset_activityType & 7) == 1 || (activity.predsOffset_activityType & 7) == 2)
             {
@@ -307,7 +307,7 @@ public static partial class Simulation
             activity.actualStart = int.MaxValue;
             if (activity.actualFinish < int.MaxValue) {
                 activity.actualFinish = int.MaxValue;
-                activity.remainingDuration = snapshots.rawArrayUnsafe[actualStartImpChanged.alo].cvh.rawArrayUnsafe[activity.id];
+                activity.remainingDuration = snapshots.rawArrayUnsafe[actualStartImpChanged.sourceProject].activityRemainingDuration.rawArrayUnsafe[activity.id];
             }
         }
 
@@ -323,10 +323,10 @@ public static partial class Simulation
         System.Random rand, SyntheticEvent @event, Microsoft.FSharp.Core.Unit unitVar)
     {
         ActualFinishImproperlyChangedEvent actualFinishImpChanged = ((SyntheticEvent.ActualFinishImproperlyChanged)@event).item;
-        var activity = schedule.activities.rawArrayUnsafe[actualFinishImpChanged.alt];
+        var activity = schedule.activities.rawArrayUnsafe[actualFinishImpChanged.actId];
         
-        if (actualFinishImpChanged.alv.IsSome) {
-            var actualFinish = actualFinishImpChanged.alv.Item;
+        if (actualFinishImpChanged.afterActualFinish.IsSome) {
+            var actualFinish = actualFinishImpChanged.afterActualFinish.Item;
             activity.actualFinish = actualFinish;
             activity.remainingDuration = 0;
 
@@ -337,7 +337,7 @@ public static partial class Simulation
         }
         else {
             activity.actualFinish = int.MaxValue;
-            activity.remainingDuration = snapshots.rawArrayUnsafe[actualFinishImpChanged.als].cvh.rawArrayUnsafe[activity.id];
+            activity.remainingDuration = snapshots.rawArrayUnsafe[actualFinishImpChanged.sourceProject].activityRemainingDuration.rawArrayUnsafe[activity.id];
         }
 
         var secondPosition = rand.Next(5);
@@ -352,17 +352,17 @@ public static partial class Simulation
         System.Random rand, SyntheticEvent @event, Microsoft.FSharp.Core.Unit unitVar)
     {
         SuspendResumeChangedEvent suspendResChanged = ((SyntheticEvent.SuspendResumeChanged)@event).item;
-        if (suspendResChanged.ame.Tag == 0 && 
-            suspendResChanged.amf.Tag == 0)
+        if (suspendResChanged.afterSuspend.Tag == 0 && 
+            suspendResChanged.afterResume.Tag == 0)
         {
-            schedule.activitySuspendResumeDates.Remove(suspendResChanged.amb);
-            var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.amb];
+            schedule.activitySuspendResumeDates.Remove(suspendResChanged.actId);
+            var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.actId];
             activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension & ~0b01000000);
         }
         else
         {
-            schedule.activitySuspendResumeDates[suspendResChanged.amb] = (Microsoft.FSharp.Core.ValueOption.GetValue(suspendResChanged.ame), suspendResChanged.amf.Tag == 0 ? int.MinValue : suspendResChanged.amf.Item * 1);
-            var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.amb];
+            schedule.activitySuspendResumeDates[suspendResChanged.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(suspendResChanged.afterSuspend), suspendResChanged.afterResume.Tag == 0 ? int.MinValue : suspendResChanged.afterResume.Item * 1);
+            var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.actId];
             activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension | 0b01000000);
         }
 
@@ -378,15 +378,15 @@ public static partial class Simulation
         System.Random rand, SyntheticEvent @event, Microsoft.FSharp.Core.Unit unitVar)
     {
         LagChangedEvent lagChanged = ((SyntheticEvent.LagChanged)@event).item;
-        var nowIgnored = lagChanged.amq == 0;
+        var nowIgnored = lagChanged.afterLag == 0;
 
-        schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
-        schedule.successorRelationships[unifiedSchedule.cur.cuj.rawArrayUnsafe[lagChanged.amm]].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.successorRelationships[unifiedSchedule.cur.cuj.rawArrayUnsafe[lagChanged.amm]].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.successorRelationships[unifiedSchedule.cur.cuj.rawArrayUnsafe[lagChanged.amm]].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
-        schedule.lags.rawArrayUnsafe[lagChanged.amm] = lagChanged.amq;
-        schedule.remLags.rawArrayUnsafe[lagChanged.amm] = Primavera.Scheduling.Engine.computeRemainingLag(schedule, schedule.activities.rawArrayUnsafe[lagChanged.amo],
-            schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.amm]);
+        schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id = 
+            !nowIgnored ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+        schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id = 
+            !nowIgnored ? (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+        schedule.lags.rawArrayUnsafe[lagChanged.relId] = lagChanged.afterLag;
+        schedule.remLags.rawArrayUnsafe[lagChanged.relId] = Primavera.Scheduling.Engine.computeRemainingLag(schedule, schedule.activities.rawArrayUnsafe[lagChanged.succId],
+            schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId]);
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedLagChanged(

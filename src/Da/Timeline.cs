@@ -167,8 +167,8 @@ namespace Da
             return keyDirection =>
             {
                 RevisionKey revKey = keyDirection.Item1;
-                if (revKey.IsUpdatedActivity || revKey.IsActivityRenamed)
-                    return key.IsUpdatedActivity || key.IsActivityRenamed;
+                if (revKey.IsMagnitude || revKey.IsAbsoluteMagnitude)
+                    return key.IsMagnitude || key.IsAbsoluteMagnitude;
                 return revKey.Tag == key.Tag;
             };
         }

@@ -334,7 +334,7 @@ namespace Da
 
             public override FSharpValueOption<(TimelineNode, ScheduleRevisionGroupProps)> Invoke(TimelineNode categoryNode)
             {
-                TimelineNodeType nodeType = categoryNode.apv;
+                TimelineNodeType nodeType = categoryNode.nodeType;
                 if (nodeType.Tag == 5)
                 {
                     var revisionGroup = (TimelineNodeType.ScheduleRevisionGroup)nodeType;
@@ -360,7 +360,7 @@ namespace Da
 
             public override IEnumerable<(TimelineNode, ScheduleRevisionGroupProps)> Invoke(TimelineNode revisionNode)
             {
-                IReadOnlyList<TimelineNode> children = revisionNode.apy;
+                IReadOnlyList<TimelineNode> children = revisionNode.childNodes;
                 return Seq.choosev(ScheduleRevisionGroupChooser.Instance, children);
             }
         }
@@ -377,7 +377,7 @@ namespace Da
 
             public override IEnumerable<(TimelineNode, ScheduleRevisionGroupProps)> Invoke(PeriodTimelineEventNodes timelineEventNodes)
             {
-                TimelineNode[] revisionNodes = timelineEventNodes.aqc;
+                TimelineNode[] revisionNodes = timelineEventNodes.revision;
                 return SeqModule.Collect<TimelineNode, IEnumerable<(TimelineNode, ScheduleRevisionGroupProps)>, (TimelineNode, ScheduleRevisionGroupProps)>(RevisionNodeGroupCollector.Instance, revisionNodes);
             }
         }

@@ -254,7 +254,7 @@ namespace Da
             internal Program.ProcessingDisplay _processingDisplay;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal FSharpValueOption<Annotations.abv> _dataset;
+            internal FSharpValueOption<Annotations.DatasetModel> _dataset;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal Controls.SuperListBoxController _timelineListBox;
@@ -302,7 +302,7 @@ namespace Da
             }
 
             [CompilationMapping(SourceConstructFlags.Field, 2)]
-            public FSharpValueOption<Annotations.abv> dataset
+            public FSharpValueOption<Annotations.DatasetModel> dataset
             {
                 get
                 {
@@ -391,7 +391,7 @@ namespace Da
                 }
             }
 
-            public Model(string title, Program.ProcessingDisplay processingDisplay, FSharpValueOption<Annotations.abv> dataset, Controls.SuperListBoxController timelineListBox, Controls.SuperListBoxController reportTableOfContentsListBox, Controls.SuperListBoxController ganttGridListBox, Da.Shared.Screen screen, bool isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel> openProjectModel, bool isShuttingDown, Program.CancellationSessionManager cancellationSessionManager, Program.CalculationProgressVM calculationProgressVM)
+            public Model(string title, Program.ProcessingDisplay processingDisplay, FSharpValueOption<Annotations.DatasetModel> dataset, Controls.SuperListBoxController timelineListBox, Controls.SuperListBoxController reportTableOfContentsListBox, Controls.SuperListBoxController ganttGridListBox, Da.Shared.Screen screen, bool isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel> openProjectModel, bool isShuttingDown, Program.CancellationSessionManager cancellationSessionManager, Program.CalculationProgressVM calculationProgressVM)
             {
                 this._title = title;
                 this._processingDisplay = processingDisplay;

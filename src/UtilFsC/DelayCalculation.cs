@@ -37,11 +37,11 @@ namespace Da
         FuncConvert.FromAction<int, Customization.CustomizedDiff>(
           (i, custom) => { diffToEvent.Add(i, 0.0); }
         ),
-        dataset.bwk.rawArrayUnsafe
+        dataset.diffs.rawArrayUnsafe
       );
 
       const double simPercent = 1;
-      var resultIncreasePerDiff = simPercent / dataset.bwk.rawArrayUnsafe.Length;
+      var resultIncreasePerDiff = simPercent / dataset.diffs.rawArrayUnsafe.Length;
 
       var simulationParameters = new Simulation.SimulationParameters(target, nearCriticalMax);
 
@@ -49,7 +49,7 @@ namespace Da
 
       // Determine delay per diff.
       var orderedDiffs = PSeqModule.ordered<Customization.CustomizedDiff>(
-        (IEnumerable<Customization.CustomizedDiff>) dataset.bwk);
+        (IEnumerable<Customization.CustomizedDiff>) dataset.diffs);
       var cancellableDiffs = PSeqModule.withCancellation(token, orderedDiffs);
       var diffsToSimulations = PSeqModule.map(
         FSharpFunc<Customization.CustomizedDiff, Simulation.DiffSimulation>.FromConverter(custom =>
@@ -80,8 +80,8 @@ namespace Da
       reportPercent.Invoke(99);
 
       Database.cacheSimulationsIfNeeded<Primavera.Scheduling.Calendars.ProcessedCalendar>(
-        appCtx.csx,
-        dataset.bwh.bvu,
+        appCtx.database,
+        dataset.unified.schedule,
         simulationParameters,
         diffToSimulation.rawArrayUnsafe
       );
@@ -90,9 +90,9 @@ namespace Da
 
       return new SimulatedDataset(
         dataset,
-        dataset.bwf,
-        dataset.bwg,
-        dataset.bwh,
+        dataset.analyzed,
+        dataset.diffed,
+        dataset.unified,
         simulationParameters,
         diffToSimulation,
         sw_lt.Elapsed
@@ -123,7 +123,7 @@ namespace Da
 
         var targetIdx = backwardPassTargetActivityCode.IsSome
           ? UtilFs.General.tryGetValue<string, int>(
-            unified.bvu.cur.cun, backwardPassTargetActivityCode.Item)
+            unified.schedule.network.activityCodeToId, backwardPassTargetActivityCode.Item)
           : FSharpValueOption<int>.ValueNone;
 
         var target = targetIdx.IsSome

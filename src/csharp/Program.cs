@@ -18,19 +18,19 @@ namespace Da;
 
 public static partial class Program
 {
-    internal sealed partial class fe : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed partial class fe : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(
-          Annotations.abv dataset)
+          Annotations.DatasetModel dataset)
         {
-            FSharpValueOption<TimelineNodePtr> bqv = dataset.brr.bqv;
+            FSharpValueOption<TimelineNodePtr> bqv = dataset.timelineState.selectedNode;
             if (bqv.Tag != 0)
                 return Program.arp(this.model, dataset, bqv, null);
             return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(this.model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
 
-    internal sealed class ff : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class ff : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
@@ -44,19 +44,19 @@ public static partial class Program
         }
 
         public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(
-          Annotations.abv dataset)
+          Annotations.DatasetModel dataset)
         {
-            if (!this.model.asq)
+            if (!this.model.isNetworkScreenEnabled)
             {
                 System.Windows.MessageBox.Show("The Network screen is currently unavailable for schedules of this size.");
                 return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(this.model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
             }
-            Da.Shared.ElementHandle elementHandle = dataset.brw.bqo.GetActivityElementHandle(this.actId);
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.asj, this.model.ask, this.model.asl, this.model.asm, this.model.asn, this.model.aso, Da.Shared.Screen.Network, this.model.asq, this.model.asr, this.model.ass, this.model.ast, this.model.asu), Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewSetActivityToFind(FSharpValueOption<Da.Shared.ElementHandle>.NewValueSome(elementHandle))));
+            Da.Shared.ElementHandle elementHandle = dataset.scheduleElementViews.activityViews.GetActivityElementHandle(this.actId);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.title, this.model.processingDisplay, this.model.dataset, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.ganttGridListBox, Da.Shared.Screen.Network, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM), Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewSetActivityToFind(FSharpValueOption<Da.Shared.ElementHandle>.NewValueSome(elementHandle))));
         }
     }
 
-    internal sealed class fg : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class fg : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
@@ -70,14 +70,14 @@ public static partial class Program
         }
 
         public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(
-          Annotations.abv dataset)
+          Annotations.DatasetModel dataset)
         {
-            Da.Shared.ElementHandle elementHandle = dataset.brw.bqo.GetActivityElementHandle(this.actId);
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.asj, this.model.ask, this.model.asl, this.model.asm, this.model.asn, this.model.aso, Da.Shared.Screen.Gantt, this.model.asq, this.model.asr, this.model.ass, this.model.ast, this.model.asu), Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewSetActivityToFind(FSharpValueOption<Da.Shared.ElementHandle>.NewValueSome(elementHandle))));
+            Da.Shared.ElementHandle elementHandle = dataset.scheduleElementViews.activityViews.GetActivityElementHandle(this.actId);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.title, this.model.processingDisplay, this.model.dataset, this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.ganttGridListBox, Da.Shared.Screen.Gantt, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM), Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewSetActivityToFind(FSharpValueOption<Da.Shared.ElementHandle>.NewValueSome(elementHandle))));
         }
     }
 
-    internal sealed class fh : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class fh : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
@@ -97,27 +97,27 @@ public static partial class Program
         }
 
         public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(
-          Annotations.abv dataset)
+          Annotations.DatasetModel dataset)
         {
-            TimelineModule.RevisionSortKeys keys = TimelineModule.updateRevisionKey(this.kind, this.keyNum, this.key, dataset.brr.bqy);
-            Guid brm = dataset.brm;
-            string brn = dataset.brn;
-            Annotations.SimulationSettings bro = dataset.bro;
-            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> brp = dataset.brp;
-            DelayCalculation.PartitionedDataset brq = dataset.brq;
-            Annotations.TimelineState brr1 = dataset.brr;
-            FSharpValueOption<TimelineNodePtr> bqv = brr1.bqv;
-            FSharpValueOption<int> bqw = brr1.bqw;
-            FSharpValueOption<TimelineNodePtr> bqx = brr1.bqx;
-            FSharpValueOption<string[]> bqz = brr1.bqz;
+            TimelineModule.RevisionSortKeys keys = TimelineModule.updateRevisionKey(this.kind, this.keyNum, this.key, dataset.timelineState.revisionSortKeys);
+            Guid brm = dataset.id;
+            string brn = dataset.name;
+            Annotations.SimulationSettings bro = dataset.simulationSettings;
+            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> brp = dataset.unifiedSchedule;
+            DelayCalculation.PartitionedDataset brq = dataset.partitioned;
+            Annotations.TimelineState brr1 = dataset.timelineState;
+            FSharpValueOption<TimelineNodePtr> bqv = brr1.selectedNode;
+            FSharpValueOption<int> bqw = brr1.instant;
+            FSharpValueOption<TimelineNodePtr> bqx = brr1.targetFinish;
+            FSharpValueOption<string[]> bqz = brr1.nodeDetails;
             Annotations.TimelineState brr2 = new Annotations.TimelineState(bqv, bqw, bqx, keys, bqz);
-            Annotations.abv dataset1 = new Annotations.abv(brm, brn, bro, brp, brq, brr2, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx);
-            TimelineModule.sortRevisionKind(this.model.asm, this.kind, keys, dataset.brq.bwy);
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.asj, this.model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(dataset1), this.model.asm, this.model.asn, this.model.aso, this.model.asp, this.model.asq, this.model.asr, this.model.ass, this.model.ast, this.model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(brm, brn, bro, brp, brq, brr2, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            TimelineModule.sortRevisionKind(this.model.timelineListBox, this.kind, keys, dataset.partitioned.timeline);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.title, this.model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset1), this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.ganttGridListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
 
-    internal sealed class fi : FSharpFunc<Annotations.abv, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class fi : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
@@ -137,23 +137,23 @@ public static partial class Program
         }
 
         public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(
-          Annotations.abv dataset)
+          Annotations.DatasetModel dataset)
         {
-            TimelineModule.RevisionSortKeys keys = TimelineModule.updateRevisionKeyDirection(this.kind, this.keyNum, this.keyDir, dataset.brr.bqy);
-            Guid brm = dataset.brm;
-            string brn = dataset.brn;
-            Annotations.SimulationSettings bro = dataset.bro;
-            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> brp = dataset.brp;
-            DelayCalculation.PartitionedDataset brq = dataset.brq;
-            Annotations.TimelineState brr1 = dataset.brr;
-            FSharpValueOption<TimelineNodePtr> bqv = brr1.bqv;
-            FSharpValueOption<int> bqw = brr1.bqw;
-            FSharpValueOption<TimelineNodePtr> bqx = brr1.bqx;
-            FSharpValueOption<string[]> bqz = brr1.bqz;
+            TimelineModule.RevisionSortKeys keys = TimelineModule.updateRevisionKeyDirection(this.kind, this.keyNum, this.keyDir, dataset.timelineState.revisionSortKeys);
+            Guid brm = dataset.id;
+            string brn = dataset.name;
+            Annotations.SimulationSettings bro = dataset.simulationSettings;
+            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> brp = dataset.unifiedSchedule;
+            DelayCalculation.PartitionedDataset brq = dataset.partitioned;
+            Annotations.TimelineState brr1 = dataset.timelineState;
+            FSharpValueOption<TimelineNodePtr> bqv = brr1.selectedNode;
+            FSharpValueOption<int> bqw = brr1.instant;
+            FSharpValueOption<TimelineNodePtr> bqx = brr1.targetFinish;
+            FSharpValueOption<string[]> bqz = brr1.nodeDetails;
             Annotations.TimelineState brr2 = new Annotations.TimelineState(bqv, bqw, bqx, keys, bqz);
-            Annotations.abv dataset1 = new Annotations.abv(brm, brn, bro, brp, brq, brr2, dataset.brs, dataset.brt, dataset.bru, dataset.brv, dataset.brw, dataset.brx);
-            TimelineModule.sortRevisionKind(this.model.asm, this.kind, keys, dataset.brq.bwy);
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.asj, this.model.ask, FSharpValueOption<Annotations.abv>.NewValueSome(dataset1), this.model.asm, this.model.asn, this.model.aso, this.model.asp, this.model.asq, this.model.asr, this.model.ass, this.model.ast, this.model.asu), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
+            Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(brm, brn, bro, brp, brq, brr2, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            TimelineModule.sortRevisionKind(this.model.timelineListBox, this.kind, keys, dataset.partitioned.timeline);
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.title, this.model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset1), this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.ganttGridListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
 
@@ -254,7 +254,7 @@ public static partial class Program
         public override int Invoke(
           IEnumerable<Types.CalendarView> versions)
         {
-            return SeqModule.Head<Types.CalendarView>(versions).cvq.cte;
+            return SeqModule.Head<Types.CalendarView>(versions).calendar.firstProject;
         }
     }
 
@@ -267,7 +267,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Types.CalendarView view) => view.cvq.cte;
+        public override int Invoke(Types.CalendarView view) => view.calendar.firstProject;
     }
 
     internal sealed class fr : FSharpFunc<Tuple<string, IEnumerable<Types.CalendarView>>, IEnumerable<Types.CalendarView>>
@@ -297,7 +297,7 @@ public static partial class Program
         {
         }
 
-        public override string Invoke(Types.CalendarView view) => view.cvq.ctc;
+        public override string Invoke(Types.CalendarView view) => view.calendar.calName;
     }
 
     internal sealed class ft : FSharpFunc<Simulation.DiffSimulation, int>
@@ -309,7 +309,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Simulation.DiffSimulation s) => s.cml;
+        public override int Invoke(Simulation.DiffSimulation s) => s.maxProjectFinish;
     }
 
     internal sealed class fu : FSharpFunc<Simulation.DiffSimulation, int>
@@ -321,10 +321,10 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Simulation.DiffSimulation s) => s.cmm;
+        public override int Invoke(Simulation.DiffSimulation s) => s.maxActivityFloat;
     }
 
-    internal sealed class fv : FSharpFunc<ScheduleStructure.ajr, bool>
+    internal sealed class fv : FSharpFunc<ScheduleStructure.ScheduleStructureInfo, bool>
     {
         internal static readonly Program.fv atn = new Program.fv();
 
@@ -333,7 +333,7 @@ public static partial class Program
         {
         }
 
-        public override bool Invoke(ScheduleStructure.ajr structure) => structure.cpd.Tag == 1;
+        public override bool Invoke(ScheduleStructure.ScheduleStructureInfo structure) => structure.visual.Tag == 1;
     }
 
     internal sealed class fw : FSharpFunc<Controls.SuperListBoxItem, int>
@@ -357,7 +357,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.aqf;
+        public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.nodeId;
     }
 
     internal sealed class fy : FSharpFunc<ScheduleStructure.VisualStructure, Da.Shared.NetworkRenderInputs>
@@ -372,7 +372,7 @@ public static partial class Program
         public override Da.Shared.NetworkRenderInputs Invoke(
           VisualStructure visual)
         {
-            return visual.cpa;
+            return visual.rendering;
         }
     }
 
@@ -385,7 +385,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Trees.ActivityGeometry geom) => geom.cqw;
+        public override int Invoke(Trees.ActivityGeometry geom) => geom.nodeId;
     }
 
     internal sealed class ga : FSharpFunc<Annotations.ActivityOrWbsNode, bool>
@@ -402,8 +402,8 @@ public static partial class Program
 
         public override bool Invoke(Annotations.ActivityOrWbsNode wbsNodeOrAct)
         {
-            if (wbsNodeOrAct.bqb != int.MinValue && wbsNodeOrAct.bqb == this.id)
-                return wbsNodeOrAct.bqa == this.currentWbsNode;
+            if (wbsNodeOrAct.activityId != int.MinValue && wbsNodeOrAct.activityId == this.id)
+                return wbsNodeOrAct.wbsNodeId == this.currentWbsNode;
             return false;
         }
     }
@@ -417,8 +417,8 @@ public static partial class Program
 
         public override bool Invoke(Annotations.ActivityOrWbsNode wbsNodeOrAct)
         {
-            if (wbsNodeOrAct.bqb != int.MinValue)
-                return wbsNodeOrAct.bqb == this.id;
+            if (wbsNodeOrAct.activityId != int.MinValue)
+                return wbsNodeOrAct.activityId == this.id;
             return false;
         }
     }
@@ -429,15 +429,15 @@ public static partial class Program
     internal sealed class gc
     {
         public Program.Model model;
-        public Annotations.abv dataset;
-        public ScheduleStructure.ajr structure;
+        public Annotations.DatasetModel dataset;
+        public ScheduleStructure.ScheduleStructureInfo structure;
         public FSharpValueOption<int> vertexId;
         public FSharpValueOption<int> barId;
 
         public gc(
           Program.Model model,
-          Annotations.abv dataset,
-          ScheduleStructure.ajr structure,
+          Annotations.DatasetModel dataset,
+          ScheduleStructure.ScheduleStructureInfo structure,
           FSharpValueOption<int> vertexId,
           FSharpValueOption<int> barId)
         {
@@ -450,23 +450,23 @@ public static partial class Program
 
         internal void Invoke()
         {
-            switch (this.model.asp.Tag)
+            switch (this.model.screen.Tag)
             {
                 case 2:
                     FSharpValueOption<int> vertexId = this.vertexId;
                     if (vertexId.Tag == 0)
                         break;
                     int num1 = vertexId.Item;
-                    if (this.structure.cpd.Tag != 1)
+                    if (this.structure.visual.Tag != 1)
                         break;
-                    this.dataset.bru.bpw.FocusOnVertex(num1);
+                    this.dataset.networkView.renderInputs.FocusOnVertex(num1);
                     break;
                 case 3:
                     FSharpValueOption<int> barId = this.barId;
                     if (barId.Tag == 0)
                         break;
                     int num2 = barId.Item;
-                    this.dataset.brv.bqd.FocusOnBar(num2);
+                    this.dataset.ganttView.renderInputs.FocusOnBar(num2);
                     break;
             }
         }
@@ -481,7 +481,7 @@ public static partial class Program
 
         public gd(Program.Model model) => this.model = model;
 
-        internal void Invoke(DelayCalculation.CalculationProgress progress) => this.model.asu.UpdateProperties(progress);
+        internal void Invoke(DelayCalculation.CalculationProgress progress) => this.model.calculationProgressVM.UpdateProperties(progress);
     }
 
     [CompilationMapping(SourceConstructFlags.Closure)]
@@ -491,14 +491,14 @@ public static partial class Program
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
-        public Annotations.abv dataset;
+        public Annotations.DatasetModel dataset;
         public Primavera.Scheduling.Engine.BackwardPassTarget newTarget;
         public Progress<DelayCalculation.CalculationProgress> progress;
 
         public ge(
           Types.ApplicationContext appCtx,
           Program.Model model,
-          Annotations.abv dataset,
+          Annotations.DatasetModel dataset,
           Primavera.Scheduling.Engine.BackwardPassTarget newTarget,
           Progress<DelayCalculation.CalculationProgress> progress)
         {
@@ -519,7 +519,7 @@ public static partial class Program
 
         public gf(Program.Model model) => this.model = model;
 
-        internal void Invoke(DelayCalculation.CalculationProgress progress) => this.model.asu.UpdateProperties(progress);
+        internal void Invoke(DelayCalculation.CalculationProgress progress) => this.model.calculationProgressVM.UpdateProperties(progress);
     }
 
     [CompilationMapping(SourceConstructFlags.Closure)]
@@ -529,14 +529,14 @@ public static partial class Program
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
-        public Annotations.abv dataset;
+        public Annotations.DatasetModel dataset;
         public int nearCriticalMaxMinutes;
         public Progress<DelayCalculation.CalculationProgress> progress;
 
         public gg(
           Types.ApplicationContext appCtx,
           Program.Model model,
-          Annotations.abv dataset,
+          Annotations.DatasetModel dataset,
           int nearCriticalMaxMinutes,
           Progress<DelayCalculation.CalculationProgress> progress)
         {
@@ -559,7 +559,7 @@ public static partial class Program
 
         internal int Invoke()
         {
-            this.appCtx.csu.FlushLogs();
+            this.appCtx.appManager.FlushLogs();
             return 0;
         }
     }

@@ -5,19 +5,19 @@ public static partial class DelayCalculation {
         double attr80 = 80.0;
         System.Diagnostics.Stopwatch performanceTimer = System.Diagnostics.Stopwatch.StartNew();
         reportPercent.Invoke((int)0);
-        Types.UnifiedNetwork network = dataset.bvx.bvu.cur;
+        Types.UnifiedNetwork network = dataset.unified.schedule.network;
         System.Collections.Generic.Stack<int> stack = new System.Collections.Generic.Stack<int>();
-        UtilFs.Collections.TypedIndexArray<DelayCalculation.VisitState> visitArray = new UtilFs.Collections.TypedIndexArray<DelayCalculation.VisitState>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<DelayCalculation.VisitState>(network.cue));
-        UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> wbsArray = dataset.bvx.bvu.cut.ctt;
-        UtilFs.Collections.TypedIndexArray<bool> buffersIsCustomized = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(dataset.bvx.bvv.rawArrayUnsafe[0].cvc.rawArrayUnsafe.Length));
-        System.Array.Copy((System.Array)dataset.bvx.bvv.rawArrayUnsafe[0].cvc.rawArrayUnsafe, (System.Array)buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
-        UtilFs.Collections.TypedIndexArray<bool> calendarsIsCustomized = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(dataset.bvx.bvv.rawArrayUnsafe[0].cvo.rawArrayUnsafe.Length));
-        System.Array.Copy((System.Array)dataset.bvx.bvv.rawArrayUnsafe[0].cvo.rawArrayUnsafe, (System.Array)calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
+        UtilFs.Collections.TypedIndexArray<DelayCalculation.VisitState> visitArray = new UtilFs.Collections.TypedIndexArray<DelayCalculation.VisitState>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<DelayCalculation.VisitState>(network.numActivities));
+        UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> wbsArray = dataset.unified.schedule.wbs.nodes;
+        UtilFs.Collections.TypedIndexArray<bool> buffersIsCustomized = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(dataset.unified.snapshots.rawArrayUnsafe[0].activityExists.rawArrayUnsafe.Length));
+        System.Array.Copy((System.Array)dataset.unified.snapshots.rawArrayUnsafe[0].activityExists.rawArrayUnsafe, (System.Array)buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
+        UtilFs.Collections.TypedIndexArray<bool> calendarsIsCustomized = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(dataset.unified.snapshots.rawArrayUnsafe[0].relationshipExists.rawArrayUnsafe.Length));
+        System.Array.Copy((System.Array)dataset.unified.snapshots.rawArrayUnsafe[0].relationshipExists.rawArrayUnsafe, (System.Array)calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
         UtilFs.Collections.TypedIndexArray<bool> buffersIsCustomized2 = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(buffersIsCustomized.rawArrayUnsafe.Length));
         UtilFs.Collections.TypedIndexArray<bool> calendarsIsCustomized2 = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(calendarsIsCustomized.rawArrayUnsafe.Length));
         var allSchedulesInOrder = new System.Collections.Generic.List<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>>();
         int scheduleIndexOfPrecedingChange = 0;
-        bool shouldTreeify = dataset.bvx.bvu.cur.cue <= 4000;
+        bool shouldTreeify = dataset.unified.schedule.network.numActivities <= 4000;
         System.Diagnostics.Stopwatch totalTimer = new System.Diagnostics.Stopwatch();
         System.Diagnostics.Stopwatch batchTimer = new System.Diagnostics.Stopwatch();
         System.Diagnostics.Stopwatch copyTimer = new System.Diagnostics.Stopwatch();
@@ -25,12 +25,12 @@ public static partial class DelayCalculation {
         System.Diagnostics.Stopwatch treeifyTimer = new System.Diagnostics.Stopwatch();
         System.Diagnostics.Stopwatch topoTimer = new System.Diagnostics.Stopwatch();
         totalTimer.Start();
-        for (int i = 0, n = dataset.bvy.rawArrayUnsafe.Length - 1; i <= n; ++i) {
-            int percent = (int)(((double)i) / ((double)dataset.bvy.rawArrayUnsafe.Length + 1.0) * 80.0);
+        for (int i = 0, n = dataset.diffs.rawArrayUnsafe.Length - 1; i <= n; ++i) {
+            int percent = (int)(((double)i) / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
             reportPercent.Invoke(percent);
-            DiffedSnapshots diffedSnapshots = dataset.bvy.rawArrayUnsafe[i * 1];
+            DiffedSnapshots diffedSnapshots = dataset.diffs.rawArrayUnsafe[i * 1];
             token.ThrowIfCancellationRequested();
-            if (diffedSnapshots.anf.Length == 0) {
+            if (diffedSnapshots.structureChangeBatches.Length == 0) {
                 continue;
             }
             copyTimer.Start();
@@ -38,7 +38,7 @@ public static partial class DelayCalculation {
             System.Array.Copy((System.Array)calendarsIsCustomized.rawArrayUnsafe, (System.Array)calendarsIsCustomized2.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
             copyTimer.Stop();
             batchTimer.Start();
-            ScheduleStructure.StructureChangeBatch[] structureChangeBatchArray = diffedSnapshots.anf;
+            ScheduleStructure.StructureChangeBatch[] structureChangeBatchArray = diffedSnapshots.structureChangeBatches;
             for (int m = 0, mlen = structureChangeBatchArray.Length; m < mlen; ++m) {
                 ScheduleStructure.applyBatchAdditions(structureChangeBatchArray[m], buffersIsCustomized, calendarsIsCustomized);
             }
@@ -51,8 +51,8 @@ public static partial class DelayCalculation {
                 topoTimer.Stop();
                 Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule> treeifiedSchedule;
                 if (shouldTreeify) {
-                    UtilFs.Collections.TypedIndexArray<Primavera.ActivityType> aTypes = dataset.bvx.bvv.rawArrayUnsafe[scheduleIndexOfPrecedingChange].cve;
-                    UtilFs.Collections.TypedIndexArray<int> aTaskWbsIds = dataset.bvx.bvv.rawArrayUnsafe[scheduleIndexOfPrecedingChange].cvk;
+                    UtilFs.Collections.TypedIndexArray<Primavera.ActivityType> aTypes = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityType;
+                    UtilFs.Collections.TypedIndexArray<int> aTaskWbsIds = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityWbsNode;
                     treeifyTimer.Start();
                     var aTaskPathIds = getWbsPathLookup(wbsArray, aTaskWbsIds);
                     var aTreeifiedSchedule = Trees.cpl(new Da.DelayCalculation.TreeifyWbsPathKey(aTaskPathIds), orderArr, buffersIsCustomized2, calendarsIsCustomized2, aTypes, network);
@@ -63,23 +63,23 @@ public static partial class DelayCalculation {
                 }
                 allSchedulesInOrder.Add(new System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>(scheduleIndexOfPrecedingChange, orderArr, treeifiedSchedule));
                 copyTimer.Start();
-                System.Array.Copy((System.Array)diffedSnapshots.ane.cvc.rawArrayUnsafe, (System.Array)buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
-                System.Array.Copy((System.Array)diffedSnapshots.ane.cvo.rawArrayUnsafe, (System.Array)calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
+                System.Array.Copy((System.Array)diffedSnapshots.after.activityExists.rawArrayUnsafe, (System.Array)buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
+                System.Array.Copy((System.Array)diffedSnapshots.after.relationshipExists.rawArrayUnsafe, (System.Array)calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
                 copyTimer.Stop();
-                scheduleIndexOfPrecedingChange = diffedSnapshots.ane.cuu;
+                scheduleIndexOfPrecedingChange = diffedSnapshots.after.projectId;
             } else {
                 cycleTimer.Stop();
             }
         }
         totalTimer.Stop();
         Serilog.Log.Verbose("total = {tot}, ba = {ba}, copy = {copy}, treeify = {treeify}, cycle = {cycle}, topo = {topo}", new object[]{totalTimer.ElapsedMilliseconds, batchTimer.ElapsedMilliseconds, copyTimer.ElapsedMilliseconds, treeifyTimer.ElapsedMilliseconds, cycleTimer.ElapsedMilliseconds, topoTimer.ElapsedMilliseconds});
-        int finalPercent = (int)((double)dataset.bvy.rawArrayUnsafe.Length / ((double)dataset.bvy.rawArrayUnsafe.Length + 1.0) * 80.0);
+        int finalPercent = (int)((double)dataset.diffs.rawArrayUnsafe.Length / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
         reportPercent.Invoke(finalPercent);
         int[] finalOrder = analyzeScheduleStructure(network, stack, visitArray, buffersIsCustomized, calendarsIsCustomized);
         Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule> finalTreeified;
         if (shouldTreeify) {
-            UtilFs.Collections.TypedIndexArray<Primavera.ActivityType> finalTypes = dataset.bvx.bvv.rawArrayUnsafe[scheduleIndexOfPrecedingChange].cve;
-            UtilFs.Collections.TypedIndexArray<int> finalTaskWbsIds = dataset.bvx.bvv.rawArrayUnsafe[scheduleIndexOfPrecedingChange].cvk;
+            UtilFs.Collections.TypedIndexArray<Primavera.ActivityType> finalTypes = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityType;
+            UtilFs.Collections.TypedIndexArray<int> finalTaskWbsIds = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityWbsNode;
             var finalPathLookup = getWbsPathLookup(wbsArray, finalTaskWbsIds);
             finalTreeified = Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.cpl(new Da.DelayCalculation.TreeifyFinalWbsPathKey(finalPathLookup), finalOrder, buffersIsCustomized, calendarsIsCustomized, finalTypes, network));
         } else {
@@ -93,12 +93,12 @@ public static partial class DelayCalculation {
         var allSchedulesInOrder_asP2 = FSharp.Collections.ParallelSeq.PSeqModule.withCancellation<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>>(token, allSchedulesInOrder_asP1);
         System.Linq.ParallelQuery<Da.ScheduleStructure.StructureDelayChange> all = FSharp.Collections.ParallelSeq.PSeqModule.mapi<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>, Da.ScheduleStructure.StructureDelayChange>(new Da.DelayCalculation.AnalyzeScheduleDelay(reportPercent, dataset, network, wbsArray, fractionCompleteByPeriod), allSchedulesInOrder_asP2);
         UtilFs.Collections.TypedIndexArray<ScheduleStructure.StructureDelayChange> postAdditionsChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.StructureDelayChange>(Microsoft.FSharp.Collections.SeqModule.ToArray<Da.ScheduleStructure.StructureDelayChange>(all));
-        int numSchedules = dataset.bvx.bvv.rawArrayUnsafe.Length;
+        int numSchedules = dataset.unified.snapshots.rawArrayUnsafe.Length;
         UtilFs.Collections.TypedIndexArray<ScheduleStructure.StructureDelayChange> allChangesWithNonChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.StructureDelayChange>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<Da.ScheduleStructure.StructureDelayChange>(numSchedules));
         for (int o = 0, olen = postAdditionsChanges.rawArrayUnsafe.Length - 2; o <= olen; ++o) {
             ScheduleStructure.StructureDelayChange structureDelayChange = postAdditionsChanges.rawArrayUnsafe[o * 1];
-            int p = structureDelayChange.cpc;
-            int q = postAdditionsChanges.rawArrayUnsafe[o + 1].cpc - 1;
+            int p = structureDelayChange.firstProject;
+            int q = postAdditionsChanges.rawArrayUnsafe[o + 1].firstProject - 1;
             if (p <= q) {
                 do {
                     allChangesWithNonChanges.rawArrayUnsafe[p * 1] = structureDelayChange;
@@ -106,10 +106,10 @@ public static partial class DelayCalculation {
             }
         }
         Da.ScheduleStructure.StructureDelayChange structureDelayChange2 = postAdditionsChanges.rawArrayUnsafe[postAdditionsChanges.rawArrayUnsafe.Length - 0 - 1];
-        for (int r = structureDelayChange2.cpc, rlen = allChangesWithNonChanges.rawArrayUnsafe.Length; r < rlen; ++r) {
+        for (int r = structureDelayChange2.firstProject, rlen = allChangesWithNonChanges.rawArrayUnsafe.Length; r < rlen; ++r) {
             allChangesWithNonChanges.rawArrayUnsafe[r * 1] = structureDelayChange2;
         }
-        return new DelayCalculation.StructureAnalyzedDataset(dataset, dataset.bvx, postAdditionsChanges, allChangesWithNonChanges, performanceTimer.Elapsed);
+        return new DelayCalculation.StructureAnalyzedDataset(dataset, dataset.unified, postAdditionsChanges, allChangesWithNonChanges, performanceTimer.Elapsed);
     }
     internal static UtilFs.Collections.TypedIndexArray<T> applyBufferChanges<T>(System.Collections.Generic.HashSet<DelayCalculation.SnapshotFacet> isCustomized, Types.ScheduleSnapshot prevCustomizedSnapshot, Types.ScheduleSnapshot uncustomizedSnapshot, DelayCalculation.SnapshotFacet facet, System.Collections.Generic.List<System.ValueTuple<int, T>> changes, Microsoft.FSharp.Core.FSharpFunc<Types.ScheduleSnapshot, UtilFs.Collections.TypedIndexArray<T>> bufSelector) {
         UtilFs.Collections.TypedIndexArray<T> ret;
@@ -167,10 +167,10 @@ public static partial class DelayCalculation {
         return ret;
     }
     internal static Primavera.Scheduling.Calendars.ProcessedCalendar getProcessedCalendar(Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> schedule, Types.UnifiedCalendarVersion calVersion) {
-        return schedule.cus.ctk.rawArrayUnsafe[calVersion.cta];
+        return schedule.calendars.processedCalendars.rawArrayUnsafe[calVersion.processedId];
     }
     public static DelayCalculation.WbsOutputs createWbsOutputs(Types.UnifiedWbs unifiedWbs) {
-        DelayCalculation.WbsOutputs wbsOutputs = new DelayCalculation.WbsOutputs(new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.ctt.rawArrayUnsafe.Length, int.MaxValue)), new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.ctt.rawArrayUnsafe.Length, System.Int32.MinValue)), new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.ctt.rawArrayUnsafe.Length, int.MaxValue)), new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.ctt.rawArrayUnsafe.Length, System.Int32.MinValue)));
+        DelayCalculation.WbsOutputs wbsOutputs = new DelayCalculation.WbsOutputs(new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, int.MaxValue)), new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, System.Int32.MinValue)), new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, int.MaxValue)), new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Create<int>(unifiedWbs.nodes.rawArrayUnsafe.Length, System.Int32.MinValue)));
         return wbsOutputs;
     }
     internal static DelayCalculation.CachedScheduleInputs checkOutByDiffId(DelayCalculation.ScheduleInputsOutputsCache @this, int diffId, DelayCalculation.CustomizedDataset dataset, Customization.CustomizedDiff diff, Microsoft.FSharp.Core.Unit unitVar0) {
@@ -179,9 +179,9 @@ public static partial class DelayCalculation {
         if (cached.Tag == 0) {
             Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs = createScheduleInputs(dataset, diffId);
             Primavera.Scheduling.ScheduleCalculationOutputs outputs = createScheduleOutputs(scheduleInputs);
-            DelayCalculation.WbsOutputs wbsOutputs = createWbsOutputs(dataset.bwh.bvu.cut);
+            DelayCalculation.WbsOutputs wbsOutputs = createWbsOutputs(dataset.unified.schedule.wbs);
             Primavera.Scheduling.Engine.forwardPass(false, scheduleInputs, outputs.buffers, outputs.forwardPass, Primavera.Scheduling.Engine.Impulse.None, Primavera.Scheduling.Engine.ImpulseDataModule.empty);
-            Da.DelayCalculation.calculateWbsOutputs(scheduleInputs, outputs, dataset.bwh.bvu.cut, wbsOutputs);
+            Da.DelayCalculation.calculateWbsOutputs(scheduleInputs, outputs, dataset.unified.schedule.wbs, wbsOutputs);
             @this.inputsCache.Add(diffId, new System.ValueTuple<Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion>, bool, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>(scheduleInputs, true, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>.ValueNone));
             @this.outputsCache.Add(diffId, new System.ValueTuple<Primavera.Scheduling.ScheduleCalculationOutputs, DelayCalculation.WbsOutputs, Primavera.Scheduling.Engine.BackwardPassTarget, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>(outputs, wbsOutputs, Primavera.Scheduling.Engine.BackwardPassTarget.ProjectFinish, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>.ValueNone));
             @this.initialRemLagsCache.Add(diffId, new System.ValueTuple<UtilFs.Collections.TypedIndexArray<int>, Customization.CustomizedDiff>(new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Copy<int>(scheduleInputs.remLags.rawArrayUnsafe)), diff));
@@ -206,7 +206,7 @@ public static partial class DelayCalculation {
                 DelayCalculation.WbsOutputs wbsOutputs2 = item3.Item2;
                 Primavera.Scheduling.ScheduleCalculationOutputs outputs2 = item3.Item1;
                 Primavera.Scheduling.Engine.forwardPass(false, inputs, outputs2.buffers, outputs2.forwardPass, Primavera.Scheduling.Engine.Impulse.None, Primavera.Scheduling.Engine.ImpulseDataModule.empty);
-                Da.DelayCalculation.calculateWbsOutputs(inputs, outputs2, dataset.bwh.bvu.cut, wbsOutputs2);
+                Da.DelayCalculation.calculateWbsOutputs(inputs, outputs2, dataset.unified.schedule.wbs, wbsOutputs2);
                 @this.initialRemLagsCache[diffId] = new System.ValueTuple<UtilFs.Collections.TypedIndexArray<int>, Customization.CustomizedDiff>(new UtilFs.Collections.TypedIndexArray<int>(Microsoft.FSharp.Collections.ArrayModule.Copy<int>(inputs.remLags.rawArrayUnsafe)), diff);
                 @this.outputsCache[diffId] = new System.ValueTuple<Primavera.Scheduling.ScheduleCalculationOutputs, DelayCalculation.WbsOutputs, Primavera.Scheduling.Engine.BackwardPassTarget, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>>(outputs2, wbsOutputs2, Primavera.Scheduling.Engine.BackwardPassTarget.ProjectFinish, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>.ValueNone);
             }
@@ -222,15 +222,15 @@ public static partial class DelayCalculation {
     }
     internal static DelayCalculation.CachedScheduleInputsAndOutputs checkOutWithOutputs(DelayCalculation.ScheduleInputsOutputsCache @this, TimelineEventPtr ptr, DelayCalculation.PartitionedDataset dataset, Primavera.Scheduling.Engine.BackwardPassTarget backwardPassTarget, Microsoft.FSharp.Core.Unit unitVar0) {
         Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> scheduleInputs = @this.checkOutInputs(dataset, ptr);
-        System.ValueTuple<Primavera.Scheduling.ScheduleCalculationOutputs, DelayCalculation.WbsOutputs, Primavera.Scheduling.Engine.BackwardPassTarget, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>> item = @this.outputsCache[ptr.aqi];
+        System.ValueTuple<Primavera.Scheduling.ScheduleCalculationOutputs, DelayCalculation.WbsOutputs, Primavera.Scheduling.Engine.BackwardPassTarget, Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>> item = @this.outputsCache[ptr.period];
         DelayCalculation.WbsOutputs wbsOutputs = item.Item2;
         Primavera.Scheduling.Engine.BackwardPassTarget lastBpTarget = item.Item3;
         Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr> lastEarlyVerticalFinish = item.Item4;
         Primavera.Scheduling.ScheduleCalculationOutputs outputs = item.Item1;
-        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.bwt.bwr, ptr);
+        Simulation.SimulationPtr simPtr = TimelineModule.convertToSimPtr(dataset.simulated.simulations, ptr);
         if (!(lastBpTarget.Equals(backwardPassTarget, Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer) && lastEarlyVerticalFinish.Equals(Microsoft.FSharp.Core.FSharpValueOption<Simulation.SimulationPtr>.NewValueSome(simPtr), Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))) {
             Primavera.Scheduling.Engine.schedule(backwardPassTarget, scheduleInputs, outputs.buffers, outputs.forwardPass, outputs.backwardPass);
-            Da.DelayCalculation.calculateWbsOutputs(scheduleInputs, outputs, dataset.bwx.bvu.cut, wbsOutputs);
+            Da.DelayCalculation.calculateWbsOutputs(scheduleInputs, outputs, dataset.unified.schedule.wbs, wbsOutputs);
         }
         return new DelayCalculation.CachedScheduleInputsAndOutputs(scheduleInputs, outputs, wbsOutputs, new DelayCalculation.CheckInPtrInputsAndOutputs(@this, ptr));
     }

@@ -22,15 +22,15 @@ namespace Da
       global::System.Diagnostics.Stopwatch stopwatch = global::System.Diagnostics.Stopwatch.StartNew();
       global::DbUp.Builder.SupportedDatabases supportedDatabases = global::DbUp.DeployChanges.To;
       SqlScript[] migrations = Database.Main.migrations;
-      global::DbUp.Builder.UpgradeEngineBuilder builder = global::SQLiteExtensions.SQLiteDatabase(supportedDatabases, metadata.csr.csp);
+      global::DbUp.Builder.UpgradeEngineBuilder builder = global::SQLiteExtensions.SQLiteDatabase(supportedDatabases, metadata.connStrings.main);
       global::DbUp.Builder.UpgradeEngineBuilder pipe = global::StandardExtensions.WithScripts(builder, migrations);
       global::DbUp.Builder.UpgradeEngineBuilder pipe2 = global::StandardExtensions.WithTransactionPerScript(pipe);
       global::DbUp.Engine.UpgradeEngine upgradeEngine = global::StandardExtensions.LogToConsole(pipe2).Build();
       global::DbUp.Engine.DatabaseUpgradeResult databaseUpgradeResult = upgradeEngine.PerformUpgrade();
-      Operators.Using(new SqliteConnection(metadata.csr.csq), EnableWalJournal.Instance);
+      Operators.Using(new SqliteConnection(metadata.connStrings.cache), EnableWalJournal.Instance);
       global::DbUp.Builder.SupportedDatabases supportedDatabases3 = global::DbUp.DeployChanges.To;
       SqlScript[] migrations2 = Database.Cache.migrations;
-      global::DbUp.Builder.UpgradeEngineBuilder builder2 = global::SQLiteExtensions.SQLiteDatabase(supportedDatabases3, metadata.csr.csq);
+      global::DbUp.Builder.UpgradeEngineBuilder builder2 = global::SQLiteExtensions.SQLiteDatabase(supportedDatabases3, metadata.connStrings.cache);
       global::DbUp.Builder.UpgradeEngineBuilder pipe3 = global::StandardExtensions.WithScripts(builder2, migrations2);
       global::DbUp.Builder.UpgradeEngineBuilder pipe4 = global::StandardExtensions.WithTransactionPerScript(pipe3);
       global::DbUp.Engine.UpgradeEngine upgradeEngine2 = global::StandardExtensions.LogToConsole(pipe4).Build();
@@ -190,8 +190,8 @@ namespace Da
       {
         foreach (Simulation.DiffSimulation simulation in simulations)
         {
-          string beforeId = simulation.cma.cmx.cuw.ToString();
-          string afterId = simulation.cma.cmy.cuw.ToString();
+          string beforeId = simulation.diff.before.snapshotId.ToString();
+          string afterId = simulation.diff.after.snapshotId.ToString();
           byte[] serializedParams = Serialization.Simulation.serializeSimParams<T>(unified, simParams);
           var parameters = new { data_version = 0, last_read = nowUtc, sim_params = serializedParams, snapshot_after_id = afterId, snapshot_before_id = beforeId };
           int updated = SqlMapper.Execute(conn, "UPDATE simulations SET last_read = @last_read WHERE snapshot_before_id = @snapshot_before_id AND snapshot_after_id = @snapshot_after_id AND data_version = @data_version AND sim_params = @sim_params;", parameters, transaction);

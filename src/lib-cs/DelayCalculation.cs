@@ -13,32 +13,32 @@ namespace Da
       public int CompareTo(object obj, IComparer comp)
       {
         CalculationProgress other = (CalculationProgress)obj;
-        int result = byq.CompareTo(other.byq);
+        int result = stageNum.CompareTo(other.stageNum);
         if (result != 0)
         {
           return result;
         }
-        result = byr.CompareTo(other.byr);
+        result = numStages.CompareTo(other.numStages);
         if (result != 0)
         {
           return result;
         }
-        result = string.CompareOrdinal(bys, other.bys);
+        result = string.CompareOrdinal(stageName, other.stageName);
         if (result != 0)
         {
           return result;
         }
-        return byt.CompareTo(other.byt);
+        return percentComplete.CompareTo(other.percentComplete);
       }
 
       public int GetHashCode(IEqualityComparer comp)
       {
         const int seed = -1640531527;
         int hash = 0;
-        hash = seed + (byt + ((hash << 6) + (hash >> 2)));
-        hash = seed + ((bys == null ? 0 : bys.GetHashCode()) + ((hash << 6) + (hash >> 2)));
-        hash = seed + (byr + ((hash << 6) + (hash >> 2)));
-        hash = seed + (byq + ((hash << 6) + (hash >> 2)));
+        hash = seed + (percentComplete + ((hash << 6) + (hash >> 2)));
+        hash = seed + ((stageName == null ? 0 : stageName.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+        hash = seed + (numStages + ((hash << 6) + (hash >> 2)));
+        hash = seed + (stageNum + ((hash << 6) + (hash >> 2)));
         return hash;
       }
 
@@ -54,10 +54,10 @@ namespace Da
 
       public bool Equals(CalculationProgress obj)
       {
-        return byq == obj.byq
-          && byr == obj.byr
-          && string.Equals(bys, obj.bys)
-          && byt == obj.byt;
+        return stageNum == obj.stageNum
+          && numStages == obj.numStages
+          && string.Equals(stageName, obj.stageName)
+          && percentComplete == obj.percentComplete;
       }
 
       public override bool Equals(object obj)

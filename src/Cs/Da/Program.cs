@@ -2,19 +2,19 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class oi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, bool>
+        internal sealed partial class oi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
         {
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                global::Da.Shared.ColorsMode mode = data.bru.bpq;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Shared.ColorsMode mode = data.networkView.colorsMode;
                 global::Da.Shared.ColorsMode expected = global::Da.Shared.ColorsMode.StartDateColors;
                 if (mode.Equals((object)expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
                     return true;
                 }
-                mode = data.bru.bpq;
+                mode = data.networkView.colorsMode;
                 expected = global::Da.Shared.ColorsMode.FinishDateColors;
                 return mode.Equals((object)expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
             }
@@ -23,36 +23,36 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, bool>
+        internal sealed class oj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oj()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.bru.bpv.bpk;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.networkView.annotations.show;
             }
 
             internal static readonly global::Da.Program.oj baj = new global::Da.Program.oj();
         }
 
         [global::System.Serializable]
-        internal sealed class ok : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class ok : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ok()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(bool show, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Program.Msg Invoke(bool show, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                global::Da.Shared.Screen screen = model.asp;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Shared.Screen screen = model.screen;
                 global::Da.Shared.Screen networkScreen = global::Da.Shared.Screen.Network;
                 if (screen.Equals((object)networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
@@ -66,22 +66,22 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ol : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class ol : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ol()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                global::Da.Shared.Screen screen = model.asp;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Shared.Screen screen = model.screen;
                 global::Da.Shared.Screen networkScreen = global::Da.Shared.Screen.Network;
                 if (screen.Equals((object)networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
-                    return global::Da.Program.Msg.NewSetShowDelayAnnotations(!data.bru.bpv.bpk);
+                    return global::Da.Program.Msg.NewSetShowDelayAnnotations(!data.networkView.annotations.show);
                 }
 
                 return global::Da.Program.Msg.NoOp;
@@ -91,18 +91,18 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class om : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>>
+        internal sealed class om : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal om()
             {
             }
 
-            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                var pages = data.bru.bpv.bpm;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                var pages = data.networkView.annotations.pages;
                 return global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>.NewValueSome(pages);
             }
 
@@ -110,14 +110,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class oo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oo()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> pages, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> pages, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 if (pages.Tag == 0)
                 {
@@ -134,57 +134,57 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class op : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, int>
+        internal sealed class op : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal op()
             {
             }
 
-            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.bru.bpv.bpn;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.networkView.annotations.selectedPageIdx;
             }
 
             internal static readonly global::Da.Program.op bao = new global::Da.Program.op();
         }
 
         [global::System.Serializable]
-        internal sealed class oq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, int>
+        internal sealed class oq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oq()
             {
             }
 
-            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return ((data.bru.bpv.bpn + 1));
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return ((data.networkView.annotations.selectedPageIdx + 1));
             }
 
             internal static readonly global::Da.Program.oq bap = new global::Da.Program.oq();
         }
 
         [global::System.Serializable]
-        internal sealed class os : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Shared.AnnotationPage>
+        internal sealed class os : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Shared.AnnotationPage>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal os()
             {
             }
 
-            public override global::Da.Shared.AnnotationPage Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Shared.AnnotationPage Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
 
-                var annotationState = data.bru.bpv;
-                var index = annotationState.bpn;
-                var pages = annotationState.bpm;
+                var annotationState = data.networkView.annotations;
+                var index = annotationState.selectedPageIdx;
+                var pages = annotationState.pages;
                 return 
                     0 <= index && index < pages.Length ?
                     pages[index]
@@ -195,14 +195,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ot : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class ot : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ot()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.PrevAnnotationPage;
             }
@@ -211,14 +211,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ou : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class ou : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ou()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NextAnnotationPage;
             }
@@ -227,32 +227,32 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ov : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Shared.ElementHandle>
+        internal sealed class ov : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Shared.ElementHandle>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ov()
             {
             }
 
-            public override global::Da.Shared.ElementHandle Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Shared.ElementHandle Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.bro.brj;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.simulationSettings.targetHandle;
             }
 
             internal static readonly global::Da.Program.ov bat = new global::Da.Program.ov();
         }
 
         [global::System.Serializable]
-        internal sealed class ow : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.ElementHandle, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class ow : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.ElementHandle, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ow()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::Da.Shared.ElementHandle handle, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::Da.Shared.ElementHandle handle, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NewSetTargetActivityView(handle);
             }
@@ -261,53 +261,53 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ox : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, bool>
+        internal sealed class ox : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ox()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.bro.brk;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.simulationSettings.isEditingNearCritical;
             }
 
             internal static readonly global::Da.Program.ox bav = new global::Da.Program.ox();
         }
 
         [global::System.Serializable]
-        internal sealed class oy : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, double>
+        internal sealed class oy : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, double>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oy()
             {
             }
 
-            public override double Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override double Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.bro.brl;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.simulationSettings.nearCriticalMaxDays;
             }
 
             internal static readonly global::Da.Program.oy baw = new global::Da.Program.oy();
         }
 
         [global::System.Serializable]
-        internal sealed class oz : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Double, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class oz : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Double, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oz()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(double num, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Program.Msg Invoke(double num, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
                 return global::Da.Program.Msg.NewEditNearCritical(num);
             }
 
@@ -315,14 +315,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pa : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class pa : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pa()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.StartNearCriticalEdit;
             }
@@ -331,14 +331,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pb : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class pb : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pb()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.CancelNearCriticalEdit;
             }
@@ -347,14 +347,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class pd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pd()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.SubmitNearCriticalEdit;
             }
@@ -363,14 +363,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pe : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class pe : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pe()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.ClearNearCritical;
             }
@@ -379,18 +379,18 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::WbsTrees.WbsNodeView[]>
+        internal sealed class pf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::WbsTrees.WbsNodeView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pf()
             {
             }
 
-            public override global::WbsTrees.WbsNodeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::WbsTrees.WbsNodeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return new global::WbsTrees.WbsNodeView[] { data.brw.bqt };
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return new global::WbsTrees.WbsNodeView[] { data.scheduleElementViews.rootWbsNodeView };
             }
 
             internal static readonly global::Da.Program.pf bbc = new global::Da.Program.pf();
@@ -406,145 +406,145 @@ namespace Da
 
             public override int Invoke(global::WbsTrees.WbsNodeView node)
             {
-                return node.crs;
+                return node.id;
             }
 
             internal static readonly global::Da.Program.pg bbd = new global::Da.Program.pg();
         }
 
         [global::System.Serializable]
-        internal sealed class ph : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::WbsTrees.WbsNodeView>, global::Da.Program.Msg>>>
+        internal sealed class ph : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::WbsTrees.WbsNodeView>, global::Da.Program.Msg>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ph()
             {
             }
 
-            public override global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::WbsTrees.WbsNodeView>, global::Da.Program.Msg>> Invoke(global::Microsoft.FSharp.Core.Unit unit)
+            public override global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::WbsTrees.WbsNodeView>, global::Da.Program.Msg>> Invoke(global::Microsoft.FSharp.Core.Unit unit)
             {
-                return wbsNodeBindings<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>>();
+                return wbsNodeBindings<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>>();
             }
 
             internal static readonly global::Da.Program.ph bbe = new global::Da.Program.ph();
         }
 
         [global::System.Serializable]
-        internal sealed class pi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Annotations.ActivityConstraintView[]>
+        internal sealed class pi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Annotations.ActivityConstraintView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pi()
             {
             }
 
-            public override global::Annotations.ActivityConstraintView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Annotations.ActivityConstraintView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.brw.bqq;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.scheduleElementViews.constraintViews;
             }
 
             internal static readonly global::Da.Program.pi bbf = new global::Da.Program.pi();
         }
 
         [global::System.Serializable]
-        internal sealed class pj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Types.CalendarView[]>
+        internal sealed class pj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Types.CalendarView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pj()
             {
             }
 
-            public override global::Types.CalendarView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Types.CalendarView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.brw.bqr;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.scheduleElementViews.sortedCalendarViews;
             }
 
             internal static readonly global::Da.Program.pj bbg = new global::Da.Program.pj();
         }
 
         [global::System.Serializable]
-        internal sealed class pk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Annotations.TimeRangeView[]>
+        internal sealed class pk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Annotations.TimeRangeView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pk()
             {
             }
 
-            public override global::Annotations.TimeRangeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Annotations.TimeRangeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.brw.bqu.yearViews;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.scheduleElementViews.timeColorer.yearViews;
             }
 
             internal static readonly global::Da.Program.pk bbh = new global::Da.Program.pk();
         }
 
         [global::System.Serializable]
-        internal sealed class pl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Annotations.GlobalActivityViews>
+        internal sealed class pl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Annotations.GlobalActivityViews>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pl()
             {
             }
 
-            public override global::Annotations.GlobalActivityViews Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Annotations.GlobalActivityViews Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.brw.bqo;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.scheduleElementViews.activityViews;
             }
 
             internal static readonly global::Da.Program.pl bbi = new global::Da.Program.pl();
         }
 
         [global::System.Serializable]
-        internal sealed class pm : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, bool>
+        internal sealed class pm : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pm()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.brx.brg;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.activityFind.openFindSearchAutomatically;
             }
 
             internal static readonly global::Da.Program.pm bbj = new global::Da.Program.pm();
         }
 
         [global::System.Serializable]
-        internal sealed class pn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, bool>
+        internal sealed class pn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pn()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return data.brx.brf;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return data.activityFind.isActive;
             }
 
             internal static readonly global::Da.Program.pn bbk = new global::Da.Program.pn();
         }
 
         [global::System.Serializable]
-        internal sealed class po : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class po : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal po()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(bool isActive, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(bool isActive, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NewSetIsFindActive(isActive, false);
             }
@@ -553,22 +553,22 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pp : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class pp : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pp()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                global::Da.Program.ProcessingDisplay processing = model.ask;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Program.ProcessingDisplay processing = model.processingDisplay;
                 global::Da.Program.ProcessingDisplay noProcessing = global::Da.Program.ProcessingDisplay.NoProcessing;
                 if (processing.Equals((object)noProcessing, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
-                    return global::Da.Program.Msg.NewSetIsFindActive(!data.brx.brf, true);
+                    return global::Da.Program.Msg.NewSetIsFindActive(!data.activityFind.isActive, true);
                 }
 
                 return global::Da.Program.Msg.NoOp;
@@ -587,39 +587,39 @@ namespace Da
 
             public override global::Da.Shared.ElementHandle Invoke(global::Annotations.ActivityToFind activity)
             {
-                return activity.brb;
+                return activity.handle;
             }
 
             internal static readonly global::Da.Program.pq bbn = new global::Da.Program.pq();
         }
 
         [global::System.Serializable]
-        internal sealed class pr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>>
+        internal sealed class pr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pr()
             {
             }
 
-            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return global::Microsoft.FSharp.Core.ValueOption.Map<global::Annotations.ActivityToFind, global::Da.Shared.ElementHandle>(global::Da.Program.pq.bbn, data.brx.brh);
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return global::Microsoft.FSharp.Core.ValueOption.Map<global::Annotations.ActivityToFind, global::Da.Shared.ElementHandle>(global::Da.Program.pq.bbn, data.activityFind.activity);
             }
 
             internal static readonly global::Da.Program.pr bbo = new global::Da.Program.pr();
         }
 
         [global::System.Serializable]
-        internal sealed class ps : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Program.Msg>
+        internal sealed class ps : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ps()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> handle, global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> context)
+            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> handle, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NewSetActivityToFind(handle);
             }
@@ -628,18 +628,18 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.abv>, global::Da.Shared.Screen>
+        internal sealed class pt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Shared.Screen>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pt()
             {
             }
 
-            public override global::Da.Shared.Screen Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.abv> tupledArg)
+            public override global::Da.Shared.Screen Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.abv data = tupledArg.Item2;
-                return model.asp;
+                global::Annotations.DatasetModel data = tupledArg.Item2;
+                return model.screen;
             }
 
             internal static readonly global::Da.Program.pt bbq = new global::Da.Program.pt();
@@ -655,7 +655,7 @@ namespace Da
 
             public override string Invoke(global::Da.Program.Model m)
             {
-                return m.asj;
+                return m.title;
             }
 
             internal static readonly global::Da.Program.pu bbr = new global::Da.Program.pu();
@@ -671,7 +671,7 @@ namespace Da
 
             public override global::Da.Shared.Screen Invoke(global::Da.Program.Model m)
             {
-                return m.asp;
+                return m.screen;
             }
 
             internal static readonly global::Da.Program.pv bbs = new global::Da.Program.pv();
@@ -703,23 +703,23 @@ namespace Da
 
             public override bool Invoke(global::Da.Program.Model m)
             {
-                return m.asq;
+                return m.isNetworkScreenEnabled;
             }
 
             internal static readonly global::Da.Program.px bbu = new global::Da.Program.px();
         }
 
         [global::System.Serializable]
-        internal sealed class py : global::Microsoft.FSharp.Core.FSharpFunc<global::Annotations.abv, string>
+        internal sealed class py : global::Microsoft.FSharp.Core.FSharpFunc<global::Annotations.DatasetModel, string>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal py()
             {
             }
 
-            public override string Invoke(global::Annotations.abv data)
+            public override string Invoke(global::Annotations.DatasetModel data)
             {
-                return data.brn;
+                return data.name;
             }
 
             internal static readonly global::Da.Program.py bbv = new global::Da.Program.py();
@@ -735,7 +735,7 @@ namespace Da
 
             public override string Invoke(global::Da.Program.Model m)
             {
-                return global::UtilFs.ValueOption.getOrElse<string>("[open]", global::Microsoft.FSharp.Core.ValueOption.Map<global::Annotations.abv, string>(global::Da.Program.py.bbv, m.asl));
+                return global::UtilFs.ValueOption.getOrElse<string>("[open]", global::Microsoft.FSharp.Core.ValueOption.Map<global::Annotations.DatasetModel, string>(global::Da.Program.py.bbv, m.dataset));
             }
 
             internal static readonly global::Da.Program.pz bbw = new global::Da.Program.pz();
@@ -767,7 +767,7 @@ namespace Da
 
             public override global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel> Invoke(global::Da.Program.Model m)
             {
-                global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel> openProject = m.asr;
+                global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel> openProject = m.openProjectModel;
                 global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel>> toWindowState = global::Da.Program.qa.bbx;
                 return global::Elmish.WPF.WindowState.ofVOption<global::DatasetManagement.OpenProjectModel>(openProject);
             }

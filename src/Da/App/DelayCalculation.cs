@@ -273,10 +273,10 @@ namespace Da
             internal global::Da.DelayCalculation.UnifiedDataset _unified;
 
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> _structures;
+            internal global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> _structures;
 
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> _structuresByProject;
+            internal global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> _structuresByProject;
 
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             internal global::System.TimeSpan _time;
@@ -300,7 +300,7 @@ namespace Da
             }
 
             [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
-            public global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structures
+            public global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures
             {
                 get
                 {
@@ -309,7 +309,7 @@ namespace Da
             }
 
             [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
-            public global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structuresByProject
+            public global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structuresByProject
             {
                 get
                 {
@@ -326,7 +326,7 @@ namespace Da
                 }
             }
 
-            public StructureAnalyzedDataset(global::Da.DelayCalculation.DiffedDataset diffed, global::Da.DelayCalculation.UnifiedDataset unified, global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structures, global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structuresByProject, global::System.TimeSpan time)
+            public StructureAnalyzedDataset(global::Da.DelayCalculation.DiffedDataset diffed, global::Da.DelayCalculation.UnifiedDataset unified, global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures, global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structuresByProject, global::System.TimeSpan time)
             {
                 this._diffed = diffed;
                 this._unified = unified;
@@ -350,8 +350,8 @@ namespace Da
                 {
                     int num = 0;
                     num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::System.TimeSpan>(comp, this._time) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr>>(comp, this._structuresByProject) + ((num << 6) + (num >> 2)));
-                    num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr>>(comp, this._structures) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo>>(comp, this._structuresByProject) + ((num << 6) + (num >> 2)));
+                    num = -1640531527 + (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo>>(comp, this._structures) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (this._unified.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     num = -1640531527 + (this._diffed.GetHashCode(comp) + ((num << 6) + (num >> 2)));
                     return num;
@@ -380,9 +380,9 @@ namespace Da
                         global::Da.DelayCalculation.UnifiedDataset otherUnified = structureAnalyzedDataset._unified;
                         if (thisUnified.Equals(otherUnified, comp))
                         {
-                            if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr>>(comp, this._structures, structureAnalyzedDataset._structures))
+                            if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo>>(comp, this._structures, structureAnalyzedDataset._structures))
                             {
-                                if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr>>(comp, this._structuresByProject, structureAnalyzedDataset._structuresByProject))
+                                if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo>>(comp, this._structuresByProject, structureAnalyzedDataset._structuresByProject))
                                 {
                                     return global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::System.TimeSpan>(comp, this._time, structureAnalyzedDataset._time);
                                 }
@@ -409,9 +409,9 @@ namespace Da
                     {
                         if (this._unified.Equals(obj._unified))
                         {
-                            if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr>>(this._structures, obj._structures))
+                            if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo>>(this._structures, obj._structures))
                             {
-                                if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr>>(this._structuresByProject, obj._structuresByProject))
+                                if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo>>(this._structuresByProject, obj._structuresByProject))
                                 {
                                     return global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::System.TimeSpan>(this._time, obj._time);
                                 }
@@ -455,7 +455,7 @@ namespace Da
             internal global::UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot> _snapshots;
 
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            internal global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> _structuresByProject;
+            internal global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> _structuresByProject;
 
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             internal global::UtilFs.Collections.TypedIndexArray<Customization.CustomizedDiff> _diffs;
@@ -500,7 +500,7 @@ namespace Da
             }
 
             [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-            public global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structuresByProject
+            public global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structuresByProject
             {
                 get
                 {
@@ -526,7 +526,7 @@ namespace Da
                 }
             }
 
-            public CustomizedDataset(global::Da.DelayCalculation.StructureAnalyzedDataset analyzed, global::Da.DelayCalculation.DiffedDataset diffed, global::Da.DelayCalculation.UnifiedDataset unified, global::UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot> snapshots, global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ajr> structuresByProject, global::UtilFs.Collections.TypedIndexArray<Customization.CustomizedDiff> diffs, global::System.TimeSpan time)
+            public CustomizedDataset(global::Da.DelayCalculation.StructureAnalyzedDataset analyzed, global::Da.DelayCalculation.DiffedDataset diffed, global::Da.DelayCalculation.UnifiedDataset unified, global::UtilFs.Collections.TypedIndexArray<Types.ScheduleSnapshot> snapshots, global::UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structuresByProject, global::UtilFs.Collections.TypedIndexArray<Customization.CustomizedDiff> diffs, global::System.TimeSpan time)
             {
                 this._analyzed = analyzed;
                 this._diffed = diffed;

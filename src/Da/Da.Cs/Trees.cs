@@ -20,7 +20,7 @@ namespace Da.Startup
 
         static Trees()
         {
-            Da.Trees.emptyNode.cqn.thread = Da.Trees.emptyNode;
+            Da.Trees.emptyNode.layout.thread = Da.Trees.emptyNode;
         }
     }
 

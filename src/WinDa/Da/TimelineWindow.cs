@@ -741,7 +741,7 @@ namespace e
         static TimelineWindowModule()
         {
             DefinitionNodePartition = new SimulationEventPartition(int.MaxValue, int.MinValue, int.MaxValue, int.MinValue);
-            SeparatorTextFragment = new TextFragment(" - ", TextFragmentEmphasis.NonEmphasized);
+            SeparatorTextFragment = new TextFragment(" - ", TextFragmentEmphasis.Plain);
             RevisedNetworkRevisionMainTextFragments = new[]
                 {new TextFragment("Network Revised", TextFragmentEmphasis.Emphasized)};
             RevisedNetworkRevisionNodeDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForRevisedNetworkRevisionEntry,

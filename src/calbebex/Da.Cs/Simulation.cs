@@ -39,15 +39,15 @@ namespace Da
                     CachedGo a = obj as CachedGo;
                     if (a != null)
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<SimulationEvent[]>(comp, clv, a.clv))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<SimulationEvent[]>(comp, goEvents, a.goEvents))
                         {
-                            if (clw == a.clw)
+                            if (goEventsFirstIdx == a.goEventsFirstIdx)
                             {
-                                if (clx == a.clx)
+                                if (currTargetFinish == a.currTargetFinish)
                                 {
-                                    if (cly == a.cly)
+                                    if (maxProjectFinish == a.maxProjectFinish)
                                     {
-                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DurationConsumptionInterval[]>(comp, clz, a.clz);
+                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<DurationConsumptionInterval[]>(comp, consumptionIntervals, a.consumptionIntervals);
                                     }
                                     
                                     else
@@ -92,15 +92,15 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<SimulationEvent[]>(clv, obj.clv))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<SimulationEvent[]>(goEvents, obj.goEvents))
                         {
-                            if (clw == obj.clw)
+                            if (goEventsFirstIdx == obj.goEventsFirstIdx)
                             {
-                                if (clx == obj.clx)
+                                if (currTargetFinish == obj.currTargetFinish)
                                 {
-                                    if (cly == obj.cly)
+                                    if (maxProjectFinish == obj.maxProjectFinish)
                                     {
-                                        return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DurationConsumptionInterval[]>(clz, obj.clz);
+                                        return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<DurationConsumptionInterval[]>(consumptionIntervals, obj.consumptionIntervals);
                                     }
                                     
                                     else
@@ -632,7 +632,7 @@ namespace Da
             
             public override bool Invoke(SimulationEvent evt)
             {
-                switch (evt.clr.Tag)
+                switch (evt.detail.Tag)
                 {
                     case 4:
                     case 5:
@@ -759,8 +759,8 @@ namespace Da
             {
                 SimulationEvent event1 = tupledArg.Item1;
                 SimulationEvent event2 = tupledArg.Item2;
-                SimulationEventDetail detail1 = event1.clr;
-                SimulationEventDetail detail2 = event2.clr;
+                SimulationEventDetail detail1 = event1.detail;
+                SimulationEventDetail detail2 = event2.detail;
                 bool detailsMatch;
                 
                 if (detail1 is SimulationEventDetail.StartJumps startJumps1)
@@ -896,9 +896,9 @@ namespace Da
                 }
                 
                 return detailsMatch
-                    && event1.clo == event2.clo
-                    && event1.clp == event2.clp
-                    && event1.clq == event2.clq;
+                    && event1.start == event2.start
+                    && event1.finish == event2.finish
+                    && event1.targetFinishDelta == event2.targetFinishDelta;
             }
         }
         
@@ -914,17 +914,17 @@ namespace Da
                 if (group.Length == 1)
                 {
                     SimulationEvent single = group[0];
-                    return new SimulationEvent(idx, single.clo, single.clp, single.clq, single.clr);
+                    return new SimulationEvent(idx, single.start, single.finish, single.targetFinishDelta, single.detail);
                 }
                 
-                int first = group[0].clo;
-                int last = group[group.Length - 1].clp;
+                int first = group[0].start;
+                int last = group[group.Length - 1].finish;
                 int total = 0;
                 foreach (SimulationEvent evt in group)
                 {
-                    total = checked(total + evt.clq);
+                    total = checked(total + evt.targetFinishDelta);
                 }
-                return new SimulationEvent(idx, first, last, total, group[0].clr);
+                return new SimulationEvent(idx, first, last, total, group[0].detail);
             }
             
             internal static readonly MergeEventGroup Instance = new MergeEventGroup();

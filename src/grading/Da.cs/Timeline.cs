@@ -332,7 +332,7 @@ namespace Da
                     new TextFragment(startDt.ToString("ddd, "), TextFragmentEmphasis.Subdued),
                     new TextFragment(startDt.ToString("M/d"), TextFragmentEmphasis.Emphasized),
                 };
-                return (new TimelineNodeDescription(desc1, null, desc1), TimelineEventDurationType.IndicateInstant);
+                return (new TimelineNodeDescription(desc1, null, desc1), TimelineEventDurationType.Instant);
             }
             else if (justStartDt)
             {
@@ -342,14 +342,14 @@ namespace Da
                     new TextFragment(startDt.ToString("M/d "), TextFragmentEmphasis.Emphasized),
                     new TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", TextFragmentEmphasis.Plain),
                 };
-                return (new TimelineNodeDescription(desc2, null, desc2), TimelineEventDurationType.IndicateDuration);
+                return (new TimelineNodeDescription(desc2, null, desc2), TimelineEventDurationType.Interval);
             }
             else if (justEndDt)
             {
                 var desc3 = Da.Shared.Helpers.getNiceDateTimeFragments(startDt)
                     .Concat(new[] { new TextFragment(" through end of day", TextFragmentEmphasis.Plain) })
                     .ToArray();
-                return (new TimelineNodeDescription(desc3, null, desc3), TimelineEventDurationType.IndicateDuration);
+                return (new TimelineNodeDescription(desc3, null, desc3), TimelineEventDurationType.Interval);
             }
             else
             {
@@ -359,7 +359,7 @@ namespace Da
                     new TextFragment(startDt.ToString("M/d, "), TextFragmentEmphasis.Emphasized),
                     new TextFragment($"{Da.Shared.Helpers.getNiceTimeString(startDt)} - {Da.Shared.Helpers.getNiceTimeString(finishDt)}", TextFragmentEmphasis.Plain),
                 };
-                return (new TimelineNodeDescription(desc4, null, desc4), TimelineEventDurationType.IndicateDuration);
+                return (new TimelineNodeDescription(desc4, null, desc4), TimelineEventDurationType.Interval);
             }
         }
     }

@@ -1,5 +1,5 @@
 using System;
-using Zenbera.Shared;
+using Da.Shared;
 
 namespace e.l;
 

@@ -506,7 +506,7 @@ namespace Da
 
             public override FSharpAsync<OpenProjectModel> Invoke(Unit x)
             {
-                return FSharpAsync.AwaitTask(Persistence.archiveStoredDataset(appCtx.csw, idx, model));
+                return FSharpAsync.AwaitTask(Persistence.archiveStoredDataset(appCtx.dataDir, idx, model));
             }
         }
 

@@ -3,6 +3,8 @@ using Da.Shared;
 
 namespace Da.Startup
 {
+    using Helpers = Da.Shared.Helpers;
+
     internal static class Program
     {
         internal static readonly AnnotationPage initialAnnotationPage = new AnnotationPage(new int[0]);
@@ -12,8 +14,8 @@ namespace Da.Startup
         internal static readonly LabelsMode[] labelsModes = new LabelsMode[3]
         {
             LabelsMode.NoLabel,
-            LabelsMode.ActCodeOnly,
-            LabelsMode.ActCodeAndName
+            LabelsMode.Ids,
+            LabelsMode.IdsAndNames
         };
 
         internal static readonly ColorsMode[] colorsModes = new ColorsMode[6]
@@ -35,7 +37,7 @@ namespace Da.Startup
 
         internal static readonly RevisionKey[] networkRevisedKeys = new RevisionKey[6]
           {
-               RevisionKey.FloatBefore, RevisionKey.FloatAfter, RevisionKey.NumAddedActivities, RevisionKey.NumRemovedActivities, RevisionKey.NumAddedRelationships, RevisionKey.NumRemovedRelationships
+               RevisionKey.FloatBefore, RevisionKey.FloatAfter, RevisionKey.StructureChangeNumActivitiesAdded, RevisionKey.StructureChangeNumActivitiesRemoved, RevisionKey.StructureChangeNumRelationshipsAdded, RevisionKey.StructureChangeNumRelationshipsRemoved
           };
 
         internal static readonly string[] networkRevisedKeyLabels;
@@ -69,54 +71,54 @@ namespace Da.Startup
         static Program()
         {
             networkRevisedKeysSource = Da.Program.networkRevisedKeys;
-            if (Da.Program.cvt == null)
+            if (Da.Program.networkRevisedKeys == null)
             {
                 throw new ArgumentNullException("array");
             }
-            networkRevisedKeyLabelsBuffer = new string[Da.Program.cvt.Length];
+            networkRevisedKeyLabelsBuffer = new string[Da.Program.networkRevisedKeys.Length];
             int i = 0;
-            for (; i < Da.Program.cvu.Length; i++)
+            for (; i < Da.Program.networkRevisedKeyLabels.Length; i++)
             {
-                Da.Program.cvu[i] = Helpers.getRevisionKeyLabel(Da.Program.cvt[i]);
+                Da.Program.networkRevisedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.networkRevisedKeys[i]);
             }
-            networkRevisedKeyLabels = Da.Program.cvu;
+            networkRevisedKeyLabels = Da.Program.networkRevisedKeyLabels;
 
             calendarDefinitionRevisedKeys = new RevisionKey[]
             {
-                RevisionKey.NumActivitiesOnCalendarAfter
+                RevisionKey.CalendarEditedNumActivitiesAfter
             };
             calendarDefinitionRevisedKeysSource = Da.Program.calendarDefinitionRevisedKeys;
-            if (Da.Program.cvv == null)
+            if (Da.Program.calendarDefinitionRevisedKeys == null)
             {
                 throw new ArgumentNullException("array");
             }
-            calendarDefinitionRevisedKeyLabelsBuffer = new string[Da.Program.cvv.Length];
+            calendarDefinitionRevisedKeyLabelsBuffer = new string[Da.Program.calendarDefinitionRevisedKeys.Length];
             i = 0;
-            for (; i < Da.Program.cvw.Length; i++)
+            for (; i < Da.Program.calendarDefinitionRevisedKeyLabels.Length; i++)
             {
-                Da.Program.cvw[i] = Helpers.getRevisionKeyLabel(Da.Program.cvv[i]);
+                Da.Program.calendarDefinitionRevisedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.calendarDefinitionRevisedKeys[i]);
             }
-            calendarDefinitionRevisedKeyLabels = Da.Program.cvw;
+            calendarDefinitionRevisedKeyLabels = Da.Program.calendarDefinitionRevisedKeyLabels;
 
             forecastDurationChangedKeys = new RevisionKey[]
             {
                 RevisionKey.FloatBefore,
                 RevisionKey.FloatAfter,
-                RevisionKey.Delta,
-                RevisionKey.DeltaAbsValue
+                RevisionKey.Magnitude,
+                RevisionKey.AbsoluteMagnitude
             };
             forecastDurationChangedKeysSource = Da.Program.forecastDurationChangedKeys;
-            if (Da.Program.cvx == null)
+            if (Da.Program.forecastDurationChangedKeys == null)
             {
                 throw new ArgumentNullException("array");
             }
-            forecastDurationChangedKeyLabelsBuffer = new string[Da.Program.cvx.Length];
+            forecastDurationChangedKeyLabelsBuffer = new string[Da.Program.forecastDurationChangedKeys.Length];
             i = 0;
-            for (; i < Da.Program.cvy.Length; i++)
+            for (; i < Da.Program.forecastDurationChangedKeyLabels.Length; i++)
             {
-                Da.Program.cvy[i] = Helpers.getRevisionKeyLabel(Da.Program.cvx[i]);
+                Da.Program.forecastDurationChangedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.forecastDurationChangedKeys[i]);
             }
-            forecastDurationChangedKeyLabels = Da.Program.cvy;
+            forecastDurationChangedKeyLabels = Da.Program.forecastDurationChangedKeyLabels;
 
             activityBeforeAfterFloatKeys = new RevisionKey[]
             {
@@ -124,37 +126,37 @@ namespace Da.Startup
                 RevisionKey.FloatAfter
             };
             activityBeforeAfterFloatKeysSource = Da.Program.activityBeforeAfterFloatKeys;
-            if (Da.Program.cvz == null)
+            if (Da.Program.activityBeforeAfterFloatKeys == null)
             {
                 throw new ArgumentNullException("array");
             }
-            activityBeforeAfterFloatKeyLabelsBuffer = new string[Da.Program.cvz.Length];
+            activityBeforeAfterFloatKeyLabelsBuffer = new string[Da.Program.activityBeforeAfterFloatKeys.Length];
             i = 0;
-            for (; i < Da.Program.cwa.Length; i++)
+            for (; i < Da.Program.activityBeforeAfterFloatLabels.Length; i++)
             {
-                Da.Program.cwa[i] = Helpers.getRevisionKeyLabel(Da.Program.cvz[i]);
+                Da.Program.activityBeforeAfterFloatLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.activityBeforeAfterFloatKeys[i]);
             }
-            activityBeforeAfterFloatKeyLabels = Da.Program.cwa;
+            activityBeforeAfterFloatKeyLabels = Da.Program.activityBeforeAfterFloatLabels;
 
             lagChangedKeys = new RevisionKey[]
             {
                 RevisionKey.FloatBefore,
                 RevisionKey.FloatAfter,
-                RevisionKey.Delta,
-                RevisionKey.DeltaAbsValue
+                RevisionKey.Magnitude,
+                RevisionKey.AbsoluteMagnitude
             };
             lagChangedKeysSource = Da.Program.lagChangedKeys;
-            if (Da.Program.cwb == null)
+            if (Da.Program.lagChangedKeys == null)
             {
                 throw new ArgumentNullException("array");
             }
-            lagChangedKeyLabelsBuffer = new string[Da.Program.cwb.Length];
+            lagChangedKeyLabelsBuffer = new string[Da.Program.lagChangedKeys.Length];
             i = 0;
-            for (; i < Da.Program.cwc.Length; i++)
+            for (; i < Da.Program.lagChangedKeyLabels.Length; i++)
             {
-                Da.Program.cwc[i] = Helpers.getRevisionKeyLabel(Da.Program.cwb[i]);
+                Da.Program.lagChangedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.lagChangedKeys[i]);
             }
-            lagChangedKeyLabels = Da.Program.cwc;
+            lagChangedKeyLabels = Da.Program.lagChangedKeyLabels;
 
             emptyAnnotationPage = new AnnotationPage(new int[0]);
         }

@@ -55,11 +55,11 @@ public static partial class Program
 
         public override bool Invoke(Model m)
         {
-            var x = m.ask;
+            var x = m.processingDisplay;
             Program.ProcessingDisplay y = Program.ProcessingDisplay.NoProcessing;
             if (x.Equals(y, LanguagePrimitives.GenericEqualityComparer))
             {
-                int tag = m.asr.Tag;
+                int tag = m.openProjectModel.Tag;
                 return tag == 0;
             }
             return false;
@@ -78,7 +78,7 @@ public static partial class Program
 
         public override Controls.SuperListBoxController Invoke(Program.Model m)
         {
-            return m.asm;
+            return m.timelineListBox;
         }
 
         internal static readonly Da.Program.GetFirstListController Instance = new Da.Program.GetFirstListController();
@@ -94,7 +94,7 @@ public static partial class Program
 
         public override Controls.SuperListBoxController Invoke(Program.Model m)
         {
-            return m.asn;
+            return m.reportTableOfContentsListBox;
         }
 
         internal static readonly Da.Program.GetSecondListController Instance = new Da.Program.GetSecondListController();
@@ -110,7 +110,7 @@ public static partial class Program
 
         public override Controls.SuperListBoxController Invoke(Program.Model m)
         {
-            return m.aso;
+            return m.ganttGridListBox;
         }
 
         internal static readonly Da.Program.GetThirdListController Instance = new Da.Program.GetThirdListController();
@@ -126,7 +126,7 @@ public static partial class Program
 
         public override bool Invoke(Program.Model m)
         {
-            FSharpValueOption<Annotations.abv> dataset = m.asl;
+            FSharpValueOption<Annotations.DatasetModel> dataset = m.dataset;
             int tag = dataset.Tag;
             return tag == 1;
         }
@@ -135,30 +135,30 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed class GetDataset : FSharpFunc<Program.Model, FSharpValueOption<Annotations.abv>>
+    internal sealed class GetDataset : FSharpFunc<Program.Model, FSharpValueOption<Annotations.DatasetModel>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
         internal GetDataset()
         {
         }
 
-        public override FSharpValueOption<Annotations.abv> Invoke(Program.Model m)
+        public override FSharpValueOption<Annotations.DatasetModel> Invoke(Program.Model m)
         {
-            return m.asl;
+            return m.dataset;
         }
 
         internal static readonly Da.Program.GetDataset Instance = new Da.Program.GetDataset();
     }
 
     [Serializable]
-    internal sealed class DatasetBindingsThunk : FSharpFunc<Unit, FSharpList<Elmish.WPF.Binding<Tuple<Program.Model, Annotations.abv>, Program.Msg>>>
+    internal sealed class DatasetBindingsThunk : FSharpFunc<Unit, FSharpList<Elmish.WPF.Binding<Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>>>
     {
         [System.Diagnostics.DebuggerNonUserCode]
         internal DatasetBindingsThunk()
         {
         }
 
-        public override FSharpList<Elmish.WPF.Binding<Tuple<Program.Model, Annotations.abv>, Program.Msg>> Invoke(Unit a)
+        public override FSharpList<Elmish.WPF.Binding<Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>> Invoke(Unit a)
         {
             return Da.Program.datasetBindings();
         }
@@ -176,7 +176,7 @@ public static partial class Program
 
         public override bool Invoke(Model m)
         {
-            var x = m.ask;
+            var x = m.processingDisplay;
             Program.ProcessingDisplay y = Program.ProcessingDisplay.NoProcessing;
             if (x.Equals(y, LanguagePrimitives.GenericEqualityComparer))
             {
@@ -198,7 +198,7 @@ public static partial class Program
 
         public override FSharpValueOption<string> Invoke(Program.Model m)
         {
-            var display = m.ask;
+            var display = m.processingDisplay;
             if (display is Program.ProcessingDisplay.SimpleMessage)
             {
                 var item = ((Program.ProcessingDisplay.SimpleMessage)display).item;
@@ -220,10 +220,10 @@ public static partial class Program
 
         public override FSharpValueOption<Program.CalculationProgressVM> Invoke(Program.Model m)
         {
-            var x = m.ask;
+            var x = m.processingDisplay;
             if (x is Program.ProcessingDisplay._CalculationProgress)
             {
-                return FSharpValueOption<Program.CalculationProgressVM>.NewValueSome((m.asu));
+                return FSharpValueOption<Program.CalculationProgressVM>.NewValueSome((m.calculationProgressVM));
             }
             return FSharpValueOption<Program.CalculationProgressVM>.ValueNone;
         }
@@ -241,7 +241,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(Program.Model m)
         {
-            m.ast.TryCancelCurrentSession();
+            m.cancellationSessionManager.TryCancelCurrentSession();
             return Program.Msg.NoOp;
         }
 
@@ -258,11 +258,11 @@ public static partial class Program
 
         public override bool Invoke(Model m)
         {
-            var x = m.ask;
+            var x = m.processingDisplay;
             Program.ProcessingDisplay y = Program.ProcessingDisplay.NoProcessing;
             if (x.Equals(y, LanguagePrimitives.GenericEqualityComparer))
             {
-                int tag = m.asr.Tag;
+                int tag = m.openProjectModel.Tag;
                 return tag == 0;
             }
             return false;
@@ -319,7 +319,7 @@ public static partial class Program
 
         public override Program.Msg Invoke(Program.Model m)
         {
-            if (m.ass)
+            if (m.isShuttingDown)
             {
                 return Program.Msg.NoOp;
             }

@@ -25,11 +25,11 @@ namespace Da
                 {
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
                     arr.AddMany(description);
-                    arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Default));
+                    arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Plain));
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), arr.Close()), Da.Shared.TimelineEventDurationType.Week);
                 }
                 else if(startDtIsWeekAligned)
@@ -52,9 +52,9 @@ namespace Da
                 {
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                        new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Default)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                        new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Plain)
                     };
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Day);
                 }
@@ -63,11 +63,11 @@ namespace Da
                     var finishDtExclusivePrintable = finishDt.AddDays(-1);
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                        new Da.Shared.TextFragment("\u2006through\u2006 ", Da.Shared.TextFragmentEmphasis.Default),
-                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                        new Da.Shared.TextFragment("\u2006through\u2006 ", Da.Shared.TextFragmentEmphasis.Plain),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
                 }
@@ -76,18 +76,18 @@ namespace Da
             {
                 description = new Da.Shared.TextFragment[]
                 {
-                    new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                    new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                    new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Default)
+                    new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                    new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                    new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Plain)
                 };
                 return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
             }
             else
             {
                 var arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
-                arr.Add(new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis));
-                arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold));
-                arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Default));
+                arr.Add(new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued));
+                arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized));
+                arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Plain));
                 description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
                 return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
             }
@@ -103,12 +103,12 @@ namespace Da
                 {
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
                     arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
                     arr.AddMany(description);
-                    arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Default));
+                    arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Plain));
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), arr.Close()), Da.Shared.TimelineEventDurationType.Interval);
                 }
                 else
@@ -116,7 +116,7 @@ namespace Da
                     description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
                     localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
                     localArr.AddMany(description);
-                    localArr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Default));
+                    localArr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Plain));
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), localArr.Close()), Da.Shared.TimelineEventDurationType.Interval);
                 }
             }
@@ -126,9 +126,9 @@ namespace Da
                 {
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                        new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Default)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                        new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Plain)
                     };
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Day);
                 }
@@ -137,11 +137,11 @@ namespace Da
                     var finishDtExclusivePrintable = finishDt.AddDays(-1);
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                        new Da.Shared.TextFragment("through ", Da.Shared.TextFragmentEmphasis.Default),
-                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                        new Da.Shared.TextFragment("through ", Da.Shared.TextFragmentEmphasis.Plain),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
                 }
@@ -162,17 +162,17 @@ namespace Da
                 {
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                        new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Default)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                        new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Plain)
                     };
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
                 }
                 else
                 {
-                    arr.Add(new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis));
-                    arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold));
-                    arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Default));
+                    arr.Add(new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued));
+                    arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized));
+                    arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Plain));
                     description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
                 }
@@ -182,7 +182,7 @@ namespace Da
                 if(finishDt.Date.Equals(startDt.Date))
                 {
                     localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
-                    localArr.Add(new Da.Shared.TextFragment(" through end of day", Da.Shared.TextFragmentEmphasis.Default));
+                    localArr.Add(new Da.Shared.TextFragment(" through end of day", Da.Shared.TextFragmentEmphasis.Plain));
                     description = localArr.Close();
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
                 }
@@ -191,9 +191,9 @@ namespace Da
                     var finishDtExclusivePrintable = finishDt.AddDays(-1);
                     localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
                     localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
-                    localArr.Add(new Da.Shared.TextFragment(" through ", Da.Shared.TextFragmentEmphasis.Default));
-                    localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis));
-                    localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold));
+                    localArr.Add(new Da.Shared.TextFragment(" through ", Da.Shared.TextFragmentEmphasis.Plain));
+                    localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued));
+                    localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized));
                     description = localArr.Close();
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
                 }
@@ -202,9 +202,9 @@ namespace Da
             {
                 description = new Da.Shared.TextFragment[]
                 {
-                    new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                    new Da.Shared.TextFragment(startDt.ToString("M/d, "), Da.Shared.TextFragmentEmphasis.Bold),
-                    new Da.Shared.TextFragment($"{Da.Shared.Helpers.getNiceTimeString(startDt)} - {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Default)
+                    new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                    new Da.Shared.TextFragment(startDt.ToString("M/d, "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                    new Da.Shared.TextFragment($"{Da.Shared.Helpers.getNiceTimeString(startDt)} - {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Plain)
                 };
                 return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
             }
@@ -212,7 +212,7 @@ namespace Da
             {
                 localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
                 localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
-                localArr.Add(new Da.Shared.TextFragment(" until ", Da.Shared.TextFragmentEmphasis.Default));
+                localArr.Add(new Da.Shared.TextFragment(" until ", Da.Shared.TextFragmentEmphasis.Plain));
                 description = localArr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
                 return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
             }
@@ -225,7 +225,7 @@ namespace Da
             var startDt = schedStartDt.AddMinutes(@event.startInstant);
             var finishDt = schedStartDt.AddMinutes(@event.finishInstant);
             Da.Shared.TextFragment[] description;
-            if(object.ReferenceEquals(scheme, Da.Shared.TimelinePartitionScheme.DailyUninterrupted))
+            if(object.ReferenceEquals(scheme, Da.Shared.TimelinePartitionScheme.Daily))
             {
                 if(@event.startInstant == @event.finishInstant)
                 {
@@ -255,18 +255,18 @@ namespace Da
                     var finishDtExclusivePrintable = finishDt.AddDays(-1);
                     description = new Da.Shared.TextFragment[]
                     {
-                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Bold),
-                        new Da.Shared.TextFragment("\u2006through\u2006 ", Da.Shared.TextFragmentEmphasis.Default),
-                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Emphasis),
-                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Bold)
+                        new Da.Shared.TextFragment(startDt.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
+                        new Da.Shared.TextFragment("\u2006through\u2006 ", Da.Shared.TextFragmentEmphasis.Plain),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
+                        new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Cohort);
                 }
                 else
                 {
                     arr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
-                    arr.Add(new Da.Shared.TextFragment(" - ", Da.Shared.TextFragmentEmphasis.Default));
+                    arr.Add(new Da.Shared.TextFragment(" - ", Da.Shared.TextFragmentEmphasis.Plain));
                     description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
                     return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Cohort);
                 }
@@ -355,7 +355,7 @@ namespace Da
             }
             var descriptionForRelLabel = root;
             var curDesc = descriptionForRelLabel.shortDescription;
-            var description = UtilFs.Collections.Array.add(new Da.Shared.TextFragment($" ({numRevisions})", Da.Shared.TextFragmentEmphasis.Default), curDesc);
+            var description = UtilFs.Collections.Array.add(new Da.Shared.TextFragment($" ({numRevisions})", Da.Shared.TextFragmentEmphasis.Plain), curDesc);
             return new TimelineNodeDescription(description, descriptionForRelLabel.altDescription, descriptionForRelLabel.fullDescription);
         }
 

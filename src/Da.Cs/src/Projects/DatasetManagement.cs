@@ -16,11 +16,11 @@ namespace Da
             {
                 public SerializedDataset(Guid? id, string[] rootFolders, (string, SerializedSnapshot[])[] rootXerFiles, (string, bool?, SerializedSnapshot[])[] nestedXerFiles, string[] inactiveNestedFolders)
                 {
-                    bls = id;
-                    blt = rootFolders;
-                    blu = rootXerFiles;
-                    blv = nestedXerFiles;
-                    blw = inactiveNestedFolders;
+                    this.id = id;
+                    this.rootFolders = rootFolders;
+                    this.rootXerFiles = rootXerFiles;
+                    this.nestedXerFiles = nestedXerFiles;
+                    this.inactiveNestedFolders = inactiveNestedFolders;
                 }
 
                 public override string ToString() =>
@@ -29,11 +29,11 @@ namespace Da
                 public int GetHashCode(IEqualityComparer comp)
                 {
                     int obj = 0;
-                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.blw) + ((obj << 6) + (obj >> 2)));
-                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.blv) + ((obj << 6) + (obj >> 2)));
-                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.blu) + ((obj << 6) + (obj >> 2)));
-                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.blt) + ((obj << 6) + (obj >> 2)));
-                    return -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.bls) + ((obj << 6) + (obj >> 2)));
+                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.inactiveNestedFolders) + ((obj << 6) + (obj >> 2)));
+                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.nestedXerFiles) + ((obj << 6) + (obj >> 2)));
+                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.rootXerFiles) + ((obj << 6) + (obj >> 2)));
+                    obj = -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.rootFolders) + ((obj << 6) + (obj >> 2)));
+                    return -1640531527 + (GenericHashWithComparerIntrinsic(comp, this.id) + ((obj << 6) + (obj >> 2)));
                 }
 
                 public override int GetHashCode()
@@ -47,11 +47,11 @@ namespace Da
 
                     if (serializedDataset != null)
                     {
-                        return GenericEqualityWithComparerIntrinsic(comp, this.bls, serializedDataset.bls)
-                            && GenericEqualityWithComparerIntrinsic(comp, this.blt, serializedDataset.blt)
-                            && GenericEqualityWithComparerIntrinsic(comp, this.blu, serializedDataset.blu)
-                            && GenericEqualityWithComparerIntrinsic(comp, this.blv, serializedDataset.blv)
-                            && GenericEqualityWithComparerIntrinsic(comp, this.blw, serializedDataset.blw);
+                        return GenericEqualityWithComparerIntrinsic(comp, this.id, serializedDataset.id)
+                            && GenericEqualityWithComparerIntrinsic(comp, this.rootFolders, serializedDataset.rootFolders)
+                            && GenericEqualityWithComparerIntrinsic(comp, this.rootXerFiles, serializedDataset.rootXerFiles)
+                            && GenericEqualityWithComparerIntrinsic(comp, this.nestedXerFiles, serializedDataset.nestedXerFiles)
+                            && GenericEqualityWithComparerIntrinsic(comp, this.inactiveNestedFolders, serializedDataset.inactiveNestedFolders);
                     }
                     else
                     {
@@ -97,11 +97,11 @@ namespace Da
                 {
                     if (obj != null)
                     {
-                        return GenericEqualityERIntrinsic(this.bls, obj.bls)
-                            && GenericEqualityERIntrinsic(this.blt, obj.blt)
-                            && GenericEqualityERIntrinsic(this.blu, obj.blu)
-                            && GenericEqualityERIntrinsic(this.blv, obj.blv)
-                            && GenericEqualityERIntrinsic(this.blw, obj.blw);
+                        return GenericEqualityERIntrinsic(this.id, obj.id)
+                            && GenericEqualityERIntrinsic(this.rootFolders, obj.rootFolders)
+                            && GenericEqualityERIntrinsic(this.rootXerFiles, obj.rootXerFiles)
+                            && GenericEqualityERIntrinsic(this.nestedXerFiles, obj.nestedXerFiles)
+                            && GenericEqualityERIntrinsic(this.inactiveNestedFolders, obj.inactiveNestedFolders);
                     }
                     else
                     {

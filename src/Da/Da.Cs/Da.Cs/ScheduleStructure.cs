@@ -25,7 +25,7 @@ namespace Da
         public static Fragnet[] getFragnets(IEnumerable<int> activities, UnifiedNetwork network, ScheduleSnapshot snapshot)
         {
             List<Fragnet> fragnets = new List<Fragnet>();
-            TypedIndexArray<bool> cvo = snapshot.cvo;
+            TypedIndexArray<bool> cvo = snapshot.relationshipExists;
             HashSet<int> unaddedActivities = new HashSet<int>(activities);
             HashSet<int> activitySet = new HashSet<int>();
             HashSet<int> internalRelSet = new HashSet<int>();
@@ -57,35 +57,35 @@ namespace Da
             {
                 foreach (var rel in frag._externalPredRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cub;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.predActId;
                     min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[id], beforeFinishFloats.rawArrayUnsafe[id]));
                 }
                 foreach (var rel in frag._externalSuccRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cuc;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.succActId;
                     min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[id], beforeFinishFloats.rawArrayUnsafe[id]));
                 }
             }
             foreach (var rel in batch._addedSingleRelationships)
             {
-                UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.cub], beforeFinishFloats.rawArrayUnsafe[unifiedRel.cub]));
-                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.cuc], beforeFinishFloats.rawArrayUnsafe[unifiedRel.cuc]));
+                UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.predActId], beforeFinishFloats.rawArrayUnsafe[unifiedRel.predActId]));
+                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.succActId], beforeFinishFloats.rawArrayUnsafe[unifiedRel.succActId]));
             }
             foreach (var frag in batch._removedFragnets)
             {
                 foreach (var rel in frag._externalPredRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cub;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.predActId;
                     min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[id], beforeFinishFloats.rawArrayUnsafe[id]));
                 }
                 foreach (var rel in frag._externalSuccRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cuc;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.succActId;
                     min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[id], beforeFinishFloats.rawArrayUnsafe[id]));
                 }
                 foreach (var act in frag._activities)
@@ -96,9 +96,9 @@ namespace Da
             }
             foreach (var rel in batch._removedSingleRelationships)
             {
-                UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.cub], beforeFinishFloats.rawArrayUnsafe[unifiedRel.cub]));
-                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.cuc], beforeFinishFloats.rawArrayUnsafe[unifiedRel.cuc]));
+                UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.predActId], beforeFinishFloats.rawArrayUnsafe[unifiedRel.predActId]));
+                min = Math.Min(min, Math.Min(beforeStartFloats.rawArrayUnsafe[unifiedRel.succActId], beforeFinishFloats.rawArrayUnsafe[unifiedRel.succActId]));
             }
             return min;
         }
@@ -110,14 +110,14 @@ namespace Da
             {
                 foreach (var rel in frag._externalPredRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cub;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.predActId;
                     min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[id], afterFinishFloats.rawArrayUnsafe[id]));
                 }
                 foreach (var rel in frag._externalSuccRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cuc;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.succActId;
                     min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[id], afterFinishFloats.rawArrayUnsafe[id]));
                 }
                 foreach (var act in frag._activities)
@@ -128,30 +128,30 @@ namespace Da
             }
             foreach (var rel in batch._addedSingleRelationships)
             {
-                UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.cub], afterFinishFloats.rawArrayUnsafe[unifiedRel.cub]));
-                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.cuc], afterFinishFloats.rawArrayUnsafe[unifiedRel.cuc]));
+                UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.predActId], afterFinishFloats.rawArrayUnsafe[unifiedRel.predActId]));
+                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.succActId], afterFinishFloats.rawArrayUnsafe[unifiedRel.succActId]));
             }
             foreach (var frag in batch._removedFragnets)
             {
                 foreach (var rel in frag._externalPredRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cub;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.predActId;
                     min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[id], afterFinishFloats.rawArrayUnsafe[id]));
                 }
                 foreach (var rel in frag._externalSuccRelationships)
                 {
-                    UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                    var id = unifiedRel.cuc;
+                    UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                    var id = unifiedRel.succActId;
                     min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[id], afterFinishFloats.rawArrayUnsafe[id]));
                 }
             }
             foreach (var rel in batch._removedSingleRelationships)
             {
-                UnifiedRel unifiedRel = network.cug.rawArrayUnsafe[rel];
-                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.cub], afterFinishFloats.rawArrayUnsafe[unifiedRel.cub]));
-                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.cuc], afterFinishFloats.rawArrayUnsafe[unifiedRel.cuc]));
+                UnifiedRel unifiedRel = network.unifiedRels.rawArrayUnsafe[rel];
+                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.predActId], afterFinishFloats.rawArrayUnsafe[unifiedRel.predActId]));
+                min = Math.Min(min, Math.Min(afterStartFloats.rawArrayUnsafe[unifiedRel.succActId], afterFinishFloats.rawArrayUnsafe[unifiedRel.succActId]));
             }
             return min;
         }
@@ -163,7 +163,7 @@ namespace Da
         /// <returns>The id of the predecessor activity in that relationship.</returns>
         internal static int getPredEndpoint(UnifiedRel rel)
         {
-            return rel.cub;
+            return rel.predActId;
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace Da
         /// <returns>The id of the successor activity in that relationship.</returns>
         internal static int getSuccEndpoint(UnifiedRel rel)
         {
-            return rel.cuc;
+            return rel.succActId;
         }
 
         /// <summary>

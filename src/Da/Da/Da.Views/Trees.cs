@@ -210,22 +210,22 @@ namespace Da
                                                                   Types.UnifiedWbsNode globalNode)
         {
 
-            var childNodes = globalNode.ctr;
+            var childNodes = globalNode.children;
             var buildChild = new BuildNodeFunc(wbs, rand, maxGlobalId);
             var currentMax = maxGlobalId.contents;
-            var nodeId = globalNode.ctl;
+            var nodeId = globalNode.id;
 
             maxGlobalId.contents = (currentMax < nodeId) ? nodeId : currentMax;
 
 
-            return new WbsTrees.WbsNodeView(globalNode.ctl,
-                                            globalNode.ctn,
+            return new WbsTrees.WbsNodeView(globalNode.id,
+                                            globalNode.fullCode,
                                             false,
                                             true,
                                             new WbsTrees.WbsNodeViewModel(WbsTrees.getRandomColor(rand),
-                                                                            wbs.ctw.rawArrayUnsafe[globalNode.cto],
-                                                                            globalNode.ctl),
-                                            globalNode.ctp,
+                                                                            wbs.nodeNames.rawArrayUnsafe[globalNode.initialName],
+                                                                            globalNode.id),
+                                            globalNode.depth,
                                             SeqModule.ToList(SeqModule.Map<Types.UnifiedWbsNode, WbsTrees.WbsNodeView>(buildChild, childNodes)));
             
         }
@@ -249,7 +249,7 @@ namespace Da
           
               Random rand = new Random(224);
               FSharpRef<int> maxGlobalId = new FSharpRef<int>(-1);
-              WbsTrees.WbsNodeView tree = WbsTrees.buildNode(wbs, rand, maxGlobalId, wbs.ctv);
+              WbsTrees.WbsNodeView tree = WbsTrees.buildNode(wbs, rand, maxGlobalId, wbs.rootNode);
               int length = maxGlobalId.contents + 1;
               UtilFs.Collections.TypedIndexArray<WbsTrees.WbsNodeView> lookup = new UtilFs.Collections.TypedIndexArray<WbsTrees.WbsNodeView>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<WbsTrees.WbsNodeView>(length));
               WbsTrees.fillLookup(lookup, tree);
@@ -307,22 +307,22 @@ namespace Da
         {
                 while (true) {
 
-                        if (node1.ctp > node2.ctp)
+                        if (node1.depth > node2.depth)
                         {
-                                node1 = node1.ctq.Value;
+                                node1 = node1.parent.Value;
                         }
-                        else if (node1.ctp < node2.ctp)
+                        else if (node1.depth < node2.depth)
                         {
-                                node2 = node2.ctq.Value;
+                                node2 = node2.parent.Value;
                         }
-                        else if (node1.ctl == node2.ctl)
+                        else if (node1.id == node2.id)
                         {
                                 return node1;
                         }
                         else
                         {
-                                node1 = node1.ctq.Value;
-                                node2 = node2.ctq.Value;
+                                node1 = node1.parent.Value;
+                                node2 = node2.parent.Value;
                         }
                 }
         }

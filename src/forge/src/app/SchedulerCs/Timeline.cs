@@ -15,156 +15,156 @@ namespace Da
                 return new RevisionSortKeys
                 (
                     keyArray[0], keyArray[1], keyArray[2],
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ActivityDropped)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    keyArray[0], sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    keyArray[0], sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.CalendarReassigned)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, keyArray[0], keyArray[1],
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, keyArray[0], keyArray[1],
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ActivityTypeChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    keyArray[0], keyArray[1], sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    keyArray[0], keyArray[1], sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ConstraintChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, keyArray[0],
-                    keyArray[1], sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, keyArray[0],
+                    keyArray[1], sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ActualStartImproperlyChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, keyArray[0], keyArray[1],
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, keyArray[0], keyArray[1],
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ActualFinishImproperlyChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    keyArray[0], keyArray[1], sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    keyArray[0], keyArray[1], sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ForecastDurationChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, keyArray[0],
-                    keyArray[1], keyArray[2], sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, keyArray[0],
+                    keyArray[1], keyArray[2], sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.SuspendResumeChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, keyArray[0],
-                    keyArray[1], sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, keyArray[0],
+                    keyArray[1], sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ActivityWbsNodeChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, keyArray[0], keyArray[1],
-                    sortKeys.cgp, sortKeys.cgq, sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, keyArray[0], keyArray[1],
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.ActivityNameChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    keyArray[0], keyArray[1], sortKeys.cgr,
-                    sortKeys.cgs, sortKeys.cgt
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    keyArray[0], keyArray[1], sortKeys.LagRevised1,
+                    sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
             if (kind == SyntheticEventKind.LagChanged)
                 return new RevisionSortKeys
                 (
-                    sortKeys.cfu, sortKeys.cfv, sortKeys.cfw,
-                    sortKeys.cfx, sortKeys.cfy, sortKeys.cfz,
-                    sortKeys.cga, sortKeys.cgb, sortKeys.cgc,
-                    sortKeys.cgd, sortKeys.cge, sortKeys.cgf,
-                    sortKeys.cgg, sortKeys.cgh, sortKeys.cgi,
-                    sortKeys.cgj, sortKeys.cgk, sortKeys.cgl,
-                    sortKeys.cgm, sortKeys.cgn, sortKeys.cgo,
-                    sortKeys.cgp, sortKeys.cgq, keyArray[0],
+                    sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
+                    sortKeys.CalendarDefinitionRevised1, sortKeys.CalendarAssignmentRevised1, sortKeys.CalendarAssignmentRevised2,
+                    sortKeys.ActivityTypeRevised1, sortKeys.ActivityTypeRevised2, sortKeys.ConstraintRevised1,
+                    sortKeys.ConstraintRevised2, sortKeys.ActualStartRevised1, sortKeys.ActualStartRevised2,
+                    sortKeys.ActualFinishRevised1, sortKeys.ActualFinishRevised2, sortKeys.RemainingDurationRevised1,
+                    sortKeys.RemainingDurationRevised2, sortKeys.RemainingDurationRevised3, sortKeys.SuspedResumeRevised1,
+                    sortKeys.SuspedResumeRevised2, sortKeys.WbsAssignmentRevised1, sortKeys.WbsAssignmentRevised2,
+                    sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, keyArray[0],
                     keyArray[1], keyArray[2]
                 );
 
@@ -175,8 +175,8 @@ namespace Da
 
         internal static int cfd(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
         {
-            AnnotatedSyntheticEvent current = revisionProps1.aps;
-            AnnotatedSyntheticEvent other = revisionProps2.aps;
+            AnnotatedSyntheticEvent current = revisionProps1.revision;
+            AnnotatedSyntheticEvent other = revisionProps2.revision;
             if (current.IsAnnotatedStructureChanged && other.IsAnnotatedStructureChanged)
             {
                 var otherItem = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)other).item;
@@ -269,8 +269,8 @@ namespace Da
         }
         internal static int cfe(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
         {
-            AnnotatedSyntheticEvent current = revisionProps1.aps;
-            AnnotatedSyntheticEvent other = revisionProps2.aps;
+            AnnotatedSyntheticEvent current = revisionProps1.revision;
+            AnnotatedSyntheticEvent other = revisionProps2.revision;
             if (current.IsAnnotatedStructureChanged && other.IsAnnotatedStructureChanged)
             {
                 var otherItem = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)other).item;

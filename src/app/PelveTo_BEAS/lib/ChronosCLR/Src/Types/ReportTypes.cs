@@ -1126,11 +1126,11 @@ namespace Da
             System.DateTime finish = baseDate.AddMinutes((double) diff.finishData.dataDate);
             return new TextFragment[5]
             {
-                new TextFragment(start.ToString("MMM d "), TextFragmentEmphasis.EmphasisLow),
-                new TextFragment(start.ToString("\\'yy"), TextFragmentEmphasis.EmphasisNormal),
-                new TextFragment(" to ", TextFragmentEmphasis.EmphasisLow),
-                new TextFragment(finish.ToString("MMM d "), TextFragmentEmphasis.EmphasisLow),
-                new TextFragment(finish.ToString("\\'yy"), TextFragmentEmphasis.EmphasisNormal)
+                new TextFragment(start.ToString("MMM d "), TextFragmentEmphasis.Subdued),
+                new TextFragment(start.ToString("\\'yy"), TextFragmentEmphasis.Plain),
+                new TextFragment(" to ", TextFragmentEmphasis.Subdued),
+                new TextFragment(finish.ToString("MMM d "), TextFragmentEmphasis.Subdued),
+                new TextFragment(finish.ToString("\\'yy"), TextFragmentEmphasis.Plain)
             };
         }
 
