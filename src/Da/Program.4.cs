@@ -7,7 +7,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Primavera.Scheduling;
-using Primavera.Scheduling.Engine;
+using static Primavera.Scheduling.Engine;
 
 namespace Da
 {

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Primavera;
 using Primavera.Scheduling;
-using Primavera.Scheduling.Calendars;
+using static Primavera.Scheduling.Calendars;
 using UtilFs.Collections;
 namespace Da;
 

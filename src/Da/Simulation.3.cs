@@ -10,7 +10,7 @@ using Microsoft.FSharp.Control;
 using UtilFs;
 using UtilFs.Collections;
 using Primavera.Scheduling;
-using Primavera.Scheduling.Calendars;
+using static Primavera.Scheduling.Calendars;
 
 namespace Da {
     public static partial class Simulation {

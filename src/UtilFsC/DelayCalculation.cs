@@ -9,7 +9,7 @@ using FSharp.Collections.ParallelSeq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Primavera;
-using Primavera.Scheduling.Engine;
+using static Primavera.Scheduling.Engine;
 using Serilog;
 using UtilFs.Collections;
 

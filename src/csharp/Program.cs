@@ -10,7 +10,7 @@ using FSharp.Control.Tasks;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Primavera.Scheduling.Engine;
+using static Primavera.Scheduling.Engine;
 using ScheduleStructure;
 using Serilog;
 

@@ -3,7 +3,7 @@ using System.Collections;
 using Da.Shared;
 using DelayCalculation;
 using Microsoft.FSharp.Core;
-using Primavera.Scheduling.Engine;
+using static Primavera.Scheduling.Engine;
 
 namespace Da
 {

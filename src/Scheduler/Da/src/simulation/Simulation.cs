@@ -1,7 +1,7 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Primavera.Scheduling;
-using Primavera.Scheduling.Calendars;
+using static Primavera.Scheduling.Calendars;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
