@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace Da;
 
@@ -10,7 +11,7 @@ namespace Da;
 /// <param name="firstIdx">inclusive</param>
 /// <param name="lastIdx">inclusive</param>
 public readonly record struct SimulationEventPartition(int start, int finish, int firstIdx, int lastIdx)
-    : IComparable<SimulationEventPartition>, IComparable
+    : IComparable<SimulationEventPartition>, IComparable, IStructuralEquatable, IStructuralComparable
 {
     public int LengthInMinutes => finish - start;
 
@@ -26,4 +27,10 @@ public readonly record struct SimulationEventPartition(int start, int finish, in
     }
 
     public int CompareTo(object obj) => CompareTo((SimulationEventPartition)obj);
+
+    public int CompareTo(object obj, IComparer comp) => CompareTo((SimulationEventPartition)obj);
+
+    public bool Equals(object obj, IEqualityComparer comp) => obj is SimulationEventPartition other && Equals(other);
+
+    public int GetHashCode(IEqualityComparer comp) => GetHashCode();
 }

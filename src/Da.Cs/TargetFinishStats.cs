@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace Da;
 
@@ -7,7 +8,7 @@ public sealed record TargetFinishStats(
     int progressPush, int syntheticPush,
     int progressPull, int syntheticPull,
     int net,
-    int largestSubEventPush, int largestSubEventPull) : IComparable<TargetFinishStats>, IComparable
+    int largestSubEventPush, int largestSubEventPull) : IComparable<TargetFinishStats>, IComparable, IStructuralEquatable, IStructuralComparable
 {
     public int TotalPush => progressPush + syntheticPush;
     public int TotalPull => progressPull + syntheticPull;
@@ -47,4 +48,10 @@ public sealed record TargetFinishStats(
     }
 
     public int CompareTo(object obj) => CompareTo((TargetFinishStats)obj);
+
+    public int CompareTo(object obj, IComparer comp) => CompareTo((TargetFinishStats)obj);
+
+    public bool Equals(object obj, IEqualityComparer comp) => Equals(obj as TargetFinishStats);
+
+    public int GetHashCode(IEqualityComparer comp) => GetHashCode();
 }

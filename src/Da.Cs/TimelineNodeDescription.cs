@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Da.Shared;
@@ -7,7 +8,7 @@ namespace Da;
 public record struct TimelineNodeDescription(
     TextFragment[] normalFragments,
     string normalToolTip, TextFragment[] detailFragments)
-    : IComparable<TimelineNodeDescription>, IComparable
+    : IComparable<TimelineNodeDescription>, IComparable, IStructuralEquatable, IStructuralComparable
 {
     public bool Equals(TimelineNodeDescription other) =>
         FragmentsEqual(normalFragments, other.normalFragments)
@@ -27,6 +28,12 @@ public record struct TimelineNodeDescription(
     }
 
     public int CompareTo(object obj) => CompareTo((TimelineNodeDescription)obj);
+
+    public int CompareTo(object obj, IComparer comp) => CompareTo((TimelineNodeDescription)obj);
+
+    public bool Equals(object obj, IEqualityComparer comp) => obj is TimelineNodeDescription other && Equals(other);
+
+    public int GetHashCode(IEqualityComparer comp) => GetHashCode();
 
     private static bool FragmentsEqual(TextFragment[] x, TextFragment[] y) =>
         x == null ? y == null : y != null && x.SequenceEqual(y);

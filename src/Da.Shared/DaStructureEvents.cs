@@ -293,7 +293,7 @@ namespace Da
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal int sourceProjectValue;
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal global::ScheduleStructure.StructureChangeBatch batchValue;
+    internal global::Da.ScheduleStructure.StructureChangeBatch batchValue;
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
     public int sourceProject
@@ -302,12 +302,12 @@ namespace Da
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    public global::ScheduleStructure.StructureChangeBatch batch
+    public global::Da.ScheduleStructure.StructureChangeBatch batch
     {
       get { return batchValue; }
     }
 
-    public StructureChangedEvent(int sourceProject, global::ScheduleStructure.StructureChangeBatch batch)
+    public StructureChangedEvent(int sourceProject, global::Da.ScheduleStructure.StructureChangeBatch batch)
     {
       sourceProjectValue = sourceProject;
       batchValue = batch;
@@ -357,8 +357,8 @@ namespace Da
       }
 
       IComparer genericComparer = global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-      global::ScheduleStructure.StructureChangeBatch structureChangeBatch = this.batchValue;
-      global::ScheduleStructure.StructureChangeBatch structureChangeBatch2 = obj.batchValue;
+      global::Da.ScheduleStructure.StructureChangeBatch structureChangeBatch = this.batchValue;
+      global::Da.ScheduleStructure.StructureChangeBatch structureChangeBatch2 = obj.batchValue;
       return structureChangeBatch.CompareTo(structureChangeBatch2, genericComparer);
     }
 
@@ -406,8 +406,8 @@ namespace Da
         }
       }
 
-      global::ScheduleStructure.StructureChangeBatch structureChangeBatch = this.batchValue;
-      global::ScheduleStructure.StructureChangeBatch structureChangeBatch2 = structureChangedEvent.batchValue;
+      global::Da.ScheduleStructure.StructureChangeBatch structureChangeBatch = this.batchValue;
+      global::Da.ScheduleStructure.StructureChangeBatch structureChangeBatch2 = structureChangedEvent.batchValue;
       return structureChangeBatch.CompareTo(structureChangeBatch2, comp);
     }
 
@@ -441,8 +441,8 @@ namespace Da
       {
         if (this.sourceProjectValue == structureChangedEvent.sourceProjectValue)
         {
-          global::ScheduleStructure.StructureChangeBatch structureChangeBatch = this.batchValue;
-          global::ScheduleStructure.StructureChangeBatch structureChangeBatch2 = structureChangedEvent.batchValue;
+          global::Da.ScheduleStructure.StructureChangeBatch structureChangeBatch = this.batchValue;
+          global::Da.ScheduleStructure.StructureChangeBatch structureChangeBatch2 = structureChangedEvent.batchValue;
           return structureChangeBatch.Equals(structureChangeBatch2, comp);
         }
 
@@ -492,7 +492,7 @@ namespace Da
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal int sourceProjectValue;
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal global::ScheduleStructure.StructureChangeBatch[] batchesValue;
+    internal global::Da.ScheduleStructure.StructureChangeBatch[] batchesValue;
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal int beforeStructureValue;
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -505,7 +505,7 @@ namespace Da
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    public global::ScheduleStructure.StructureChangeBatch[] batches
+    public global::Da.ScheduleStructure.StructureChangeBatch[] batches
     {
       get { return batchesValue; }
     }
@@ -522,7 +522,7 @@ namespace Da
       get { return afterStructureValue; }
     }
 
-    public StructureInvertedEvent(int sourceProject, global::ScheduleStructure.StructureChangeBatch[] batches, int beforeStructure, int afterStructure)
+    public StructureInvertedEvent(int sourceProject, global::Da.ScheduleStructure.StructureChangeBatch[] batches, int beforeStructure, int afterStructure)
     {
       sourceProjectValue = sourceProject;
       batchesValue = batches;
@@ -543,7 +543,7 @@ namespace Da
         return num;
       }
 
-      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::ScheduleStructure.StructureChangeBatch[]>(comp, x.batchesValue, y.batchesValue);
+      num = global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(comp, x.batchesValue, y.batchesValue);
       if (num != 0)
       {
         return num;
@@ -622,7 +622,7 @@ namespace Da
       int num = 0;
       num = -1640531527 + afterStructureValue + (((num << 6) + (num >> 2)));
       num = -1640531527 + beforeStructureValue + (((num << 6) + (num >> 2)));
-      num = -1640531527 + global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::ScheduleStructure.StructureChangeBatch[]>(((IEqualityComparer)(comp)), batchesValue) + (((num << 6) + (num >> 2)));
+      num = -1640531527 + global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(((IEqualityComparer)(comp)), batchesValue) + (((num << 6) + (num >> 2)));
       num = -1640531527 + sourceProjectValue + (((num << 6) + (num >> 2)));
       return num;
     }
@@ -644,7 +644,7 @@ namespace Da
       {
         if (this.sourceProjectValue == structureInvertedEvent.sourceProjectValue)
         {
-          if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::ScheduleStructure.StructureChangeBatch[]>(((IEqualityComparer)(comp)), batchesValue, structureInvertedEvent.batchesValue))
+          if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(((IEqualityComparer)(comp)), batchesValue, structureInvertedEvent.batchesValue))
           {
             if (this.beforeStructureValue == structureInvertedEvent.beforeStructureValue)
             {
@@ -674,7 +674,7 @@ namespace Da
       {
         if (this.sourceProjectValue == obj.sourceProjectValue)
         {
-          if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::ScheduleStructure.StructureChangeBatch[]>(batchesValue, obj.batchesValue))
+          if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(batchesValue, obj.batchesValue))
           {
             if (this.beforeStructureValue == obj.beforeStructureValue)
             {

@@ -646,4 +646,32 @@ public static partial class Simulation
       return 0;
     }
   }
+
+  internal static int cky(CachedGo @this, CachedGo obj, Unit unitVar)
+  {
+    return ckz(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+  }
+
+  internal static int ckz(IComparer comp, CachedGo @this, CachedGo obj, Unit unitVar)
+  {
+    int num = @this._goEventsFirstIdx.CompareTo(obj._goEventsFirstIdx);
+    if (num != 0)
+    {
+      return num;
+    }
+
+    num = @this._currTargetFinish.CompareTo(obj._currTargetFinish);
+    if (num != 0)
+    {
+      return num;
+    }
+
+    num = @this._maxProjectFinish.CompareTo(obj._maxProjectFinish);
+    if (num != 0)
+    {
+      return num;
+    }
+
+    return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, @this._consumptionIntervals, obj._consumptionIntervals);
+  }
 }

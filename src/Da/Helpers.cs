@@ -220,14 +220,36 @@ namespace Da
         {
             public static ReadOnlySpan<Types.UnifiedRel> getPredecessors(Types.UnifiedNetwork network, int activity)
             {
-                var handle = network.predecessors.rawArrayUnsafe[activity];
-                return new ReadOnlySpan<Types.UnifiedRel>(network.allPredecessors.rawArrayUnsafe, handle.start, handle.length);
+                var handle = network.unifiedPredHandles.rawArrayUnsafe[activity];
+                return new ReadOnlySpan<Types.UnifiedRel>(network.unifiedPredRels.rawArrayUnsafe, handle.offset, handle.count);
             }
 
             public static ReadOnlySpan<Types.UnifiedRel> getSuccessors(Types.UnifiedNetwork network, int activity)
             {
-                var handle = network.successors.rawArrayUnsafe[activity];
-                return new ReadOnlySpan<Types.UnifiedRel>(network.allSuccessors.rawArrayUnsafe, handle.start, handle.length);
+                var handle = network.unifiedSuccHandles.rawArrayUnsafe[activity];
+                return new ReadOnlySpan<Types.UnifiedRel>(network.unifiedSuccRels, handle.offset, handle.count);
+            }
+
+            /// <summary>Fills succs with the successor relationships of activity that exist (relExists by relationship id).</summary>
+            public static void getExistingSuccessors(Types.UnifiedNetwork network, UtilFs.Collections.TypedIndexArray<bool> relExists, int activity, System.Collections.Generic.List<Types.UnifiedRel> succs)
+            {
+                succs.Clear();
+                foreach (Types.UnifiedRel rel in getSuccessors(network, activity))
+                {
+                    if (relExists.rawArrayUnsafe[rel.id])
+                        succs.Add(rel);
+                }
+            }
+
+            public static int getNumExistingPredecessors(Types.UnifiedNetwork network, UtilFs.Collections.TypedIndexArray<bool> relExists, int activity)
+            {
+                int count = 0;
+                foreach (Types.UnifiedRel rel in getPredecessors(network, activity))
+                {
+                    if (relExists.rawArrayUnsafe[rel.id])
+                        count++;
+                }
+                return count;
             }
         }
     }

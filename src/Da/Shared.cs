@@ -1012,3 +1012,19 @@ public sealed class WbsNodeNameChangedEvent
             return false;
     }
 }
+
+/// <summary>The rest of <see cref="LagChangedEvent"/>'s comparison after relId: predId, succId, beforeLag, afterLag.</summary>
+internal static class LagChangedEventComparison
+{
+    internal static int CompareRemaining(LagChangedEvent x, LagChangedEvent y, object _)
+    {
+        int c = x.predIdField.CompareTo(y.predIdField);
+        if (c != 0) return c;
+        c = x.succIdField.CompareTo(y.succIdField);
+        if (c != 0) return c;
+        c = x.beforeLagField.CompareTo(y.beforeLagField);
+        return c != 0 ? c : x.afterLagField.CompareTo(y.afterLagField);
+    }
+
+    internal static int CompareRemainingStructural(LagChangedEvent x, LagChangedEvent y, object _) => CompareRemaining(x, y, null);
+}

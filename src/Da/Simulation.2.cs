@@ -30,7 +30,7 @@ public static partial class Simulation {
                 schedule.topoSortedActivityIds = structures.rawArrayUnsafe[evt_1.afterStructure].topoSortedActIds;
                 ResizeArray.sortBy<int, int>(FuncConvert.FromFunc<int, int>((int x) => {
                     int index = x | 0;
-                    return structures.rawArrayUnsafe[evt_1.afterStructure].topoSortOrdinals[index] | 0;
+                    return structures.rawArrayUnsafe[evt_1.afterStructure].topoSortOrdinals.rawArrayUnsafe[index] | 0;
                 }), schedule.topoSortedAlapActivityIds);
                 int inversionRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedStructureInverted(new ajd<int, int, StructureInvertedEvent>(rand.Next(5), inversionRoll, evt_1));
@@ -62,11 +62,11 @@ public static partial class Simulation {
                 int typeChangeRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedActivityTypeChanged(new ajd<int, int, ActivityTypeChangedEvent>(rand.Next(5), typeChangeRoll, evt_4));
             case 5:
-                return applyStructureSyntheticEvent(structures, schedule, rand, @event, null);
+                return applyAndAnnotateConstraintChanged(structures, schedule, rand, @event, null);
             case 6:
-                return applySnapshotSyntheticEvent(snapshots, schedule, rand, @event, null);
+                return applyAndAnnotateActualStartImproperlyChanged(snapshots, schedule, rand, @event, null);
             case 7:
-                return applySnapshotStatusSyntheticEvent(snapshots, schedule, rand, @event, null);
+                return applyAndAnnotateActualFinishImproperlyChanged(snapshots, schedule, rand, @event, null);
             case 8:
                 ForecastDurationChangedEvent evt_5 = ((SyntheticEvent.ForecastDurationChanged)@event).item;
                 ActivityInputs act_1 = schedule.activities.rawArrayUnsafe[evt_5.actId];
@@ -76,7 +76,7 @@ public static partial class Simulation {
                 int durationRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedForecastDurationChanged(new ajf<int, int, ForecastDurationChangedEvent>(rand.Next(5), durationRoll, evt_5));
             case 9:
-                return applyScheduleSyntheticEvent(schedule, rand, @event, null);
+                return applyAndAnnotateSuspendResumeChanged(schedule, rand, @event, null);
             case 10:
                 ActivityWbsNodeChangedEvent evt_6 = ((SyntheticEvent.ActivityWbsNodeChanged)@event).item;
                 schedule.activityWbsNodes.rawArrayUnsafe[evt_6.actId] = evt_6.afterNode;
@@ -88,7 +88,7 @@ public static partial class Simulation {
                 int nameRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedActivityNameChanged(new ajf<int, int, ActivityNameChangedEvent>(rand.Next(5), nameRoll, evt_7));
             case 12:
-                return applyCalendarSyntheticEvent(unifiedSchedule, schedule, rand, @event, null);
+                return applyAndAnnotateLagChanged(unifiedSchedule, schedule, rand, @event, null);
             case 13:
                 WbsNodeAddedOrRemovedEvent evt_8 = ((SyntheticEvent.WbsNodeAddedOrRemoved)@event).item;
                 schedule.wbsNodeExists.rawArrayUnsafe[evt_8.wbsNodeId] = evt_8.isAdded;
@@ -141,68 +141,15 @@ public static partial class Simulation {
             var actIdToLastActStartsStatus = new Dictionary<int, ValueTuple<bool, bool>>();
             var actIdToLastActFinishesStatus = new Dictionary<int, ValueTuple<bool, bool>>();
             var actIdToLastActRemVals = new Dictionary<int, ValueTuple<int, int, bool, bool, bool>>();
-            return ArrayModule.ForAll<Tuple<SimulationEvent, SimulationEvent>>(FuncConvert.FromFunc<Tuple<SimulationEvent, SimulationEvent>, bool>((pair) => {
-                int i = pair.Item1.eventId | 0;
-                int j = pair.Item2.eventId | 0;
-                bool isEqualOnlyCritNegativeSlackState = pair.Item1.Equals(pair.Item2);
-                bool isEquivWithCritRound = pair.Item1.NormalizeCriticality().Equals(pair.Item2.NormalizeCriticality());
-                bool isEquivUpToCritRounding = isEqualOnlyCritNegativeSlackState ? true : isEquivWithCritRound;
-                if (!isEqualOnlyCritNegativeSlackState) {
-                    Console.Write(((("i = " + i.ToString()) + ", j = ") + j.ToString()) + "\n");
-                    Console.Write(pair.Item1.ToString() + "\n");
-                    Console.Write(pair.Item2.ToString() + "\n");
-                }
-                else {
-                }
-                return isEquivUpToCritRounding ? (pair.Item1.detail.IsActivityFinished && pair.Item2.detail.IsActivityFinished ? ((pair.Item1.ExtractFinishedActivityDetail().finishedActivity | 0) == (pair.Item2.ExtractFinishedActivityDetail().finishedActivity | 0) ? true : Equals(pair.Item1.ExtractFinishedActivityDetail().trackingLayout, pair.Item2.ExtractFinishedActivityDetail().trackingLayout)) : true) : false;
-            }), ArrayModule.Zip<SimulationEvent, SimulationEvent>(simEvents1, simEvents2));
+            return ArrayModule.ForAll<Tuple<SimulationEvent, SimulationEvent>>(new SimulationEventsMatch(actIdToFinalStatus, actIdToLastActStartsStatus, actIdToLastActFinishesStatus, actIdToLastActRemVals), ArrayModule.Zip<SimulationEvent, SimulationEvent>(simEvents1, simEvents2));
         }
     }
     
     
     public static SimulationEvent[] normalizeSimEvents(SimulationEvent[] simEvents) {
-        var actIdToFinalStatusAndCrit = new Dictionary<int, ValueTuple<IntervalStatus, Criticality>>();
-        var chunkRule = FuncConvert.FromFunc<SimulationEvent, SimulationEvent, bool>((SimulationEvent evOld, SimulationEvent evNew) => {
-            if (evOld.detail.IsActivityFinished && evNew.detail.IsActivityFinished) {
-                int actIdOld = evOld.ExtractFinishedActivityDetail().finishedActivity | 0;
-                int actIdNew = evNew.ExtractFinishedActivityDetail().finishedActivity | 0;
-                if ((actIdOld == actIdNew) && Equals(actIdToFinalStatusAndCrit[actIdNew], new ValueTuple<IntervalStatus, Criticality>(IntervalStatus.NewlyInProgress, Criticality.Negative))) {
-                    return false;
-                }
-                else {
-                    return true;
-                }
-            }
-            else {
-                return true;
-            }
-        });
-        return ArrayModule.MapIndexed<SimulationEvent[], SimulationEvent>(FuncConvert.FromFunc<int, SimulationEvent[], SimulationEvent>((i, chunk) => {
-            if (chunk.Length == 1) {
-                return chunk[0];
-            }
-            else {
-                if (chunk.Length == 2) {
-                    Console.Write("multievent on ");
-                    Console.Write(((i | 0) + 1) + "\n");
-                    SimulationEvent earliest;
-                    SimulationEvent latest;
-                    var matchValue = (chunk[0].eventId < chunk[1].eventId) ? (chunk[0], chunk[1]) : (chunk[1], chunk[0]);
-                    earliest = matchValue.Item1;
-                    latest = matchValue.Item2;
-                    var actId = earliest.ExtractFinishedActivityDetail().finishedActivity | 0;
-                    if (latest.NormalizeCriticality().Equals(new SimulationEvent(latest.eventId, latest.simMinute, latest.eventTime, latest.projectFinish, SimulationEventDetail.NewActivityFinished(actId, "fvChEd", false)))) {
-                        return earliest;
-                    }
-                    else {
-                        throw new Exception();
-                    }
-                }
-                else {
-                    throw new Exception("chunk too big");
-                }
-            }
-        }), UtilFs.Collections.Array.chunk<SimulationEvent>(chunkRule, simEvents));
+        var chunkRule = FuncConvert.FromFunc<SimulationEvent, SimulationEvent, bool>((SimulationEvent evOld, SimulationEvent evNew) =>
+            evOld.detail.IsInterval && evOld.finish == evNew.start && evOld.detail.Equals(evNew.detail));
+        return ArrayModule.MapIndexed<SimulationEvent[], SimulationEvent>(MergeEventGroup.Instance, UtilFs.Collections.Array.chunk<SimulationEvent>(chunkRule, simEvents));
     }
     
     
@@ -241,7 +188,7 @@ public static partial class Simulation {
             }
 
             Engine.schedule<Types.UnifiedCalendarVersion>(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
-            calcMaxProjectFinish(maxProjectFinish, forwardPassOutput);
+            updateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
             int targetFinish = getTargetFinish.Invoke(forwardPassOutput);
             earlyActuals.Clear();
             foreach (var tupledArg in startingEarlyActivities) {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using Da.Types;
+using static Da.Types;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -17,7 +17,7 @@ namespace Da {
         public static void playBackSimulation(
             UnifiedSchedule<ProcessedCalendar> unifiedSchedule,
             TypedIndexArray<ScheduleSnapshot> snapshots,
-            TypedIndexArray<ScheduleStructure.Structure> structures,
+            TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> structures,
             SimulationPtr ptr,
             ScheduleInputs<UnifiedCalendarVersion> scheduleInputs) {
 
@@ -25,11 +25,11 @@ namespace Da {
             int dataDate = ptr.dataDate;
             scheduleInputs.dataDate = dataDate;
 
-            scheduleInputs.currentForwardPassMode = ptr.entryPtr is { IsSome: true, Value: var index } && index >= simulation.sdaFromIncl && index < simulation.sdaToExcl ?
+            scheduleInputs.currentForwardPassMode = ptr.idx is { IsSome: true, Value: var index } && index >= simulation.switchToSDAModeEventIdx && index < simulation.switchToP6ModeEventIdx ?
                 ForwardPassMode.SDA :
                 ForwardPassMode.P6;
 
-            DurationConsumptionInterval[] intervals = simulation.actProgs;
+            DurationConsumptionInterval[] intervals = simulation.consumptionIntervals;
             int intervalIdx = 0;
             while (intervalIdx < intervals.Length && intervals[intervalIdx] is DurationConsumptionInterval interval && interval.start < dataDate) {
                 int[] activityIds = interval.activityIds;
@@ -42,7 +42,7 @@ namespace Da {
                 intervalIdx++;
             }
 
-            if (ptr.entryPtr is { IsSome: true } entryPtrValue) {
+            if (ptr.idx is { IsSome: true } entryPtrValue) {
                 int entryPtr = entryPtrValue.Value;
 
                 SimulationEventDetail entryEvent = simulation.events.rawArrayUnsafe[entryPtr].detail;
@@ -54,34 +54,34 @@ namespace Da {
                 }
 
                 TypedIndexArray<ActivityInputs> activities = scheduleInputs.activities;
-                ActivityStartedEvent[] actualStarts = simulation.actuals.starts;
+                ActivityStartedEvent[] actualStarts = simulation.diff.actualStarts;
                 int actualStartsIdx = 0;
-                while (actualStartsIdx < actualStarts.Length && actualStarts[actualStartsIdx] is ActivityStartedEvent actualStart && actualStart.time <= dataDate) {
-                    int actId = actualStart.activityId;
-                    activities.rawArrayUnsafe[actId].actualStart = actualStart.time;
+                while (actualStartsIdx < actualStarts.Length && actualStarts[actualStartsIdx] is ActivityStartedEvent actualStart && actualStart.actualStart <= dataDate) {
+                    int actId = actualStart.actId;
+                    activities.rawArrayUnsafe[actId].actualStart = actualStart.actualStart;
                     actualStartsIdx++;
                 }
 
-                ActivityFinishedEvent[] actualFinishes = simulation.actuals.finishes;
+                ActivityFinishedEvent[] actualFinishes = simulation.diff.actualFinishes;
                 int actualFinishesIdx = 0;
-                while (actualFinishesIdx < actualFinishes.Length && actualFinishes[actualFinishesIdx] is ActivityFinishedEvent actualFinish && actualFinish.time <= dataDate) {
-                    int actId = actualFinish.activityId;
+                while (actualFinishesIdx < actualFinishes.Length && actualFinishes[actualFinishesIdx] is ActivityFinishedEvent actualFinish && actualFinish.actualFinish <= dataDate) {
+                    int actId = actualFinish.actId;
                     ref ActivityInputs a = ref activities.rawArrayUnsafe[actId];
                     if (a.actualStart == int.MaxValue) {
-                        a.actualStart = actualFinish.time;
+                        a.actualStart = actualFinish.actualFinish;
                     }
-                    a.actualFinish = actualFinish.time;
+                    a.actualFinish = actualFinish.actualFinish;
                     a.remainingDuration = 0;
                     actualFinishesIdx++;
                 }
 
-                (int revEvPtr, ScheduleRevisionBatch batch)[] batches = simulation.revisionBatches;
+                (int revEvPtr, ScheduleRevisionBatch batch)[] batches = simulation.scheduleRevisionEvents;
                 int batchIdx = 0;
                 while (batchIdx < batches.Length && batches[batchIdx] is (int revEvPtr, ScheduleRevisionBatch batch) && revEvPtr <= entryPtr) {
-                    foreach (SyntheticEvent ev in batch.revision.events) {
+                    foreach (SyntheticEvent ev in batch.inputBatch.events) {
                         applySyntheticEvent(unifiedSchedule, snapshots, structures, scheduleInputs, ev);
                     }
-                    foreach (SyntheticEvent ev in batch.derivedEvents) {
+                    foreach (SyntheticEvent ev in batch.generatedSyntheticEvents) {
                         applySyntheticEvent(unifiedSchedule, snapshots, structures, scheduleInputs, ev);
                     }
                     batchIdx++;
@@ -91,8 +91,8 @@ namespace Da {
 
         public static CachedGo getCachedGo(DiffSimulation simulation) {
             SimulationEvent[] evsSrcArr = simulation.events.rawArrayUnsafe;
-            int evsFrom = simulation.scopeEvsFromIncl;
-            int evsToIncl = simulation.scopeEvsFromIncl + simulation.scopeEvsCount - 1;
+            int evsFrom = simulation.firstGoEventIdx;
+            int evsToIncl = simulation.firstGoEventIdx + simulation.numGoEvents - 1;
             int evsCount = evsSrcArr.Length;
             // Adjust bounds if they are outside the source array
             int finalFrom = Math.Max(evsFrom, 0);
@@ -107,11 +107,11 @@ namespace Da {
             }
 
             return new CachedGo(
-                evs: evsDstArr,
-                scopeEvsFromIncl: simulation.scopeEvsFromIncl,
-                dursFromIncl: simulation.dursFromIncl,
-                durs: simulation.durs,
-                actProgs: simulation.actProgs
+                goEvents: evsDstArr,
+                goEventsFirstIdx: simulation.firstGoEventIdx,
+                currTargetFinish: simulation.targetFinishAfterGo,
+                maxProjectFinish: simulation.maxProjectFinish,
+                consumptionIntervals: simulation.consumptionIntervals
             );
         }
 

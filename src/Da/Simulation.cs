@@ -283,7 +283,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedConstraintChanged(
-                new Types.Tuple<int, int, ConstraintChangedEvent>(rand.Next(5), 
+                new ajd<int, int, ConstraintChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 constrChanged)
             );
@@ -313,7 +313,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedActualStartImproperlyChanged(
-                new Types.Tuple<int, int, ActualStartImproperlyChangedEvent>(rand.Next(5), 
+                new ajd<int, int, ActualStartImproperlyChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 actualStartImpChanged)
             );
@@ -342,7 +342,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedActualFinishImproperlyChanged(
-                new Types.Tuple<int, int, ActualFinishImproperlyChangedEvent>(rand.Next(5), 
+                new ajd<int, int, ActualFinishImproperlyChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 actualFinishImpChanged)
             );
@@ -368,7 +368,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedSuspendResumeChanged(
-                new Types.Tuple<int, int, SuspendResumeChangedEvent>(rand.Next(5), 
+                new ajd<int, int, SuspendResumeChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 suspendResChanged)
             );
@@ -390,9 +390,83 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedLagChanged(
-                new Types.Tuple<int, int, LagChangedEvent>(rand.Next(5), 
+                new ajd<int, int, LagChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 lagChanged)
             );
+    }
+    internal static void updateMaxProjectFinish(FSharpRef<int> maxProjectFinish, Primavera.Scheduling.ForwardPassOutput forwardPass)
+    {
+        if (forwardPass.projectFinish > maxProjectFinish.contents)
+            maxProjectFinish.contents = forwardPass.projectFinish;
+    }
+
+    /// Applies a batch of structure changes to the schedule inputs: removed fragnets and relationships stop existing,
+    /// added ones start existing with their values in the snapshot that introduced them.
+    internal static void applyStructureChangeBatch<a>(Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule, Primavera.Scheduling.ScheduleInputs<a> schedule,
+        Types.ScheduleSnapshot snapshot, ScheduleStructure.StructureChangeBatch batch)
+    {
+        foreach (var fragnet in batch.removedFragnets)
+        {
+            foreach (int rel in fragnet.IterateAllRelationships())
+                setRelationshipExists(unifiedSchedule, schedule, snapshot, rel, false);
+            foreach (int act in fragnet.activities)
+                setActivityExists(schedule, snapshot, act, false);
+        }
+        foreach (int rel in batch.removedSingleRelationships)
+            setRelationshipExists(unifiedSchedule, schedule, snapshot, rel, false);
+        foreach (var fragnet in batch.addedFragnets)
+            foreach (int act in fragnet.activities)
+                setActivityExists(schedule, snapshot, act, true);
+        foreach (var fragnet in batch.addedFragnets)
+            foreach (int rel in fragnet.IterateAllRelationships())
+                setRelationshipExists(unifiedSchedule, schedule, snapshot, rel, true);
+        foreach (int rel in batch.addedSingleRelationships)
+            setRelationshipExists(unifiedSchedule, schedule, snapshot, rel, true);
+    }
+
+    internal static void setActivityExists<a>(Primavera.Scheduling.ScheduleInputs<a> schedule, Types.ScheduleSnapshot snapshot, int actId, bool exists)
+    {
+        var act = schedule.activities.rawArrayUnsafe[actId];
+        schedule.activitySuspendResumeDates.Remove(actId);
+        schedule.topoSortedAlapActivityIds.Remove(actId);
+        if (!exists)
+        {
+            act.exists_hasSuspension = 0;
+            return;
+        }
+        act.predsOffset_activityType = (act.predsOffset_activityType & ~7) + (int)snapshot.activityType.rawArrayUnsafe[actId];
+        act.activityConstraint = snapshot.activityCalculationConstraint.rawArrayUnsafe[actId];
+        act.actualStart = snapshot.activityActualStart.rawArrayUnsafe[actId];
+        act.actualFinish = snapshot.activityActualFinish.rawArrayUnsafe[actId];
+        act.remainingDuration = act.actualFinish < int.MaxValue ? 0 : snapshot.activityRemainingDuration.rawArrayUnsafe[actId];
+        act.calendarId = snapshot.activityCalendarId.rawArrayUnsafe[actId];
+        schedule.activityConstraints.rawArrayUnsafe[actId] = snapshot.activityConstraint.rawArrayUnsafe[actId];
+        schedule.activityNames.rawArrayUnsafe[actId] = snapshot.activityName.rawArrayUnsafe[actId];
+        schedule.activityWbsNodes.rawArrayUnsafe[actId] = snapshot.activityWbsNode.rawArrayUnsafe[actId];
+        bool suspended = snapshot.activitySuspendResume.TryGetValue(actId, out var suspendResume);
+        if (suspended)
+            schedule.activitySuspendResumeDates[actId] = suspendResume;
+        act.exists_hasSuspension = (byte)(Primavera.Scheduling.ActivityInputs.ExistsBit | (suspended ? Primavera.Scheduling.ActivityInputs.HasSuspensionBit : 0));
+        if ((act.activityConstraint & 7) == 5)
+            schedule.topoSortedAlapActivityIds.Add(actId);
+    }
+
+    internal static void setRelationshipExists<a>(Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule, Primavera.Scheduling.ScheduleInputs<a> schedule,
+        Types.ScheduleSnapshot snapshot, int relId, bool exists)
+    {
+        int lag = exists ? snapshot.relationshipLag.rawArrayUnsafe[relId] : 0;
+        const int mask = Primavera.Scheduling.RelationshipInputs.ExistsBit | Primavera.Scheduling.RelationshipInputs.HasLagBit;
+        int bits = (exists ? Primavera.Scheduling.RelationshipInputs.ExistsBit : 0) | (lag != 0 ? Primavera.Scheduling.RelationshipInputs.HasLagBit : 0);
+        ref var pred = ref schedule.predecessorRelationships.rawArrayUnsafe[relId];
+        ref var succ = ref schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[relId]];
+        pred.exists_ignored_hasLag_unused_isFinal_relType_id = (pred.exists_ignored_hasLag_unused_isFinal_relType_id & ~mask) | bits;
+        succ.exists_ignored_hasLag_unused_isFinal_relType_id = (succ.exists_ignored_hasLag_unused_isFinal_relType_id & ~mask) | bits;
+        if (exists)
+        {
+            schedule.lags.rawArrayUnsafe[relId] = lag;
+            schedule.remLags.rawArrayUnsafe[relId] = Primavera.Scheduling.Engine.computeRemainingLag(schedule,
+                schedule.activities.rawArrayUnsafe[unifiedSchedule.network.unifiedRels.rawArrayUnsafe[relId].succActId], pred);
+        }
     }
 }

@@ -94,6 +94,78 @@ namespace Da
       return num;
     }
 
+    /// <summary>UnifiedNetwork.Equals(obj, comp) after numActivities .. unifiedPredRels.</summary>
+    internal static bool csi(global::Da.Types.UnifiedNetwork @this, global::Da.Types.UnifiedNetwork that, IEqualityComparer comp, Unit unitVar)
+    {
+      return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._unifiedSuccRels, that._unifiedSuccRels)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._unifiedRelIdToSuccRelIdx, that._unifiedRelIdToSuccRelIdx)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._unifiedPredHandles, that._unifiedPredHandles)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._unifiedSuccHandles, that._unifiedSuccHandles)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityCodes, that._activityCodes)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityCodeToId, that._activityCodeToId)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityNames, that._activityNames)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityFirstNames, that._activityFirstNames);
+    }
+
+    /// <summary>UnifiedNetwork.Equals(obj) after numActivities and numRelationships.</summary>
+    internal static bool csj(global::Da.Types.UnifiedNetwork @this, global::Da.Types.UnifiedNetwork that, Unit unitVar)
+    {
+      return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedRels, that._unifiedRels)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedPredRels, that._unifiedPredRels)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedSuccRels, that._unifiedSuccRels)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedRelIdToSuccRelIdx, that._unifiedRelIdToSuccRelIdx)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedPredHandles, that._unifiedPredHandles)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedSuccHandles, that._unifiedSuccHandles)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityCodes, that._activityCodes)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityCodeToId, that._activityCodeToId)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityNames, that._activityNames)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityFirstNames, that._activityFirstNames);
+    }
+
+    /// <summary>ScheduleSnapshot.Equals(obj, comp) after projectId .. wbsNodeExists.</summary>
+    internal static bool csl(global::Da.Types.ScheduleSnapshot @this, global::Da.Types.ScheduleSnapshot that, IEqualityComparer comp, Unit unitVar)
+    {
+      return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._wbsNodeName, that._wbsNodeName)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._calendarVersion, that._calendarVersion)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityExists, that._activityExists)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityCalendarId, that._activityCalendarId)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityType, that._activityType)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityConstraint, that._activityConstraint)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityCalculationConstraint, that._activityCalculationConstraint)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityRemainingDuration, that._activityRemainingDuration)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityActualStart, that._activityActualStart)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityActualFinish, that._activityActualFinish)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityWbsNode, that._activityWbsNode)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activityName, that._activityName)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._activitySuspendResume, that._activitySuspendResume)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._alapActivities, that._alapActivities)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._relationshipExists, that._relationshipExists)
+        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._relationshipLag, that._relationshipLag);
+    }
+
+    /// <summary>ScheduleSnapshot.Equals(obj) after projectId, xerProject and snapshotId.</summary>
+    internal static bool csn(global::Da.Types.ScheduleSnapshot @this, global::Da.Types.ScheduleSnapshot that, Unit unitVar)
+    {
+      return @this._dataDate == that._dataDate && @this._xerProjectFinish.Equals(that._xerProjectFinish)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._wbsNodeExists, that._wbsNodeExists)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._wbsNodeName, that._wbsNodeName)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._calendarVersion, that._calendarVersion)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityExists, that._activityExists)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityCalendarId, that._activityCalendarId)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityType, that._activityType)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityConstraint, that._activityConstraint)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityCalculationConstraint, that._activityCalculationConstraint)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityRemainingDuration, that._activityRemainingDuration)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityActualStart, that._activityActualStart)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityActualFinish, that._activityActualFinish)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityWbsNode, that._activityWbsNode)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activityName, that._activityName)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._activitySuspendResume, that._activitySuspendResume)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._alapActivities, that._alapActivities)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._relationshipExists, that._relationshipExists)
+        && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._relationshipLag, that._relationshipLag);
+    }
+
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ConnectionStrings : IEquatable<global::Da.Types.ConnectionStrings>, IStructuralEquatable, IComparable<global::Da.Types.ConnectionStrings>, IComparable, IStructuralComparable
@@ -2275,12 +2347,18 @@ namespace Da
     {
       internal FSharpValueOption<int> id;
       internal string code;
-      internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev;
+      internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
       internal bool exists;
       internal string name;
       internal bool isMilestone;
       internal bool isCalloutActive;
       internal Color color;
+
+      public event PropertyChangedEventHandler PropertyChanged
+      {
+        add => this.ev.Publish.AddHandler(value);
+        remove => this.ev.Publish.RemoveHandler(value);
+      }
 
       public string Name
       {

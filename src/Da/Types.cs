@@ -18,6 +18,24 @@ namespace Da {
             get => _tag;
         }
 
+        public static class Tags {
+            public const int AnnotatedStructureChanged = 0;
+            public const int AnnotatedStructureInverted = 1;
+            public const int AnnotatedCalendarEdited = 2;
+            public const int AnnotatedCalendarReassigned = 3;
+            public const int AnnotatedActivityTypeChanged = 4;
+            public const int AnnotatedConstraintChanged = 5;
+            public const int AnnotatedActualStartImproperlyChanged = 6;
+            public const int AnnotatedActualFinishImproperlyChanged = 7;
+            public const int AnnotatedForecastDurationChanged = 8;
+            public const int AnnotatedSuspendResumeChanged = 9;
+            public const int AnnotatedActivityWbsNodeChanged = 10;
+            public const int AnnotatedActivityNameChanged = 11;
+            public const int AnnotatedLagChanged = 12;
+            public const int AnnotatedWbsNodeAddedOrRemoved = 13;
+            public const int AnnotatedWbsNodeNameChanged = 14;
+        }
+
         [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
         public static AnnotatedSyntheticEvent NewAnnotatedStructureChanged(ajd<int, int, StructureChangedEvent> item) => new AnnotatedStructureChanged(item);
         public bool IsAnnotatedStructureChanged => Tag == 0;

@@ -289,6 +289,23 @@ namespace Da
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public int Tag => this._tag;
+        public static class Tags {
+            public const int StructureChangedKind = 0;
+            public const int StructureInvertedKind = 1;
+            public const int CalendarEditedKind = 2;
+            public const int CalendarReassignedKind = 3;
+            public const int ActivityTypeChangedKind = 4;
+            public const int ConstraintChangedKind = 5;
+            public const int ActualStartImproperlyChangedKind = 6;
+            public const int ActualFinishImproperlyChangedKind = 7;
+            public const int ForecastDurationChangedKind = 8;
+            public const int SuspendResumeChangedKind = 9;
+            public const int ActivityWbsNodeChangedKind = 10;
+            public const int ActivityNameChangedKind = 11;
+            public const int LagChangedKind = 12;
+            public const int WbsNodeAddedOrRemovedKind = 13;
+            public const int WbsNodeNameChangedKind = 14;
+        }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Runtime.CompilerServices.SpecialName()]

@@ -256,4 +256,22 @@ namespace Da
             return result;
         }
     }
+
+    /// <summary>The field-by-field comparison of <see cref="SyntheticBatch"/> (id, instant, isDefaultBatch, events).</summary>
+    internal static class SyntheticBatchComparison
+    {
+        internal static int Compare(SyntheticBatch x, SyntheticBatch y, object _) =>
+            CompareWith(global::Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, x, y, null);
+
+        internal static int CompareWith(global::System.Collections.IComparer comp, SyntheticBatch x, SyntheticBatch y, object _)
+        {
+            int c = x.idValue.CompareTo(y.idValue);
+            if (c != 0) return c;
+            c = x.instantValue.CompareTo(y.instantValue);
+            if (c != 0) return c;
+            c = x.isDefaultBatchValue.CompareTo(y.isDefaultBatchValue);
+            if (c != 0) return c;
+            return global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<SyntheticEvent[]>(comp, x.eventsValue, y.eventsValue);
+        }
+    }
 }

@@ -37,6 +37,23 @@ namespace Da {
         public static SyntheticEvent NewWbsNodeNameChanged(WbsNodeNameChangedEvent item) => new WbsNodeNameChanged(item);
         public bool IsWbsNodeNameChanged { get => Tag == 14; }
         public int Tag { get => _tag; }
+        public static class Tags {
+            public const int StructureChanged = 0;
+            public const int StructureInverted = 1;
+            public const int CalendarEdited = 2;
+            public const int CalendarReassigned = 3;
+            public const int ActivityTypeChanged = 4;
+            public const int ConstraintChanged = 5;
+            public const int ActualStartImproperlyChanged = 6;
+            public const int ActualFinishImproperlyChanged = 7;
+            public const int ForecastDurationChanged = 8;
+            public const int SuspendResumeChanged = 9;
+            public const int ActivityWbsNodeChanged = 10;
+            public const int ActivityNameChanged = 11;
+            public const int LagChanged = 12;
+            public const int WbsNodeAddedOrRemoved = 13;
+            public const int WbsNodeNameChanged = 14;
+        }
         internal object __DebugDisplay() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<SyntheticEvent, string>, Microsoft.FSharp.Core.Unit, string, string, string>("%+0.8A")).Invoke(this);
         public override string ToString() => Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<SyntheticEvent, string>, Microsoft.FSharp.Core.Unit, string, string, SyntheticEvent>("%+A")).Invoke(this);
         public int CompareTo(SyntheticEvent obj) {

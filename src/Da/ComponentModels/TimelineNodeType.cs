@@ -4,7 +4,7 @@ namespace Da
   
   [global::System.Serializable]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
-  [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
   [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
   public abstract class TimelineNodeType : global::System.IEquatable<TimelineNodeType>, global::System.Collections.IStructuralEquatable, global::System.IComparable<TimelineNodeType>, global::System.IComparable, global::System.Collections.IStructuralComparable
   {
@@ -17,7 +17,7 @@ namespace Da
       this._tag = _tag;
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
     public static TimelineNodeType NewTimelinePeriod(TimelinePeriodProps item)
     {
       return new TimelineNodeType.TimelinePeriod(item);
@@ -34,7 +34,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
     public static TimelineNodeType NewTimelineInstant(TimelineInstantProps item)
     {
       return new TimelineNodeType.TimelineInstant(item);
@@ -51,7 +51,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
     public static TimelineNodeType NewProgressInterval(ProgressIntervalProps item)
     {
       return new TimelineNodeType.ProgressInterval(item);
@@ -68,7 +68,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
     public static TimelineNodeType NewScheduleRevisedEvent(ScheduleRevisedEventProps item)
     {
       return new TimelineNodeType.ScheduleRevisedEvent(item);
@@ -85,7 +85,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
     public static TimelineNodeType NewEngineEvent(EngineEventProps item)
     {
       return new TimelineNodeType.EngineEvent(item);
@@ -102,7 +102,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
     public static TimelineNodeType NewScheduleRevisionGroup(ScheduleRevisionGroupProps item)
     {
       return new TimelineNodeType.ScheduleRevisionGroup(item);
@@ -119,7 +119,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
     public static TimelineNodeType NewScheduleRevision(ScheduleRevisionProps item)
     {
       return new TimelineNodeType.ScheduleRevision(item);
@@ -479,7 +479,7 @@ namespace Da
       return false;
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.TimelinePeriodProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -496,7 +496,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public TimelinePeriodProps Item
       {
@@ -508,7 +508,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.TimelineInstantProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -525,7 +525,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public TimelineInstantProps Item
       {
@@ -537,7 +537,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.ProgressIntervalProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -554,7 +554,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ProgressIntervalProps Item
       {
@@ -566,7 +566,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.ScheduleRevisedEventProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -583,7 +583,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ScheduleRevisedEventProps Item
       {
@@ -595,7 +595,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.EngineEventProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -612,7 +612,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public EngineEventProps Item
       {
@@ -624,7 +624,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.ScheduleRevisionGroupProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -641,7 +641,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ScheduleRevisionGroupProps Item
       {
@@ -653,7 +653,7 @@ namespace Da
       }
     }
 
-    [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
     [global::System.Serializable]
     [global::System.Diagnostics.DebuggerTypeProxy(typeof (TimelineNodeType.ScheduleRevisionProxy))]
     [global::System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
@@ -670,7 +670,7 @@ namespace Da
         this.item = item;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ScheduleRevisionProps Item
       {
@@ -694,7 +694,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public TimelinePeriodProps Item
       {
@@ -718,7 +718,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public TimelineInstantProps Item
       {
@@ -742,7 +742,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ProgressIntervalProps Item
       {
@@ -766,7 +766,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ScheduleRevisedEventProps Item
       {
@@ -790,7 +790,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public EngineEventProps Item
       {
@@ -814,7 +814,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ScheduleRevisionGroupProps Item
       {
@@ -838,7 +838,7 @@ namespace Da
         this._obj = obj;
       }
 
-      [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
+      [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6, 0)]
       [global::System.Diagnostics.DebuggerNonUserCode]
       public ScheduleRevisionProps Item
       {

@@ -19,10 +19,10 @@ namespace Da
         public class Activity : RevisionTargetProps
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly Tuple<string, string> item;
+            internal readonly CodeNamePair<string, string> item;
 
             [DebuggerNonUserCode]
-            internal Activity(Tuple<string, string> item)
+            internal Activity(CodeNamePair<string, string> item)
                 : base(0)
             {
                 this.item = item;
@@ -30,7 +30,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
-            public Tuple<string, string> Item
+            public CodeNamePair<string, string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -47,10 +47,10 @@ namespace Da
         public class Relationship : RevisionTargetProps
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-            internal readonly Tuple<string, string, string, string, string> item;
+            internal readonly RelationshipDescriptor<string, string, string, string, string> item;
 
             [DebuggerNonUserCode]
-            internal Relationship(Tuple<string, string, string, string, string> item)
+            internal Relationship(RelationshipDescriptor<string, string, string, string, string> item)
                 : base(1)
             {
                 this.item = item;
@@ -58,7 +58,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
-            public Tuple<string, string, string, string, string> Item
+            public RelationshipDescriptor<string, string, string, string, string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -75,10 +75,10 @@ namespace Da
         public class WbsNode : RevisionTargetProps
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-            internal readonly Tuple<string, string> item;
+            internal readonly CodeNamePair<string, string> item;
 
             [DebuggerNonUserCode]
-            internal WbsNode(Tuple<string, string> item)
+            internal WbsNode(CodeNamePair<string, string> item)
                 : base(2)
             {
                 this.item = item;
@@ -86,7 +86,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
-            public Tuple<string, string> Item
+            public CodeNamePair<string, string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -103,10 +103,10 @@ namespace Da
         public class Calendar : RevisionTargetProps
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-            internal readonly Tuple<string> item;
+            internal readonly NameHolder<string> item;
 
             [DebuggerNonUserCode]
-            internal Calendar(Tuple<string> item)
+            internal Calendar(NameHolder<string> item)
                 : base(3)
             {
                 this.item = item;
@@ -114,7 +114,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
-            public Tuple<string> Item
+            public NameHolder<string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -131,10 +131,10 @@ namespace Da
         public class StructureChange : RevisionTargetProps
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-            internal readonly Tuple<int, int, int, int> item;
+            internal readonly StructureChangeCounts<int, int, int, int> item;
 
             [DebuggerNonUserCode]
-            internal StructureChange(Tuple<int, int, int, int> item)
+            internal StructureChange(StructureChangeCounts<int, int, int, int> item)
                 : base(4)
             {
                 this.item = item;
@@ -142,7 +142,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
-            public Tuple<int, int, int, int> Item
+            public StructureChangeCounts<int, int, int, int> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -166,7 +166,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
-            public Tuple<string, string> Item
+            public CodeNamePair<string, string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -190,7 +190,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
-            public Tuple<string, string, string, string, string> Item
+            public RelationshipDescriptor<string, string, string, string, string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -214,7 +214,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
-            public Tuple<string, string> Item
+            public CodeNamePair<string, string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -238,7 +238,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
-            public Tuple<string> Item
+            public NameHolder<string> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -262,7 +262,7 @@ namespace Da
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
-            public Tuple<int, int, int, int> Item
+            public StructureChangeCounts<int, int, int, int> Item
             {
                 [DebuggerNonUserCode]
                 get
@@ -282,7 +282,7 @@ namespace Da
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
-        public static RevisionTargetProps NewActivity(Tuple<string, string> item)
+        public static RevisionTargetProps NewActivity(CodeNamePair<string, string> item)
         {
             return new RevisionTargetProps.Activity(item);
         }
@@ -299,7 +299,7 @@ namespace Da
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
-        public static RevisionTargetProps NewRelationship(Tuple<string, string, string, string, string> item)
+        public static RevisionTargetProps NewRelationship(RelationshipDescriptor<string, string, string, string, string> item)
         {
             return new RevisionTargetProps.Relationship(item);
         }
@@ -316,7 +316,7 @@ namespace Da
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
-        public static RevisionTargetProps NewWbsNode(Tuple<string, string> item)
+        public static RevisionTargetProps NewWbsNode(CodeNamePair<string, string> item)
         {
             return new RevisionTargetProps.WbsNode(item);
         }
@@ -333,7 +333,7 @@ namespace Da
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
-        public static RevisionTargetProps NewCalendar(Tuple<string> item)
+        public static RevisionTargetProps NewCalendar(NameHolder<string> item)
         {
             return new RevisionTargetProps.Calendar(item);
         }
@@ -350,7 +350,7 @@ namespace Da
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
-        public static RevisionTargetProps NewStructureChange(Tuple<int, int, int, int> item)
+        public static RevisionTargetProps NewStructureChange(StructureChangeCounts<int, int, int, int> item)
         {
             return new RevisionTargetProps.StructureChange(item);
         }
@@ -437,15 +437,15 @@ namespace Da
                         switch (Tag)
                         {
                             case 0:
-                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Tuple<string, string>>(comp, ((Activity)x).item, ((Activity)y).item);
+                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<CodeNamePair<string, string>>(comp, ((Activity)x).item, ((Activity)y).item);
                             case 1:
-                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Tuple<string, string, string, string, string>>(comp, ((Relationship)x).item, ((Relationship)y).item);
+                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<RelationshipDescriptor<string, string, string, string, string>>(comp, ((Relationship)x).item, ((Relationship)y).item);
                             case 2:
-                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Tuple<string, string>>(comp, ((WbsNode)x).item, ((WbsNode)y).item);
+                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<CodeNamePair<string, string>>(comp, ((WbsNode)x).item, ((WbsNode)y).item);
                             case 3:
-                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Tuple<string>>(comp, ((Calendar)x).item, ((Calendar)y).item);
+                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<NameHolder<string>>(comp, ((Calendar)x).item, ((Calendar)y).item);
                             case 4:
-                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Tuple<int, int, int, int>>(comp, ((StructureChange)x).item, ((StructureChange)y).item);
+                                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<StructureChangeCounts<int, int, int, int>>(comp, ((StructureChange)x).item, ((StructureChange)y).item);
                         }
                     }
 
@@ -482,8 +482,8 @@ namespace Da
                             Activity activity = (Activity)x;
                             num = 0;
                             int num2 = -1640531527;
-                            Tuple<string, string> item = activity.item;
-                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Tuple<string, string>>(comp, item) + ((num << 6) + (num >> 2)));
+                            CodeNamePair<string, string> item = activity.item;
+                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<CodeNamePair<string, string>>(comp, item) + ((num << 6) + (num >> 2)));
                             return num;
                         }
                     case 1:
@@ -491,8 +491,8 @@ namespace Da
                             Relationship relationship = (Relationship)x;
                             num = 1;
                             int num2 = -1640531527;
-                            Tuple<string, string, string, string, string> item = relationship.item;
-                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Tuple<string, string, string, string, string>>(comp, item) + ((num << 6) + (num >> 2)));
+                            RelationshipDescriptor<string, string, string, string, string> item = relationship.item;
+                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<RelationshipDescriptor<string, string, string, string, string>>(comp, item) + ((num << 6) + (num >> 2)));
                             return num;
                         }
                     case 2:
@@ -500,8 +500,8 @@ namespace Da
                             WbsNode wbsNode = (WbsNode)x;
                             num = 2;
                             int num2 = -1640531527;
-                            Tuple<string, string> item = wbsNode.item;
-                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Tuple<string, string>>(comp, item) + ((num << 6) + (num >> 2)));
+                            CodeNamePair<string, string> item = wbsNode.item;
+                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<CodeNamePair<string, string>>(comp, item) + ((num << 6) + (num >> 2)));
                             return num;
                         }
                     case 3:
@@ -509,8 +509,8 @@ namespace Da
                             Calendar calendar = (Calendar)x;
                             num = 3;
                             int num2 = -1640531527;
-                            Tuple<string> item = calendar.item;
-                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Tuple<string>>(comp, item) + ((num << 6) + (num >> 2)));
+                            NameHolder<string> item = calendar.item;
+                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<NameHolder<string>>(comp, item) + ((num << 6) + (num >> 2)));
                             return num;
                         }
                     case 4:
@@ -518,8 +518,8 @@ namespace Da
                             StructureChange structureChange = (StructureChange)x;
                             num = 4;
                             int num2 = -1640531527;
-                            Tuple<int, int, int, int> item = structureChange.item;
-                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Tuple<int, int, int, int>>(comp, item) + ((num << 6) + (num >> 2)));
+                            StructureChangeCounts<int, int, int, int> item = structureChange.item;
+                            num = num2 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<StructureChangeCounts<int, int, int, int>>(comp, item) + ((num << 6) + (num >> 2)));
                             return num;
                         }
                 }
@@ -546,15 +546,15 @@ namespace Da
                     switch (Tag)
                     {
                         case 0:
-                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Tuple<string, string>>(comp, ((Activity)x).item, ((Activity)y).item);
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<CodeNamePair<string, string>>(comp, ((Activity)x).item, ((Activity)y).item);
                         case 1:
-                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Tuple<string, string, string, string, string>>(comp, ((Relationship)x).item, ((Relationship)y).item);
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<RelationshipDescriptor<string, string, string, string, string>>(comp, ((Relationship)x).item, ((Relationship)y).item);
                         case 2:
-                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Tuple<string, string>>(comp, ((WbsNode)x).item, ((WbsNode)y).item);
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<CodeNamePair<string, string>>(comp, ((WbsNode)x).item, ((WbsNode)y).item);
                         case 3:
-                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Tuple<string>>(comp, ((Calendar)x).item, ((Calendar)y).item);
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<NameHolder<string>>(comp, ((Calendar)x).item, ((Calendar)y).item);
                         case 4:
-                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Tuple<int, int, int, int>>(comp, ((StructureChange)x).item, ((StructureChange)y).item);
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<StructureChangeCounts<int, int, int, int>>(comp, ((StructureChange)x).item, ((StructureChange)y).item);
                     }
                 }
 
@@ -588,41 +588,41 @@ namespace Da
                                 {
                                     Activity left = (Activity)x;
                                     Activity right = (Activity)y;
-                                    Tuple<string, string> item = left.item;
-                                    Tuple<string, string> item2 = right.item;
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<string, string>>(item, item2);
+                                    CodeNamePair<string, string> item = left.item;
+                                    CodeNamePair<string, string> item2 = right.item;
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<CodeNamePair<string, string>>(item, item2);
                                 }
                             case 1:
                                 {
                                     Relationship left = (Relationship)x;
                                     Relationship right = (Relationship)y;
-                                    Tuple<string, string, string, string, string> item = left.item;
-                                    Tuple<string, string, string, string, string> item2 = right.item;
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<string, string, string, string, string>>(item, item2);
+                                    RelationshipDescriptor<string, string, string, string, string> item = left.item;
+                                    RelationshipDescriptor<string, string, string, string, string> item2 = right.item;
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<RelationshipDescriptor<string, string, string, string, string>>(item, item2);
                                 }
                             case 2:
                                 {
                                     WbsNode left = (WbsNode)x;
                                     WbsNode right = (WbsNode)y;
-                                    Tuple<string, string> item = left.item;
-                                    Tuple<string, string> item2 = right.item;
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<string, string>>(item, item2);
+                                    CodeNamePair<string, string> item = left.item;
+                                    CodeNamePair<string, string> item2 = right.item;
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<CodeNamePair<string, string>>(item, item2);
                                 }
                             case 3:
                                 {
                                     Calendar left = (Calendar)x;
                                     Calendar right = (Calendar)y;
-                                    Tuple<string> item = left.item;
-                                    Tuple<string> item2 = right.item;
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<string>>(item, item2);
+                                    NameHolder<string> item = left.item;
+                                    NameHolder<string> item2 = right.item;
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<NameHolder<string>>(item, item2);
                                 }
                             case 4:
                                 {
                                     StructureChange left = (StructureChange)x;
                                     StructureChange right = (StructureChange)y;
-                                    Tuple<int, int, int, int> item = left.item;
-                                    Tuple<int, int, int, int> item2 = right.item;
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Tuple<int, int, int, int>>(item, item2);
+                                    StructureChangeCounts<int, int, int, int> item = left.item;
+                                    StructureChangeCounts<int, int, int, int> item2 = right.item;
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<StructureChangeCounts<int, int, int, int>>(item, item2);
                                 }
                         }
                     }

@@ -210,7 +210,7 @@ namespace Da
                     case AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged e:
                         {
                             ForecastDurationChangedEvent durationEvent = e.Item.@event;
-                            return durationEvent.afterDuration - durationEvent.beforeDuration;
+                            return durationEvent.afterRemDur - durationEvent.beforeRemDur;
                         }
                     case AnnotatedSyntheticEvent.AnnotatedLagChanged e:
                         {

@@ -931,11 +931,11 @@ namespace Da
         }
         
         [Serializable]
-        internal sealed partial class ActivityIntervalFilter : FSharpFunc<ActivityInterval, bool>
+        internal sealed partial class IntervalsMatch : FSharpFunc<ActivityInterval, bool>
         {
             public Dictionary<int, (IntervalStatus, Criticality)> intervals1ByActId;
             
-            internal ActivityIntervalFilter(Dictionary<int, (IntervalStatus, Criticality)> intervals1ByActId)
+            internal IntervalsMatch(Dictionary<int, (IntervalStatus, Criticality)> intervals1ByActId)
             {
                 this.intervals1ByActId = intervals1ByActId;
             }

@@ -177,6 +177,101 @@ namespace Da
         }
 
         /// <summary>
+        /// Collects the fragnet of <paramref name="activity"/>: the activities of <paramref name="unaddedActivities"/> connected to it through
+        /// existing relationships, the relationships between them, and the existing relationships linking them to outside predecessors and successors.
+        /// </summary>
+        internal static void coj(UnifiedNetwork network, TypedIndexArray<bool> relExists, HashSet<int> unaddedActivities, HashSet<int> activitySet, HashSet<int> internalRelSet, HashSet<int> externalPredRelSet, HashSet<int> externalSuccRelSet, int activity)
+        {
+            Stack<int> toVisit = new Stack<int>();
+            unaddedActivities.Remove(activity);
+            activitySet.Add(activity);
+            toVisit.Push(activity);
+            while (toVisit.Count > 0)
+            {
+                int act = toVisit.Pop();
+                foreach (UnifiedRel rel in Helpers.GlobalNetwork.getPredecessors(network, act))
+                {
+                    if (relExists.rawArrayUnsafe[rel.id])
+                        visitFragnetRelationship(unaddedActivities, activitySet, internalRelSet, externalPredRelSet, toVisit, rel.id, rel.predActId);
+                }
+                foreach (UnifiedRel rel in Helpers.GlobalNetwork.getSuccessors(network, act))
+                {
+                    if (relExists.rawArrayUnsafe[rel.id])
+                        visitFragnetRelationship(unaddedActivities, activitySet, internalRelSet, externalSuccRelSet, toVisit, rel.id, rel.succActId);
+                }
+            }
+        }
+
+        internal static void visitFragnetRelationship(HashSet<int> unaddedActivities, HashSet<int> activitySet, HashSet<int> internalRelSet, HashSet<int> externalRelSet, Stack<int> toVisit, int rel, int otherActivity)
+        {
+            if (unaddedActivities.Remove(otherActivity))
+            {
+                activitySet.Add(otherActivity);
+                toVisit.Push(otherActivity);
+            }
+            if (activitySet.Contains(otherActivity))
+            {
+                internalRelSet.Add(rel);
+            }
+            else
+            {
+                externalRelSet.Add(rel);
+            }
+        }
+
+        /// <summary>
+        /// Marks the activities and relationships that <paramref name="batch"/> adds as existing.
+        /// </summary>
+        public static void applyBatchAdditions(StructureChangeBatch batch, TypedIndexArray<bool> activityExists, TypedIndexArray<bool> relationshipExists)
+        {
+            foreach (Fragnet fragnet in batch._addedFragnets)
+            {
+                foreach (int act in fragnet._activities)
+                {
+                    activityExists.rawArrayUnsafe[act] = true;
+                }
+                foreach (int rel in fragnet.IterateAllRelationships())
+                {
+                    relationshipExists.rawArrayUnsafe[rel] = true;
+                }
+            }
+            foreach (int rel in batch._addedSingleRelationships)
+            {
+                relationshipExists.rawArrayUnsafe[rel] = true;
+            }
+        }
+
+        internal static int coh(StructureChangeBatch @this, StructureChangeBatch obj, Unit unitVar)
+        {
+            return coi(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+        }
+
+        internal static int coi(global::System.Collections.IComparer comp, StructureChangeBatch @this, StructureChangeBatch obj, Unit unitVar)
+        {
+            int num = @this._id.CompareTo(obj._id);
+            if (num != 0)
+            {
+                return num;
+            }
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Fragnet[]>(comp, @this._addedFragnets, obj._addedFragnets);
+            if (num != 0)
+            {
+                return num;
+            }
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Fragnet[]>(comp, @this._removedFragnets, obj._removedFragnets);
+            if (num != 0)
+            {
+                return num;
+            }
+            num = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<int[]>(comp, @this._addedSingleRelationships, obj._addedSingleRelationships);
+            if (num != 0)
+            {
+                return num;
+            }
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<int[]>(comp, @this._removedSingleRelationships, obj._removedSingleRelationships);
+        }
+
+        /// <summary>
         /// A fragnet is a logical grouping of activities and relationships that can be represented in a more compact
         /// way than by iterating over the members individually.
         /// </summary>

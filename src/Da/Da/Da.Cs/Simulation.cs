@@ -6,8 +6,6 @@ using Microsoft.FSharp.Core;
 /// Pure functional model of Synthesis schedule revision.
 public static partial class Simulation
 {
-    public record struct StartJump(int activityId, bool isPostponement);
-
     public record struct FinishJump : IComparable<FinishJump>, IComparable
     {
         internal int activityId;
@@ -126,7 +124,27 @@ public static partial class Simulation
     }
 
     public record ScheduleRevisionBatch(SyntheticBatch inputBatch, SyntheticEvent[] generatedSyntheticEvents,
-        AnnotatedSyntheticEvent[] annotatedEvents, int targetFinishPush, int targetFinishPull);
+        AnnotatedSyntheticEvent[] annotatedEvents, int targetFinishPush, int targetFinishPull)
+        : System.Collections.IStructuralEquatable, System.Collections.IStructuralComparable
+    {
+        public int CompareTo(object obj, System.Collections.IComparer comp)
+        {
+            var other = (ScheduleRevisionBatch)obj;
+            int result = inputBatch.CompareTo(other.inputBatch, comp);
+            if (result != 0) return result;
+            result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, generatedSyntheticEvents, other.generatedSyntheticEvents);
+            if (result != 0) return result;
+            result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, annotatedEvents, other.annotatedEvents);
+            if (result != 0) return result;
+            result = targetFinishPush.CompareTo(other.targetFinishPush);
+            if (result != 0) return result;
+            return targetFinishPull.CompareTo(other.targetFinishPull);
+        }
+
+        public bool Equals(object obj, System.Collections.IEqualityComparer comp) => Equals(obj);
+
+        public int GetHashCode(System.Collections.IEqualityComparer comp) => GetHashCode();
+    }
 
     public abstract partial class SimulationEventDetail
     {

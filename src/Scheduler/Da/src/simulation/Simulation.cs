@@ -65,8 +65,8 @@ namespace Da {
                         int intervalStart) {
             while (true) {
                 numSamples.contents = numSamples.contents + 1;
-                Array.Copy(forwardPassOutput.actRemStarts.rawArrayUnsafe, actRemStartsCopy, actRemStartsCopy.Length);
-                Primavera.Scheduling.Engine.scheduleWithImpulse(Engine.Impulse.NewSoftDependenciesChanged, impulseData, parameters.engineOptions, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+                System.Array.Copy(forwardPassOutput.actRemStarts.rawArrayUnsafe, actRemStartsCopy, actRemStartsCopy.Length);
+                Primavera.Scheduling.Engine.scheduleWithImpulse(Engine.Impulse.NewSoftDependenciesChanged, impulseData, parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
                 updateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
                 var targetFinish = getTargetFinish.Invoke(forwardPassOutput);
                 if (targetFinish > currTargetFinish.contents) {
@@ -153,8 +153,8 @@ namespace Da {
                 var nextPotentialIsShiftingChangeTime = impulseData.minUntilNextPotentialIsShiftingChange == Int32.MaxValue ? Int32.MaxValue : intervalStart + impulseData.minUntilNextPotentialIsShiftingChange;
                 var nextStartJumpTime = impulseData.minUntilNextStartJump == Int32.MaxValue ? Int32.MaxValue : intervalStart + impulseData.minUntilNextStartJump;
                 var nextFinishJumpTime = impulseData.minUntilNextFinishJump == Int32.MaxValue ? Int32.MaxValue : intervalStart + impulseData.minUntilNextFinishJump;
-                var nextActualStart = upcomingActualStarts.Count > 0 ? upcomingActualStarts.Peek().time : Int32.MaxValue;
-                var nextActualFinish = upcomingActualFinishes.Count > 0 ? upcomingActualFinishes.Peek().time : Int32.MaxValue;
+                var nextActualStart = upcomingActualStarts.Count > 0 ? upcomingActualStarts.Peek().actualStart : Int32.MaxValue;
+                var nextActualFinish = upcomingActualFinishes.Count > 0 ? upcomingActualFinishes.Peek().actualFinish : Int32.MaxValue;
                 var earliestActualFinish = SeqModule.Fold(FuncConvert.FromFunc<int, int, int>(Math.Min), Int32.MaxValue, SeqModule.Map(FuncConvert.FromFunc<int, int>(execActId => actMinRemainingBeforeStall[execActId]), executingActivities));
                 var nextFinishTime = earliestActualFinish == Int32.MaxValue ? Int32.MaxValue : intervalStart + earliestActualFinish;
                 isCriticalShiftingActivity.contents = false;
@@ -176,12 +176,12 @@ namespace Da {
                     var minFloatSinceDesiredFinish = Int32.MaxValue;
                     foreach (var actId in postponingActivities) {
                         var totalFloat = Math.Min(backwardPassOutputA.contents.actStartTotalFloats.rawArrayUnsafe[actId], backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[actId]);
-                        var floatSinceDesiredFinish = totalFloat > parameters.nearCriticalFloat ? totalFloat - parameters.nearCriticalFloat : totalFloat;
+                        var floatSinceDesiredFinish = totalFloat > parameters.nearCriticalMax ? totalFloat - parameters.nearCriticalMax : totalFloat;
                         minFloatSinceDesiredFinish = Math.Min(minFloatSinceDesiredFinish, floatSinceDesiredFinish);
                     }
                     foreach (var actId in stallingActivities) {
                         var totalFloat = backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[actId];
-                        var floatSinceDesiredFinish = totalFloat > parameters.nearCriticalFloat ? totalFloat - parameters.nearCriticalFloat : totalFloat;
+                        var floatSinceDesiredFinish = totalFloat > parameters.nearCriticalMax ? totalFloat - parameters.nearCriticalMax : totalFloat;
                         minFloatSinceDesiredFinish = Math.Min(minFloatSinceDesiredFinish, floatSinceDesiredFinish);
                     }
                     var maxMinAfterIv = intervalStart + minFloatSinceDesiredFinish;
@@ -221,9 +221,9 @@ namespace Da {
                     foreach (var exec in executingActivitiesWithFinishJump) {
                         actIsShifting.rawArrayUnsafe[exec] = true;
                     }
-                    Primavera.Scheduling.Engine.scheduleWithImpulse(Engine.Impulse.ShiftingChanged, impulseData, parameters.engineOptions, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+                    Primavera.Scheduling.Engine.scheduleWithImpulse(Engine.Impulse.ShiftingChanged, impulseData, parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
                 } else {
-                    Primavera.Scheduling.Engine.schedule(parameters.engineOptions, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+                    Primavera.Scheduling.Engine.schedule(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
                 }
                 updateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
                 var newTargetFinish = getTargetFinish.Invoke(forwardPassOutput);
@@ -231,17 +231,17 @@ namespace Da {
                 activityIntervals.Clear();
                 foreach (var startingActId in postponingActivities) {
                     var minFloat = Math.Min(backwardPassOutputA.contents.actStartTotalFloats.rawArrayUnsafe[startingActId], backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[startingActId]);
-                    var criticality = minFloat == 0 ? Simulation.Criticality.Critical : minFloat <= parameters.nearCriticalFloat ? Simulation.Criticality.NearCritical : Simulation.Criticality.NonCritical;
-                    activityIntervals.Add(new Simulation.ActivityInterval(startingActId, Simulation.IntervalStatus.Waiting, criticality));
+                    var criticality = minFloat == 0 ? Simulation.Criticality.Critical : minFloat <= parameters.nearCriticalMax ? Simulation.Criticality.NearCritical : Simulation.Criticality.NonCritical;
+                    activityIntervals.Add(new Simulation.ActivityInterval(startingActId, Simulation.IntervalStatus.Postponing, criticality));
                 }
                 foreach (var stallingActId in stallingActivities) {
                     var minFloat = backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[stallingActId];
-                    var criticality = minFloat == 0 ? Simulation.Criticality.Critical : minFloat <= parameters.nearCriticalFloat ? Simulation.Criticality.NearCritical : Simulation.Criticality.NonCritical;
+                    var criticality = minFloat == 0 ? Simulation.Criticality.Critical : minFloat <= parameters.nearCriticalMax ? Simulation.Criticality.NearCritical : Simulation.Criticality.NonCritical;
                     activityIntervals.Add(new Simulation.ActivityInterval(stallingActId, Simulation.IntervalStatus.Stalling, criticality));
                 }
                 foreach (var execActId in executingActivities) {
                     var minFloat = Math.Min(backwardPassOutputA.contents.actStartTotalFloats.rawArrayUnsafe[execActId], backwardPassOutputA.contents.actFinishTotalFloats.rawArrayUnsafe[execActId]);
-                    var criticality = minFloat == 0 ? Simulation.Criticality.Critical : minFloat <= parameters.nearCriticalFloat ? Simulation.Criticality.NearCritical : Simulation.Criticality.NonCritical;
+                    var criticality = minFloat == 0 ? Simulation.Criticality.Critical : minFloat <= parameters.nearCriticalMax ? Simulation.Criticality.NearCritical : Simulation.Criticality.NonCritical;
                     activityIntervals.Add(new Simulation.ActivityInterval(execActId, Simulation.IntervalStatus.Executing, criticality));
                 }
                 var interval = new Simulation.SimulationEvent(events.Count, intervalStart, nextInterval, projFinishDelta, Simulation.SimulationEventDetail.NewInterval(activityIntervals.ToArray()));
@@ -250,10 +250,10 @@ namespace Da {
                 currTargetFinish.contents = newTargetFinish;
                 startingActivities.Clear();
                 finishingActivities.Clear();
-                while (upcomingActualStarts.Count > 0 && upcomingActualStarts.Peek().time == nextInterval) {
+                while (upcomingActualStarts.Count > 0 && upcomingActualStarts.Peek().actualStart == nextInterval) {
                     startingActivities.Add(upcomingActualStarts.Dequeue().actId);
                 }
-                while (upcomingActualFinishes.Count > 0 && upcomingActualFinishes.Peek().time == nextInterval) {
+                while (upcomingActualFinishes.Count > 0 && upcomingActualFinishes.Peek().actualFinish == nextInterval) {
                     finishingActivities.Add(upcomingActualFinishes.Dequeue().actId);
                 }
                 if (nextInterval == intervalEnd) {
@@ -271,7 +271,7 @@ namespace Da {
                         } else {
                         }
                     }
-                    Primavera.Scheduling.Engine.schedule(parameters.engineOptions, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
+                    Primavera.Scheduling.Engine.schedule(parameters.target, scheduleInputs, engineBuffers, forwardPassOutput, backwardPassOutputB.contents);
                     updateMaxProjectFinish(maxProjectFinish, forwardPassOutput);
                     var targetFinish_2 = getTargetFinish.Invoke(forwardPassOutput);
                     if (targetFinish_2 > currTargetFinish.contents) {
@@ -325,7 +325,7 @@ namespace Da {
                     }
                 }
                 scheduleInputs.activeActivityOffset = topoOff;
-                applyActuals(parameters, scheduleInputs, diff, events, engineBuffers, forwardPassOutput, actMinRemainingBeforeStall, getTargetFinish, startingActivities, finishingActivities, startingEarlyActivities, finishingEarlyActivities, earlyActuals, backwardPassOutputA, backwardPassOutputB, maxProjectFinish, currTargetFinish, nextInterval);
+                recordIntervalActuals(parameters, scheduleInputs, diff, events, engineBuffers, forwardPassOutput, actMinRemainingBeforeStall, getTargetFinish, startingActivities, finishingActivities, startingEarlyActivities, finishingEarlyActivities, earlyActuals, backwardPassOutputA, backwardPassOutputB, maxProjectFinish, currTargetFinish, nextInterval);
                 if (executingActivities.Count > 0) {
                     consumptionIntervals.Add(new Simulation.DurationConsumptionInterval(intervalStart, nextInterval, executingActivities.ToArray()));
                 } else {
