@@ -55,7 +55,7 @@ public static partial class DelayCalculation {
                     UtilFs.Collections.TypedIndexArray<int> aTaskWbsIds = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityWbsNode;
                     treeifyTimer.Start();
                     var aTaskPathIds = getWbsPathLookup(wbsArray, aTaskWbsIds);
-                    var aTreeifiedSchedule = Trees.cpl(new Da.DelayCalculation.TreeifyWbsPathKey(aTaskPathIds), orderArr, buffersIsCustomized2, calendarsIsCustomized2, aTypes, network);
+                    var aTreeifiedSchedule = Trees.treeify(new Da.DelayCalculation.TreeifyWbsPathKey(aTaskPathIds), orderArr, buffersIsCustomized2, calendarsIsCustomized2, aTypes, network);
                     treeifyTimer.Stop();
                     treeifiedSchedule = Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(aTreeifiedSchedule);
                 } else {
@@ -81,7 +81,7 @@ public static partial class DelayCalculation {
             UtilFs.Collections.TypedIndexArray<Primavera.ActivityType> finalTypes = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityType;
             UtilFs.Collections.TypedIndexArray<int> finalTaskWbsIds = dataset.unified.snapshots.rawArrayUnsafe[scheduleIndexOfPrecedingChange].activityWbsNode;
             var finalPathLookup = getWbsPathLookup(wbsArray, finalTaskWbsIds);
-            finalTreeified = Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.cpl(new Da.DelayCalculation.TreeifyFinalWbsPathKey(finalPathLookup), finalOrder, buffersIsCustomized, calendarsIsCustomized, finalTypes, network));
+            finalTreeified = Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>.NewValueSome(Trees.treeify(new Da.DelayCalculation.TreeifyFinalWbsPathKey(finalPathLookup), finalOrder, buffersIsCustomized, calendarsIsCustomized, finalTypes, network));
         } else {
             finalTreeified = Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>.ValueNone;
         }
