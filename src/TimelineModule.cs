@@ -16,10 +16,16 @@ namespace Da
         {
             switch (key.Tag)
             {
+                case RevisionKey.Tags.FloatBefore:
+                    return cfd(revisionProps1, revisionProps2, null);
+
+                case RevisionKey.Tags.FloatAfter:
+                    return cfe(revisionProps1, revisionProps2, null);
+
                 case RevisionKey.Tags.StructureChangeNumActivitiesAdded:
                     {
-                        if (revisionProps1.revisionTarget is RevisionTargetProps.StructureChange change1
-                            && revisionProps2.revisionTarget is RevisionTargetProps.StructureChange change2)
+                        if (revisionProps1.targetProps is RevisionTargetProps.StructureChange change1
+                            && revisionProps2.targetProps is RevisionTargetProps.StructureChange change2)
                             return change1.item.numAddedActs.CompareTo(change2.item.numAddedActs);
 
                         return 0;
@@ -27,8 +33,8 @@ namespace Da
 
                 case RevisionKey.Tags.StructureChangeNumActivitiesRemoved:
                     {
-                        if (revisionProps1.revisionTarget is RevisionTargetProps.StructureChange change1
-                            && revisionProps2.revisionTarget is RevisionTargetProps.StructureChange change2)
+                        if (revisionProps1.targetProps is RevisionTargetProps.StructureChange change1
+                            && revisionProps2.targetProps is RevisionTargetProps.StructureChange change2)
                             return change1.item.numRemovedActs.CompareTo(change2.item.numRemovedActs);
 
                         return 0;
@@ -36,8 +42,8 @@ namespace Da
 
                 case RevisionKey.Tags.StructureChangeNumRelationshipsAdded:
                     {
-                        if (revisionProps1.revisionTarget is RevisionTargetProps.StructureChange change1
-                            && revisionProps2.revisionTarget is RevisionTargetProps.StructureChange change2)
+                        if (revisionProps1.targetProps is RevisionTargetProps.StructureChange change1
+                            && revisionProps2.targetProps is RevisionTargetProps.StructureChange change2)
                             return change1.item.numAddedRels.CompareTo(change2.item.numAddedRels);
 
                         return 0;
@@ -45,8 +51,8 @@ namespace Da
 
                 case RevisionKey.Tags.StructureChangeNumRelationshipsRemoved:
                     {
-                        if (revisionProps1.revisionTarget is RevisionTargetProps.StructureChange change1
-                            && revisionProps2.revisionTarget is RevisionTargetProps.StructureChange change2)
+                        if (revisionProps1.targetProps is RevisionTargetProps.StructureChange change1
+                            && revisionProps2.targetProps is RevisionTargetProps.StructureChange change2)
                             return change1.item.numRemovedRels.CompareTo(change2.item.numRemovedRels);
 
                         return 0;
@@ -54,16 +60,16 @@ namespace Da
 
                 case RevisionKey.Tags.Magnitude:
                     {
-                        var event1 = revisionProps1.annotatedEvent;
-                        var event2 = revisionProps2.annotatedEvent;
+                        var event1 = revisionProps1.revision;
+                        var event2 = revisionProps2.revision;
 
                         if (event1 is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged duration1
                             && event2 is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged duration2)
                         {
                             var durationEvent1 = duration1.item.@event;
                             var durationEvent2 = duration2.item.@event;
-                            return (durationEvent1.finalDuration - durationEvent1.initialDuration)
-                                .CompareTo(durationEvent2.finalDuration - durationEvent2.initialDuration);
+                            return (durationEvent1.afterRemDur - durationEvent1.beforeRemDur)
+                                .CompareTo(durationEvent2.afterRemDur - durationEvent2.beforeRemDur);
                         }
 
                         if (event1 is AnnotatedSyntheticEvent.AnnotatedLagChanged lag1
@@ -71,8 +77,8 @@ namespace Da
                         {
                             var lagEvent1 = lag1.item.@event;
                             var lagEvent2 = lag2.item.@event;
-                            return (lagEvent1.finalLag - lagEvent1.initialLag)
-                                .CompareTo(lagEvent2.finalLag - lagEvent2.initialLag);
+                            return (lagEvent1.afterLag - lagEvent1.beforeLag)
+                                .CompareTo(lagEvent2.afterLag - lagEvent2.beforeLag);
                         }
 
                         return 0;
@@ -80,16 +86,16 @@ namespace Da
 
                 case RevisionKey.Tags.AbsoluteMagnitude:
                     {
-                        var event1 = revisionProps1.annotatedEvent;
-                        var event2 = revisionProps2.annotatedEvent;
+                        var event1 = revisionProps1.revision;
+                        var event2 = revisionProps2.revision;
 
                         if (event1 is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged duration1
                             && event2 is AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged duration2)
                         {
                             var durationEvent1 = duration1.item.@event;
                             var durationEvent2 = duration2.item.@event;
-                            return Math.Abs(durationEvent1.finalDuration - durationEvent1.initialDuration)
-                                .CompareTo(Math.Abs(durationEvent2.finalDuration - durationEvent2.initialDuration));
+                            return Math.Abs(durationEvent1.afterRemDur - durationEvent1.beforeRemDur)
+                                .CompareTo(Math.Abs(durationEvent2.afterRemDur - durationEvent2.beforeRemDur));
                         }
 
                         if (event1 is AnnotatedSyntheticEvent.AnnotatedLagChanged lag1
@@ -97,8 +103,8 @@ namespace Da
                         {
                             var lagEvent1 = lag1.item.@event;
                             var lagEvent2 = lag2.item.@event;
-                            return Math.Abs(lagEvent1.finalLag - lagEvent1.initialLag)
-                                .CompareTo(Math.Abs(lagEvent2.finalLag - lagEvent2.initialLag));
+                            return Math.Abs(lagEvent1.afterLag - lagEvent1.beforeLag)
+                                .CompareTo(Math.Abs(lagEvent2.afterLag - lagEvent2.beforeLag));
                         }
 
                         return 0;
@@ -112,8 +118,8 @@ namespace Da
 
                 case RevisionKey.Tags.CalendarEditedNumActivitiesAfter:
                     {
-                        if (revisionProps1.annotatedEvent is AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendar1
-                            && revisionProps2.annotatedEvent is AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendar2)
+                        if (revisionProps1.revision is AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendar1
+                            && revisionProps2.revision is AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendar2)
                             return calendar1.item.numActivitiesAfter.CompareTo(calendar2.item.numActivitiesAfter);
 
                         return 0;
@@ -200,33 +206,29 @@ namespace Da
 
         public static RevisionGroup2ColumnHeaders activityFloatBeforeAndAfterHeaders { get; } =
             new RevisionGroup2ColumnHeaders(
-                "Activity Total Float // Before",
-                "Activity Total Float // After");
+                "fb", "Float Before: the amount of total float (in calendar days) that the activity had before schedule revisions were applied",
+                "fa", "Float After: the amount of total float (in calendar days) that the activity had after schedule revisions were applied");
 
         public static RevisionGroup3ColumnHeaders forecastDurationChangedHeaders { get; } =
             new RevisionGroup3ColumnHeaders(
-                "Forecast Duration // Initial // Months",
-                "Forecast Duration // Interim // Months",
-                "Forecast Duration // Final // Months");
+                "fb", "Float Before: the amount of total float (in calendar days) that the activity had before schedule revisions were applied",
+                "fa", "Float After: the amount of total float (in calendar days) that the activity had after schedule revisions were applied",
+                "delta", "Delta: the amount (in calendar days) that the remaining duration increased. A positive delta means that the activity's RD was revised upward, a negative delta downard.");
 
         public static RevisionGroup6ColumnHeaders networkRevisedHeaders { get; } =
             new RevisionGroup6ColumnHeaders(
-                $"Activities // Stable // {(string)tryGetEmojiOrDefault(PrimaverhaEmojiName.EmojiPb, " ")}",
-                "Activities // Added",
-                "Activities // Removed",
-                "Activities // Revised",
-                "Activities // Alert",
-                $"Relationships // Stable // {(string)tryGetEmojiOrDefault(PrimaverhaEmojiName.EmojiPb, " ")}",
-                "Relationships // Added",
-                "Relationships // Removed ",
-                "Relationships // Revised",
-                "Relationships // Alert");
+                "+act", "Activities Added: the number of activities added in this network revision batch",
+                "-act", "Activities Removed: the number of activities removed in this network revision batch",
+                "+rel", "Relationships Added: the number of relationships added in this network revision batch",
+                "-rel", "Relationships Removed: the number of relationships removed in this network revision batch",
+                "fb", "Float Before: the smallest amount of total float (in calendar days) that any activity in this revision batch (as well as immediate predecessor and successor activities) had before schedule revisions were applied",
+                "fa", "Float After: the smallest amount of total float (in calendar days) that any activity in this revision batch (as well as immediate predecessor and successor activities) had after schedule revisions were applied");
 
         public static RevisionGroup3ColumnHeaders lagRevisedHeaders { get; } =
             new RevisionGroup3ColumnHeaders(
-                "\"Lead\" / \"Lag\" // Initial // Months",
-                "\"Lead\" / \"Lag\" // Interim // Months",
-                "\"Lead\" / \"Lag\" // Final // Months");
+                "fb", "Float Before: the the amount of total float (in calendar days) that the relationship lag had before schedule revisions were applied",
+                "fa", "Float After: the the amount of total float (in calendar days) that the relationship lag had after schedule revisions were applied",
+                "delta", "Delta: the amount (in calendar days) that the lag duration increased. A positive delta means that the activity's lag was revised upward, a negative delta downard.");
 
         public static List<SuperListBoxItem> addToListBoxBuf { get; } = new List<SuperListBoxItem>();
 
@@ -247,10 +249,10 @@ namespace Da
         {
             var revisionProps = ((TimelineNodeType.ScheduleRevision)matchValue).item;
 
-            switch (revisionProps.annotatedEvent.Tag)
+            switch (revisionProps.revision.Tag)
             {
-                case AnnotatedSyntheticEvent.Tags.AnnotatedActivityToDoTaskReordered:
-                case AnnotatedSyntheticEvent.Tags.AnnotatedActivityToDoTaskRemoved:
+                case AnnotatedSyntheticEvent.Tags.AnnotatedStructureChanged:
+                case AnnotatedSyntheticEvent.Tags.AnnotatedStructureInverted:
                     return (revisionProps, 1010, true);
                 case AnnotatedSyntheticEvent.Tags.AnnotatedCalendarEdited:
                     return (revisionProps, 810, true);
@@ -258,9 +260,9 @@ namespace Da
                     return (revisionProps, 710, true);
                 case AnnotatedSyntheticEvent.Tags.AnnotatedLagChanged:
                     return (revisionProps, 1110, true);
-                case AnnotatedSyntheticEvent.Tags.AnnotatedRelationshipRemoved:
+                case AnnotatedSyntheticEvent.Tags.AnnotatedWbsNodeAddedOrRemoved:
                     return (revisionProps, 915, true);
-                case AnnotatedSyntheticEvent.Tags.AnnotatedActivityRenamed:
+                case AnnotatedSyntheticEvent.Tags.AnnotatedWbsNodeNameChanged:
                     return (revisionProps, 910, true);
                 default:
                     return (revisionProps, 670, true);

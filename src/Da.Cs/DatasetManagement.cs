@@ -15,32 +15,32 @@ namespace Da
             FSharpFunc<IOpenedDatasetNode, FSharpOption<IOpenedDatasetNode>> {
             public override FSharpOption<IOpenedDatasetNode> Invoke(IOpenedDatasetNode node) {
                 // rename opened folders
-                if (node is OpenedFolder folder1 && folder1.Path.StartsWith(normalizedPath))
+                if (node is OpenedFolder folder1 && folder1.normalizedPath.StartsWith(normalizedPath))
                 {
                     var folder = folder1;
                     var _ = movedNodeIds.Add(folder.Id);
-                    var newFolder = new OpenedFolder(id: folder.Id,
-                                                     path: folder.Path,
-                                                     name: Path.GetFileName(Path.TrimEndingDirectorySeparator(folder.Path)),
-                                                     subnodes: folder.Subnodes);
-                    DatasetManagement.findAndStoreSepIndices(sepIndicesBuffer, folder.Path, normalizedPath.Length - 1, true);
+                    var newFolder = new OpenedFolder(nodeId: folder.Id,
+                                                     normalizedPath: folder.normalizedPath,
+                                                     displayPath: Path.GetFileName(Path.TrimEndingDirectorySeparator(folder.normalizedPath)),
+                                                     children: folder.children);
+                    DatasetManagement.sepIndicesForPath(sepIndicesBuffer, folder.normalizedPath, normalizedPath.Length - 1, true);
                     return FSharpOption<IOpenedDatasetNode>.Some(
-                            FSharpFunc<string, List<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(
-                                new UpdateFolderChildrenPaths(nextNodeId), folder.Path, sepIndicesBuffer,
+                            FSharpFunc<string, IReadOnlyList<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(
+                                new ChildrenPathUpdater(nextNodeId), folder.normalizedPath, sepIndicesBuffer,
                                 0, newFolder));
                 }
-                else if (node is OpenedXerFile { Path: var xerFilePath } folder2 && xerFilePath.StartsWith(normalizedPath))
+                else if (node is OpenedXerFile { path: var xerFilePath } folder2 && xerFilePath.StartsWith(normalizedPath))
                 {
                     var folder = folder2;
                     var _ = movedNodeIds.Add(folder.Id);
-                    var newFolder = new OpenedXerFile(id: folder.Id,
-                                                      path: folder.Path,
-                                                      name: Path.GetFileName(folder.Name),
-                                                      snapshots: folder.Snapshots);
-                    DatasetManagement.findAndStoreSepIndices(sepIndicesBuffer, folder.Path, normalizedPath.Length - 1, false);
+                    var newFolder = new OpenedXerFile(nodeId: folder.Id,
+                                                      path: folder.path,
+                                                      displayPath: Path.GetFileName(folder.displayPath),
+                                                      snapshots: folder.snapshots);
+                    DatasetManagement.sepIndicesForPath(sepIndicesBuffer, folder.path, normalizedPath.Length - 1, false);
                     return FSharpOption<IOpenedDatasetNode>.Some(
-                            FSharpFunc<string, List<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(
-                                new UpdateXerFileChildrenPaths(nextNodeId), folder.Path, sepIndicesBuffer,
+                            FSharpFunc<string, IReadOnlyList<int>>.InvokeFast<int, IOpenedDatasetNode, IOpenedDatasetNode>(
+                                new ChildrenPathUpdater2(nextNodeId), folder.path, sepIndicesBuffer,
                                 0, newFolder));
                 }
                 else
@@ -97,13 +97,13 @@ namespace Da
                 {
                     var toRenameRootNodeIndex = toRenameRootNodeIndexOpt.Value;
                     var toRenameRootNode = (OpenedFolder)rootNodes[toRenameRootNodeIndex];
-                    if (string.Equals(toRenameRootNode.Path, normalizedPath))
+                    if (string.Equals(toRenameRootNode.normalizedPath, normalizedPath))
                         return new Tuple<int, IOpenedDatasetNode[]>(toRenameRootNode.Id, rootNodes);
 
-                    DatasetManagement.findAndStoreSepIndices(sepIndicesBuffer, normalizedPath, toRenameRootNode.Path.Length - 1, true);
+                    DatasetManagement.sepIndicesForPath(sepIndicesBuffer, normalizedPath, toRenameRootNode.normalizedPath.Length - 1, true);
                     var holder = new FSharpRef<int>(-1);
 
-                    var newNode = updateFolderPathShallower(nextNodeId, holder, toRenameRootNode, normalizedPath, sepIndicesBuffer, 0);
+                    var newNode = insertFolderIntoFolder(nextNodeId, holder, toRenameRootNode, normalizedPath, sepIndicesBuffer, 0);
 
                     if (FSharpFunc<OpenedFolder, OpenedFolder>.InvokeFast(General.isSameObject<OpenedFolder>(), toRenameRootNode, newNode))
                         return new Tuple<int, IOpenedDatasetNode[]>(holder.Value, rootNodes);
@@ -123,7 +123,7 @@ namespace Da
                                        rootNodes);
                 var newRootId = nextNodeId.Value;
                 nextNodeId.Value = nextNodeId.Value + 1;
-                var newRoot = new OpenedFolder(id: newRootId, path: normalizedPath, name: Path.TrimEndingDirectorySeparator(path), subnodes: newSubnodes);
+                var newRoot = new OpenedFolder(nodeId: newRootId, normalizedPath: normalizedPath, displayPath: Path.TrimEndingDirectorySeparator(path), children: newSubnodes);
                 var newFolderId = newRoot.Id;
                 IOpenedDatasetNode[] filteredSubnodes = ArrayModule.Filter(new NotMovedNodeFilter(movedNodeIds), rootNodes);
                 return new Tuple<int, IOpenedDatasetNode[]>(newFolderId, DatasetManagement.insertIntoOrderedArray<IOpenedDatasetNode>(NodeComparer.Instance, newRoot, filteredSubnodes));
@@ -333,7 +333,7 @@ namespace Da
                 this.id = id;
             }
             public override bool Invoke(OpenedSnapshot snap) {
-                return snap.Id == id;
+                return snap.nodeId == id;
             }
         }
 
@@ -348,25 +348,25 @@ namespace Da
                 this.removedIds = removedIds;
             }
             public override FSharpValueOption<IOpenedDatasetNode> Invoke(IOpenedDatasetNode node) {
-                if (node is OpenedFolder { Id: var folderId, Path: var folderPath, Name: var folderName, Subnodes: var subnodes }) {
+                if (node is OpenedFolder { Id: var folderId, normalizedPath: var folderPath, displayPath: var folderName, children: var subnodes }) {
                     if (folderId == id) {
-                        addAllIdsToSet(removedIds, node);
+                        aggregateLoadedNodeIds(removedIds, node);
                         return FSharpValueOption<IOpenedDatasetNode>.ValueNone;
                     }
                     else {
                         var newSubnodes = UtilFs.Collections.Array.choosev(this, subnodes);
                         // if we're left with no subnodes, don't keep this folder opened
-                        if (newSubnodes.Length == 0) {
+                        if (newSubnodes.Length == 0 && subnodes.Length > 0) {
                             _ = removedIds.Add(folderId);
                             return FSharpValueOption<IOpenedDatasetNode>.ValueNone;
                         }
                         return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(
-                            new OpenedFolder(id: folderId, path: folderPath, name: folderName, subnodes: newSubnodes));
+                            new OpenedFolder(nodeId: folderId, normalizedPath: folderPath, displayPath: folderName, children: newSubnodes));
                     }
                 }
-                else if (node is OpenedXerFile { Id: var xerId, Path: var xerPath, Name: var xerName, Snapshots: var snapshots }) {
+                else if (node is OpenedXerFile { Id: var xerId, path: var xerPath, displayPath: var xerName, snapshots: var snapshots }) {
                     if (xerId == id) {
-                        addAllIdsToSet(removedIds, node);
+                        aggregateLoadedNodeIds(removedIds, node);
                         return FSharpValueOption<IOpenedDatasetNode>.ValueNone;
                     }
 
@@ -377,7 +377,7 @@ namespace Da
 
                     _ = removedIds.Add(id);
                     return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(
-                        new OpenedXerFile(id: xerId, path: xerPath, name: xerName, snapshots: removeAt(snapshotIndex.Value, snapshots)));
+                        new OpenedXerFile(nodeId: xerId, path: xerPath, displayPath: xerName, snapshots: removeAt(snapshotIndex.Value, snapshots)));
                 }
                 else
                     throw new Exception("impossible");

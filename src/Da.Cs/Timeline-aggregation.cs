@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Da.Shared;
-using Simulation;
+using static Da.Simulation;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using UtilFs.Collections;

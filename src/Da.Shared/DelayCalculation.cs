@@ -278,7 +278,7 @@ public static partial class DelayCalculation
     [Serializable]
     internal sealed class SnapshotDataDate : FSharpFunc<SnapshotToLoad, DateTime>
     {
-        public override DateTime Invoke(SnapshotToLoad s) => s.snapshot.DataDate;
+        public override DateTime Invoke(SnapshotToLoad s) => s.projectInfo.DataDate;
         internal static readonly SnapshotDataDate Instance = new SnapshotDataDate();
     }
 
@@ -291,7 +291,7 @@ public static partial class DelayCalculation
     [Serializable]
     internal sealed class SnapshotContainingFile : FSharpFunc<SnapshotToLoad, string>
     {
-        public override string Invoke(SnapshotToLoad s) => s.snapshot.ContainingFile;
+        public override string Invoke(SnapshotToLoad s) => s.projectInfo.ContainingFile;
         internal static readonly SnapshotContainingFile Instance = new SnapshotContainingFile();
     }
 
@@ -305,7 +305,7 @@ public static partial class DelayCalculation
     [Serializable]
     internal sealed class CachedSnapshotDataDate : FSharpFunc<afj<Guid, SnapshotToLoad>, DateTime>
     {
-        public override DateTime Invoke(afj<Guid, SnapshotToLoad> s) => s.snapshot.snapshot.DataDate;
+        public override DateTime Invoke(afj<Guid, SnapshotToLoad> s) => s.snapshot.projectInfo.DataDate;
         internal static readonly CachedSnapshotDataDate Instance = new CachedSnapshotDataDate();
     }
 
@@ -313,18 +313,18 @@ public static partial class DelayCalculation
     internal sealed class LoadSnapshot
         : FSharpFunc<afj<Guid, SnapshotToLoad>, FSharpResult<Primavera.XerParser.Output, LoadFailure>>
     {
-        public Types.ApplicationContext appCtx;
+        public Types.DatabaseMetadata database;
         public CancellationToken token;
         public Primavera.XerParser.Options parseOptions;
         public FSharpRef<long> totalParsedRead;
         public FSharpRef<long> totalCycleDetect;
 
-        internal LoadSnapshot(Types.ApplicationContext appCtx, CancellationToken token,
+        internal LoadSnapshot(Types.DatabaseMetadata database, CancellationToken token,
             Primavera.XerParser.Options parseOptions,
             FSharpRef<long> totalParsedRead,
             FSharpRef<long> totalCycleDetect)
         {
-            this.appCtx = appCtx;
+            this.database = database;
             this.token = token;
             this.parseOptions = parseOptions;
             this.totalParsedRead = totalParsedRead;
@@ -334,7 +334,7 @@ public static partial class DelayCalculation
         public override FSharpResult<Primavera.XerParser.Output, LoadFailure> Invoke(afj<Guid, SnapshotToLoad> s)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            var cachedParsedSchedule = Database.tryReadCachedParsedSchedule(this.appCtx.database, s.snapshot.snapshot, s.cacheId);
+            var cachedParsedSchedule = Database.tryReadCachedParsedSchedule(this.database, s.snapshot.projectInfo, s.cacheId);
             sw.Stop();
             lock (this.totalParsedRead) {
                 this.totalParsedRead.contents += sw.ElapsedMilliseconds;
@@ -343,7 +343,7 @@ public static partial class DelayCalculation
             var scheduleRes =
                 cachedParsedSchedule.IsSome
                 ? FSharpResult<Primavera.XerParser.Output, Primavera.XerParser.ParseScheduleError>.NewOk(cachedParsedSchedule.Item)
-                : Primavera.XerParser.ParseSchedule(this.token, this.parseOptions, s.snapshot.snapshot);
+                : Primavera.XerParser.ParseSchedule(this.token, this.parseOptions, s.snapshot.projectInfo);
             if (scheduleRes.IsError) {
                 var parseError = scheduleRes.ErrorValue;
                 return FSharpResult<Primavera.XerParser.Output, LoadFailure>.NewError(LoadFailure.NewParseError(parseError));

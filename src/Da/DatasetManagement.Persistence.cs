@@ -26,7 +26,7 @@ namespace Da
             public override string Invoke(Tuple<TOuter, StoredDataset> args)
             {
                 StoredDataset sd = args.Item2;
-                return sd.Folder;
+                return sd.folder;
             }
             
             internal static readonly StoredDatasetFolderFn<TOuter> Instance = new StoredDatasetFolderFn<TOuter>();
@@ -43,7 +43,7 @@ namespace Da
             public override DateTime Invoke(Tuple<TOuter, StoredDataset> args)
             {
                 StoredDataset sd = args.Item2;
-                return sd.LastAccessed;
+                return sd.lastAccessed;
             }
             
             internal static readonly StoredDatasetLastAccessedFn<TOuter> Instance = new StoredDatasetLastAccessedFn<TOuter>();
@@ -60,7 +60,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return null != m.ClosingDataset;
+                return null != m.statusMsg;
             }
             
             internal static readonly IsClosingDatasetFn<TOuter> Instance = new IsClosingDatasetFn<TOuter>();
@@ -77,7 +77,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.IsOpeningNewViaDialog;
+                return m.isBusy;
             }
             
             internal static readonly IsOpeningNewViaDialogFn<TOuter> Instance = new IsOpeningNewViaDialogFn<TOuter>();
@@ -94,7 +94,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return null == m.ClosingDataset;
+                return null == m.statusMsg;
             }
             
             internal static readonly IsNotClosingDatasetFn<TOuter> Instance = new IsNotClosingDatasetFn<TOuter>();
@@ -111,7 +111,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return null == m.ClosingDataset;
+                return null == m.statusMsg;
             }
             
             internal static readonly IsNotClosingDataset2Fn<TOuter> Instance = new IsNotClosingDataset2Fn<TOuter>();
@@ -128,21 +128,21 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return null == m.ClosingDataset;
+                return null == m.statusMsg;
             }
             
             internal static readonly IsNotClosingDataset3Fn<TOuter> Instance = new IsNotClosingDataset3Fn<TOuter>();
         }
         
         [Serializable]
-        internal sealed class DropFilesCommandFn<TOuter> : OptimizedClosures.FSharpFunc<object, Tuple<TOuter, OpenProjectModel>, FSharpValueOption<Msg>> 
+        internal sealed class DropFilesCommandFn<TOuter> : OptimizedClosures.FSharpFunc<object, Tuple<TOuter, OpenProjectModel>, FSharpOption<Msg>> 
         {
             [DebuggerNonUserCode]
             internal DropFilesCommandFn()
             {
             }
             
-            public override FSharpValueOption<Msg> Invoke(object param, Tuple<TOuter, OpenProjectModel> args)
+            public override FSharpOption<Msg> Invoke(object param, Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
                 { 
@@ -150,11 +150,11 @@ namespace Da
                     if (matchValue is string[])
                     {
                         var paths = (string[])matchValue;
-                        return null == m.ClosingDataset ? FSharpValueOption<Msg>.NewValueSome(Msg.NewDropFiles(paths)) : FSharpValueOption<Msg>.ValueNone; 
+                        return null == m.statusMsg ? FSharpOption<Msg>.Some(Msg.NewDropFiles(paths)) : null; 
                     }
                     else
                     {
-                        return FSharpValueOption<Msg>.ValueNone; 
+                        return null; 
                     }
                 }
             }
@@ -173,7 +173,7 @@ namespace Da
             public override IOpenedDatasetNode[] Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.OpenedDatasetNodes;
+                return m.nodes;
             }
             
             internal static readonly OpenedDatasetNodesFn<TOuter> Instance = new OpenedDatasetNodesFn<TOuter>();
@@ -222,21 +222,21 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.OpenedDatasetNodes.Length > 0;
+                return m.nodes.Length > 0;
             }
             
             internal static readonly HasOpenedDatasetNodesFn<TOuter> Instance = new HasOpenedDatasetNodesFn<TOuter>();
         }
         
         [Serializable] 
-        internal sealed class RemoveNodeCommandFn<TOuter> : OptimizedClosures.FSharpFunc<object, Tuple<TOuter, OpenProjectModel>, FSharpValueOption<Msg>> 
+        internal sealed class RemoveNodeCommandFn<TOuter> : OptimizedClosures.FSharpFunc<object, Tuple<TOuter, OpenProjectModel>, FSharpOption<Msg>> 
         {
             [DebuggerNonUserCode]
             internal RemoveNodeCommandFn()
             {
             }
             
-            public override FSharpValueOption<Msg> Invoke(object param, Tuple<TOuter, OpenProjectModel> args)
+            public override FSharpOption<Msg> Invoke(object param, Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
                 {
@@ -244,9 +244,9 @@ namespace Da
                     if (matchValue is int)
                     {
                         var id = (int)matchValue;
-                        return null == m.ClosingDataset ? FSharpValueOption<Msg>.NewValueSome(Msg.NewRemoveNode(id)) : FSharpValueOption<Msg>.ValueNone;
+                        return null == m.statusMsg ? FSharpOption<Msg>.Some(Msg.NewRemoveNode(id)) : null;
                     }
-                    return FSharpValueOption<Msg>.ValueNone; 
+                    return null; 
                 }
             }
             
@@ -264,7 +264,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return isShowingStoredDatasetBoxes(m);
+                return canSubmit(m);
             }
             
             internal static readonly IsShowingStoredDatasetBoxesFn<TOuter> Instance = new IsShowingStoredDatasetBoxesFn<TOuter>();
@@ -281,7 +281,7 @@ namespace Da
             public override FSharpOption<string> Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.ClosingDataset;
+                return m.statusMsg;
             }
             
             internal static readonly ClosingDatasetFn<TOuter> Instance = new ClosingDatasetFn<TOuter>();
@@ -298,7 +298,7 @@ namespace Da
             public override int Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.LoadState.ActiveStoredDatasetCount;
+                return m.nodeStats.NumPersistedSnapshots;
             }
             
             internal static readonly ActiveStoredDatasetCountFn<TOuter> Instance = new ActiveStoredDatasetCountFn<TOuter>();
@@ -315,7 +315,7 @@ namespace Da
             public override int Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.LoadState.Queue.Count;
+                return m.nodeStats.DuplicateSnapshotIds.Count;
             }
             
             internal static readonly QueueCountFn<TOuter> Instance = new QueueCountFn<TOuter>();
@@ -332,7 +332,7 @@ namespace Da
             public override int Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.LoadState.DatasetMemoryConsumptionMb;
+                return m.nodeStats.NumActiveNodesWithStorageErrors;
             }
             
             internal static readonly DatasetMemoryConsumptionMbFn<TOuter> Instance = new DatasetMemoryConsumptionMbFn<TOuter>();
@@ -349,7 +349,7 @@ namespace Da
             public override int Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.LoadState.MaxMemoryMb;
+                return m.nodeStats.NumActiveSnapshotsWithDataErrors;
             }
             
             internal static readonly MaxMemoryMbFn<TOuter> Instance = new MaxMemoryMbFn<TOuter>();
@@ -366,12 +366,12 @@ namespace Da
             public override OpenProjectCaption Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                if (null != m.ClosingDataset) return OpenProjectCaption.Closing;
-                if (m.LoadState.DatasetMemoryConsumptionMb > 0) return OpenProjectCaption.OpenedViaManualOpen;
-                if (m.LoadState.ActiveStoredDatasetCount < 2 && m.OpenedDatasetNodes.Length > 0) return OpenProjectCaption.QuickLoaded;
-                if (m.LoadState.Queue.Count > 0) return OpenProjectCaption.OpeningFromQueue;
-                if (m.LoadState.MaxMemoryMb > 0) return OpenProjectCaption.QuickLoadPending;
-                if (m.LoadState.ActiveStoredDatasetCount >= 2) return OpenProjectCaption.OpenActiveDatasetsExist;
+                if (null != m.statusMsg) return OpenProjectCaption.Closing;
+                if (m.nodeStats.NumActiveNodesWithStorageErrors > 0) return OpenProjectCaption.OpenedViaManualOpen;
+                if (m.nodeStats.NumPersistedSnapshots < 2 && m.nodes.Length > 0) return OpenProjectCaption.QuickLoaded;
+                if (m.nodeStats.DuplicateSnapshotIds.Count > 0) return OpenProjectCaption.OpeningFromQueue;
+                if (m.nodeStats.NumActiveSnapshotsWithDataErrors > 0) return OpenProjectCaption.QuickLoadPending;
+                if (m.nodeStats.NumPersistedSnapshots >= 2) return OpenProjectCaption.OpenActiveDatasetsExist;
                 return OpenProjectCaption.Unknown; 
             }
 
@@ -389,7 +389,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return isShowingStoredDatasetBoxes(m);
+                return canSubmit(m);
             }
             
             internal static readonly IsShowingStoredDatasetBoxes2Fn<TOuter> Instance = new IsShowingStoredDatasetBoxes2Fn<TOuter>();
@@ -406,7 +406,7 @@ namespace Da
             public override StoredDataset[] Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.StoredDatasets;
+                return m.storedDatasets;
             }
             
             internal static readonly StoredDatasetsFn<TOuter> Instance = new StoredDatasetsFn<TOuter>();
@@ -422,7 +422,7 @@ namespace Da
             
             public override Guid Invoke(StoredDataset sd)
             {
-                return sd.Id;
+                return sd.id;
             }
             
             internal static readonly StoredDatasetIdFn Instance = new StoredDatasetIdFn();
@@ -445,14 +445,14 @@ namespace Da
         }
         
         [Serializable]
-        internal sealed class RemoveStoredDatasetCommandFn<TOuter> : OptimizedClosures.FSharpFunc<object, Tuple<TOuter, OpenProjectModel>, FSharpValueOption<Msg>> 
+        internal sealed class RemoveStoredDatasetCommandFn<TOuter> : OptimizedClosures.FSharpFunc<object, Tuple<TOuter, OpenProjectModel>, FSharpOption<Msg>> 
         {
             [DebuggerNonUserCode]
             internal RemoveStoredDatasetCommandFn()
             {
             }
             
-            public override FSharpValueOption<Msg> Invoke(object param, Tuple<TOuter, OpenProjectModel> args)
+            public override FSharpOption<Msg> Invoke(object param, Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
                 {
@@ -460,11 +460,11 @@ namespace Da
                     if (matchValue is int)
                     {
                         var idx = (int)matchValue;
-                        return idx >= 0 && m.ClosingDataset == null
-                            ? FSharpValueOption<Msg>.NewValueSome(Msg.NewRemoveStoredDataset(idx))
-                            : FSharpValueOption<Msg>.ValueNone;
+                        return idx >= 0 && m.statusMsg == null
+                            ? FSharpOption<Msg>.Some(Msg.NewRemoveStoredDataset(idx))
+                            : null;
                     }
-                    return FSharpValueOption<Msg>.ValueNone; 
+                    return null; 
                 }
             }
             
@@ -482,7 +482,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.StoredDatasets.Length > 0;
+                return m.storedDatasets.Length > 0;
             }
             
             internal static readonly HasStoredDatasetsFn<TOuter> Instance = new HasStoredDatasetsFn<TOuter>();
@@ -499,7 +499,7 @@ namespace Da
             public override bool Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return null == m.LastDeleted;
+                return null == m.selectedStoredDatasetIndex;
             }
             
             internal static readonly HasNoLastDeletedFn<TOuter> Instance = new HasNoLastDeletedFn<TOuter>();
@@ -532,7 +532,7 @@ namespace Da
             public override int Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return Option.getOrElse(-1, m.LastDeleted);
+                return Option.getOrElse(-1, m.selectedStoredDatasetIndex);
             }
             
             internal static readonly LastDeletedOrDefaultFn<TOuter> Instance = new LastDeletedOrDefaultFn<TOuter>();
@@ -565,7 +565,7 @@ namespace Da
             public override string Invoke(Tuple<TOuter, OpenProjectModel> args)
             {
                 OpenProjectModel m = args.Item2;
-                return m.CurrentDatasetName;
+                return datasetName(m);
             }
             
             internal static readonly CurrentDatasetNameFn<TOuter> Instance = new CurrentDatasetNameFn<TOuter>();
@@ -627,8 +627,8 @@ namespace Da
                     {
                         var info = JsonConvert.DeserializeObject<SerializedDatasetInfo>(File.ReadAllText(infoPath));
                         if (info.IsMissingData) continue;
-                        ret.Add(new StoredDataset(info.Id.Value, dir, info.Name, info.LastAccessed.Value, 
-                                info.MemoryConsumptionMb.Value));
+                        ret.Add(new StoredDataset(info.Id.Value, dir, info.Name, info.Created.Value, 
+                                info.LastAccessed.Value));
                     }
                     catch (Exception)
                     {

@@ -48,13 +48,13 @@ namespace Da {
 
                 if (anyChildChanged) {
                     return new OpenedFolder(
-                        id: folder.id,
+                        nodeId: folder.nodeId,
+                        normalizedPath: folder.normalizedPath,
                         displayPath: folder.displayPath,
-                        displayName: folder.displayName,
-                        children: takeFromTempStack(tempNodeStack, folder.children.Length)
+                        children: tmpPopArray(tempNodeStack, folder.children.Length)
                     );
                 } else {
-                    discardFromTempStack(tempNodeStack, folder.children.Length);
+                    tmpPopDiscard(tempNodeStack, folder.children.Length);
                     return node;
                 }
             } else if (node is OpenedXerFile xerFile) {
@@ -87,7 +87,7 @@ namespace Da {
             FSharpRef<int> nextNodeId,
             Unit unitVar
         ) {
-            var loadXerFileResultOption = UtilFs.General.tryGetValue(parseResults, xerFile.id);
+            var loadXerFileResultOption = UtilFs.General.tryGetValue(parseResults, xerFile.nodeId);
             if (loadXerFileResultOption.IsNone) {
                 return node;
             }
@@ -107,26 +107,29 @@ namespace Da {
                         break;
                 }
                 var loadErrorTuple = new Tuple<string, string>(loadErrorType, loadErrorMessage);
-                storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(xerFile.id, loadErrorTuple));
+                storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(xerFile.nodeId, loadErrorTuple));
                 foreach (var snapshot in xerFile.snapshots) {
-                    snapshotsToRemove.Add(snapshot.id);
+                    snapshotsToRemove.Add(snapshot.nodeId);
                 }
                 if (xerFile.snapshots.Length == 0) {
                     return node;
                 } else {
-                    return new OpenedXerFile(xerFile.id, xerFile.storagePath, xerFile.displayName, Array.Empty<OpenedSnapshot>());
+                    return new OpenedXerFile(xerFile.nodeId, xerFile.path, xerFile.displayPath, Array.Empty<OpenedSnapshot>());
                 }
             } else {
                 var projectInfos = loadXerFileResult.ResultValue;
 
                 // Successfully loaded
-                if (projectModel.snapshotStorageErrors.ContainsKey(xerFile.id) || projectModel.snapshotBrowserErrors.ContainsKey(xerFile.id)) {
-                    errorsToRemove.Add(xerFile.id);
+                if (projectModel.storageErrors.ContainsKey(xerFile.nodeId) || projectModel.dataErrors.ContainsKey(xerFile.nodeId)) {
+                    errorsToRemove.Add(xerFile.nodeId);
                 }
 
                 Array.Sort(projectInfos, (x, y) => x.ProjectId.CompareTo(y.ProjectId));
-                return new OpenedXerFile(xerFile.id, xerFile.storagePath, xerFile.displayName, mergeOpenedSnapshots(
-                    projectModel, errorsToRemove, storageErrorsToAdd, mergeBuffer, nextNodeId, xerFile.snapshots, projectInfos));
+                var nextId = nextNodeId.contents;
+                var snapshots = mergeSnapshotsPersistedAndManifest(
+                    projectModel, errorsToRemove, storageErrorsToAdd, mergeBuffer, ref nextId, xerFile.snapshots, projectInfos);
+                nextNodeId.contents = nextId;
+                return new OpenedXerFile(xerFile.nodeId, xerFile.path, xerFile.displayPath, snapshots);
             }
         }
 
@@ -152,45 +155,44 @@ namespace Da {
                 newNodes[i] = changeToReflectXerFileLoadResults(projectModel, parseResults, snapshotsToRemove, errorsToRemove, storageErrorsToAdd, mergeBuffer, dupedNodes, nextNodeId, projectModel.nodes[i]);
             }
 
-            var loadedSnapshots = projectModel.loadedSnapshots;
-            foreach (var snapshotId in snapshotsToRemove) loadedSnapshots = loadedSnapshots.Remove(snapshotId);
-            foreach (var errorId in errorsToRemove) loadedSnapshots = loadedSnapshots.Remove(errorId);
+            var inactiveIds = projectModel.inactiveIds;
+            foreach (var snapshotId in snapshotsToRemove) inactiveIds = inactiveIds.Remove(snapshotId);
 
-            var snapshotStorageErrors = projectModel.snapshotStorageErrors;
-            var snapshotBrowserErrors = projectModel.snapshotBrowserErrors;
+            var storageErrors = projectModel.storageErrors;
+            var dataErrors = projectModel.dataErrors;
             foreach (var errorId in errorsToRemove) {
-                snapshotStorageErrors = snapshotStorageErrors.Remove(errorId);
-                snapshotBrowserErrors = snapshotBrowserErrors.Remove(errorId);
+                storageErrors = storageErrors.Remove(errorId);
+                dataErrors = dataErrors.Remove(errorId);
             }
             foreach (var storageError in storageErrorsToAdd) {
-                snapshotStorageErrors = snapshotStorageErrors.Add(storageError.Item1, storageError.Item2);
+                storageErrors = storageErrors.Add(storageError.Item1, storageError.Item2);
             }
 
-            var nodeStats = getNodeStats(newNodes, loadedSnapshots, snapshotStorageErrors, snapshotBrowserErrors);
+            var nodeStats = getNodeStats(newNodes, inactiveIds, storageErrors, dataErrors);
             return new OpenProjectModel(
                 newNodes,
-                loadedSnapshots,
+                inactiveIds,
                 nextNodeId.contents,
-                snapshotStorageErrors,
-                snapshotBrowserErrors,
+                storageErrors,
+                dataErrors,
                 true,
-                "Needs saving",
-                projectModel.setDataDateStatus,
-                FSharpList<string>.Empty,
-                projectModel.selectionNodeStats,
+                projectModel.name,
+                projectModel.isBusy,
+                projectModel.loadPending,
+                projectModel.statusMsg,
                 nodeStats,
-                projectModel.renderAsHtml,
-                projectModel.renderMinuteDelays
+                projectModel.storedDatasets,
+                projectModel.selectedStoredDatasetIndex
             );
         }
 
-        internal static string directorySeparatorString => DatasetManagementGlobal.directorySeparatorString;
-        internal static char separatorChar => DatasetManagementGlobal.separatorChar;
+        internal static string directorySeparatorString => Internal.DatasetManagement.separatorStr;
+        internal static char separatorChar => Internal.DatasetManagement.separatorCh;
         internal static char activeSeparatorChar {
-            get => DatasetManagementGlobal.activeSeparatorChar;
-            set => DatasetManagementGlobal.activeSeparatorChar = value;
+            get => Internal.DatasetManagement.cwdChar;
+            set => Internal.DatasetManagement.cwdChar = value;
         }
-        internal static char[] pathSepChars => DatasetManagementGlobal.pathSepChars;
+        internal static char[] pathSepChars => Internal.DatasetManagement.separatorChars;
 
         internal static string normalize(string folderPath) {
             if (folderPath.EndsWith(Path.DirectorySeparatorChar) || folderPath.EndsWith(Path.AltDirectorySeparatorChar))
@@ -239,21 +241,21 @@ namespace Da {
                     var newChildren = ArrayModule.Copy(folder.children);
                     newChildren[folderIndex] = resultChild;
                     return new OpenedFolder(
-                        id: folder.id,
+                        nodeId: folder.nodeId,
+                        normalizedPath: folder.normalizedPath,
                         displayPath: folder.displayPath,
-                        displayName: folder.displayName,
                         children: newChildren
                     );
                 }
 
                 // Couldn't find a folder, so create the missing folders around a new XER file
                 var xerFileToAdd = createXerFileWithIdAndChildren(nextNodeId, path, path.Substring(sepIndices[sepIndices.Count - 1] + 1));
-                fileNodeId.contents = xerFileToAdd.id;
+                fileNodeId.contents = xerFileToAdd.nodeId;
                 var nestedNode = nestInNewFolders(nextNodeId, path, sepIndices, startSepNum, xerFileToAdd);
                 return new OpenedFolder(
-                    id: folder.id,
+                    nodeId: folder.nodeId,
+                    normalizedPath: folder.normalizedPath,
                     displayPath: folder.displayPath,
-                    displayName: folder.displayName,
                     children: insertIntoOrderedArray<IOpenedDatasetNode>(compareByDisplayName, nestedNode, folder.children)
                 );
             }
@@ -263,15 +265,15 @@ namespace Da {
             var xerFileOption = tryPickXerFileWithDisplayPath(storageNameSpan, folder.children);
             if (xerFileOption is object) {
                 // Found an XER file corresponding to this one
-                fileNodeId.contents = xerFileOption.Value.id;
+                fileNodeId.contents = xerFileOption.Value.nodeId;
                 return folder;
             }
             var xerFile = createXerFileWithIdAndChildren(nextNodeId, path, storageNameSpan.ToString());
-            fileNodeId.contents = xerFile.id;
+            fileNodeId.contents = xerFile.nodeId;
             return new OpenedFolder(
-                id: folder.id,
+                nodeId: folder.nodeId,
+                normalizedPath: folder.normalizedPath,
                 displayPath: folder.displayPath,
-                displayName: folder.displayName,
                 children: insertIntoOrderedArray<IOpenedDatasetNode>(compareByDisplayName, xerFile, folder.children)
             );
         }
@@ -290,48 +292,48 @@ namespace Da {
                     var newChildren = ArrayModule.Copy(folder.children);
                     newChildren[folderIndex] = resultChild;
                     return new OpenedFolder(
-                        id: folder.id,
+                        nodeId: folder.nodeId,
+                        normalizedPath: folder.normalizedPath,
                         displayPath: folder.displayPath,
-                        displayName: folder.displayName,
                         children: newChildren
                     );
                 }
 
                 var lastSepIndex = sepIndices[sepIndices.Count - 1];
                 var folderToAdd = new OpenedFolder(
-                    id: nextNodeId.contents++,
-                    displayPath: normalizedPath,
-                    displayName: normalizedPath.Substring(lastSepIndex + 1, normalizedPath.Length - lastSepIndex - 1),
+                    nodeId: nextNodeId.contents++,
+                    normalizedPath: normalizedPath,
+                    displayPath: normalizedPath.Substring(lastSepIndex + 1, normalizedPath.Length - lastSepIndex - 2),
                     children: Array.Empty<IOpenedDatasetNode>()
                 );
-                folderNodeId.contents = folderToAdd.id;
+                folderNodeId.contents = folderToAdd.nodeId;
                 var nestedNode = nestInNewFolders(nextNodeId, normalizedPath, sepIndices, startSepNum, folderToAdd);
                 return new OpenedFolder(
-                    id: folder.id,
+                    nodeId: folder.nodeId,
+                    normalizedPath: folder.normalizedPath,
                     displayPath: folder.displayPath,
-                    displayName: folder.displayName,
                     children: insertIntoOrderedArray<IOpenedDatasetNode>(compareByDisplayName, nestedNode, folder.children)
                 );
             }
 
             var lastFolderStartIdx = sepIndices[startSepNum] + 1;
             var lastFolderSpan = normalizedPath.AsSpan(lastFolderStartIdx, normalizedPath.Length - lastFolderStartIdx - 1);
-            if (tryPickFolderWithDisplayPath(lastFolderSpan, folder.children) is object) {
+            if (tryPickFolderWithDisplayPath(lastFolderSpan, folder.children) is { } existingFolder) {
                 // Found a folder corresponding to this one, making adding redundant
-                folderNodeId.contents = folder.id;
+                folderNodeId.contents = existingFolder.Value.nodeId;
                 return folder;
             }
             var fileFolder = new OpenedFolder(
-                id: nextNodeId.contents++,
-                displayPath: normalizedPath,
-                displayName: lastFolderSpan.ToString(),
+                nodeId: nextNodeId.contents++,
+                normalizedPath: normalizedPath,
+                displayPath: lastFolderSpan.ToString(),
                 children: Array.Empty<IOpenedDatasetNode>()
             );
-            folderNodeId.contents = fileFolder.id;
+            folderNodeId.contents = fileFolder.nodeId;
             return new OpenedFolder(
-                id: folder.id,
+                nodeId: folder.nodeId,
+                normalizedPath: folder.normalizedPath,
                 displayPath: folder.displayPath,
-                displayName: folder.displayName,
                 children: insertIntoOrderedArray<IOpenedDatasetNode>(compareByDisplayName, fileFolder, folder.children)
             );
         }
@@ -341,69 +343,69 @@ namespace Da {
             OpenProjectModel projectModel) {
             var xerPathsToLoad = new List<Tuple<int, string>>();
 
-            var newNodes = projectModel.nodes.ToArray();
-
-            const int outerFolderId = 0;
-            if (newNodes.Length == 0) {
-                newNodes = new IOpenedDatasetNode[]{new OpenedFolder(
-                    id: outerFolderId,
-                    displayPath: "",
-                    displayName: "/",
-                    children: Array.Empty<IOpenedDatasetNode>()
-                )};
-            }
+            var newNodes = projectModel.nodes;
+            var storageErrors = projectModel.storageErrors;
 
             var nextNodeId = new FSharpRef<int>(projectModel.nextNodeId);
 
             var sepIndexesBuffers = new List<int>();
+            var movedNodeIds = new HashSet<int>();
             foreach (var (path, pathType) in paths) {
-                if (pathType.IsFile) {
-                    var fileNodeId = new FSharpRef<int>(-1);
-                    sepIndicesForPath(sepIndexesBuffers, path, path.IndexOfAny(pathSepChars), ignoreTrailingSep: false);
-                    newNodes[0] = insertXerFileIntoFolder(nextNodeId, fileNodeId, (OpenedFolder)newNodes[0], path, sepIndexesBuffers, 0);
-
-                    xerPathsToLoad.Add(new Tuple<int, string>(fileNodeId.contents, path));
+                // A path that is not there keeps the kind it was stored with; a missing file is reported by the refresh
+                var isFolder = Directory.Exists(path) || (!File.Exists(path) && pathType.IsKnownAsFolder);
+                if (!isFolder && !File.Exists(path) && pathType.IsUnknown) continue;
+                if (isFolder) {
+                    var added = new AddFolderToRootNodes(movedNodeIds, sepIndexesBuffers, nextNodeId, path).Invoke(newNodes);
+                    newNodes = added.Item2;
+                    if (!Directory.Exists(path)) {
+                        storageErrors = storageErrors.Add(added.Item1, Internal.DatasetManagement.dirNotFoundError);
+                        continue;
+                    }
+                    foreach (var xerPath in await getXerFilesInFolder(path)) {
+                        var addedFile = addFileNode(sepIndexesBuffers, nextNodeId, xerPath, newNodes);
+                        newNodes = addedFile.Item2;
+                        xerPathsToLoad.Add(new Tuple<int, string>(addedFile.Item1, xerPath));
+                    }
                 } else {
-                    var normalizedPath = normalize(path);
-                    var folderNodeId = new FSharpRef<int>(-1);
-                    sepIndicesForPath(sepIndexesBuffers, normalizedPath, normalizedPath.IndexOfAny(pathSepChars), ignoreTrailingSep: true);
-                    newNodes[0] = insertFolderIntoFolder(nextNodeId, folderNodeId, (OpenedFolder)newNodes[0], normalizedPath, sepIndexesBuffers, 0);
+                    var added = addFileNode(sepIndexesBuffers, nextNodeId, path, newNodes);
+                    newNodes = added.Item2;
+                    xerPathsToLoad.Add(new Tuple<int, string>(added.Item1, path));
                 }
             }
 
             var nodeStats = getNodeStats(
                 newNodes,
-                projectModel.loadedSnapshots,
-                projectModel.snapshotStorageErrors,
-                projectModel.snapshotBrowserErrors
+                projectModel.inactiveIds,
+                storageErrors,
+                projectModel.dataErrors
             );
 
             var newProjectModel = new OpenProjectModel(
                 newNodes,
-                projectModel.loadedSnapshots,
+                projectModel.inactiveIds,
                 nextNodeId.contents,
-                projectModel.snapshotStorageErrors,
-                projectModel.snapshotBrowserErrors,
+                storageErrors,
+                projectModel.dataErrors,
                 projectModel.requireSave,
-                projectModel.saveStatus,
-                projectModel.setDataDateStatus,
-                FSharpList<string>.Empty,
-                NodeStats.Zero,
+                projectModel.name,
+                projectModel.isBusy,
+                projectModel.loadPending,
+                projectModel.statusMsg,
                 nodeStats,
-                projectModel.renderAsHtml,
-                projectModel.renderMinuteDelays
+                projectModel.storedDatasets,
+                projectModel.selectedStoredDatasetIndex
             );
             return await refreshXerFiles(xerPathsToLoad, newProjectModel);
         }
 
         internal static void aggregateLoadedNodeIds(HashSet<int> removedIds, IOpenedDatasetNode node) {
             if (node is OpenedFolder folder) {
-                removedIds.Add(folder.id);
+                removedIds.Add(folder.nodeId);
                 foreach (var child in folder.children) aggregateLoadedNodeIds(removedIds, child);
             } else if (node is OpenedXerFile xerFile) {
-                removedIds.Add(xerFile.id);
+                removedIds.Add(xerFile.nodeId);
                 foreach (var project in xerFile.snapshots)
-                    removedIds.Add(project.id);
+                    removedIds.Add(project.nodeId);
             } else {
                 throw new Exception("impossible");
             }
@@ -419,48 +421,28 @@ namespace Da {
                 aggregateLoadedNodeIds(removedIds, projectModel.nodes[idx]);
                 nodesWithDupedOneRemoved = removeAt(idx, projectModel.nodes);
             } else {
-                FSharpValueOption<IOpenedDatasetNode> removeFromNode(IOpenedDatasetNode node) {
-                    if (node.Id == id) {
-                        aggregateLoadedNodeIds(removedIds, node);
-                        return FSharpValueOption<IOpenedDatasetNode>.ValueNone;
-                    } else if (node is OpenedFolder folder) {
-                        var newChildren = UtilFs.Collections.Array.choosev<IOpenedDatasetNode, IOpenedDatasetNode>(
-                            FSharpFunc<IOpenedDatasetNode, FSharpValueOption<IOpenedDatasetNode>>.FromConverter(removeFromNode),
-                            folder.children);
-                        return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(new OpenedFolder(
-                            id: folder.id,
-                            displayPath: folder.displayPath,
-                            displayName: folder.displayName,
-                            children: newChildren
-                        ));
-                    } else {
-                        // OpenedXerFile
-                        return FSharpValueOption<IOpenedDatasetNode>.NewValueSome(node);
-                    }
-                }
-                nodesWithDupedOneRemoved = UtilFs.Collections.Array.choosev<IOpenedDatasetNode, IOpenedDatasetNode>(
-                    FSharpFunc<IOpenedDatasetNode, FSharpValueOption<IOpenedDatasetNode>>.FromConverter(removeFromNode),
-                    projectModel.nodes);
+                // also removes snapshots, and folders left empty
+                nodesWithDupedOneRemoved = UtilFs.Collections.Array.choosev(new NodeRemover(id, removedIds), projectModel.nodes);
             }
 
-            var loadedSnapshots = SetModule.Filter(FSharpFunc<int, bool>.FromConverter(key => !removedIds.Contains(key)), projectModel.loadedSnapshots);
-            var snapshotStorageErrors = MapModule.Filter(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => !removedIds.Contains(key)), projectModel.snapshotStorageErrors);
-            var snapshotBrowserErrors = MapModule.Filter(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => !removedIds.Contains(key)), projectModel.snapshotBrowserErrors);
-            var nodeStats = getNodeStats(nodesWithDupedOneRemoved, loadedSnapshots, snapshotStorageErrors, snapshotBrowserErrors);
+            var inactiveIds = SetModule.Filter(FSharpFunc<int, bool>.FromConverter(key => !removedIds.Contains(key)), projectModel.inactiveIds);
+            var storageErrors = MapModule.Filter(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => !removedIds.Contains(key)), projectModel.storageErrors);
+            var dataErrors = MapModule.Filter(FuncConvert.FromFunc<int, Tuple<string, string>, bool>((key, _) => !removedIds.Contains(key)), projectModel.dataErrors);
+            var nodeStats = getNodeStats(nodesWithDupedOneRemoved, inactiveIds, storageErrors, dataErrors);
             return new OpenProjectModel(
                 nodesWithDupedOneRemoved,
-                loadedSnapshots,
+                inactiveIds,
                 projectModel.nextNodeId,
-                snapshotStorageErrors,
-                snapshotBrowserErrors,
-                projectModel.requireSave,
-                projectModel.requireSave ? projectModel.saveStatus : nodeStats.statusText,
-                projectModel.setDataDateStatus,
-                projectModel.selectedPaths,
-                projectModel.selectionNodeStats,
+                storageErrors,
+                dataErrors,
+                true,
+                projectModel.name,
+                projectModel.isBusy,
+                projectModel.loadPending,
+                projectModel.statusMsg,
                 nodeStats,
-                projectModel.renderAsHtml,
-                projectModel.renderMinuteDelays
+                projectModel.storedDatasets,
+                projectModel.selectedStoredDatasetIndex
             );
         }
 
@@ -468,7 +450,7 @@ namespace Da {
             if (node is OpenedFolder folder) {
                 foreach (var child in folder.children) aggregateLoadingXersToRefresh(xersToRefresh, child);
             } else if (node is OpenedXerFile xerFile) {
-                xersToRefresh.Add(new Tuple<int, string>(xerFile.id, xerFile.storagePath));
+                xersToRefresh.Add(new Tuple<int, string>(xerFile.nodeId, xerFile.path));
             } else {
                 throw new Exception("impossible");
             }
@@ -483,16 +465,16 @@ namespace Da {
 
         internal static void aggregateSnapshotsToLoad(OpenProjectModel projectModel, List<DelayCalculation.SnapshotToLoad> output, IOpenedDatasetNode node) {
             if (node is OpenedFolder folder) {
-                if (projectModel.loadedSnapshots.Contains(folder.id)) return;
+                if (projectModel.inactiveIds.Contains(folder.nodeId)) return;
                 foreach (var child in folder.children)
                     aggregateSnapshotsToLoad(projectModel, output, child);
             } else if (node is OpenedXerFile xerFile) {
-                if (projectModel.loadedSnapshots.Contains(xerFile.id)) return;
+                if (projectModel.inactiveIds.Contains(xerFile.nodeId)) return;
                 foreach (var project in xerFile.snapshots) {
-                    if (projectModel.loadedSnapshots.Contains(project.id)) continue;
+                    if (projectModel.inactiveIds.Contains(project.nodeId)) continue;
                     output.Add(new DelayCalculation.SnapshotToLoad(
-                        xerFile.id,
-                        project.id,
+                        xerFile.nodeId,
+                        project.nodeId,
                         project.projectInfo
                     ));
                 }
@@ -514,47 +496,26 @@ namespace Da {
         {
             return Task.Run(() => {
                 var filterSnapshotErrorsSel = snapshotErrors.Where(a => a.Item1 is object && a.Item2 is object);
-                var snapshotBrowserErrors = projectModel.snapshotBrowserErrors;
+                var dataErrors = projectModel.dataErrors;
                 foreach (var a in filterSnapshotErrorsSel) {
-                    var fail = a.Item2;
-                    string errName = null;
-                    string errMessage = null;
-                    if (fail is DelayCalculation.LoadFailure.BrowserError err1) {
-                        errName = "Couldn't read data";
-                        errMessage = err1.Item.Message;
-                    } else if (fail is DelayCalculation.LoadFailure.WebServerError err2) {
-                        var webError = err2.Item;
-                        if (webError.IsNoResponse) {
-                            errName = "No response";
-                            errMessage = "While reading data";
-                        } else if (webError is DelayCalculation.WebServerError.ServerError serverError) {
-                            errName = serverError.Item1.ToString();
-                            errMessage = "Webserver error: " + serverError.Item2;
-                        } else if (webError is DelayCalculation.WebServerError.ClientError clientError) {
-                            errName = clientError.Item1.ToString();
-                            errMessage = "Client Error: " + clientError.Item2;
-                        }
-                    } else {
-                        throw new Exception("impossible");
-                    }
-                    snapshotBrowserErrors = snapshotBrowserErrors.Add(a.Item1.projectId, new Tuple<string, string>(errName, errMessage));
+                    dataErrors = addLoadError(dataErrors, a);
                 }
 
-                var nodeStats = getNodeStats(projectModel.nodes, projectModel.loadedSnapshots, projectModel.snapshotStorageErrors, snapshotBrowserErrors);
+                var nodeStats = getNodeStats(projectModel.nodes, projectModel.inactiveIds, projectModel.storageErrors, dataErrors);
                 var result = new OpenProjectModel(
                     projectModel.nodes,
-                    projectModel.loadedSnapshots,
+                    projectModel.inactiveIds,
                     projectModel.nextNodeId,
-                    projectModel.snapshotStorageErrors,
-                    snapshotBrowserErrors,
+                    projectModel.storageErrors,
+                    dataErrors,
                     true,
-                    "Needs saving",
-                    projectModel.setDataDateStatus,
-                    projectModel.selectedPaths,
-                    projectModel.selectionNodeStats,
+                    projectModel.name,
+                    projectModel.isBusy,
+                    projectModel.loadPending,
+                    projectModel.statusMsg,
                     nodeStats,
-                    projectModel.renderAsHtml,
-                    projectModel.renderMinuteDelays
+                    projectModel.storedDatasets,
+                    projectModel.selectedStoredDatasetIndex
                 );
                 return result;
             });

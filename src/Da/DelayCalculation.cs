@@ -95,6 +95,10 @@ namespace Da
                 this.initialRemLagsCache = initialRemLagsCache;
             }
 
+            public ScheduleInputsOutputsCache() : this(new ConcurrentDictionary<int, (ScheduleInputs<Types.UnifiedCalendarVersion>, bool, FSharpValueOption<Simulation.SimulationPtr>)>(), new ConcurrentDictionary<int, (ScheduleCalculationOutputs, WbsOutputs, Engine.BackwardPassTarget, FSharpValueOption<Simulation.SimulationPtr>)>(), new ConcurrentDictionary<int, (TypedIndexArray<int>, Customization.CustomizedDiff)>())
+            {
+            }
+
             internal ConcurrentDictionary<int, object> diffLocks;
             internal IDictionary<int, (ScheduleInputs<Types.UnifiedCalendarVersion>, bool, FSharpValueOption<Simulation.SimulationPtr>)> inputsCache;
             internal IDictionary<int, (ScheduleCalculationOutputs, WbsOutputs, Engine.BackwardPassTarget, FSharpValueOption<Simulation.SimulationPtr>)> outputsCache;
@@ -102,14 +106,14 @@ namespace Da
 
             internal ScheduleInputs<Types.UnifiedCalendarVersion> checkOutInputs(PartitionedDataset dataset, TimelineEventPtr ptr)
             {
-                int diffId = ptr.id;
+                int diffId = ptr.period;
                 var cachedData = UtilFs.General.tryGetValue(inputsCache, diffId);
 
                 if (cachedData.Tag == 0) // ValueNone
                 {
-                    var inputs = createScheduleInputs(dataset.simulation.customizedDataset, diffId);
+                    var inputs = createScheduleInputs(dataset.customized, diffId);
                     var outputs = createScheduleOutputs(inputs);
-                    var wbsOutputs = createWbsOutputs(dataset.network.schedule.wbs);
+                    var wbsOutputs = createWbsOutputs(dataset.unified.schedule.wbs);
                     Engine.forwardPass(
                         false,
                         inputs,
@@ -118,13 +122,13 @@ namespace Da
                         Engine.Impulse.NotProvided,
                         Engine.ImpulseDataModule.empty
                     );
-                    calculateWbsOutputs(inputs, outputs, dataset.network.schedule.wbs, wbsOutputs);
+                    calculateWbsOutputs(inputs, outputs, dataset.unified.schedule.wbs, wbsOutputs);
 
-                    var schedule = dataset.simulation.customizedDataset.partition.appCtx.project.schedule;
-                    var snapshots = dataset.simulation.customizedDataset.snapshots;
-                    var structures = dataset.simulation.customizedDataset.partition.structures;
-                    var initialDiff = dataset.simulation.playBackSimulations.rawArrayUnsafe[ptr.id].diff;
-                    var simPtr = TimelineModule.convertToSimPtr(dataset.simulation.playBackSimulations, ptr);
+                    var schedule = dataset.unified.schedule;
+                    var snapshots = dataset.customized.snapshots;
+                    var structures = dataset.analyzed.structures;
+                    var initialDiff = dataset.simulated.simulations.rawArrayUnsafe[ptr.period].diff;
+                    var simPtr = TimelineModule.convertToSimPtr(dataset.simulated.simulations, ptr);
 
                     Simulation.playBackSimulation(schedule, snapshots, structures, simPtr, inputs);
 
@@ -140,11 +144,11 @@ namespace Da
                     if (isCheckedOut)
                         throw new Exception("that diff is already checked out");
 
-                    var simPtr = TimelineModule.convertToSimPtr(dataset.simulation.playBackSimulations, ptr);
+                    var simPtr = TimelineModule.convertToSimPtr(dataset.simulated.simulations, ptr);
 
                     if (!lastSimPtr.Equals(FSharpValueOption<Simulation.SimulationPtr>.NewValueSome(simPtr), LanguagePrimitives.GenericEqualityComparer))
                     {
-                        var customizedDataset = dataset.simulation.customizedDataset;
+                        var customizedDataset = dataset.customized;
                         var (initialRemLags, initialDiff) = initialRemLagsCache[diffId];
 
                         if (ReferenceEquals(initialDiff, simPtr.simulation.diff))
@@ -177,15 +181,15 @@ namespace Da
                                 Engine.ImpulseDataModule.empty
                             );
 
-                            calculateWbsOutputs(inputs, outputs, dataset.network.schedule.wbs, wbsOutputs);
+                            calculateWbsOutputs(inputs, outputs, dataset.unified.schedule.wbs, wbsOutputs);
                             initialRemLagsCache[diffId] = (new TypedIndexArray<int>(ArrayModule.Copy(inputs.remLags.rawArrayUnsafe)), simPtr.simulation.diff);
                             outputsCache[diffId] = (outputs, wbsOutputs, Engine.BackwardPassTarget.ProjectFinish, FSharpValueOption<Simulation.SimulationPtr>.ValueNone);
                         }
 
                         Simulation.playBackSimulation(
-                            customizedDataset.partition.appCtx.project.schedule,
+                            dataset.unified.schedule,
                             customizedDataset.snapshots,
-                            customizedDataset.partition.structures,
+                            dataset.analyzed.structures,
                             simPtr,
                             inputs
                         );

@@ -181,10 +181,10 @@ namespace Da
         public static Func<PeriodTimelineEventNodes, IEnumerable<TimelineNode>> findRevisionsForCategory(SyntheticEventKind revKind)
         {
             return timelineEventNodes =>
-                timelineEventNodes.timelineNodes.SelectMany(revisionNode =>
-                    revisionNode.childrenNode.Where(categoryNode =>
-                        categoryNode.nt is TimelineNodeType.ScheduleRevisionGroup group
-                        && group.Item.category.Equals((object)revKind, LanguagePrimitives.GenericEqualityComparer)));
+                timelineEventNodes.revision.SelectMany(revisionNode =>
+                    revisionNode.childNodes.Where(categoryNode =>
+                        categoryNode.nodeType is TimelineNodeType.ScheduleRevisionGroup group
+                        && group.Item.revisionKind.Equals((object)revKind, LanguagePrimitives.GenericEqualityComparer)));
         }
 
         [Serializable]

@@ -16,29 +16,29 @@ namespace Da
         {
             var scheduleRevisionGroupProps = ((TimelineNodeType.ScheduleRevisionGroup)nodeType).Item;
             var widthAndHeaders =
-                scheduleRevisionGroupProps.kind.Tag switch
+                scheduleRevisionGroupProps.revisionKind.Tag switch
                 {
-                    SyntheticEventKind.Tags.IdenticalActivityRevision => new ValueTuple<int?, object>(1000, networkRevisedHeaders),
-                    SyntheticEventKind.Tags.MostlyIdenticalActivityRevision => new ValueTuple<int?, object>(1000, networkRevisedHeaders),
-                    SyntheticEventKind.Tags.SimilarActivityRevision => new ValueTuple<int?, object>(800, ""),
-                    SyntheticEventKind.Tags.ActivityEarlyStartChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.ActivityLateStartChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.ActivityEarlyFinishChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.ActivityLateFinishChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.FreeFloatChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.ForecastDurationChanged => new ValueTuple<int?, object>(700, forecastDurationChangedHeaders),
-                    SyntheticEventKind.Tags.TotalFloatChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.LateFinishDateVarianceChanged => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.NetworkActivityRevision => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
-                    SyntheticEventKind.Tags.LagRelationshipChanged => new ValueTuple<int?, object>(1100, lagRevisedHeaders),
-                    SyntheticEventKind.Tags.GetWbsSummary => new ValueTuple<int?, object>(905, new ColumnHeaderInfo<string, string>("wbs node", "The WBS code and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text.")),
+                    SyntheticEventKind.Tags.StructureChangedKind => new ValueTuple<int?, object>(1000, networkRevisedHeaders),
+                    SyntheticEventKind.Tags.StructureInvertedKind => new ValueTuple<int?, object>(1000, networkRevisedHeaders),
+                    SyntheticEventKind.Tags.CalendarEditedKind => new ValueTuple<int?, object>(800, ""),
+                    SyntheticEventKind.Tags.CalendarReassignedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActivityTypeChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ConstraintChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActualStartImproperlyChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActualFinishImproperlyChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ForecastDurationChangedKind => new ValueTuple<int?, object>(700, forecastDurationChangedHeaders),
+                    SyntheticEventKind.Tags.SuspendResumeChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActivityWbsNodeChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.ActivityNameChangedKind => new ValueTuple<int?, object>(660, activityFloatBeforeAndAfterHeaders),
+                    SyntheticEventKind.Tags.LagChangedKind => new ValueTuple<int?, object>(1100, lagRevisedHeaders),
+                    SyntheticEventKind.Tags.WbsNodeAddedOrRemovedKind => new ValueTuple<int?, object>(905, new ColumnHeaderInfo<string, string>("wbs node", "The WBS code and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text.")),
                     _ => new ValueTuple<int?, object>(900, new ColumnHeaderInfo<string, string>("wbs node", "The WBS code and (changed) name. Drag the left border of the Timeline pane to increase the amount of visible text."))
                 };
             var width = widthAndHeaders.Item1;
             var headers = widthAndHeaders.Item2;
             if (width == null) { return; }
             addToListBoxBuf.Add(new Controls.SuperListBoxItem(
-                scheduleRevisionGroupProps.lbl, headers, node.listBoxIndex,
+                scheduleRevisionGroupProps.columnHeaderNodeId, headers, node.id,
                 width.Value,
                 false, false, false, false, false
                 ));
@@ -60,8 +60,8 @@ namespace Da
 
             public override bool Invoke(SimulationEventPartition evt1, SimulationEventPartition evt2)
             {
-                TypedIndexArray<Simulation.SimulationEvent> simulationEvents = simulation.simulationEvents;
-                return simulationEvents.rawArrayUnsafe[evt1.nativeActivityEventGroupIndex].IsProgressRelated && simulationEvents.rawArrayUnsafe[evt2.nativeActivityEventGroupIndex].IsProgressRelated && DateTime.Equals(baseDate.AddMinutes(evt1.dateEpoch_minutes).Date.AddDays(-((int)baseDate.AddMinutes(evt1.dateEpoch_minutes).DayOfWeek)), baseDate.AddMinutes(evt2.dateEpoch_minutes).Date.AddDays(-((int)baseDate.AddMinutes(evt2.dateEpoch_minutes).DayOfWeek)));
+                TypedIndexArray<Simulation.SimulationEvent> simulationEvents = simulation.events;
+                return isProgressEvent(simulationEvents.rawArrayUnsafe[evt1.firstIdx]) && isProgressEvent(simulationEvents.rawArrayUnsafe[evt2.firstIdx]) && DateTime.Equals(baseDate.AddMinutes(evt1.start).Date.AddDays(-((int)baseDate.AddMinutes(evt1.start).DayOfWeek)), baseDate.AddMinutes(evt2.start).Date.AddDays(-((int)baseDate.AddMinutes(evt2.start).DayOfWeek)));
             }
         }
 
@@ -146,10 +146,10 @@ namespace Da
 
             public override bool Invoke(TimelineNode node)
             {
-                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
+                var scheduleRevisedEvent = node.nodeType as TimelineNodeType.ScheduleRevisedEvent;
                 if (scheduleRevisedEvent != null)
                 {
-                    return scheduleRevisedEvent.Item.batch == batchId;
+                    return scheduleRevisedEvent.Item.batchId == batchId;
                 }
                 throw new Exception("impossible");
             }
@@ -185,8 +185,8 @@ namespace Da
 
             public override bool Invoke(TimelineNode node)
             {
-                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
-                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+                var scheduleRevisedEvent = node.nodeType as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.simulationPartition.start == instant;
             }
         }
 
@@ -203,8 +203,8 @@ namespace Da
 
             public override bool Invoke(TimelineNode node)
             {
-                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
-                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+                var scheduleRevisedEvent = node.nodeType as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.simulationPartition.start == instant;
             }
         }
 
@@ -238,8 +238,8 @@ namespace Da
 
             public override bool Invoke(TimelineNode node)
             {
-                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
-                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+                var scheduleRevisedEvent = node.nodeType as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.simulationPartition.start == instant;
             }
         }
 
@@ -256,8 +256,8 @@ namespace Da
 
             public override bool Invoke(TimelineNode node)
             {
-                var scheduleRevisedEvent = node.Type as TimelineNodeType.ScheduleRevisedEvent;
-                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.evt.dateEpoch_minutes == instant;
+                var scheduleRevisedEvent = node.nodeType as TimelineNodeType.ScheduleRevisedEvent;
+                return scheduleRevisedEvent != null && scheduleRevisedEvent.Item.simulationPartition.start == instant;
             }
         }
 
@@ -291,8 +291,8 @@ namespace Da
 
             public override bool Invoke(TimelineNode node)
             {
-                var scheduleRevisionGroup = node.Type as TimelineNodeType.ScheduleRevisionGroup;
-                return scheduleRevisionGroup != null && ((IStructuralEquatable)scheduleRevisionGroup.Item.kind).Equals(kind, LanguagePrimitives.GenericEqualityComparer);
+                var scheduleRevisionGroup = node.nodeType as TimelineNodeType.ScheduleRevisionGroup;
+                return scheduleRevisionGroup != null && ((IStructuralEquatable)scheduleRevisionGroup.Item.revisionKind).Equals(kind, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
@@ -335,13 +335,13 @@ namespace Da
                     switch (pc)
                     {
                         case 0:
-                            if (node.children.Count == 0 || listBox.GetIsCollapsed(node.listBoxIndex))
+                            if (node.childNodes.Count == 0 || listBox.GetIsCollapsed(node.id))
                             {
                                 pc = 1;
                                 current = node;
                                 return 1;
                             }
-                            @enum = node.children.GetEnumerator();
+                            @enum = node.childNodes.GetEnumerator();
                             pc = 2;
                             break;
                         case 1:
@@ -506,22 +506,22 @@ namespace Da
                     {
                         case 0:
                             {
-                                var parentOption = node.parent;
+                                var parentOption = node.parentNode;
                                 if (parentOption.IsSome)
                                 {
                                     parent = parentOption.Value;
-                                    if (listBox.HasCollapsedAncestor(node.listBoxIndex))
+                                    if (listBox.HasCollapsedAncestor(node.id))
                                     {
                                         pc = 4;
                                         next = FollowingSiblings(timeline, listBox, false, parent);
                                         return 2;
                                     }
-                                    @enum = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.indexInThisCohort : (node.indexInThisCohort + 1), 1, parent.children.Count - 1).GetEnumerator();
+                                    @enum = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.siblingIndex : (node.siblingIndex + 1), 1, parent.childNodes.Count - 1).GetEnumerator();
                                     pc = 1;
                                 }
                                 else
                                 {
-                                    enum1 = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.indexInThisCohort : (node.indexInThisCohort + 1), 1, timeline.periodRoots.rawArrayUnsafe.Length - 1).GetEnumerator();
+                                    enum1 = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.siblingIndex : (node.siblingIndex + 1), 1, timeline.periodRoots.rawArrayUnsafe.Length - 1).GetEnumerator();
                                     pc = 5;
                                 }
                                 break;
@@ -530,7 +530,7 @@ namespace Da
                             if (@enum.MoveNext())
                             {
                                 int siblingIndex = @enum.Current;
-                                enum0 = ThisAndPartitionSameYearSiblings(listBox, parent.children[siblingIndex]).GetEnumerator();
+                                enum0 = ThisAndPartitionSameYearSiblings(listBox, parent.childNodes[siblingIndex]).GetEnumerator();
                                 pc = 2;
                                 break;
                             }

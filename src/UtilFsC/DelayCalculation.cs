@@ -18,7 +18,7 @@ namespace Da
   public static partial class DelayCalculation
   {
     public static SimulatedDataset simulateDataset(
-      Types.ApplicationContext appCtx,
+      Types.DatabaseMetadata database,
       CancellationToken token,
       ScheduleInputsOutputsCache inputsCache,
       BackwardPassTarget target,
@@ -60,11 +60,11 @@ namespace Da
             : "fetching simulation from cache");
           Trace.WriteLine(traceString);
           var result = Database.cacheSimulationIfNeeded(
-            appCtx, inputsCache, token, reportPercent, simulationParameters, dataset, custom,
+            database, inputsCache, token, reportPercent, simulationParameters, dataset, custom,
             ms
           );
           lock (Lock.obj)
-            Trace.WriteLine($"Done: {result.diff.taskCode}");
+            Trace.WriteLine($"Done: {result.diff.id}");
           // Update progress
           var isProjectFinishIncrease = (simulationParameters.target.IsProjectFinish ? 1 : 0);
           reportPercent.Invoke((int)(resultIncreasePerDiff * 100 * (isProjectFinishIncrease + 1)));
@@ -80,7 +80,7 @@ namespace Da
       reportPercent.Invoke(99);
 
       Database.cacheSimulationsIfNeeded<Primavera.Scheduling.Calendars.ProcessedCalendar>(
-        appCtx.database,
+        database,
         dataset.unified.schedule,
         simulationParameters,
         diffToSimulation.rawArrayUnsafe
@@ -102,7 +102,7 @@ namespace Da
     public static Types.Cancellable<PartitionedDataset> initialPipeline(
       CancellationToken token,
       IProgress<CalculationProgress> progress,
-      Types.ApplicationContext appCtx,
+      Types.DatabaseMetadata database,
       ScheduleInputsOutputsCache inputsOutputsCache,
       FSharpValueOption<string> backwardPassTargetActivityCode,
       int nearCriticalMax,
@@ -143,7 +143,7 @@ namespace Da
           controller,
           partitionScheme,
           simulateDataset(
-            appCtx,
+            database,
             token,
             inputsOutputsCache,
             target,
@@ -163,7 +163,7 @@ namespace Da
     public static Types.Cancellable<PartitionedDataset> resimulationPipeline(
       CancellationToken token,
       IProgress<CalculationProgress> progress,
-      Types.ApplicationContext appCtx,
+      Types.DatabaseMetadata database,
       ScheduleInputsOutputsCache inputsOutputsCache,
       BackwardPassTarget backwardPassTarget,
       int nearCriticalMax,
@@ -180,7 +180,7 @@ namespace Da
           controller,
           partitionScheme,
           simulateDataset(
-            appCtx,
+            database,
             token,
             inputsOutputsCache,
             backwardPassTarget,
@@ -193,6 +193,22 @@ namespace Da
       {
         return Types.Cancellable<PartitionedDataset>.Canceled;
       }
+    }
+
+    public static Types.Cancellable<PartitionedDataset> initialPipeline(CancellationToken token, IProgress<CalculationProgress> progress,
+      Types.ApplicationContext appCtx, ScheduleInputsOutputsCache inputsOutputsCache, FSharpValueOption<string> backwardPassTargetActivityCode,
+      int nearCriticalMax, Controls.SuperListBoxController controller, TimelinePartitionScheme partitionScheme, LoadedDataset dataset) =>
+      initialPipeline(token, progress, appCtx.database, inputsOutputsCache, backwardPassTargetActivityCode, nearCriticalMax, controller, partitionScheme, dataset);
+
+    public static Types.Cancellable<PartitionedDataset> resimulationPipeline(CancellationToken token, IProgress<CalculationProgress> progress,
+      Types.ApplicationContext appCtx, ScheduleInputsOutputsCache inputsOutputsCache, BackwardPassTarget backwardPassTarget,
+      int nearCriticalMax, Controls.SuperListBoxController controller, TimelinePartitionScheme partitionScheme, CustomizedDataset dataset) =>
+      resimulationPipeline(token, progress, appCtx.database, inputsOutputsCache, backwardPassTarget, nearCriticalMax, controller, partitionScheme, dataset);
+
+    /// The object simulateDataset locks around its trace output; nested here so that `Lock` binds to it, not to System.Threading.Lock.
+    internal static class Lock
+    {
+      internal static readonly object obj = new object();
     }
 
     // Nested Types

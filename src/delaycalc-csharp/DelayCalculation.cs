@@ -91,12 +91,12 @@ public static partial class DelayCalculation {
         Microsoft.FSharp.Collections.SeqModule.IterateIndexed<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>>(new Da.DelayCalculation.InitPeriodFraction(fractionCompleteByPeriod), allSchedulesInOrder);
         var allSchedulesInOrder_asP1 = FSharp.Collections.ParallelSeq.PSeqModule.ordered<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>>(allSchedulesInOrder);
         var allSchedulesInOrder_asP2 = FSharp.Collections.ParallelSeq.PSeqModule.withCancellation<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>>(token, allSchedulesInOrder_asP1);
-        System.Linq.ParallelQuery<Da.ScheduleStructure.StructureDelayChange> all = FSharp.Collections.ParallelSeq.PSeqModule.mapi<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>, Da.ScheduleStructure.StructureDelayChange>(new Da.DelayCalculation.AnalyzeScheduleDelay(reportPercent, dataset, network, wbsArray, fractionCompleteByPeriod), allSchedulesInOrder_asP2);
-        UtilFs.Collections.TypedIndexArray<ScheduleStructure.StructureDelayChange> postAdditionsChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.StructureDelayChange>(Microsoft.FSharp.Collections.SeqModule.ToArray<Da.ScheduleStructure.StructureDelayChange>(all));
+        System.Linq.ParallelQuery<Da.ScheduleStructure.ScheduleStructureInfo> all = FSharp.Collections.ParallelSeq.PSeqModule.mapi<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>, Da.ScheduleStructure.ScheduleStructureInfo>(new Da.DelayCalculation.AnalyzeScheduleDelay(reportPercent, dataset, network, wbsArray, fractionCompleteByPeriod), allSchedulesInOrder_asP2);
+        UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> postAdditionsChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.ScheduleStructureInfo>(Microsoft.FSharp.Collections.SeqModule.ToArray<Da.ScheduleStructure.ScheduleStructureInfo>(all));
         int numSchedules = dataset.unified.snapshots.rawArrayUnsafe.Length;
-        UtilFs.Collections.TypedIndexArray<ScheduleStructure.StructureDelayChange> allChangesWithNonChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.StructureDelayChange>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<Da.ScheduleStructure.StructureDelayChange>(numSchedules));
+        UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> allChangesWithNonChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.ScheduleStructureInfo>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<Da.ScheduleStructure.ScheduleStructureInfo>(numSchedules));
         for (int o = 0, olen = postAdditionsChanges.rawArrayUnsafe.Length - 2; o <= olen; ++o) {
-            ScheduleStructure.StructureDelayChange structureDelayChange = postAdditionsChanges.rawArrayUnsafe[o * 1];
+            ScheduleStructure.ScheduleStructureInfo structureDelayChange = postAdditionsChanges.rawArrayUnsafe[o * 1];
             int p = structureDelayChange.firstProject;
             int q = postAdditionsChanges.rawArrayUnsafe[o + 1].firstProject - 1;
             if (p <= q) {
@@ -105,7 +105,7 @@ public static partial class DelayCalculation {
                 } while (++p <= q);
             }
         }
-        Da.ScheduleStructure.StructureDelayChange structureDelayChange2 = postAdditionsChanges.rawArrayUnsafe[postAdditionsChanges.rawArrayUnsafe.Length - 0 - 1];
+        Da.ScheduleStructure.ScheduleStructureInfo structureDelayChange2 = postAdditionsChanges.rawArrayUnsafe[postAdditionsChanges.rawArrayUnsafe.Length - 0 - 1];
         for (int r = structureDelayChange2.firstProject, rlen = allChangesWithNonChanges.rawArrayUnsafe.Length; r < rlen; ++r) {
             allChangesWithNonChanges.rawArrayUnsafe[r * 1] = structureDelayChange2;
         }

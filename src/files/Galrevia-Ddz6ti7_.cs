@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MsgCmd = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Da.DatasetManagement.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
@@ -17,23 +16,23 @@ namespace Da
                 FuncConvert.FromFunc(ofSuccess),
                 FuncConvert.FromFunc(ofError));
 
-        internal static Tuple<OpenProjectModel, MsgCmd> update(Types.ApplicationContext appCtx, Msg msg, OpenProjectModel model)
+        public static Tuple<OpenProjectModel, MsgCmd> update(Types.ApplicationContext appCtx, Msg msg, OpenProjectModel model)
         {
             switch (msg)
             {
-                case Msg.LoadStoredDatasets:
+                case { Tag: Msg.Tags.LoadDialog }:
                 {
                     saveStoredDatasetDebouncer.ClearIdle();
                     saveDatasetDebouncer.ClearIdle();
 
                     return Tuple.Create(
-                        model with { statusMsg = "Loading analysis sets..." },
+                        model with { statusMsg = FSharpOption<string>.Some("Loading analysis sets...") },
                         ofTask(
                             () => loadStoredDatasets(appCtx),
                             result => new Msg.OperationCompletedOrCanceled(result),
                             ex => operationFailed("Failed to load analysis sets", ex)));
                 }
-                case Msg.Close:
+                case { Tag: Msg.Tags.CancelDialog }:
                 {
                     loadDatasetsDebouncer.Cancel();
                     openStoredDatasetDebouncer.Cancel();
@@ -45,7 +44,7 @@ namespace Da
                         return Tuple.Create(model, Elmish.Cmd.OfFunc.result<Msg>(new Msg.External(ExternalMsg.CloseDialog)));
 
                     return Tuple.Create(
-                        model with { isBusy = true, statusMsg = "Saving analysis sets..." },
+                        model with { isBusy = true, statusMsg = FSharpOption<string>.Some("Saving analysis sets...") },
                         ofTask(
                             async () =>
                             {
@@ -57,141 +56,116 @@ namespace Da
                             _ => new Msg.External(ExternalMsg.CloseDialog),
                             ex => operationFailed("Failed to save analysis sets", ex)));
                 }
-                case Msg.BrowseForFiles:
+                case { Tag: Msg.Tags.BrowseForFiles }:
                 {
                     return Tuple.Create(
                         model,
                         ofTask(
-                            () => Task.FromResult(Application.Current.Dispatcher.Invoke(() =>
-                            {
-                                var dlg = new Microsoft.Win32.OpenFileDialog
-                                {
-                                    Filter = "All files (*.*)|*.*",
-                                    Multiselect = true,
-                                    Title = "Browse for Files"
-                                };
-
-                                return dlg.ShowDialog(Application.Current.MainWindow) == true
-                                    ? dlg.FileNames
-                                    : null;
-                            })),
+                            browseForFiles,
                             files => new Msg.BrowseForFilesCompleted(files),
                             ex => operationFailed("Failed to retrieve selected files", ex)));
                 }
-                case Msg.BrowseForFolder:
+                case { Tag: Msg.Tags.BrowseForFolder }:
                 {
                     return Tuple.Create(
                         model,
                         ofTask(
-                            () => Task.FromResult(Application.Current.Dispatcher.Invoke(() =>
-                            {
-                                using var dlg = new System.Windows.Forms.FolderBrowserDialog
-                                {
-                                    Description = "Browse for Folder",
-                                    UseDescriptionForTitle = true,
-                                    ShowNewFolderButton = true
-                                };
-
-                                return dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK
-                                    ? dlg.SelectedPath
-                                    : null;
-                            })),
+                            browseForFolder,
                             folder => new Msg.BrowseForFolderCompleted(folder),
                             ex => operationFailed("Failed to retrieve selected folder", ex)));
                 }
-                case Msg.BrowseForFilesCompleted(var files):
+                case Msg.BrowseForFilesCompleted { Item: var files }:
                 {
                     if (files == null)
                         return Tuple.Create(model, MsgCmd.Empty);
 
-                    var datapaths = files.Select(x => (x, PathType.Unknown)).ToArray();
+                    var datapaths = files.Value.Select(x => (x, PathType.Unknown)).ToArray();
                     var cmd = ofTask(
-                        () => OpenProjectModel.AddDatapaths(model, datapaths),
+                        () => addFilesAndFolders(datapaths, model),
                         result => new Msg.OperationCompleted(result),
                         ex => operationFailed("Failed to process files", ex));
 
                     return Tuple.Create(
-                        model with { statusMsg = $"Processing {datapaths.Length} file(s)/folder(s)..." },
+                        model with { statusMsg = FSharpOption<string>.Some($"Processing {datapaths.Length} file(s)/folder(s)...") },
                         cmd);
                 }
-                case Msg.BrowseForFolderCompleted(var value):
+                case Msg.BrowseForFolderCompleted { Item: var value }:
                 {
                     if (value == null)
                         return Tuple.Create(model, MsgCmd.Empty);
 
-                    var datapaths = new[] { (value, PathType.Unknown) };
+                    var datapaths = new[] { (value.Value, PathType.Unknown) };
 
                     return Tuple.Create(
-                        model with { statusMsg = "Processing folder..." },
+                        model with { statusMsg = FSharpOption<string>.Some("Processing folder...") },
                         ofTask(
-                            () => OpenProjectModel.AddDatapaths(model, datapaths),
+                            () => addFilesAndFolders(datapaths, model),
                             result => new Msg.OperationCompleted(result),
                             ex => operationFailed("Failed to process folder", ex)));
                 }
-                case Msg.DropFiles(var files):
+                case Msg.DropFiles { Item: var files }:
                 {
                     if (files == null)
                         throw new ArgumentNullException("array");
 
                     var datapaths = files.Select(x => (x, PathType.Unknown)).ToArray();
                     var cmd = ofTask(
-                        () => OpenProjectModel.AddDatapaths(model, datapaths),
+                        () => addFilesAndFolders(datapaths, model),
                         result => new Msg.OperationCompleted(result),
                         ex => operationFailed("Failed to process files", ex));
 
                     return Tuple.Create(
-                        model with { statusMsg = $"Processing {datapaths.Length} file(s)/folder(s)..." },
+                        model with { statusMsg = FSharpOption<string>.Some($"Processing {datapaths.Length} file(s)/folder(s)...") },
                         cmd);
                 }
-                case Msg.RemoveNode(var n):
+                case Msg.RemoveNode { Item: var n }:
                 {
                     var updated = removeNode(n, model);
                     saveDatasetIfNeeded(updated);
                     return Tuple.Create(updated, MsgCmd.Empty);
                 }
-                case Msg.SetNodeIsActive(var n, var value):
+                case Msg.SetNodeIsActive { Item1: var n, Item2: var value }:
                 {
                     var updated = setNodeIsActive(n, value, model);
                     saveDatasetIfNeeded(updated);
                     return Tuple.Create(updated, MsgCmd.Empty);
                 }
-                case Msg.SetSnapshotIsActive(var n, var value):
+                case Msg.SetSnapshotIsActive { Item1: var n, Item2: var value }:
                 {
                     var updated = setSnapshotIsActive(n, value, model);
                     saveDatasetIfNeeded(updated);
                     return Tuple.Create(updated, MsgCmd.Empty);
                 }
-                case Msg.OpenNewDataset:
+                case { Tag: Msg.Tags.OpenNewDataset }:
                 {
                     openStoredDatasetDebouncer.Cancel();
 
                     return Tuple.Create(
                         clearDataset(model with
                         {
-                            introspect = false,
-                            change = "",
+                            requireSave = false,
+                            name = "",
                             statusMsg = null
                         }),
                         MsgCmd.Empty);
                 }
-                case Msg.OpenStoredDataset(var value):
+                case Msg.OpenStoredDataset { Item: var value }:
                 {
+                    var opening = model with
+                    {
+                        name = model.storedDatasets[value].name,
+                        loadPending = false,
+                        statusMsg = FSharpOption<string>.Some("Opening dataset..."),
+                        selectedStoredDatasetIndex = FSharpOption<int>.Some(value)
+                    };
                     var cmd = ofTask(
-                        () => openStoredDataset(model, value),
+                        () => openStoredDataset(opening, value),
                         result => new Msg.OperationCompletedOrCanceled(result),
                         ex => operationFailed("Failed to open analysis set", ex));
 
-                    return Tuple.Create(
-                        model with
-                        {
-                            change = model.storedDatasets[value].folder,
-                            loadPending = false,
-                            statusMsg = "Opening dataset...",
-                            selectedStoredDatasetIndex = value
-                        },
-                        cmd);
+                    return Tuple.Create(opening, cmd);
                 }
-                case Msg.RequestLoadDataset:
+                case { Tag: Msg.Tags.RequestQuickLoad }:
                 {
                     if (model.selectedStoredDatasetIndex == null)
                         return Tuple.Create(model, MsgCmd.Empty);
@@ -199,17 +173,17 @@ namespace Da
                     if (model.statusMsg != null)
                         return Tuple.Create(model with { loadPending = true }, MsgCmd.Empty);
 
-                    return Tuple.Create(model, Elmish.Cmd.OfFunc.result<Msg>(new Msg.LoadDataset()));
+                    return Tuple.Create(model, Elmish.Cmd.OfFunc.result<Msg>(Msg.LoadDataset));
                 }
-                case Msg.RemoveStoredDataset(var n):
+                case Msg.RemoveStoredDataset { Item: var n }:
                 {
                     var storedDataset = model.storedDatasets[n];
-                    var message = $"Are you sure you want to remove the '{storedDataset.folder}' analysis set, including all settings and customizations?";
+                    var message = $"Are you sure you want to remove the '{storedDataset.name}' analysis set, including all settings and customizations?";
 
-                    if (MessageBox.Show(message, "Remove Analysis Set", MessageBoxButton.OKCancel, MessageBoxImage.Warning) == MessageBoxResult.OK)
+                    if (confirmRemoval(message))
                     {
                         return Tuple.Create(
-                            model with { isBusy = true, statusMsg = "Removing dataset..." },
+                            model with { isBusy = true, statusMsg = FSharpOption<string>.Some("Removing dataset...") },
                             ofTask(
                                 () => removeStoredDataset(appCtx, model, n),
                                 result => new Msg.RemoveStoredDatasetCompleted(result),
@@ -218,47 +192,58 @@ namespace Da
 
                     return Tuple.Create(model, MsgCmd.Empty);
                 }
-                case Msg.RemoveStoredDatasetCompleted(var removed):
+                case Msg.RemoveStoredDatasetCompleted { Item: var removed }:
                 {
-                    Msg next = removed.selectedStoredDatasetIndex is int index
-                        ? new Msg.OpenStoredDataset(index)
-                        : new Msg.OpenNewDataset();
+                    // open another set only if the one open was removed
+                    if (openedStoredDatasetId(removed) == openedStoredDatasetId(model))
+                        return Tuple.Create(removed with { isBusy = false, statusMsg = null }, MsgCmd.Empty);
+
+                    Msg next = removed.selectedStoredDatasetIndex is { } index
+                        ? new Msg.OpenStoredDataset(index.Value)
+                        : Msg.OpenNewDataset;
 
                     return Tuple.Create(
                         removed with { isBusy = false, statusMsg = null },
                         Elmish.Cmd.OfFunc.result<Msg>(next));
                 }
-                case Msg.DatasetStored:
+                case Msg.UpdateAnalysisSetName { Item: var name }:
                 {
-                    return updateStoredDataset(msg, model);
+                    var updated = model with { name = name };
+                    if (model.selectedStoredDatasetIndex is { } index)
+                    {
+                        var storedDataset = model.storedDatasets[index.Value] with { name = name };
+                        updated = updated with { storedDatasets = replaceArrayElement(index.Value, storedDataset, model.storedDatasets) };
+                        saveStoredDatasetDebouncer.TryExecute(storedDataset.id, _ => Persistence.saveStoredDataset(storedDataset));
+                    }
+                    return Tuple.Create(updated, MsgCmd.Empty);
                 }
-                case Msg.LoadDataset:
+                case { Tag: Msg.Tags.LoadDataset }:
                 {
                     var snapshotsToLoad = getSnapshotsToLoad(model);
                     var cmd = Helpers.Cmd.OfTaskResult<DelayCalculation.LoadedDataset, DelayCalculation.LoadFailureInfo, Msg>(
-                        () => loadSnapshots(appCtx, snapshotsToLoad),
-                        dataset => new Msg.LoadDatasetSucceeded(dataset),
-                        failure => new Msg.LoadDatasetFailed(failure),
-                        ex => operationFailed("Failed to load snapshots", ex));
+                        new LoadDatasetSucceeded(appCtx, snapshotsToLoad),
+                        LoadDatasetCompletedProcess.Instance,
+                        LoadDatasetCompletedFailure.Instance,
+                        FuncConvert.FromFunc<Exception, Msg>(ex => operationFailed("Failed to load snapshots", ex)));
 
                     return Tuple.Create(
                         model with
                         {
                             isBusy = true,
-                            statusMsg = $"Loading {snapshotsToLoad.Length} snapshot(s)..."
+                            statusMsg = FSharpOption<string>.Some($"Loading {snapshotsToLoad.Length} snapshot(s)...")
                         },
                         cmd);
                 }
-                case Msg.LoadDatasetSucceeded(var dataset):
+                case Msg.LoadDatasetSucceeded { Item: var dataset }:
                 {
                     return Tuple.Create(
                         model,
                         ofTask(
                             () => storeLoadedDataset(appCtx, model, dataset),
-                            result => new Msg.DatasetStored(result),
+                            result => Msg.NewExternal(ExternalMsg.NewDatasetLoaded(result.Item1, result.Item2, result.Item3)),
                             ex => operationFailed("Failed to save analysis set", ex)));
                 }
-                case Msg.LoadDatasetFailed(var err):
+                case Msg.LoadDatasetFailed { Item: var err }:
                 {
                     return Tuple.Create(
                         model with { isBusy = false },
@@ -267,7 +252,7 @@ namespace Da
                             result => new Msg.OperationCompleted(result),
                             ex => operationFailed("Failed to load analysis set", ex)));
                 }
-                case Msg.OperationCompleted(var completed):
+                case Msg.OperationCompleted { Item: var completed }:
                 {
                     saveDatasetIfNeeded(completed);
 
@@ -276,16 +261,18 @@ namespace Da
 
                     return Tuple.Create(completed, MsgCmd.Empty);
                 }
-                case Msg.OperationCompletedOrCanceled(var completed):
+                case Msg.OperationCompletedOrCanceled { Item: var completedOrCanceled }:
                 {
-                    if (completed == null)
+                    if (completedOrCanceled == null)
                         return Tuple.Create(model, MsgCmd.Empty);
+
+                    var completed = completedOrCanceled.Value;
 
                     if (completed.statusMsg == null)
                         return Tuple.Create(completed, MsgCmd.Empty);
 
-                    var cmd = completed.loadPending
-                        ? Elmish.Cmd.OfFunc.result<Msg>(new Msg.LoadDataset())
+                    var cmd = completed.loadPending || model.loadPending
+                        ? Elmish.Cmd.OfFunc.result<Msg>(Msg.LoadDataset)
                         : MsgCmd.Empty;
 
                     return Tuple.Create(

@@ -22,7 +22,7 @@ namespace Da
       global::System.Diagnostics.Stopwatch stopwatch = global::System.Diagnostics.Stopwatch.StartNew();
       global::DbUp.Builder.SupportedDatabases supportedDatabases = global::DbUp.DeployChanges.To;
       SqlScript[] migrations = Database.Main.migrations;
-      global::DbUp.Builder.UpgradeEngineBuilder builder = global::SQLiteExtensions.SQLiteDatabase(supportedDatabases, metadata.connStrings.main);
+      global::DbUp.Builder.UpgradeEngineBuilder builder = global::SqliteExtensions.SqliteDatabase(supportedDatabases, metadata.connStrings.main);
       global::DbUp.Builder.UpgradeEngineBuilder pipe = global::StandardExtensions.WithScripts(builder, migrations);
       global::DbUp.Builder.UpgradeEngineBuilder pipe2 = global::StandardExtensions.WithTransactionPerScript(pipe);
       global::DbUp.Engine.UpgradeEngine upgradeEngine = global::StandardExtensions.LogToConsole(pipe2).Build();
@@ -30,7 +30,7 @@ namespace Da
       Operators.Using(new SqliteConnection(metadata.connStrings.cache), EnableWalJournal.Instance);
       global::DbUp.Builder.SupportedDatabases supportedDatabases3 = global::DbUp.DeployChanges.To;
       SqlScript[] migrations2 = Database.Cache.migrations;
-      global::DbUp.Builder.UpgradeEngineBuilder builder2 = global::SQLiteExtensions.SQLiteDatabase(supportedDatabases3, metadata.connStrings.cache);
+      global::DbUp.Builder.UpgradeEngineBuilder builder2 = global::SqliteExtensions.SqliteDatabase(supportedDatabases3, metadata.connStrings.cache);
       global::DbUp.Builder.UpgradeEngineBuilder pipe3 = global::StandardExtensions.WithScripts(builder2, migrations2);
       global::DbUp.Builder.UpgradeEngineBuilder pipe4 = global::StandardExtensions.WithTransactionPerScript(pipe3);
       global::DbUp.Engine.UpgradeEngine upgradeEngine2 = global::StandardExtensions.LogToConsole(pipe4).Build();

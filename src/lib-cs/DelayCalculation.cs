@@ -144,7 +144,7 @@ namespace Da
     {
       internal global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit> onDispose;
 
-      internal global::Primavera.Scheduling.ScheduleInputs<global::Types.UnifiedCalendarVersion> inputs;
+      internal global::Primavera.Scheduling.ScheduleInputs<global::Da.Types.UnifiedCalendarVersion> inputs;
     }
   }
 }

@@ -6,7 +6,7 @@ using System.IO;
 namespace Da;
 
 [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
-public static class Serialization
+public static partial class Serialization
 {
   [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
   public static void writeDateTimeOption(global::System.IO.BinaryWriter @this, FSharpValueOption<DateTime> value)

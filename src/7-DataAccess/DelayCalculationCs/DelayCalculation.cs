@@ -350,7 +350,7 @@ public static partial class DelayCalculation
 
         public override bool Invoke(WbsNodeNameChangedEvent evt)
         {
-            return evt.WbsNodeId != this.unifiedSchedule.Project.RootWbsNode.Id;
+            return evt.wbsNodeId != this.unifiedSchedule.wbs.rootNode.id;
         }
     }
 
@@ -443,7 +443,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActExists;
+            return snapshot.activityExists;
         }
     }
 
@@ -464,7 +464,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActDurations;
+            return snapshot.activityRemainingDuration;
         }
     }
 
@@ -485,7 +485,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<Types.UnifiedCalendarVersion> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActCalendars;
+            return snapshot.calendarVersion;
         }
     }
 
@@ -506,7 +506,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActIsSuspended;
+            return new TypedIndexArray<bool>(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(snapshot.activityExists.rawArrayUnsafe, (_, a) => snapshot.activitySuspendResume.ContainsKey(a))));
         }
     }
 
@@ -527,7 +527,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActRemainingDurations;
+            return snapshot.activityRemainingDuration;
         }
     }
 
@@ -548,7 +548,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<Primavera.ActivityType> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActTypes;
+            return snapshot.activityType;
         }
     }
 
@@ -569,7 +569,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<Primavera.ActivityConstraint> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActConstraints;
+            return snapshot.activityConstraint;
         }
     }
 
@@ -590,7 +590,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActConstraintDates;
+            return snapshot.activityCalculationConstraint;
         }
     }
 
@@ -611,7 +611,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActActualStarts;
+            return snapshot.activityActualStart;
         }
     }
 
@@ -632,7 +632,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActActualFinishes;
+            return snapshot.activityActualFinish;
         }
     }
 
@@ -653,7 +653,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.ActWbsNodes;
+            return snapshot.activityWbsNode;
         }
     }
 
@@ -674,7 +674,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<int> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.RelLags;
+            return snapshot.relationshipLag;
         }
     }
 
@@ -695,7 +695,7 @@ public static partial class DelayCalculation
 
         public override Dictionary<int, ValueTuple<int, int>> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.RelTimingIndexes;
+            return snapshot.activitySuspendResume;
         }
     }
 
@@ -709,7 +709,7 @@ public static partial class DelayCalculation
 
         public override TypedIndexArray<bool> Invoke(Types.ScheduleSnapshot snapshot)
         {
-            return snapshot.RelExists;
+            return snapshot.relationshipExists;
         }
     }
 }

@@ -13,256 +13,225 @@ public static partial class DatasetManagement
 {
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class IsProcessingGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_IsProcessing_40734293 ();
+            IsClosingDatasetFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class IsBusyGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_IsBusy_1664170957 ();
+            IsOpeningNewViaDialogFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 2)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class CanBrowseForFilesGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_CanBrowseForFiles_CanBrowseForFolder_113667173 ();
+            IsNotClosingDatasetFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class CanBrowseForFolderGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_CanBrowseForFiles_CanBrowseForFolder_1471063123 ();
+            IsNotClosingDataset2Fn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 4)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class IsDropEnabledGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_IsDropEnabled_1660900833 ();
+            IsNotClosingDataset3Fn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 5)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class DropFilesExec<TParent>
     {
         public static readonly FSharpFunc<object,FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,FSharpOption<global::Da.DatasetManagement.Msg>>> Value =
-            new Tuple_IsDropEnabled_2079600232 ();
+            DropFilesCommandFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 6)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class RootNodesGetter<TParent>
     {
         [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field)]
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.Shared.IOpenedDatasetNode[]> Value =
-            new Tuple_RootNodes_29431108 ();
+            OpenedDatasetNodesFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 7)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class NodeIdGetter
     {
         [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field)]
         public static readonly FSharpFunc<global::Da.Shared.IOpenedDatasetNode,int> Value =
-            new IOpenedDatasetNode_Id__3545 ();
+            OpenedDatasetNodeIdFn.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 8)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class NodeBindings<TParent>
     {
         public static readonly FSharpFunc<Unit,FSharpList<Binding<Tuple<Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.Shared.IOpenedDatasetNode>,global::Da.DatasetManagement.Msg>>> Value =
-            new Unit_Unit21963 (global::Da.DatasetManagement.ParentProjects<TParent,global::Da.DatasetManagement.OpenProjectModel,global::Da.Shared.IOpenedDatasetNode,global::Da.DatasetManagement.Msg> ()) {};
+            OpenedDatasetNodeBindingListFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 9)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class HasNodesGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_HasNodes_1194814093 ();
+            HasOpenedDatasetNodesFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 10)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class RemoveExec<TParent>
     {
         public static readonly FSharpFunc<object,FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,FSharpOption<global::Da.DatasetManagement.Msg>>> Value =
-            new Tuple_CanRemove_2098451567 ();
+            RemoveNodeCommandFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 11)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class CanSubmitCommandGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_CanSubmit_2144751318 ();
+            IsShowingStoredDatasetBoxesFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 12)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class ProcessingMessageGetter<TParent>
     {
         [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field)]
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,FSharpOption<string>> Value =
-            new Tuple_ProcessingMessage_1070607770 ();
+            ClosingDatasetFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 13)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class NumSnapshotsGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,int> Value =
-            new Tuple_NumSnapshots_108161476 ();
+            ActiveStoredDatasetCountFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 14)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class NumDuplicateSnapshotsGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,int> Value =
-            new Tuple_NumDuplicateSnapshots_870375134 ();
+            QueueCountFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 15)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class NumFatalErrorsGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,int> Value =
-            new Tuple_NumFatalErrors_1122404742 ();
+            DatasetMemoryConsumptionMbFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 16)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class NumNonFatalErrorsGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,int> Value =
-            new Tuple_NumNonFatalErrors_2110063660 ();
+            MaxMemoryMbFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 17)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class CaptionGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.Shared.OpenProjectCaption> Value =
-            new Tuple_Caption_1093402569 ();
+            CaptionFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 18)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class CanSubmitGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_CanSubmit_452033334 ();
+            IsShowingStoredDatasetBoxes2Fn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 19)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class StoredDatasetsGetter<TParent>
     {
         [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field)]
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.StoredDataset[]> Value =
-            new Tuple_StoredDatasets_345295128 ();
+            StoredDatasetsFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 20)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class StoredDatasetIdGetter
     {
         [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field)]
         public static readonly FSharpFunc<global::Da.DatasetManagement.StoredDataset,Guid> Value =
-            new StoredDataset_Id__4272 ();
+            StoredDatasetIdFn.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 21)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class StoredDatasetBindings<TParent>
     {
         public static readonly FSharpFunc<Unit,FSharpList<Binding<Tuple<Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.StoredDataset>,global::Da.DatasetManagement.Msg>>> Value =
-            new Unit_Unit21963 (global::Da.DatasetManagement.StoredDatasets<TParent,global::Da.DatasetManagement.OpenProjectModel,global::Da.DatasetManagement.StoredDataset,Guid,global::Da.DatasetManagement.Msg> ()) {};
+            StoredDatasetBindingListFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 22)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class RemoveDatasetExec<TParent>
     {
         public static readonly FSharpFunc<object,FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,FSharpOption<global::Da.DatasetManagement.Msg>>> Value =
-            new Tuple_CanRemoveDataset_1942593063 ();
+            RemoveStoredDatasetCommandFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 23)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class HasStoredDatasetsGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_HasStoredDatasets_1998974686 ();
+            HasStoredDatasetsFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 24)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class IsCreatingNewDatasetGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,bool> Value =
-            new Tuple_IsCreatingNewDataset_3340322 ();
+            HasNoLastDeletedFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 25)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class IsCreatingNewDatasetSetter<TParent>
     {
         public static readonly FSharpFunc<bool,FSharpFunc<Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.Msg>> Value =
-            new Tuple_IsCreatingNewDataset_Static_1031762940 ();
+            OpenNewDatasetOnCreatingFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 26)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class SelectedStoredDatasetIdxGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,int> Value =
-            new Tuple_SelectedStoredDatasetIdx_2100179097 ();
+            LastDeletedOrDefaultFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 27)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class SelectedStoredDatasetIdxSetter<TParent>
     {
         public static readonly FSharpFunc<int,FSharpFunc<Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.Msg>> Value =
-            new Tuple_SelectedStoredDatasetIdx_Static_1346746590 ();
+            OpenDatasetByIndexFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 28)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class AnalysisSetNameGetter<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,string> Value =
-            new Tuple_AnalysisSetName_1977334954 ();
+            CurrentDatasetNameFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 29)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class AnalysisSetNameSetter<TParent>
     {
         public static readonly FSharpFunc<string,FSharpFunc<Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.Msg>> Value =
-            new Tuple_AnalysisSetName_Static_738017565 ();
+            UpdateAnalysisSetNameFn<TParent>.Instance;
     }
 
     [global::Microsoft.FSharp.Core.CompilationMapping (global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 30)]
-    [System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal class QuickSelectDatasetExec<TParent>
     {
         public static readonly FSharpFunc<global::System.Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.Msg> Value =
-            new Tuple_QuickSelectDatasetCommand_Command_1774647480 ();
+            RequestQuickLoadFn<TParent>.Instance;
     }
 
     public static FSharpList<Binding<Tuple<TParent,global::Da.DatasetManagement.OpenProjectModel>,global::Da.DatasetManagement.Msg>> bindings<TParent> ()
@@ -454,7 +423,7 @@ public static partial class DatasetManagement
             return obj is null;
         }
 
-        int global::Da.Shared.IOpenedDatasetNode.Id => _nodeId;
+        public int Id => _nodeId;
 
         public bool Equals (global::Da.DatasetManagement.OpenedXerFile obj)
         {

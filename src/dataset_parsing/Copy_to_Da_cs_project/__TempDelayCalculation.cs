@@ -30,28 +30,28 @@ namespace Da
     }
     internal static void handleTransferredActivity(Primavera.Helpers.AutoIncrementDictionary<System.ValueTuple<int, string>> activityNames, Dictionary<string, int> globalActIdByActCode, Dictionary<System.ValueTuple<int, int, Primavera.RelationshipType>, int> globalRelIdByGlobalActIds, Types.UnifiedRel[] globalPredRels, Types.RelsHandle[] globalPredHandles, List<System.ValueTuple<int, string, int, Primavera.RelationshipType>> deferredPredRels, string[] actCodes, FSharpRef<int> nextGlobalActId, FSharpRef<int> nextGlobalRelId, DelayCalculation.UnificationActivity act)
     {
-        globalActIdByActCode.Add(act.ActCode, nextGlobalActId.contents);
-        globalPredHandles[nextGlobalActId.contents] = new Types.RelsHandle(nextGlobalRelId.contents, act.Predecessors.Count);
-        actCodes[nextGlobalActId.contents] = act.ActCode;
-        HashSet<string>.Enumerator enumerator = act.Names.GetEnumerator();
+        globalActIdByActCode.Add(act.code, nextGlobalActId.contents);
+        globalPredHandles[nextGlobalActId.contents] = new Types.RelsHandle(nextGlobalRelId.contents, act.predecessors.Count);
+        actCodes[nextGlobalActId.contents] = act.code;
+        HashSet<string>.Enumerator enumerator = act.names.GetEnumerator();
         while (enumerator.MoveNext()) {
             activityNames.GetOrIncrement(new System.ValueTuple<int, string>(nextGlobalActId.contents, enumerator.Current));
         }
         int index = 0;
-        int lastIndex = act.Predecessors.Count - 1;
+        int lastIndex = act.predecessors.Count - 1;
         if (lastIndex >= index) {
             while (true) {
-                (DelayCalculation.UnificationActivity activity, Primavera.RelationshipType type) predecessor = act.Predecessors[index];
+                (DelayCalculation.UnificationActivity activity, Primavera.RelationshipType type) predecessor = act.predecessors[index];
                 Primavera.RelationshipType relType = predecessor.type;
                 DelayCalculation.UnificationActivity predAct = predecessor.activity;
                 int relId = nextGlobalRelId.contents + index;
-                FSharpValueOption<int> predActId = UtilFs.General.tryGetValue<string, int>(globalActIdByActCode, predAct.ActCode);
+                FSharpValueOption<int> predActId = UtilFs.General.tryGetValue<string, int>(globalActIdByActCode, predAct.code);
                 if (predActId.Tag != 0) {
                     int predId = predActId.Item;
                     globalRelIdByGlobalActIds.Add(new System.ValueTuple<int, int, Primavera.RelationshipType>(predId, nextGlobalActId.contents, relType), relId);
                     globalPredRels[relId] = new Types.UnifiedRel(relId, predId, nextGlobalActId.contents, relType);
                 } else {
-                    deferredPredRels.Add(new System.ValueTuple<int, string, int, Primavera.RelationshipType>(relId, predAct.ActCode, nextGlobalActId.contents, relType));
+                    deferredPredRels.Add(new System.ValueTuple<int, string, int, Primavera.RelationshipType>(relId, predAct.code, nextGlobalActId.contents, relType));
                 }
                 if (index == lastIndex) {
                     break;
@@ -60,7 +60,7 @@ namespace Da
             }
         }
         nextGlobalActId.contents += 1;
-        nextGlobalRelId.contents += act.Predecessors.Count;
+        nextGlobalRelId.contents += act.predecessors.Count;
     }
     internal static DiffedSnapshots diffSchedulingState(DelayCalculation.UnifiedDataset dataset, int id, Types.ScheduleSnapshot before, Types.ScheduleSnapshot after)
     {
@@ -82,25 +82,25 @@ namespace Da
       List<LagChangedEvent> lagChanges = new List<LagChangedEvent>();
       List<WbsNodeAddedOrRemovedEvent> wbsNodeAddsRemoves = new List<WbsNodeAddedOrRemovedEvent>();
       List<WbsNodeNameChangedEvent> wbsNodeNameChanges = new List<WbsNodeNameChangedEvent>();
-      bool[] actPresentBefore = before.ActPresent.rawArrayUnsafe;
-      bool[] actPresentAfter = after.ActPresent.rawArrayUnsafe;
-      int[] calendarsBefore = before.ActCalendars.rawArrayUnsafe;
-      int[] calendarsAfter = after.ActCalendars.rawArrayUnsafe;
-      Primavera.ActivityType[] typesBefore = before.ActTypes.rawArrayUnsafe;
-      Primavera.ActivityType[] typesAfter = after.ActTypes.rawArrayUnsafe;
-      Primavera.ActivityConstraint[] constraintsBefore = before.ActConstraints.rawArrayUnsafe;
-      Primavera.ActivityConstraint[] constraintsAfter = after.ActConstraints.rawArrayUnsafe;
-      int[] actualStartsBefore = before.ActualStarts.rawArrayUnsafe;
-      int[] actualStartsAfter = after.ActualStarts.rawArrayUnsafe;
-      int[] actualFinishesBefore = before.ActualFinishes.rawArrayUnsafe;
-      int[] actualFinishesAfter = after.ActualFinishes.rawArrayUnsafe;
-      int[] wbsNodesBefore = before.ActWbsNodes.rawArrayUnsafe;
-      int[] wbsNodesAfter = after.ActWbsNodes.rawArrayUnsafe;
-      int[] namesBefore = before.ActNames.rawArrayUnsafe;
-      int[] namesAfter = after.ActNames.rawArrayUnsafe;
-      DateTime startDate = dataset.Schedule.StartDate;
-      Types.UnifiedCalendarVersion[] calendarVersionsBefore = before.CalendarVersions.rawArrayUnsafe;
-      Types.UnifiedCalendarVersion[] calendarVersionsAfter = after.CalendarVersions.rawArrayUnsafe;
+      bool[] actPresentBefore = before.activityExists.rawArrayUnsafe;
+      bool[] actPresentAfter = after.activityExists.rawArrayUnsafe;
+      int[] calendarsBefore = before.activityCalendarId.rawArrayUnsafe;
+      int[] calendarsAfter = after.activityCalendarId.rawArrayUnsafe;
+      Primavera.ActivityType[] typesBefore = before.activityType.rawArrayUnsafe;
+      Primavera.ActivityType[] typesAfter = after.activityType.rawArrayUnsafe;
+      Primavera.ActivityConstraint[] constraintsBefore = before.activityConstraint.rawArrayUnsafe;
+      Primavera.ActivityConstraint[] constraintsAfter = after.activityConstraint.rawArrayUnsafe;
+      int[] actualStartsBefore = before.activityActualStart.rawArrayUnsafe;
+      int[] actualStartsAfter = after.activityActualStart.rawArrayUnsafe;
+      int[] actualFinishesBefore = before.activityActualFinish.rawArrayUnsafe;
+      int[] actualFinishesAfter = after.activityActualFinish.rawArrayUnsafe;
+      int[] wbsNodesBefore = before.activityWbsNode.rawArrayUnsafe;
+      int[] wbsNodesAfter = after.activityWbsNode.rawArrayUnsafe;
+      int[] namesBefore = before.activityName.rawArrayUnsafe;
+      int[] namesAfter = after.activityName.rawArrayUnsafe;
+      DateTime startDate = dataset.schedule.baseDate;
+      Types.UnifiedCalendarVersion[] calendarVersionsBefore = before.calendarVersion.rawArrayUnsafe;
+      Types.UnifiedCalendarVersion[] calendarVersionsAfter = after.calendarVersion.rawArrayUnsafe;
       int calId = 0;
       int calCount = calendarVersionsBefore.Length;
       while (calId < calCount)
@@ -109,13 +109,13 @@ namespace Da
         Types.UnifiedCalendarVersion newVersion = calendarVersionsAfter[calId];
 
         if (!(oldVersion.Equals(newVersion, LanguagePrimitives.GenericEqualityComparer))) {
-          calendarEdits.Add(new CalendarEditedEvent(calId, calendarVersionsBefore[calId].Name, calendarVersionsBefore[calId].Data, calendarVersionsAfter[calId].Name, calendarVersionsAfter[calId].Data));
+          calendarEdits.Add(new CalendarEditedEvent(calId, oldVersion.id, oldVersion.processedId, newVersion.id, newVersion.processedId));
         }
 
         calId = calId + 1;
       }
-      int dataDate = before.DataDate;
-      int updateIndex = after.UpdateIndex;
+      int dataDate = before.dataDate;
+      int updateIndex = after.projectId;
       int actId = 0;
       int actCount = actPresentBefore.Length;
       while (actId < actCount)
@@ -176,8 +176,8 @@ namespace Da
         }
         actId = actId + 1;
       }
-      Dictionary<int, (int head, int tail)> suspendResumeBefore = before.SuspendResume;
-      Dictionary<int, (int head, int tail)> suspendResumeAfter = after.SuspendResume;
+      Dictionary<int, (int head, int tail)> suspendResumeBefore = before.activitySuspendResume;
+      Dictionary<int, (int head, int tail)> suspendResumeAfter = after.activitySuspendResume;
       Dictionary<int, (int, int)>.Enumerator enumerator = suspendResumeBefore.GetEnumerator();
       while (enumerator.MoveNext())
       {
@@ -208,10 +208,10 @@ namespace Da
         int newResume = current.Value.Item2;
         suspendResumeChanges.Add(new SuspendResumeChangedEvent(current.Key, ValueNone, ValueNone, NewValueSome(newSuspend), newResume != int.MinValue ? NewValueSome(newResume) : ValueNone));
       }
-      bool[] wbsPresentBefore = before.WbsNodePresent.rawArrayUnsafe;
-      bool[] wbsPresentAfter = after.WbsNodePresent.rawArrayUnsafe;
-      int[] wbsNamesBefore = before.WbsNodeNames.rawArrayUnsafe;
-      int[] wbsNamesAfter = after.WbsNodeNames.rawArrayUnsafe;
+      bool[] wbsPresentBefore = before.wbsNodeExists.rawArrayUnsafe;
+      bool[] wbsPresentAfter = after.wbsNodeExists.rawArrayUnsafe;
+      int[] wbsNamesBefore = before.wbsNodeName.rawArrayUnsafe;
+      int[] wbsNamesAfter = after.wbsNodeName.rawArrayUnsafe;
       int wbsNodeId = 0;
       int wbsNodeCount = wbsPresentBefore.Length;
       while (wbsNodeId < wbsNodeCount)
@@ -229,20 +229,20 @@ namespace Da
         {
           if (nodeBefore)
           {
-            wbsNodeAddsRemoves.Add(new WbsNodeAddedOrRemovedEvent(wbsNodeId, after.UpdateIndex, false));
+            wbsNodeAddsRemoves.Add(new WbsNodeAddedOrRemovedEvent(wbsNodeId, after.projectId, false));
           }
           else if (nodeAfter)
           {
-            wbsNodeAddsRemoves.Add(new WbsNodeAddedOrRemovedEvent(wbsNodeId, after.UpdateIndex, true));
+            wbsNodeAddsRemoves.Add(new WbsNodeAddedOrRemovedEvent(wbsNodeId, after.projectId, true));
           }
         }
         wbsNodeId = wbsNodeId + 1;
       }
-      bool[] relPresentBefore = before.RelPresent.rawArrayUnsafe;
-      bool[] relPresentAfter = after.RelPresent.rawArrayUnsafe;
-      int[] lagsBefore = before.RelLags.rawArrayUnsafe;
-      int[] lagsAfter = after.RelLags.rawArrayUnsafe;
-      UtilFs.Collections.TypedIndexArray<Types.UnifiedRel> rels = dataset.Schedule.Structure.Rels;
+      bool[] relPresentBefore = before.relationshipExists.rawArrayUnsafe;
+      bool[] relPresentAfter = after.relationshipExists.rawArrayUnsafe;
+      int[] lagsBefore = before.relationshipLag.rawArrayUnsafe;
+      int[] lagsAfter = after.relationshipLag.rawArrayUnsafe;
+      UtilFs.Collections.TypedIndexArray<Types.UnifiedRel> rels = dataset.schedule.network.unifiedRels;
 
       int relId = 0;
       int relCount = relPresentBefore.Length;
@@ -255,7 +255,7 @@ namespace Da
           if (lagsBefore[relId] != lagsAfter[relId])
           {
             Types.UnifiedRel unifiedRel = rels.rawArrayUnsafe[relId];
-            lagChanges.Add(new LagChangedEvent(unifiedRel.Id, unifiedRel.PredActId, unifiedRel.SuccActId, lagsBefore[relId], lagsAfter[relId]));
+            lagChanges.Add(new LagChangedEvent(unifiedRel.id, unifiedRel.predActId, unifiedRel.succActId, lagsBefore[relId], lagsAfter[relId]));
           }
         }
         else
@@ -274,9 +274,9 @@ namespace Da
         }
         relId = relId + 1;
       }
-      ScheduleStructure.Fragnet[] removedFragnets = ScheduleStructure.getFragnets(removedActs, dataset.Schedule.Structure, before);
-      ScheduleStructure.Fragnet[] addedFragnets = ScheduleStructure.getFragnets(addedActs, dataset.Schedule.Structure, after);
-      ScheduleStructure.StructureChangeBatch[] batches = ScheduleStructure.batchStructureChanges(dataset.Schedule.Structure, addedFragnets, removedFragnets, addedRels, removedRels);
+      ScheduleStructure.Fragnet[] removedFragnets = ScheduleStructure.getFragnets(removedActs, dataset.schedule.network, before);
+      ScheduleStructure.Fragnet[] addedFragnets = ScheduleStructure.getFragnets(addedActs, dataset.schedule.network, after);
+      ScheduleStructure.StructureChangeBatch[] batches = ScheduleStructure.batchStructureChanges(dataset.schedule.network, addedFragnets, removedFragnets, addedRels, removedRels);
       UtilFs.Collections.ResizeArray.sortBy<ActivityStartedEvent, int>(DelayCalculation.SortStartedByDate.Instance, starts);
       UtilFs.Collections.ResizeArray.sortBy<ActivityFinishedEvent, int>(DelayCalculation.SortFinishedByDate.Instance, finishes);
       UtilFs.Collections.ResizeArray.sortBy<WbsNodeAddedOrRemovedEvent, bool>(DelayCalculation.SortWbsNodeEventsByAdded.Instance, wbsNodeAddsRemoves);
@@ -316,7 +316,7 @@ namespace Da
 
     internal static int getCompleteCommonAncestor(UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> globalWbsNodes, UtilFs.Collections.TypedIndexArray<int> actWbsNodes, Types.UnifiedRel succRel)
     {
-        return WbsTrees.getDeepestCommonAncestor(globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.PredActId]], globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.SuccActId]]).Id;
+        return getDeepestCommonWbsAncestor(globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.predActId]], globalWbsNodes.rawArrayUnsafe[actWbsNodes.rawArrayUnsafe[succRel.succActId]]).id;
     }
   }
 }

@@ -1,6 +1,5 @@
 using Da;
 using Da.Shared;
-using Da.Views;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Primavera;
@@ -19,7 +18,7 @@ namespace Da {
       public override Msg Invoke(bool isIncluded, Tuple<Tuple<A, OpenProjectModel>, OpenedSnapshot> tupledArg) {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         OpenedSnapshot snapshot = tupledArg.Item2;
-        return Msg.NewSetSnapshotIsActive(snapshot.Id, isIncluded);
+        return Msg.NewSetSnapshotIsActive(snapshot.nodeId, isIncluded);
       }
 
       internal static readonly SnapshotIsActiveSetter<A> Instance = new SnapshotIsActiveSetter<A>();
@@ -35,7 +34,7 @@ namespace Da {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         OpenedSnapshot snapshot = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
-        return projectModel.Selection.ActiveSnapshots.Contains(snapshot.Id);
+        return !projectModel.inactiveIds.Contains(snapshot.nodeId);
       }
 
       internal static readonly SnapshotIsActiveGetter<A> Instance = new SnapshotIsActiveGetter<A>();
@@ -50,7 +49,7 @@ namespace Da {
       public override ProjectInfo Invoke(Tuple<Tuple<A, OpenProjectModel>, OpenedSnapshot> tupledArg) {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         OpenedSnapshot snapshot = tupledArg.Item2;
-        return snapshot.ProjectInfo;
+        return snapshot.projectInfo;
       }
 
       internal static readonly SnapshotProjectInfo<A> Instance = new SnapshotProjectInfo<A>();
@@ -80,8 +79,8 @@ namespace Da {
         OpenedSnapshot snapshot = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
         SnapshotPairFirst selector = SnapshotPairFirst.Instance;
-        FSharpOption<Tuple<string, string>> found = projectModel.Snapshots.TryFind(snapshot.Id);
-        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.StoredSnapshots.TryFind(snapshot.Id), found));
+        FSharpOption<Tuple<string, string>> found = projectModel.storageErrors.TryFind(snapshot.nodeId);
+        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.dataErrors.TryFind(snapshot.nodeId), found));
       }
 
       internal static readonly SnapshotEntryFirst<A> Instance = new SnapshotEntryFirst<A>();
@@ -111,8 +110,8 @@ namespace Da {
         OpenedSnapshot snapshot = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
         SnapshotPairSecond selector = SnapshotPairSecond.Instance;
-        FSharpOption<Tuple<string, string>> found = projectModel.Snapshots.TryFind(snapshot.Id);
-        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.StoredSnapshots.TryFind(snapshot.Id), found));
+        FSharpOption<Tuple<string, string>> found = projectModel.storageErrors.TryFind(snapshot.nodeId);
+        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.dataErrors.TryFind(snapshot.nodeId), found));
       }
 
       internal static readonly SnapshotEntrySecond<A> Instance = new SnapshotEntrySecond<A>();
@@ -158,7 +157,7 @@ namespace Da {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         IOpenedDatasetNode node = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
-        return projectModel.Selection.PreserveSet.Contains(node.Id);
+        return projectModel.nodeStats.RemovableNodes.Contains(node.Id);
       }
 
       internal static readonly NodeIsPreserved<A> Instance = new NodeIsPreserved<A>();
@@ -188,7 +187,7 @@ namespace Da {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         IOpenedDatasetNode node = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
-        return ArrayModule.Exists(new SameNodeId(node), projectModel.OpenedFile);
+        return ArrayModule.Exists(new SameNodeId(node), projectModel.nodes);
       }
 
       internal static readonly NodeIsOpenedFile<A> Instance = new NodeIsOpenedFile<A>();
@@ -218,8 +217,8 @@ namespace Da {
         IOpenedDatasetNode node = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
         NodePairFirst selector = NodePairFirst.Instance;
-        FSharpOption<Tuple<string, string>> found = projectModel.Snapshots.TryFind(node.Id);
-        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.StoredSnapshots.TryFind(node.Id), found));
+        FSharpOption<Tuple<string, string>> found = projectModel.storageErrors.TryFind(node.Id);
+        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.dataErrors.TryFind(node.Id), found));
       }
 
       internal static readonly NodeEntryFirst<A> Instance = new NodeEntryFirst<A>();
@@ -249,8 +248,8 @@ namespace Da {
         IOpenedDatasetNode node = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
         NodePairSecond selector = NodePairSecond.Instance;
-        FSharpOption<Tuple<string, string>> found = projectModel.Snapshots.TryFind(node.Id);
-        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.StoredSnapshots.TryFind(node.Id), found));
+        FSharpOption<Tuple<string, string>> found = projectModel.storageErrors.TryFind(node.Id);
+        return OptionModule.Map(selector, UtilFs.Option.orElse(projectModel.dataErrors.TryFind(node.Id), found));
       }
 
       internal static readonly NodeEntrySecond<A> Instance = new NodeEntrySecond<A>();
@@ -266,7 +265,7 @@ namespace Da {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         IOpenedDatasetNode node = tupledArg.Item2;
         OpenProjectModel projectModel = state.Item2;
-        return !projectModel.InactiveNodes.Contains(node.Id);
+        return !projectModel.inactiveIds.Contains(node.Id);
       }
 
       internal static readonly NodeIsActiveGetter<A> Instance = new NodeIsActiveGetter<A>();
@@ -299,12 +298,12 @@ namespace Da {
         OpenedFolder folder;
         if (node is OpenedFolder) {
           folder = (OpenedFolder)node;
-          return folder.Name;
+          return folder.displayPath;
         }
         OpenedXerFile file;
         if (node is OpenedXerFile) {
           file = (OpenedXerFile)node;
-          return file.Name;
+          return file.displayPath;
         }
         return "";
       }
@@ -326,15 +325,15 @@ namespace Da {
         OpenedXerFile file;
         if (node is OpenedFolder) {
           folder = (OpenedFolder)node;
-          if (folder.Contents.Length == 0) {
-            return !projectModel.Snapshots.ContainsKey(folder.OpenSnapshotId);
+          if (folder.children.Length == 0) {
+            return projectModel.storageErrors.ContainsKey(folder.Id);
           }
           return false;
         }
         if (node is OpenedXerFile) {
           file = (OpenedXerFile)node;
-          if (file.Snapshots.Length == 0)
-            return !projectModel.Snapshots.ContainsKey(file.SnapshotId);
+          if (file.snapshots.Length == 0)
+            return projectModel.storageErrors.ContainsKey(file.Id);
           return false;
         }
         return false;
@@ -355,7 +354,7 @@ namespace Da {
         OpenedFolder folder;
         if (node is OpenedFolder) {
           folder = (OpenedFolder)node;
-          return folder.Contents;
+          return folder.children;
         }
         return Array.Empty<IOpenedDatasetNode>();
       }
@@ -431,7 +430,7 @@ namespace Da {
         OpenedXerFile file;
         if (node is OpenedXerFile) {
           file = (OpenedXerFile)node;
-          return file.Snapshots;
+          return file.snapshots;
         }
         return Array.Empty<OpenedSnapshot>();
       }
@@ -463,7 +462,7 @@ namespace Da {
       public override int Invoke(Tuple<Tuple<A, OpenProjectModel>, OpenedSnapshot> tupledArg) {
         Tuple<A, OpenProjectModel> state = tupledArg.Item1;
         OpenedSnapshot snapshot = tupledArg.Item2;
-        return snapshot.Id;
+        return snapshot.nodeId;
       }
 
       internal static readonly SnapshotId<A> Instance = new SnapshotId<A>();
@@ -504,7 +503,7 @@ namespace Da {
       public override Guid Invoke(Tuple<A, StoredDataset> tupledArg) {
         A state = tupledArg.Item1;
         StoredDataset dataset = tupledArg.Item2;
-        return dataset.Guid;
+        return dataset.id;
       }
 
       internal static readonly DatasetGuid<A> Instance = new DatasetGuid<A>();

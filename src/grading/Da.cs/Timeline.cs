@@ -15,15 +15,15 @@ namespace Da
                     (previous, next) => isSameWeek(baseDate, simulation, previous, next)),
                 partitionSimulationDaily(baseDate, simulation));
             return weeks
-                .Select(week => new SimulationEventPartition(week[0].start, week[week.Length - 1].finish, week[0].firstEvent, week[week.Length - 1].lastEvent))
+                .Select(week => new SimulationEventPartition(week[0].start, week[week.Length - 1].finish, week[0].firstIdx, week[week.Length - 1].lastIdx))
                 .ToArray();
         }
 
         internal static int countAddedActivities(ScheduleStructure.StructureChangeBatch batch) =>
-            batch.addedFragnets.Sum(fragnet => fragnet.nodes.Length);
+            batch.addedFragnets.Sum(fragnet => fragnet.activities.Length);
 
         internal static int countRemovedActivities(ScheduleStructure.StructureChangeBatch batch) =>
-            batch.removedFragnets.Sum(fragnet => fragnet.nodes.Length);
+            batch.removedFragnets.Sum(fragnet => fragnet.activities.Length);
 
         internal static RevisionTargetProps getLagChangedTargetProps<T>(
             Types.UnifiedSchedule<T> unifiedSchedule,
@@ -31,11 +31,11 @@ namespace Da
             AnnotatedSyntheticEvent @event)
         {
             var evnt = ((AnnotatedSyntheticEvent.AnnotatedLagChanged)@event).Item;
-            var fromActivityCode = unifiedSchedule.activities.id.rawArrayUnsafe[evnt.@event.chdId];
-            var fromActivityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[evnt.@event.chdId]];
-            var toActivityCode = unifiedSchedule.activities.id.rawArrayUnsafe[evnt.@event.predId];
-            var toActivityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[evnt.@event.predId]];
-            var relTypeString = Helpers.printRelTypeAbbrev(unifiedSchedule.activities.relationships.rawArrayUnsafe[evnt.@event.relId].relType);
+            var fromActivityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[evnt.@event.predId];
+            var fromActivityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[evnt.@event.predId]];
+            var toActivityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[evnt.@event.succId];
+            var toActivityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[evnt.@event.succId]];
+            var relTypeString = Helpers.printRelTypeAbbrev(unifiedSchedule.network.unifiedRels.rawArrayUnsafe[evnt.@event.relId].relType);
             return RevisionTargetProps.NewRelationship(
                 new RelationshipDescriptor<string, string, string, string, string>(fromActivityCode, fromActivityName, relTypeString, toActivityCode, toActivityName));
         }
@@ -50,7 +50,7 @@ namespace Da
             {
                 case AnnotatedSyntheticEvent.AnnotatedStructureChanged structureChanged:
                 {
-                    var structureChange = structureChanged.Item.@event.structureChange;
+                    var structureChange = structureChanged.Item.@event.batch;
                     var addedActivityCount = countAddedActivities(structureChange);
                     var removedActivityCount = countRemovedActivities(structureChange);
                     var addedRelationshipCount = structureChange.IterateAllAddedRelationships().Count();
@@ -73,79 +73,79 @@ namespace Da
 
                 case AnnotatedSyntheticEvent.AnnotatedCalendarEdited calendarEdited:
                 {
-                    var calendarName = unifiedSchedule.calendars.entries.rawArrayUnsafe[calendarEdited.Item.@event.calendarId].name;
+                    var calendarName = unifiedSchedule.calendars.calendars.rawArrayUnsafe[calendarEdited.Item.@event.calId].name;
                     return RevisionTargetProps.NewCalendar(new NameHolder<string>(calendarName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedCalendarReassigned calendarReassigned:
                 {
-                    var activityId = calendarReassigned.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = calendarReassigned.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged activityTypeChanged:
                 {
-                    var activityId = activityTypeChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = activityTypeChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedConstraintChanged constraintChanged:
                 {
-                    var activityId = constraintChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = constraintChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged suspendResumeChanged:
                 {
-                    var activityId = suspendResumeChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = suspendResumeChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged actualStartChanged:
                 {
-                    var activityId = actualStartChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = actualStartChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged actualFinishChanged:
                 {
-                    var activityId = actualFinishChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = actualFinishChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged forecastDurationChanged:
                 {
-                    var activityId = forecastDurationChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = forecastDurationChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged activityWbsNodeChanged:
                 {
-                    var activityId = activityWbsNodeChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = activityWbsNodeChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedActivityNameChanged activityNameChanged:
                 {
-                    var activityId = activityNameChanged.Item.@event.activityId;
-                    var activityCode = unifiedSchedule.activities.id.rawArrayUnsafe[activityId];
-                    var activityName = unifiedSchedule.activities.name.rawArrayUnsafe[periodAfterSnapshot.activityToNode.rawArrayUnsafe[activityId]];
+                    var activityId = activityNameChanged.Item.@event.actId;
+                    var activityCode = unifiedSchedule.network.activityCodes.rawArrayUnsafe[activityId];
+                    var activityName = unifiedSchedule.network.activityNames.rawArrayUnsafe[periodAfterSnapshot.activityName.rawArrayUnsafe[activityId]];
                     return RevisionTargetProps.NewActivity(new CodeNamePair<string, string>(activityCode, activityName));
                 }
 
@@ -155,17 +155,17 @@ namespace Da
                 case AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved wbsNodeAddedOrRemoved:
                 {
                     var evnt = wbsNodeAddedOrRemoved.Item;
-                    var wbsNodeId = unifiedSchedule.wbsNodes.nodes.rawArrayUnsafe[evnt.nodeId].id;
-                    var snapshot = evnt.isAdd ? periodAfterSnapshot : periodBeforeSnapshot;
-                    var wbsNodeName = unifiedSchedule.wbsNodes.name.rawArrayUnsafe[snapshot.wbsNodeToName.rawArrayUnsafe[evnt.nodeId]];
+                    var wbsNodeId = unifiedSchedule.wbs.nodes.rawArrayUnsafe[evnt.wbsNodeId].fullCode;
+                    var snapshot = evnt.isAdded ? periodAfterSnapshot : periodBeforeSnapshot;
+                    var wbsNodeName = unifiedSchedule.wbs.nodeNames.rawArrayUnsafe[snapshot.wbsNodeName.rawArrayUnsafe[evnt.wbsNodeId]];
                     return RevisionTargetProps.NewWbsNode(new CodeNamePair<string, string>(wbsNodeId, wbsNodeName));
                 }
 
                 case AnnotatedSyntheticEvent.AnnotatedWbsNodeNameChanged wbsNodeNameChanged:
                 {
                     var evnt = wbsNodeNameChanged.Item;
-                    var wbsNodeId = unifiedSchedule.wbsNodes.nodes.rawArrayUnsafe[evnt.nodeId].id;
-                    var wbsNodeName = unifiedSchedule.wbsNodes.name.rawArrayUnsafe[evnt.nameId];
+                    var wbsNodeId = unifiedSchedule.wbs.nodes.rawArrayUnsafe[evnt.wbsNodeId].fullCode;
+                    var wbsNodeName = unifiedSchedule.wbs.nodeNames.rawArrayUnsafe[evnt.afterName];
                     return RevisionTargetProps.NewWbsNode(new CodeNamePair<string, string>(wbsNodeId, wbsNodeName));
                 }
 

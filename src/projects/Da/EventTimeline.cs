@@ -64,12 +64,12 @@ namespace Da
 
 		public PushPullSummary PushPullSummary => nodeType switch {
 			TimelineNodeType.TimelineInstant ti => PushPullSummaryModule.empty,
-			TimelineNodeType.TimelinePeriod tp => tp.Item.summary,
-			TimelineNodeType.ProgressInterval pi => pi.Item.summary,
-			TimelineNodeType.ScheduleRevisedEvent sr => sr.Item.summary,
-			TimelineNodeType.EngineEvent en => en.Item.summary,
-			TimelineNodeType.TimelineCalendarEvents ce => PushPullSummaryModule.empty,
-			TimelineNodeType.ScheduleCalendarsUpdatedEvent se => PushPullSummaryModule.empty,
+			TimelineNodeType.TimelinePeriod tp => tp.Item.pushPullSummary,
+			TimelineNodeType.ProgressInterval pi => pi.Item.pushPullSummary,
+			TimelineNodeType.ScheduleRevisedEvent sr => sr.Item.pushPullSummary,
+			TimelineNodeType.EngineEvent en => en.Item.pushPullSummary,
+			TimelineNodeType.ScheduleRevisionGroup => PushPullSummaryModule.empty,
+			TimelineNodeType.ScheduleRevision => PushPullSummaryModule.empty,
 		};
 
 		public bool Equals(Da.TimelineNode obj)

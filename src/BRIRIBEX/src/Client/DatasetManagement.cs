@@ -119,7 +119,7 @@ namespace Da
 
             public override FSharpAsync<FSharpOption<OpenProjectModel>> Invoke(Unit x)
             {
-                return FSharpAsync.AwaitTask(DatasetManagement.bfa(appCtx, x));
+                return FSharpAsync.AwaitTask(DatasetManagement.loadStoredDatasets(appCtx));
             }
         }
 
@@ -168,7 +168,7 @@ namespace Da
 
             public override FSharpAsync<Unit> Invoke(Unit x)
             {
-                return FSharpAsync.AwaitTask(DatasetManagement.bfb(saveStoredDatasetProcessing, saveDatasetProcessing, x));
+                return FSharpAsync.AwaitTask(DatasetManagement.awaitSaves(saveStoredDatasetProcessing, saveDatasetProcessing));
             }
         }
 
@@ -454,7 +454,7 @@ namespace Da
 
             public override FSharpAsync<FSharpOption<OpenProjectModel>> Invoke(Unit x)
             {
-                return FSharpAsync.AwaitTask(DatasetManagement.bfc(model, idx, x));
+                return FSharpAsync.AwaitTask(DatasetManagement.openStoredDataset(model, idx));
             }
         }
 

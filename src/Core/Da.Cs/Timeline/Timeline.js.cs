@@ -9,10 +9,10 @@ namespace Da
         internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getWeeklyPartitionDescription(SimulationEventPartition @event, DateTime startDt, DateTime finishDt, Unit unitVar)
         {
             Da.Shared.TextFragment[] description;
-            if(@event.startInstant == @event.finishInstant)
+            if(@event.start == @event.finish)
             {
                 description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
-                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Instant);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Instant);
             }
             else
             {
@@ -30,7 +30,7 @@ namespace Da
                     };
                     arr.AddMany(description);
                     arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Plain));
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), arr.Close()), Da.Shared.TimelineEventDurationType.Week);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, arr.Close()), Da.Shared.TimelineEventDurationType.Week);
                 }
                 else if(startDtIsWeekAligned)
                 {
@@ -48,7 +48,7 @@ namespace Da
             Da.Shared.TextFragment[] description;
             if(finishDtIsDayAligned)
             {
-                if(@event.finishInstant - @event.startInstant == 1440)
+                if(@event.finish - @event.start == 1440)
                 {
                     description = new Da.Shared.TextFragment[]
                     {
@@ -56,7 +56,7 @@ namespace Da
                         new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
                         new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Plain)
                     };
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Day);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Day);
                 }
                 else
                 {
@@ -69,7 +69,7 @@ namespace Da
                         new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
                         new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Interval);
                 }
             }
             else if(finishDt.Date.Equals(startDt.Date))
@@ -80,7 +80,7 @@ namespace Da
                     new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
                     new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Plain)
                 };
-                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.DayInterval);
             }
             else
             {
@@ -89,7 +89,7 @@ namespace Da
                 arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized));
                 arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Plain));
                 description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
-                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Interval);
             }
         }
 
@@ -109,7 +109,7 @@ namespace Da
                     arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
                     arr.AddMany(description);
                     arr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Plain));
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), arr.Close()), Da.Shared.TimelineEventDurationType.Interval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, arr.Close()), Da.Shared.TimelineEventDurationType.Interval);
                 }
                 else
                 {
@@ -117,12 +117,12 @@ namespace Da
                     localArr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
                     localArr.AddMany(description);
                     localArr.Add(new Da.Shared.TextFragment(" \u2006through end of week", Da.Shared.TextFragmentEmphasis.Plain));
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), localArr.Close()), Da.Shared.TimelineEventDurationType.Interval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, localArr.Close()), Da.Shared.TimelineEventDurationType.Interval);
                 }
             }
             else if(startDtIsDayAligned && finishDtIsDayAligned)
             {
-                if(@event.finishInstant - @event.startInstant == 1440)
+                if(@event.finish - @event.start == 1440)
                 {
                     description = new Da.Shared.TextFragment[]
                     {
@@ -130,7 +130,7 @@ namespace Da
                         new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
                         new Da.Shared.TextFragment("through end of day", Da.Shared.TextFragmentEmphasis.Plain)
                     };
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Day);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Day);
                 }
                 else
                 {
@@ -143,7 +143,7 @@ namespace Da
                         new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
                         new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Interval);
                 }
             }
             else
@@ -166,7 +166,7 @@ namespace Da
                         new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized),
                         new Da.Shared.TextFragment($"until {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Plain)
                     };
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.DayInterval);
                 }
                 else
                 {
@@ -174,7 +174,7 @@ namespace Da
                     arr.Add(new Da.Shared.TextFragment(startDt.ToString("M/d "), Da.Shared.TextFragmentEmphasis.Emphasized));
                     arr.Add(new Da.Shared.TextFragment("until ", Da.Shared.TextFragmentEmphasis.Plain));
                     description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Interval);
                 }
             }
             else if(finishDtIsDayAligned)
@@ -184,7 +184,7 @@ namespace Da
                     localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
                     localArr.Add(new Da.Shared.TextFragment(" through end of day", Da.Shared.TextFragmentEmphasis.Plain));
                     description = localArr.Close();
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.DayInterval);
                 }
                 else
                 {
@@ -195,7 +195,7 @@ namespace Da
                     localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued));
                     localArr.Add(new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized));
                     description = localArr.Close();
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Interval);
                 }
             }
             else if(finishDt.Date.Equals(startDt.Date))
@@ -206,7 +206,7 @@ namespace Da
                     new Da.Shared.TextFragment(startDt.ToString("M/d, "), Da.Shared.TextFragmentEmphasis.Emphasized),
                     new Da.Shared.TextFragment($"{Da.Shared.Helpers.getNiceTimeString(startDt)} - {Da.Shared.Helpers.getNiceTimeString(finishDt)}", Da.Shared.TextFragmentEmphasis.Plain)
                 };
-                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.DayInterval);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.DayInterval);
             }
             else
             {
@@ -214,23 +214,23 @@ namespace Da
                 localArr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
                 localArr.Add(new Da.Shared.TextFragment(" until ", Da.Shared.TextFragmentEmphasis.Plain));
                 description = localArr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
-                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Interval);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Interval);
             }
         }
 
         internal static ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType> getProgressEventDescription<T>(Da.Types.UnifiedSchedule<T> unifiedSchedule, Da.Shared.TimelinePartitionScheme scheme, SimulationEventPartition @event)
         {
             var arr = new Microsoft.FSharp.Core.CompilerServices.ArrayCollector<Da.Shared.TextFragment>();
-            var schedStartDt = unifiedSchedule.scheduleStartDt;
-            var startDt = schedStartDt.AddMinutes(@event.startInstant);
-            var finishDt = schedStartDt.AddMinutes(@event.finishInstant);
+            var schedStartDt = unifiedSchedule.baseDate;
+            var startDt = schedStartDt.AddMinutes(@event.start);
+            var finishDt = schedStartDt.AddMinutes(@event.finish);
             Da.Shared.TextFragment[] description;
             if(object.ReferenceEquals(scheme, Da.Shared.TimelinePartitionScheme.Daily))
             {
-                if(@event.startInstant == @event.finishInstant)
+                if(@event.start == @event.finish)
                 {
                     description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Instant);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Instant);
                 }
                 else
                 {
@@ -241,10 +241,10 @@ namespace Da
             {
                 return Da.TimelineModule.getWeeklyPartitionDescription(@event, startDt, finishDt, null);
             }
-            else if(@event.startInstant == @event.finishInstant)
+            else if(@event.start == @event.finish)
             {
                 description = Da.Shared.Helpers.getNiceDateTimeFragments(startDt);
-                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Instant);
+                return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Instant);
             }
             else
             {
@@ -261,14 +261,14 @@ namespace Da
                         new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("ddd, "), Da.Shared.TextFragmentEmphasis.Subdued),
                         new Da.Shared.TextFragment(finishDtExclusivePrintable.ToString("M/d"), Da.Shared.TextFragmentEmphasis.Emphasized)
                     };
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Cohort);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Cohort);
                 }
                 else
                 {
                     arr.AddMany(Da.Shared.Helpers.getNiceDateTimeFragments(startDt));
                     arr.Add(new Da.Shared.TextFragment(" - ", Da.Shared.TextFragmentEmphasis.Plain));
                     description = arr.AddManyAndClose(Da.Shared.Helpers.getNiceDateTimeFragments(finishDt));
-                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, default(Microsoft.FSharp.Core.FSharpOption<Da.Shared.TextFragment[]>), description), Da.Shared.TimelineEventDurationType.Cohort);
+                    return new ValueTuple<TimelineNodeDescription, Da.Shared.TimelineEventDurationType>(new TimelineNodeDescription(description, null, description), Da.Shared.TimelineEventDurationType.Cohort);
                 }
             }
         }
@@ -277,7 +277,7 @@ namespace Da
         {
             if(simEvtDetail is Simulation.SimulationEventDetail.ForwardPassModeChangedTo modeChange)
             {
-                if(object.ReferenceEquals(modeChange.item, Prophecy.ForwardPassMode.P6))
+                if(modeChange.Item.IsP6)
                 {
                     return Da.TimelineModule.changeToP6ModeDesc;
                 }
@@ -293,59 +293,59 @@ namespace Da
         internal static TimelineNodeDescription getRevisionGroupDescription<T>(T numRevisions, SyntheticEventKind kind)
         {
             TimelineNodeDescription root;
-            if(kind.IsStructuresChanged)
+            if(kind.IsStructureChangedKind)
             {
                 root = Da.TimelineModule.structuresChangedDesc;
             }
-            else if(kind.IsStructuresInverted)
+            else if(kind.IsStructureInvertedKind)
             {
                 root = Da.TimelineModule.structuresInvertedDesc;
             }
-            else if(kind.IsCalendarsEdited)
+            else if(kind.IsCalendarEditedKind)
             {
                 root = Da.TimelineModule.calendarsEditedDesc;
             }
-            else if(kind.IsCalendarsReassigned)
+            else if(kind.IsCalendarReassignedKind)
             {
                 root = Da.TimelineModule.calendarsReassignedDesc;
             }
-            else if(kind.IsActivityTypesChanged)
+            else if(kind.IsActivityTypeChangedKind)
             {
                 root = Da.TimelineModule.activityTypesChangedDesc;
             }
-            else if(kind.IsConstraintsChanged)
+            else if(kind.IsConstraintChangedKind)
             {
                 root = Da.TimelineModule.constraintsChangedDesc;
             }
-            else if(kind.IsSuspendResumesChanged)
+            else if(kind.IsSuspendResumeChangedKind)
             {
                 root = Da.TimelineModule.suspendResumesChangedDesc;
             }
-            else if(kind.IsActualStartsImproperlyChanged)
+            else if(kind.IsActualStartImproperlyChangedKind)
             {
                 root = Da.TimelineModule.actualStartsImproperlyChangedDesc;
             }
-            else if(kind.IsActualFinishesImproperlyChanged)
+            else if(kind.IsActualFinishImproperlyChangedKind)
             {
                 root = Da.TimelineModule.actualFinishesImproperlyChangedDesc;
             }
-            else if(kind.IsRemainingDurationsRevised)
+            else if(kind.IsForecastDurationChangedKind)
             {
                 root = Da.TimelineModule.remainingDurationsRevisedDesc;
             }
-            else if(kind.IsActivityWbsNodesChanged)
+            else if(kind.IsActivityWbsNodeChangedKind)
             {
                 root = Da.TimelineModule.activityWbsNodesChangedDesc;
             }
-            else if(kind.IsActivityNamesChanged)
+            else if(kind.IsActivityNameChangedKind)
             {
                 root = Da.TimelineModule.activityNamesChangedDesc;
             }
-            else if(kind.IsLagsChanged)
+            else if(kind.IsLagChangedKind)
             {
                 root = Da.TimelineModule.lagsChangedDesc;
             }
-            else if(kind.IsWbsNodesAddedOrRemoved)
+            else if(kind.IsWbsNodeAddedOrRemovedKind)
             {
                 root = Da.TimelineModule.wbsNodesAddedOrRemovedDesc;
             }
@@ -354,9 +354,9 @@ namespace Da
                 root = Da.TimelineModule.wbsNodeNamesChangedDesc;
             }
             var descriptionForRelLabel = root;
-            var curDesc = descriptionForRelLabel.shortDescription;
+            var curDesc = descriptionForRelLabel.normalFragments;
             var description = UtilFs.Collections.Array.add(new Da.Shared.TextFragment($" ({numRevisions})", Da.Shared.TextFragmentEmphasis.Plain), curDesc);
-            return new TimelineNodeDescription(description, descriptionForRelLabel.altDescription, descriptionForRelLabel.fullDescription);
+            return new TimelineNodeDescription(description, descriptionForRelLabel.normalToolTip, descriptionForRelLabel.detailFragments);
         }
 
         internal static int getLastEventIdx(TimelineNode node)
@@ -366,23 +366,23 @@ namespace Da
                 switch(node.nodeType)
                 {
                     case TimelineNodeType.TimelinePeriod _:
-                        node = node.children[node.children.Count - 1];
+                        node = node.childNodes[node.childNodes.Count - 1];
                         continue;
 
                     case TimelineNodeType.TimelineInstant timelineInstant:
-                        return timelineInstant.item.eventIdx;
+                        return timelineInstant.item.lastSimEvtIdx.IsSome ? timelineInstant.item.lastSimEvtIdx.Item : -1;
 
                     case TimelineNodeType.ProgressInterval progressInterval:
-                        return progressInterval.item.lastEventIdx;
+                        return progressInterval.item.simulationPartition.lastIdx;
 
                     case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
-                        return revisedEvent.item.eventIdx;
+                        return revisedEvent.item.simulationPartition.lastIdx;
 
                     case TimelineNodeType.EngineEvent engineEvent:
-                        return engineEvent.item.eventIdx;
+                        return engineEvent.item.simulationPartition.lastIdx;
                 }
 
-                var parentOption = node.parent;
+                var parentOption = node.parentNode;
                 if(parentOption.IsNone)
                 {
                     throw new System.Exception("impossible");
@@ -395,7 +395,7 @@ namespace Da
         {
             while(true)
             {
-                var parentOption = node.parent;
+                var parentOption = node.parentNode;
                 if(parentOption.IsNone)
                 {
                     return node;
@@ -440,7 +440,7 @@ namespace Da
                         return FSharpValueOption<int>.ValueNone;
                 }
 
-                var parentOption = node.parent;
+                var parentOption = node.parentNode;
                 if(parentOption.IsNone)
                 {
                     throw new System.Exception("impossible");
@@ -471,7 +471,7 @@ namespace Da
                         return engineEvent.item.targetFinishStats;
                 }
 
-                var parentOption = node.parent;
+                var parentOption = node.parentNode;
                 if(parentOption.IsNone)
                 {
                     throw new System.Exception("impossible");
@@ -488,26 +488,26 @@ namespace Da
                 switch(node.nodeType)
                 {
                     case TimelineNodeType.TimelinePeriod period:
-                        partition = period.item.partition;
-                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+                        partition = period.item.simulationPartition;
+                        return partition.start <= instant && instant <= partition.finish;
 
                     case TimelineNodeType.TimelineInstant timelineInstant:
                         return timelineInstant.item.instant == instant;
 
                     case TimelineNodeType.ProgressInterval progressInterval:
-                        partition = progressInterval.item.partition;
-                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+                        partition = progressInterval.item.simulationPartition;
+                        return partition.start <= instant && instant <= partition.finish;
 
                     case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
-                        partition = revisedEvent.item.partition;
-                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+                        partition = revisedEvent.item.simulationPartition;
+                        return partition.start <= instant && instant <= partition.finish;
 
                     case TimelineNodeType.EngineEvent engineEvent:
-                        partition = engineEvent.item.partition;
-                        return partition.startInstant <= instant && instant <= partition.finishInstant;
+                        partition = engineEvent.item.simulationPartition;
+                        return partition.start <= instant && instant <= partition.finish;
                 }
 
-                var parentOption = node.parent;
+                var parentOption = node.parentNode;
                 if(parentOption.IsNone)
                 {
                     throw new System.Exception("impossible");
@@ -524,26 +524,26 @@ namespace Da
                 switch(node.nodeType)
                 {
                     case TimelineNodeType.TimelinePeriod period:
-                        partition = period.item.partition;
-                        return partition.startInstant < instant && instant < partition.finishInstant;
+                        partition = period.item.simulationPartition;
+                        return partition.start < instant && instant < partition.finish;
 
                     case TimelineNodeType.TimelineInstant _:
                         return false;
 
                     case TimelineNodeType.ProgressInterval progressInterval:
-                        partition = progressInterval.item.partition;
-                        return partition.startInstant < instant && instant < partition.finishInstant;
+                        partition = progressInterval.item.simulationPartition;
+                        return partition.start < instant && instant < partition.finish;
 
                     case TimelineNodeType.ScheduleRevisedEvent revisedEvent:
-                        partition = revisedEvent.item.partition;
-                        return partition.startInstant < instant && instant < partition.finishInstant;
+                        partition = revisedEvent.item.simulationPartition;
+                        return partition.start < instant && instant < partition.finish;
 
                     case TimelineNodeType.EngineEvent engineEvent:
-                        partition = engineEvent.item.partition;
-                        return partition.startInstant < instant && instant < partition.finishInstant;
+                        partition = engineEvent.item.simulationPartition;
+                        return partition.start < instant && instant < partition.finish;
                 }
 
-                var parentOption = node.parent;
+                var parentOption = node.parentNode;
                 if(parentOption.IsNone)
                 {
                     throw new System.Exception("impossible");

@@ -20,22 +20,22 @@ namespace Da
             public static async Task<OpenProjectModel> updateToMostRecent(string persistenceRoot)
             {
                 var storedDatasets = await Task.Run(() => loadAllStoredDatasets(persistenceRoot));
-                var sortedDatasets = storedDatasets.OrderByDescending(storedDataset => storedDataset.executionTime).ToArray();
+                var sortedDatasets = storedDatasets.OrderByDescending(storedDataset => storedDataset.lastAccessed).ToArray();
 
                 return new OpenProjectModel(
-                    emptyOpenProjectModel.roots,
+                    emptyOpenProjectModel.nodes,
                     emptyOpenProjectModel.inactiveIds,
-                    emptyOpenProjectModel.projectLoadDone,
-                    emptyOpenProjectModel.purposeMap,
-                    emptyOpenProjectModel.emph,
-                    emptyOpenProjectModel.changedAfterLoad,
-                    emptyOpenProjectModel.serializationName,
-                    emptyOpenProjectModel.snapshotNotFoundMsgs,
-                    emptyOpenProjectModel.runInaccessible,
-                    emptyOpenProjectModel.xerInactive,
+                    emptyOpenProjectModel.nextNodeId,
+                    emptyOpenProjectModel.storageErrors,
+                    emptyOpenProjectModel.dataErrors,
+                    emptyOpenProjectModel.requireSave,
+                    emptyOpenProjectModel.name,
+                    emptyOpenProjectModel.isBusy,
+                    emptyOpenProjectModel.loadPending,
+                    emptyOpenProjectModel.statusMsg,
                     emptyOpenProjectModel.nodeStats,
                     sortedDatasets,
-                    emptyOpenProjectModel.currentStoredDataset);
+                    emptyOpenProjectModel.selectedStoredDatasetIndex);
             }
 
             /// <summary>
@@ -49,7 +49,7 @@ namespace Da
             /// </returns>
             public static SerializedDataset deserialize(StoredDataset storedDataset)
             {
-                var serializationFile = Path.Combine(storedDataset.xmlFolderPath, "files");
+                var serializationFile = Path.Combine(storedDataset.folder, "files");
                 var serializedDataset = JsonConvert.DeserializeObject<SerializedDataset>(File.ReadAllText(serializationFile));
 
                 if (serializedDataset.IsMissingData)
@@ -64,25 +64,25 @@ namespace Da
 
             internal static OpenProjectModel applyInactiveNodes(int storedDatasetIdx, StoredDataset storedDataset, HashSet<string> serializedInactiveFolderPaths, Dictionary<string, (bool, SerializedSnapshot[])> serializedXerFilesLookup, HashSet<int> inactiveIds, OpenProjectModel projectModel)
             {
-                foreach (var root in projectModel.roots)
+                foreach (var root in projectModel.nodes)
                 {
                     disableNodes(serializedInactiveFolderPaths, serializedXerFilesLookup, inactiveIds, root);
                 }
 
                 var inactiveIdSet = new FSharpSet<int>(inactiveIds);
-                var stats = getNodeStats(projectModel.roots, inactiveIdSet, projectModel.purposeMap, projectModel.emph);
+                var stats = getNodeStats(projectModel.nodes, inactiveIdSet, projectModel.storageErrors, projectModel.dataErrors);
 
                 return new OpenProjectModel(
-                    projectModel.roots,
+                    projectModel.nodes,
                     new FSharpSet<int>(inactiveIds),
-                    projectModel.projectLoadDone,
-                    projectModel.purposeMap,
-                    projectModel.emph,
+                    projectModel.nextNodeId,
+                    projectModel.storageErrors,
+                    projectModel.dataErrors,
                     true,
                     storedDataset.name,
-                    projectModel.snapshotNotFoundMsgs,
-                    projectModel.runInaccessible,
-                    projectModel.xerInactive,
+                    projectModel.isBusy,
+                    projectModel.loadPending,
+                    projectModel.statusMsg,
                     stats,
                     projectModel.storedDatasets,
                     FSharpOption<int>.Some(storedDatasetIdx));

@@ -31,11 +31,11 @@ public static partial class TimelineModule {
         [Serializable]
         public class NodesInSetsAreCollapsed : IsCollapsedChoice {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal readonly ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> item;
+            internal readonly CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> item;
 
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             [DebuggerNonUserCode]
-            public ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> Item {
+            public CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> Item {
                 [DebuggerNonUserCode]
                 get {
                     return item;
@@ -43,7 +43,7 @@ public static partial class TimelineModule {
             }
 
             [DebuggerNonUserCode]
-            internal NodesInSetsAreCollapsed(ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> item) {
+            internal NodesInSetsAreCollapsed(CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> item) {
                 this.item = item;
             }
         }
@@ -78,7 +78,7 @@ public static partial class TimelineModule {
 
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
             [DebuggerNonUserCode]
-            public ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> Item {
+            public CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>> Item {
                 [DebuggerNonUserCode]
                 get {
                     return _obj.item;
@@ -103,7 +103,7 @@ public static partial class TimelineModule {
                     num = 2;
                     {
                         var item = nodesInSetsAreCollapsed.item;
-                        return -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>>>(comp, item) + ((num << 6) + (num >> 2)));
+                        return -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>>>(comp, item) + ((num << 6) + (num >> 2)));
                     }
                 }
 
@@ -177,7 +177,7 @@ public static partial class TimelineModule {
                             var item2 = y.item;
 
                             {
-                                return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>>>(comp, item, item2);
+                                return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>>>(comp, item, item2);
                             }
                         }
 
@@ -228,7 +228,7 @@ public static partial class TimelineModule {
                                 var item = ((NodesInSetsAreCollapsed)this).item;
                                 {
                                     var item2 = ((NodesInSetsAreCollapsed)obj).item;
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<ahy<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>>>(item, item2);
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<CollapsedNodeSets<HashSet<(int, SyntheticEventKind)>, HashSet<int>, HashSet<int>>>(item, item2);
                                 }
                             }
                         }

@@ -11,7 +11,7 @@ namespace Da
     {
         internal static RevisionSortKeys setKeyArray(SyntheticEventKind kind, List<(RevisionKey, RevisionKeyDirection)> keyArray, RevisionSortKeys sortKeys) 
         {
-            if (kind == SyntheticEventKind.StructureChanged)
+            if (kind.Equals(SyntheticEventKind.StructureChangedKind))
                 return new RevisionSortKeys
                 (
                     keyArray[0], keyArray[1], keyArray[2],
@@ -24,7 +24,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ActivityDropped)
+            if (kind.Equals(SyntheticEventKind.CalendarEditedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -37,7 +37,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.CalendarReassigned)
+            if (kind.Equals(SyntheticEventKind.CalendarReassignedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -50,7 +50,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ActivityTypeChanged)
+            if (kind.Equals(SyntheticEventKind.ActivityTypeChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -63,7 +63,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ConstraintChanged)
+            if (kind.Equals(SyntheticEventKind.ConstraintChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -76,7 +76,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ActualStartImproperlyChanged)
+            if (kind.Equals(SyntheticEventKind.ActualStartImproperlyChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -89,7 +89,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ActualFinishImproperlyChanged)
+            if (kind.Equals(SyntheticEventKind.ActualFinishImproperlyChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -102,7 +102,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ForecastDurationChanged)
+            if (kind.Equals(SyntheticEventKind.ForecastDurationChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -115,7 +115,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.SuspendResumeChanged)
+            if (kind.Equals(SyntheticEventKind.SuspendResumeChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -128,7 +128,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ActivityWbsNodeChanged)
+            if (kind.Equals(SyntheticEventKind.ActivityWbsNodeChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -141,7 +141,7 @@ namespace Da
                     sortKeys.ActivityRenamed1, sortKeys.ActivityRenamed2, sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.ActivityNameChanged)
+            if (kind.Equals(SyntheticEventKind.ActivityNameChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,
@@ -154,7 +154,7 @@ namespace Da
                     keyArray[0], keyArray[1], sortKeys.LagRevised1,
                     sortKeys.LagRevised2, sortKeys.LagRevised3
                 );
-            if (kind == SyntheticEventKind.LagChanged)
+            if (kind.Equals(SyntheticEventKind.LagChangedKind))
                 return new RevisionSortKeys
                 (
                     sortKeys.NetworkRevised1, sortKeys.NetworkRevised2, sortKeys.NetworkRevised3,

@@ -9,14 +9,14 @@ namespace Da;
 
 public static partial class DatasetManagement {
     public abstract partial class ExternalMsg : IEquatable<ExternalMsg> {
-        private static readonly ExternalMsg closeDialog = new CloseDialogCase();
+        private static readonly ExternalMsg closeDialog = new _CloseDialog();
 
         internal ExternalMsg() {
         }
 
         public static ExternalMsg CloseDialog => closeDialog;
 
-        public bool IsCloseDialog => this is CloseDialogCase;
+        public bool IsCloseDialog => this is _CloseDialog;
 
         public static ExternalMsg NewDatasetLoaded(Guid datasetId, string datasetName, DelayCalculation.LoadedDataset item3) {
             return new DatasetLoaded(datasetId, datasetName, item3);
@@ -78,8 +78,8 @@ public static partial class DatasetManagement {
             return -1640531527 + (value + ((hash << 6) + (hash >> 2)));
         }
 
-        private sealed class CloseDialogCase : ExternalMsg {
-            internal CloseDialogCase() {
+        internal sealed class _CloseDialog : ExternalMsg {
+            internal _CloseDialog() {
             }
         }
     }
@@ -99,15 +99,13 @@ public static partial class DatasetManagement {
 
         if (missingSnapshots.Length > 0) {
             var missingFiles = missingSnapshots
-                .GroupBy(snap => snap.ProjectId)
-                .Select(group => Tuple.Create(group.Key, group.First().Source.ContainingFile))
+                .GroupBy(snap => snap.xerNodeId)
+                .Select(group => Tuple.Create(group.Key, group.First().projectInfo.ContainingFile))
                 .ToArray();
             return await refreshXerFiles(missingFiles, projectModel);
         }
 
-        var errors = snapshotErrors.Aggregate(projectModel.SnapshotErrors, addLoadError);
-        var nodeStats = getNodeStats(projectModel.Projects, projectModel.Snapshots, projectModel.ProjectErrors, errors);
-        return projectModel with { SnapshotErrors = errors, NodeStats = nodeStats };
+        return await mergeDataErrors(snapshotErrors, projectModel);
     }
 
     private static FSharpMap<int, Tuple<string, string>> addLoadError(
@@ -167,6 +165,6 @@ public static partial class DatasetManagement {
             }
         }
 
-        return errors.Add(snapshot.SnapshotId, Tuple.Create(title, details));
+        return errors.Add(snapshot.snapshotNodeId, Tuple.Create(title, details));
     }
 }

@@ -20,7 +20,7 @@ public static partial class DatasetManagement
         result = @this.NumActiveNodesWithStorageErrors.CompareTo(obj.NumActiveNodesWithStorageErrors);
         if (result != 0) return result;
 
-        result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.ActiveSnapshotIds, obj.ActiveSnapshotIds);
+        result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.DuplicateSnapshotIds, obj.DuplicateSnapshotIds);
         if (result != 0) return result;
 
         result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(LanguagePrimitives.GenericComparer, @this.RemovableNodes, obj.RemovableNodes);
@@ -37,7 +37,7 @@ public static partial class DatasetManagement
         result = @this.NumActiveNodesWithStorageErrors.CompareTo(objTemp.NumActiveNodesWithStorageErrors);
         if (result != 0) return result;
 
-        result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.ActiveSnapshotIds, objTemp.ActiveSnapshotIds);
+        result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.DuplicateSnapshotIds, objTemp.DuplicateSnapshotIds);
         if (result != 0) return result;
 
         result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<int>>(comp, @this.RemovableNodes, objTemp.RemovableNodes);
@@ -48,48 +48,42 @@ public static partial class DatasetManagement
 
     internal static int compareStoredDatasets(StoredDataset @this, StoredDataset obj)
     {
-        int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Guid>(LanguagePrimitives.GenericComparer, @this.Guid, obj.Guid);
+        int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Guid>(LanguagePrimitives.GenericComparer, @this.id, obj.id);
         if (result != 0) return result;
 
-        result = String.CompareOrdinal(@this.CompanyCode, obj.CompanyCode);
+        result = String.CompareOrdinal(@this.folder, obj.folder);
         if (result != 0) return result;
 
-        result = String.CompareOrdinal(@this.PlannerName, obj.PlannerName);
+        result = String.CompareOrdinal(@this.name, obj.name);
         if (result != 0) return result;
 
-        result = DateTime.Compare(@this.DataDate, obj.DataDate);
+        result = DateTime.Compare(@this.created, obj.created);
         if (result != 0) return result;
 
-        return DateTime.Compare(@this.StoredAt, obj.StoredAt);
+        return DateTime.Compare(@this.lastAccessed, obj.lastAccessed);
     }
 
     internal static int compareStoredDatasetsWith(IComparer comp, StoredDataset @this, StoredDataset objTemp)
     {
-        int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Guid>(comp, @this.Guid, objTemp.Guid);
+        int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Guid>(comp, @this.id, objTemp.id);
         if (result != 0) return result;
 
-        result = String.CompareOrdinal(@this.CompanyCode, objTemp.CompanyCode);
+        result = String.CompareOrdinal(@this.folder, objTemp.folder);
         if (result != 0) return result;
 
-        result = String.CompareOrdinal(@this.PlannerName, objTemp.PlannerName);
+        result = String.CompareOrdinal(@this.name, objTemp.name);
         if (result != 0) return result;
 
-        result = DateTime.Compare(@this.DataDate, objTemp.DataDate);
+        result = DateTime.Compare(@this.created, objTemp.created);
         if (result != 0) return result;
 
-        return DateTime.Compare(@this.StoredAt, objTemp.StoredAt);
+        return DateTime.Compare(@this.lastAccessed, objTemp.lastAccessed);
     }
 
     public static NodeStats emptySnapshotInfo { get; } =
         new NodeStats(0, 0, 0, SetModule.Empty<int>(), SetModule.Empty<int>(), "[New Analysis Set]");
 
-    public static OpenProjectModel emptyOpenProjectModel { get; } =
-        new OpenProjectModel(
-            Array.Empty<IOpenedDatasetNode>(),
-            SetModule.Empty<int>(),
-            MapModule.Empty<int, Tuple<string, string>>(),
-            MapModule.Empty<int, Tuple<string, string>>(),
-            MapModule.Empty<int, Tuple<string, string>>());
+    public static OpenProjectModel emptyOpenProjectModel => Internal.DatasetManagement.emptyOpenProjectModel;
 
     /// Performance of Array.Concat seems to be horrible
     internal static T[] appendToArray<T>(T element, T[] array)
@@ -150,7 +144,7 @@ public static partial class DatasetManagement
 
             switch (node)
             {
-                case OpenedFolder folder when folder.DisplayPath.AsSpan().Equals(displayPath, StringComparison.OrdinalIgnoreCase):
+                case OpenedFolder folder when folder.displayPath.AsSpan().Equals(displayPath, StringComparison.OrdinalIgnoreCase):
                     result = idx;
                     break;
                 default:
@@ -174,7 +168,7 @@ public static partial class DatasetManagement
 
             switch (node)
             {
-                case OpenedFolder folder when folder.DisplayPath.AsSpan().Equals(displayPath, StringComparison.OrdinalIgnoreCase):
+                case OpenedFolder folder when folder.displayPath.AsSpan().Equals(displayPath, StringComparison.OrdinalIgnoreCase):
                     result = FSharpOption<OpenedFolder>.Some(folder);
                     break;
                 default:
@@ -198,7 +192,7 @@ public static partial class DatasetManagement
 
             switch (node)
             {
-                case OpenedXerFile xerFile when xerFile.DisplayPath.AsSpan().Equals(displayPath, StringComparison.OrdinalIgnoreCase):
+                case OpenedXerFile xerFile when xerFile.displayPath.AsSpan().Equals(displayPath, StringComparison.OrdinalIgnoreCase):
                     result = FSharpOption<OpenedXerFile>.Some(xerFile);
                     break;
                 default:
@@ -219,7 +213,7 @@ public static partial class DatasetManagement
                 switch (node2)
                 {
                     case OpenedFolder folder2:
-                        return folder1.DisplayPath.CompareTo(folder2.DisplayPath);
+                        return folder1.displayPath.CompareTo(folder2.displayPath);
                     case OpenedXerFile _:
                         return 1;
                     default:
@@ -230,7 +224,7 @@ public static partial class DatasetManagement
                 switch (node2)
                 {
                     case OpenedXerFile xerFile2:
-                        return xerFile1.DisplayPath.CompareTo(xerFile2.DisplayPath);
+                        return xerFile1.displayPath.CompareTo(xerFile2.displayPath);
                     case OpenedFolder _:
                         return -1;
                     default:
@@ -249,19 +243,19 @@ public static partial class DatasetManagement
         switch (node)
         {
             case OpenedFolder folder:
-                for (int i = 0; i < folder.SubFolders.Length; ++i)
+                for (int i = 0; i < folder.children.Length; ++i)
                 {
-                    FSharpValueOption<OpenedSnapshot> result = findSnapshotInNode(id, folder.SubFolders[i]);
+                    FSharpValueOption<OpenedSnapshot> result = findSnapshotInNode(id, folder.children[i]);
                     if (result.IsSome) return result;
                 }
 
                 break;
 
             case OpenedXerFile xerFile:
-                for (int i = 0; i < xerFile.Snapshots.Length; ++i)
+                for (int i = 0; i < xerFile.snapshots.Length; ++i)
                 {
-                    if (xerFile.Snapshots[i].Id == id)
-                        return FSharpValueOption<OpenedSnapshot>.NewValueSome(xerFile.Snapshots[i]);
+                    if (xerFile.snapshots[i].nodeId == id)
+                        return FSharpValueOption<OpenedSnapshot>.NewValueSome(xerFile.snapshots[i]);
                 }
 
                 break;
@@ -351,7 +345,7 @@ public static partial class DatasetManagement
             case OpenedFolder folder:
                 {
                     int removableSubNodes = 0;
-                    foreach (IOpenedDatasetNode subNode in folder.SubFolders)
+                    foreach (IOpenedDatasetNode subNode in folder.children)
                     {
                         if (determineErrorAndUnusedNodes(
                                 inactiveIds,
@@ -371,9 +365,9 @@ public static partial class DatasetManagement
                     }
 
                     isThisNodeRemovable =
-                        isRoot || folder.SubFolders.Length == 0 ||
+                        isRoot || folder.children.Length == 0 ||
                         (
-                            folder.SubFolders.Length > 1 && removableSubNodes == folder.SubFolders.Length
+                            folder.children.Length > 1 && removableSubNodes == folder.children.Length
                         );
                 }
 
@@ -389,22 +383,22 @@ public static partial class DatasetManagement
                 break;
 
             case OpenedXerFile xerFile:
-                foreach (OpenedSnapshot snapshot in xerFile.Snapshots)
+                foreach (OpenedSnapshot snapshot in xerFile.snapshots)
                 {
-                    if (inactiveIds.Contains(snapshot.Id))
+                    if (inactiveIds.Contains(snapshot.nodeId))
                         continue;
 
-                    snapshotNames.Add(snapshot.ProjectInfo.ProjectName);
-                    activeIdsByDataDate.Add(snapshot.ProjectInfo.DataDate, snapshot.Id);
+                    snapshotNames.Add(snapshot.projectInfo.ProjectName);
+                    activeIdsByDataDate.Add(snapshot.projectInfo.DataDate, snapshot.nodeId);
 
                     ++numActiveSnapshots;
 
-                    if (storageErrors.ContainsKey(snapshot.Id))
+                    if (storageErrors.ContainsKey(snapshot.nodeId))
                     {
-                        removableNodes.Add(snapshot.Id);
+                        removableNodes.Add(snapshot.nodeId);
                         ++numActiveNodesWithStorageErrors;
                     }
-                    else if (dataErrors.ContainsKey(snapshot.Id))
+                    else if (dataErrors.ContainsKey(snapshot.nodeId))
                     {
                         ++numActiveSnapshotsWithDataErrors;
                     }
@@ -460,10 +454,10 @@ public static partial class DatasetManagement
 
             return
                 new FSharpSet<int>(
-                    activeSnapshotIdsByDataDate.SelectMany(kv => kv.Value));
+                    activeSnapshotIdsByDataDate.Where(kv => kv.Value.Count > 1).SelectMany(kv => kv.Value));
         }
 
-        FSharpSet<int> activeSnapshotIds = determineErrorAndUnusedNodes_(dataErrors);
+        FSharpSet<int> duplicateSnapshotIds = determineErrorAndUnusedNodes_(dataErrors);
 
         string commonPrefix = getCommonPrefix(snapshotNames);
 
@@ -519,7 +513,7 @@ public static partial class DatasetManagement
             numPersistedSnapshots,
             numActiveNodesWithStorageErrors,
             numActiveSnapshotsWithDataErrors,
-            activeSnapshotIds,
+            duplicateSnapshotIds,
             new FSharpSet<int>(removableNodes),
             commonTitle
         );
@@ -571,7 +565,7 @@ public static partial class DatasetManagement
                 for (; i < numExisting; ++i)
                 {
                     mergeBuffer.Add(existing[i]);
-                    storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(existing[i].Id, DatasetManagement.snapshotNotFoundMsgs));
+                    storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(existing[i].nodeId, Internal.DatasetManagement.snapshotNotFoundError));
                 }
 
                 i = numExisting;
@@ -581,21 +575,21 @@ public static partial class DatasetManagement
             OpenedSnapshot existingSnapshot = existing[i];
             ProjectInfo projectInfo = fresh[j];
 
-            int compareResult = DatasetManagement.compareProjectInfos(existingSnapshot.ProjectInfo, projectInfo);
+            int compareResult = DatasetManagement.compareProjectInfos(existingSnapshot.projectInfo, projectInfo);
 
             if (compareResult < 0)
             {
                 mergeBuffer.Add(existingSnapshot);
-                storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(existingSnapshot.Id, DatasetManagement.snapshotNotFoundMsgs));
+                storageErrorsToAdd.Add(new Tuple<int, Tuple<string, string>>(existingSnapshot.nodeId, Internal.DatasetManagement.snapshotNotFoundError));
                 ++i;
             }
             else if (compareResult == 0)
             {
-                mergeBuffer.Add(new OpenedSnapshot(existingSnapshot.Id, projectInfo));
+                mergeBuffer.Add(new OpenedSnapshot(existingSnapshot.nodeId, projectInfo));
 
-                if (projectModel.DataErrors.ContainsKey(existingSnapshot.Id) || projectModel.StorageErrors.ContainsKey(existingSnapshot.Id))
+                if (projectModel.dataErrors.ContainsKey(existingSnapshot.nodeId) || projectModel.storageErrors.ContainsKey(existingSnapshot.nodeId))
                 {
-                    errorsToRemove.Add(existingSnapshot.Id);
+                    errorsToRemove.Add(existingSnapshot.nodeId);
                 }
 
                 ++i;
