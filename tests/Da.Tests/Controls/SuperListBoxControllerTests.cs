@@ -3,7 +3,7 @@ using System.Linq;
 using Controls;
 using Xunit;
 
-namespace Da.Tests.Controls
+namespace Da.Tests.ControlsLibrary
 {
     public class SuperListBoxControllerTests
     {

@@ -1,7 +1,7 @@
 using Framework;
 using Xunit;
 
-namespace Da.Tests.Framework
+namespace Da.Tests.FrameworkLibrary
 {
     public class AppManagerTests
     {

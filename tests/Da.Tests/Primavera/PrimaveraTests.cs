@@ -10,7 +10,7 @@ using UtilFs.Collections;
 using Xunit;
 using static Primavera.Scheduling.Engine;
 
-namespace Da.Tests.Primavera
+namespace Da.Tests.PrimaveraLibrary
 {
     public class PrimaveraTests
     {

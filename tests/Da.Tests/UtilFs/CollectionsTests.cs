@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 using UtilFs.Collections;
 using Xunit;
 
-namespace Da.Tests.UtilFs
+namespace Da.Tests.UtilFsLibrary
 {
     public class CollectionsTests
     {
