@@ -11,6 +11,8 @@ namespace Da.Startup
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly double[] columnWidths = new double[] { 234, 88, 188, 46, 287 };
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly double[] hues = new double[] { 210, 30, 120, 280, 0, 180, 60, 330 };
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Color defaultColor = global::Da.Helpers.Colors.gray;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Color green = new Color((byte)0, (byte)255, (byte)54);
@@ -37,7 +39,12 @@ namespace Da.Startup
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly global::Da.Shared.ITimelineNodeDetails emptyNodeDetails = new global::Da.Annotations.TimelineNodeDetailsModule.EmptyNodeDetails();
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly global::Da.Annotations.TimelineNodeDetails emptyTimelineNodeDetails = new global::Da.Annotations.TimelineNodeDetails(global::System.Array.Empty<global::Da.Shared.TextFragment>(), TimelineNodeType.Activity, new global::Da.Annotations.TimelineNodeDetailsModule.aby(), new global::Da.Annotations.TimelineNodeDetailsModule.abz(), global::Da.Shared.GeometryCalloutDataModule.empty, global::Da.Shared.PushPullSummaryModule.empty);
+    internal static global::Da.Annotations.TimelineNodeDetails emptyTimelineNodeDetails => EmptyDetails.value;
+    /// Built on first use: it loads the callout types, which need WPF.
+    static class EmptyDetails
+    {
+      internal static readonly global::Da.Annotations.TimelineNodeDetails value = new global::Da.Annotations.TimelineNodeDetails(global::System.Array.Empty<global::Da.Shared.TextFragment>(), null, new global::Da.Annotations.TimelineNodeDetailsModule.EmptyDescription(), new global::Da.Annotations.TimelineNodeDetailsModule.EmptyLineItems(), global::Da.Shared.GeometryCalloutDataModule.empty, global::Da.Shared.PushPullSummaryModule.empty);
+    }
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly HashSet<int> idSet = new HashSet<int>();
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -16,7 +16,7 @@ using IListSource = Da.Shared.IListSource;
 namespace Da {
     public static partial class Annotations
     {
-        internal static double[] hues => _hues;
+        internal static double[] hues => Da.Startup.Annotations.hues;
 
         public static string getActivityTypeLabel(Primavera.ActivityType activityType) {
             switch (activityType) {
@@ -107,6 +107,26 @@ namespace Da {
             internal List<int> visibleElementIdxs;
             internal QueryListVisibleSection listVisibleSection;
             internal Types.GlobalActivityView[] lookupById;
+
+            /// The activities of the network as the snapshot has them, after a first element for the project finish:
+            /// element 0 is the project finish, element id + 1 the activity id (the handles of the target picker and the find box).
+            public GlobalActivityViews(Types.UnifiedNetwork network, Types.ScheduleSnapshot snapshot) {
+                views = new Types.GlobalActivityView[network.numActivities + 1];
+                views[0] = new Types.GlobalActivityView { id = FSharpValueOption<int>.ValueNone, code = "FIN", name = "[Project Finish]", exists = true, isMilestone = true, color = Helpers.Colors.gray };
+                for (int id = 0; id < network.numActivities; ++id) {
+                    var type = snapshot.activityType.rawArrayUnsafe[id];
+                    views[id + 1] = new Types.GlobalActivityView {
+                        id = FSharpValueOption<int>.NewValueSome(id), code = network.activityCodes.rawArrayUnsafe[id],
+                        name = network.activityNames.rawArrayUnsafe[snapshot.activityName.rawArrayUnsafe[id]], exists = snapshot.activityExists.rawArrayUnsafe[id],
+                        isMilestone = type == Primavera.ActivityType.startMilestone || type == Primavera.ActivityType.finishMilestone, color = Helpers.Colors.gray };
+                }
+                lookupById = new Types.GlobalActivityView[views.Length];
+                System.Array.Copy(views, 1, lookupById, 0, views.Length - 1);
+                lookupById[views.Length - 1] = views[0];
+                visibleElementIdxs = new List<int>(views.Length);
+                listVisibleSection = new QueryListVisibleSection(false, visibleElementIdxs);
+                sourceSections = new IListSection[] { new GlobalActivityViewsSection { @this = this } };
+            }
 
             public Types.GlobalActivityView GetActivityView(ElementHandle handle) {
                 if (handle.sectionIdx != 0 || handle.elementIdx < 0 || handle.elementIdx >= views.Length) {
@@ -249,6 +269,29 @@ namespace Da {
             internal Color[] monthColors;
             internal string[] monthLabels;
             internal TimeRangeView[] yearViews;
+
+            /// Colours the months of the years from start to finish: each year its own hue, its months from light to dark.
+            public TimeColorer(DateTime start, DateTime finish) {
+                startYear = start.Year;
+                int numYears = Math.Max(1, finish.Year - start.Year + 1);
+                monthColors = new Color[12 * numYears];
+                monthLabels = new string[12 * numYears];
+                yearViews = new TimeRangeView[numYears];
+                for (int y = 0; y < numYears; ++y) {
+                    double hue = hues[y % hues.Length];
+                    for (int m = 0; m < 12; ++m) {
+                        monthColors[12 * y + m] = hsvColor(hue, 0.25 + 0.75 * m / 11.0, 1.0 - 0.45 * m / 11.0);
+                        monthLabels[12 * y + m] = new DateTime(startYear + y, m + 1, 1).ToString("MMMM yyyy");
+                    }
+                    yearViews[y] = new TimeRangeView(monthColors[12 * y], monthColors[12 * y + 11], (startYear + y).ToString());
+                }
+            }
+
+            static Color hsvColor(double hue, double saturation, double value) {
+                double c = value * saturation, h = hue / 60.0, x = c * (1 - Math.Abs(h % 2 - 1)), m = value - c;
+                var (r, g, b) = (int)h switch { 0 => (c, x, 0.0), 1 => (x, c, 0.0), 2 => (0.0, c, x), 3 => (0.0, x, c), 4 => (x, 0.0, c), _ => (c, 0.0, x) };
+                return new Color((byte)Math.Round(255 * (r + m)), (byte)Math.Round(255 * (g + m)), (byte)Math.Round(255 * (b + m)));
+            }
 
             public Color GetColor(DateTime dt) {
                 int ordinal = 12 * (dt.Year - this.startYear) + dt.Month - 1;
@@ -635,7 +678,7 @@ namespace Da {
         }
 
         [Serializable]
-        public sealed class TimelineNodeDetails : IEquatable<TimelineNodeDetails>, System.Collections.IStructuralEquatable
+        public sealed class TimelineNodeDetails : IEquatable<TimelineNodeDetails>, System.Collections.IStructuralEquatable, ITimelineNodeDetails
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal TextFragment[] _title;
@@ -656,6 +699,7 @@ namespace Da {
             public ITimelineEventLineItems lineItems => this._lineItems;
             public GeometryCalloutData geometryCalloutData => this._geometryCalloutData;
             public PushPullSummary summary => this._summary;
+            FSharpValueOption<GeometryCalloutData> ITimelineNodeDetails.CalloutData => FSharpValueOption<GeometryCalloutData>.NewValueSome(_geometryCalloutData);
 
             public TimelineNodeDetails(TextFragment[] title, TimelineNodeType nodeType, ITimelineEventDescription description, ITimelineEventLineItems lineItems, GeometryCalloutData geometryCalloutData, PushPullSummary summary) {
                 this._title = title;
@@ -673,7 +717,7 @@ namespace Da {
                 num = -1640531527 + (((GeometryCalloutData)_geometryCalloutData).GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_lineItems) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_description) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((int)_nodeType) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _nodeType) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_title) + (((num << 6) + (num >> 2))));
                 return num;
             }
@@ -692,7 +736,7 @@ namespace Da {
                 var obj2 = obj as TimelineNodeDetails;
                 if (obj2 == null) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._title, obj2._title)) return false;
-                if (this._nodeType != obj2._nodeType) return false;
+                if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._nodeType, obj2._nodeType)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._description, obj2._description)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._lineItems, obj2._lineItems)) return false;
                 if (!((GeometryCalloutData)_geometryCalloutData).Equals((object)obj2._geometryCalloutData, comp)) return false;
@@ -704,7 +748,7 @@ namespace Da {
                 if (this == null) return obj == null;
                 if (obj == null) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this._title, obj._title)) return false;
-                if (this._nodeType != obj._nodeType) return false;
+                if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this._nodeType, obj._nodeType)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this._description, obj._description)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this._lineItems, obj._lineItems)) return false;
                 if (!_geometryCalloutData.Equals(obj._geometryCalloutData)) return false;
@@ -1312,15 +1356,15 @@ namespace Da {
 
         public static partial class TimelineNodeDetailsModule
         {
-            public static ITimelineNodeDetails emptyNodeDetails => _emptyNodeDetails;
+            public static ITimelineNodeDetails emptyNodeDetails => Da.Startup.Annotations.emptyNodeDetails;
 
-            public static TimelineNodeDetails empty => _empty;
+            public static TimelineNodeDetails empty => Da.Startup.Annotations.emptyTimelineNodeDetails;
 
             internal static IListSource getFlatListSource<T>(Guid id, T[] elements) {
                 return new FlatListSource<T>(id, elements);
             }
 
-            internal static HashSet<int> selectedPageIds => _selectedPageIds;
+            internal static HashSet<int> selectedPageIds => Da.Startup.Annotations.idSet;
 
             public static FSharpValueOption<int> getLineItemActivityId(TimelineNodeDetails details, Simulation.DiffSimulation simulation, ElementHandle handle) {
                 var items = details.lineItems;
@@ -1431,10 +1475,53 @@ namespace Da {
                 FSharpValueOption<GeometryCalloutData> ITimelineNodeDetails.CalloutData => FSharpValueOption<GeometryCalloutData>.ValueNone;
             }
 
+            /// No description / no line items (the empty details).
+            [Serializable]
+            public sealed class EmptyDescription : ITimelineEventDescription { }
+
+            [Serializable]
+            public sealed class EmptyLineItems : ITimelineEventLineItems { }
+
+            /// The counts of a network revision (structure change or inversion).
+            public sealed record NetworkRevisionDescription(int numAddedActs, int numRemovedActs, int numAddedRels, int numRemovedRels, bool isInversion)
+                : FsRecord, ITimelineEventDescription;
+
+            public sealed record StructureChangesLineItems(IListSource structureChangesListSource) : FsRecord, ITimelineEventLineItems;
+            public sealed record ActivitiesListLineItems(IListSource activitiesListSource) : FsRecord, ITimelineEventLineItems;
+            public sealed record ActivityDelayListLineItems(IListSource activitiyDelaysListSource) : FsRecord, ITimelineEventLineItems;
+            public sealed record RelationshipsListLineItems(IListSource relationshipsListSource) : FsRecord, ITimelineEventLineItems;
+            public sealed record ActivityLineItem(Types.GlobalActivityView activityView) : FsRecord;
+            public sealed record ActivityOrDelayLineItem(Types.GlobalActivityView activityView) : FsRecord;
+
+            /// A section under a category header (the header is the section item).
+            [Serializable]
+            internal sealed class CategorySection : IListSection
+            {
+                internal SectionCategoryHeader header;
+                internal IList elements;
+                internal CategorySection(SectionCategoryHeader header, IList elements) { this.header = header; this.elements = elements; }
+                object IListSection.SectionItem => header;
+                IList IListSection.Elements => elements;
+            }
+
+            [Serializable]
+            internal sealed class SectionedListSource : IListSource
+            {
+                internal Guid id;
+                internal IListSection[] sections;
+                internal SectionedListSource(Guid id, IListSection[] sections) { this.id = id; this.sections = sections; }
+                Guid IListSource.Id => id;
+                IReadOnlyList<IListSection> IListSource.Sections => sections;
+            }
+
             [Serializable]
             internal sealed partial class FlatListSection<T> : IListSection
             {
                 public T[] elements;
+
+                internal FlatListSection(T[] elements) {
+                    this.elements = elements;
+                }
 
                 object IListSection.SectionItem => null;
                 IList IListSection.Elements => elements;
@@ -1445,6 +1532,11 @@ namespace Da {
             {
                 public Guid id;
                 public T[] elements;
+
+                internal FlatListSource(Guid id, T[] elements) {
+                    this.id = id;
+                    this.elements = elements;
+                }
 
                 Guid IListSource.Id => id;
                 IReadOnlyList<IListSection> IListSource.Sections => new IListSection[] { new FlatListSection<T>(elements) };
@@ -1473,38 +1565,96 @@ namespace Da {
                 internal bool isHighlightedAct;
                 internal FSharpValueOption<int> id;
                 internal Types.GlobalActivityView activityView;
-                internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev;
+                internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
                 internal bool isCalloutVisible;
+
+                internal ActivityOrRelationshipLineItem(string relType, StructureChangesLineItemType lineType, FSharpValueOption<int> id, Types.GlobalActivityView activityView) {
+                    this.relType = relType;
+                    this.lineType = lineType;
+                    this.id = id;
+                    this.activityView = activityView;
+                }
+
+                public event PropertyChangedEventHandler PropertyChanged {
+                    add => ev.Publish.AddHandler(value);
+                    remove => ev.Publish.RemoveHandler(value);
+                }
             }
         }
 
         public static partial class VertexHoverData
         {
-            internal static ActivityViewModel emptyActivityViewModel => _emptyActivityViewModel;
+            internal static ActivityViewModel emptyActivityViewModel => Da.Startup.Annotations.emptyActivityViewModel;
 
-            public static Da.Shared.VertexHoverData empty => _empty;
+            public static Da.Shared.VertexHoverData empty => Da.Startup.Annotations.emptyVertexHoverData;
 
+            /// The predecessor vertices of a tree node: its tree parent and its non-tree parents, through existing
+            /// relationships, hammocks left out; a master-source parent stands for the project start (no activity).
             internal static void addPredecessorIdPairs(TypedIndexArray<Primavera.Scheduling.RelationshipInputs> predRelationships, NetworkRenderInputs networkRendering, Trees.TreeNode treeNode, List<VertexEdgeIdPair> predecessorIdPairs, Unit unitVar) {
-                foreach (var parentEdge in treeNode.normalPredecessorDependencies) {
-                    int relId = parentEdge.edgeId;
-                    var rel = predRelationships.rawArrayUnsafe[relId];
+                var parentEdges = new List<Trees.TreeEdge>(treeNode.nonTreeParents);
+                if (treeNode.parent.IsSome) parentEdges.Insert(0, treeNode.parent.Item);
+                foreach (var parentEdge in parentEdges) {
+                    int vertexId = parentEdge.parent.nodeId;
+                    if (parentEdge.relId < 0) {
+                        predecessorIdPairs.Add(new VertexEdgeIdPair(vertexId, null));
+                        continue;
+                    }
+                    var rel = predRelationships.rawArrayUnsafe[parentEdge.relId];
                     if ((rel.exists_ignored_hasLag_unused_isFinal_relType_id & Int32.MinValue) != 0) {
-                        int vertexId = parentEdge.targetVertex.vertexId;
                         if (networkRendering.VertexData[vertexId].style != VertexStyle.Hammock) {
-                            predecessorIdPairs.Add(new VertexEdgeIdPair(vertexId, parentEdge.actId));
+                            predecessorIdPairs.Add(new VertexEdgeIdPair(vertexId, FSharpOption<int>.Some(rel.OtherActivityId)));
                         }
                     }
                 }
-                foreach (var parentEdge in treeNode.backwardPredecessorDependencies) {
-                    int relId = parentEdge.edgeId;
-                    var rel = predRelationships.rawArrayUnsafe[relId];
-                    if ((rel.exists_ignored_hasLag_unused_isFinal_relType_id & Int32.MinValue) != 0) {
-                        int vertexId = parentEdge.targetVertex.vertexId;
-                        if (networkRendering.VertexData[vertexId].style != VertexStyle.Hammock) {
-                            predecessorIdPairs.Add(new VertexEdgeIdPair(vertexId, parentEdge.actId));
-                        }
+            }
+
+            /// The hover pane of a network vertex, at the timeline node selected: the activity (or the chain of
+            /// activities) with its dates, colour label and criticality, and its predecessor and successor vertices.
+            public static Da.Shared.VertexHoverData forNode(DatasetModel model, int vertexId) {
+                var selected = model.timelineState.selectedNode;
+                var partitioned = model.partitioned;
+                if (selected.IsNone || partitioned == null) return empty;
+                var ptr = TimelineDetails.getEventPtr(selected.Item);
+                using var inputsOutputs = DelayCalculation.checkOutWithOutputs(model.scheduleCache, ptr, partitioned, model.simulationSettings.target, null);
+                var inputs = inputsOutputs.inputs;
+                var visual = partitioned.analyzed.structures.rawArrayUnsafe[inputs.structure].visual;
+                if (visual.IsNone || vertexId < 0 || vertexId >= visual.Item.tree.nodesById.rawArrayUnsafe.Length) return empty;
+                var rendering = visual.Item.rendering;
+                var treeNode = visual.Item.tree.nodesById.rawArrayUnsafe[vertexId];
+                var schedule = partitioned.unified.schedule;
+                var forward = inputsOutputs.outputs.forwardPass;
+                var backward = inputsOutputs.outputs.backwardPass;
+                var preds = inputs.predecessorRelationships.rawArrayUnsafe;
+                // a relationship's float, biased to its successor: the successor's start float, while the relationship is active
+                var relFloats = new TypedIndexArray<int>(System.Array.ConvertAll(schedule.network.unifiedRels.rawArrayUnsafe, r => backward.actStartTotalFloats.rawArrayUnsafe[r.succActId]));
+                var relIsActive = new TypedIndexArray<bool>(System.Array.ConvertAll(preds, r => r.IsActive));
+                VertexViewModel vertex;
+                switch (treeNode.nodeType) {
+                    case Trees.NodeType.Activity activity: {
+                        int actId = activity.item;
+                        int slack = inputs.activities.rawArrayUnsafe[actId].actualFinish < Int32.MaxValue ? Int32.MaxValue
+                            : Math.Min(backward.actStartTotalFloats.rawArrayUnsafe[actId], backward.actFinishTotalFloats.rawArrayUnsafe[actId]);
+                        var glowStyle = slack <= 0 ? OverlayNodeGlowStyle.Critical
+                            : model.networkView.showNearCritical && slack <= model.networkView.nearCriticalThreshold ? OverlayNodeGlowStyle.NearCritical : OverlayNodeGlowStyle.Normal;
+                        vertex = VertexViewModel.NewActivityViewModel(getActivityViewModel(model, schedule.baseDate, schedule.network, inputs, backward.actStartTotalFloats, backward.actFinishTotalFloats,
+                            forward.actRemStarts, forward.actRemFinishes, glowStyle, OverlayEdgeStyle.NoOverlay, actId));
+                        break;
                     }
+                    case Trees.NodeType.SimpleChain:
+                        vertex = getActivityChainViewModel(model, schedule.baseDate, schedule.network, schedule.network.unifiedRels, inputs, backward.actStartTotalFloats, backward.actFinishTotalFloats,
+                            relFloats, relIsActive, forward.actStatuses, forward.actRemStarts, forward.actRemFinishes, treeNode.nodeType, null);
+                        break;
+                    default:
+                        vertex = VertexViewModel.NewActivityViewModel(emptyActivityViewModel);
+                        break;
                 }
+                var predecessorIdPairs = new List<VertexEdgeIdPair>();
+                addPredecessorIdPairs(inputs.predecessorRelationships, rendering, treeNode, predecessorIdPairs, null);
+                var successorIdPairs = new List<VertexEdgeIdPair>();
+                var collector = new SuccessorIdPairCollector(inputs.predecessorRelationships, visual.Item, rendering, successorIdPairs);
+                foreach (var edge in treeNode.children) collector.Invoke(edge);
+                foreach (var edge in treeNode.nonTreeChildren) collector.Invoke(edge);
+                return new Da.Shared.VertexHoverData(vertex, predecessorIdPairs, successorIdPairs);
             }
 
             internal static ActivityViewModel getActivityViewModel(DatasetModel model, DateTime baseDate, Types.UnifiedNetwork globalNetwork, Primavera.Scheduling.ScheduleInputs<Types.UnifiedCalendarVersion> inputs, TypedIndexArray<int> actRelForwDrivingDates, TypedIndexArray<int> actRelBackDrivingDates, TypedIndexArray<int> actRemStarts, TypedIndexArray<int> actRemFinishes, OverlayNodeGlowStyle glowStyle, OverlayEdgeStyle predEdgeStyle, int actId) {
@@ -1565,15 +1715,15 @@ namespace Da {
                             case 1: {
                                 var wbsNodeId = inputs.activityWbsNodes.rawArrayUnsafe[actId];
                                 var wbsNodeView = model.scheduleElementViews.wbsNodeViews.rawArrayUnsafe[wbsNodeId];
-                                var rootWbsNodeId = wbsNodeView.node.rootWbsNodeId;
+                                var rootWbsNodeId = wbsNodeView.mutableVm.lowestVisibleAncestorId;
                                 var rootWbsNodeView = model.scheduleElementViews.wbsNodeViews.rawArrayUnsafe[rootWbsNodeId];
-                                tuple = (rootWbsNodeView.node.color, rootWbsNodeView.code, rootWbsNodeView.node.name, "", "", "");
+                                tuple = (rootWbsNodeView.mutableVm.color, rootWbsNodeView.code, rootWbsNodeView.mutableVm.name, "", "", "");
                                 break;
                             }
                             case 2: {
                                 var calendarVersion = inputs.calendarVersions.rawArrayUnsafe[act.calendarId];
-                                var calendarView = model.scheduleElementViews.calendarViews.rawArrayUnsafe[calendarVersion.calendarId];
-                                tuple = (calendarView.color, "", "", calendarView.view.name, "", "");
+                                var calendarView = model.scheduleElementViews.calendarViews.rawArrayUnsafe[calendarVersion.id];
+                                tuple = (calendarView.color, "", "", calendarView.calendar.calName, "", "");
                                 break;
                             }
                             case 3: {
@@ -1602,8 +1752,8 @@ namespace Da {
                 var activityToFind = model.activityFind.activity;
                 bool doHighlightByHover = activityToFind.IsSome && activityToFind.Item.activityId.IsSome && model.activityFind.isActive && activityToFind.Item.activityId.Item == actId;
                 var actId5 = FSharpValueOption<int>.NewValueSome(actId);
-                var name1 = globalNetwork.code.rawArrayUnsafe[actId];
-                var name2 = globalNetwork.name.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
+                var name1 = globalNetwork.activityCodes.rawArrayUnsafe[actId];
+                var name2 = globalNetwork.activityNames.rawArrayUnsafe[inputs.activityNames.rawArrayUnsafe[actId]];
                 bool hasActualStartDate = hasAct && !DateTime.Equals(actualStart, DateTime.MaxValue);
                 bool hasActualFinishDate = hasActualFinish && !DateTime.Equals(actualFinish, DateTime.MaxValue);
 
@@ -1621,7 +1771,7 @@ namespace Da {
                 var array13 = new ActivityViewModel[array10.Length];
                 for (int i = 0; i < array13.Length; ++i) {
                     var link = array10[i];
-                    var actId = link.actId;
+                    var actId = link.activityId;
                     var activity = inputs.activities.rawArrayUnsafe[actId];
                     int encodedSlot = activity.actualFinish < Int32.MaxValue
                         ? Int32.MaxValue
@@ -1631,7 +1781,7 @@ namespace Da {
                             ? OverlayNodeGlowStyle.Critical
                             : (model.networkView.showNearCritical && encodedSlot <= model.networkView.nearCriticalThreshold ? OverlayNodeGlowStyle.NearCritical : OverlayNodeGlowStyle.Normal));
 
-                    var predecessorRelationshipId = link.relId;
+                    var predecessorRelationshipId = link.predRelationshipId;
                     OverlayEdgeStyle predecessorEdgeStyle;
                     if (predecessorRelationshipId.IsSome) {
                         int relId = predecessorRelationshipId.Item;
@@ -1649,7 +1799,7 @@ namespace Da {
                 }
 
                 var actViews = array13;
-                Array.Reverse(actViews);
+                System.Array.Reverse(actViews);
                 return VertexViewModel.NewActivityChainViewModel(new ActivityChainViewModel(actViews));
             }
 
@@ -1735,6 +1885,10 @@ namespace Da {
                 return (view.color, "", "", "", "", view.label);
             }
 
+            /// The activity a relationship into a tree node reaches: the node's activity, or the first of its chain.
+            internal static int chainFirstActivity(Trees.TreeNode node) =>
+                node.nodeType is Trees.NodeType.SimpleChain chain ? chain.item[0].activityId : ((Trees.NodeType.Activity)node.nodeType).item;
+
             [Serializable]
             internal sealed class SuccessorIdPairCollector : FSharpFunc<Trees.TreeEdge, Unit>
             {
@@ -1751,21 +1905,19 @@ namespace Da {
                 }
                 
                 public override Unit Invoke(Trees.TreeEdge parentEdge) {
-                    if (parentEdge.edgeId >= 0) {
-                        int relId = parentEdge.edgeId;
+                    if (parentEdge.relId >= 0) {
+                        int relId = parentEdge.relId;
                         Primavera.Scheduling.RelationshipInputs rel = predRelationships.rawArrayUnsafe[relId];
                         if ((rel.exists_ignored_hasLag_unused_isFinal_relType_id & Int32.MinValue) == 0) {
                             return null;
                         }
-                    }
-                    if (parentEdge.actId >= 0) {
-                        int vertexId = parentEdge.sourceVertex.vertexId;
+                        int vertexId = parentEdge.child.nodeId;
                         if (networkRendering.VertexData[vertexId].style != VertexStyle.Hammock) {
-                            successorIdPairs.Add(new VertexEdgeIdPair(vertexId, parentEdge.actId));
+                            successorIdPairs.Add(new VertexEdgeIdPair(vertexId, FSharpOption<int>.Some(chainFirstActivity(parentEdge.child))));
                         }
                     }
                     else {
-                        successorIdPairs.Add(new VertexEdgeIdPair(visual.projectStart.vertex.vertexId, null));
+                        successorIdPairs.Add(new VertexEdgeIdPair(visual.tree.masterSink.nodeId, null));
                     }
                     return null;
                 }
@@ -1774,26 +1926,31 @@ namespace Da {
 
         public static partial class ActivityConstraintColors
         {
-            public static Color asap => _asap;
-            public static Color startOn => _startOn;
-            public static Color finishOn => _finishOn;
-            public static Color mandatoryStartOn => _mandatoryStartOn;
-            public static Color mandatoryFinishOn => _mandatoryFinishOn;
-            public static Color startOnOrAfter => _startOnOrAfter;
-            public static Color finishOnOrAfter => _finishOnOrAfter;
-            public static Color startOnOrBefore => _startOnOrBefore;
-            public static Color finishOnOrBefore => _finishOnOrBefore;
-            public static Color alap => _alap;
+            public static Color asap => Da.Startup.Annotations.defaultColor;
+            public static Color startOn => Da.Startup.Annotations.green;
+            public static Color finishOn => Da.Startup.Annotations.lime;
+            public static Color mandatoryStartOn => Da.Startup.Annotations.violet;
+            public static Color mandatoryFinishOn => Da.Startup.Annotations.pink;
+            public static Color startOnOrAfter => Da.Startup.Annotations.periwinkle;
+            public static Color finishOnOrAfter => Da.Startup.Annotations.skyBlue;
+            public static Color startOnOrBefore => Da.Startup.Annotations.paleYellow;
+            public static Color finishOnOrBefore => Da.Startup.Annotations.paleOrange;
+            public static Color alap => Da.Startup.Annotations.brown;
         }
 
         [Serializable]
         public partial class GanttGridRowViewModel : INotifyPropertyChanged
         {
             internal object code;
-            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev;
+            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
             internal object name;
             internal bool isEnabled;
             internal bool isPhantom;
+
+            public event PropertyChangedEventHandler PropertyChanged {
+                add => ev.Publish.AddHandler(value);
+                remove => ev.Publish.RemoveHandler(value);
+            }
         }
     }
 }

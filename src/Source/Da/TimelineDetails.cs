@@ -735,13 +735,13 @@ namespace Da
 
         internal static (int, int, int, int) getStructureChangeTotals(TimelineNode node)
         {
-            return node.children
+            return node.childNodes
                 .Select(child =>
                 {
-                    if (child.kind is TimelineNodeType.ScheduleRevision revision
-                        && revision.item.target is RevisionTargetProps.StructureChange change)
+                    if (child.nodeType is TimelineNodeType.ScheduleRevision revision
+                        && revision.item.targetProps is RevisionTargetProps.StructureChange change)
                     {
-                        var x = change.item;
+                        var x = change.Item;
                         return (x.numAddedActs, x.numRemovedActs, x.numAddedRels, x.numRemovedRels);
                     }
 
@@ -754,7 +754,7 @@ namespace Da
         internal static Da.Shared.ITimelineNodeDetails getRevisionGroupDetails(TimelineNode node, int periodNum, TimelineNodeType matchValue)
         {
             var group = ((TimelineNodeType.ScheduleRevisionGroup)matchValue).item;
-            switch (group.kind.Tag)
+            switch (group.revisionKind.Tag)
             {
                 case 1:
                     {
@@ -762,36 +762,36 @@ namespace Da
                         return new NetworkRevisedWithInversionGroupDetails(periodNum, totals.Item1, totals.Item2, totals.Item3, totals.Item4);
                     }
                 case 2:
-                    return new CalendarDefinitionRevisedGroupDetails(group.id);
+                    return new CalendarDefinitionRevisedGroupDetails(group.numRevisions);
                 case 3:
-                    return new CalendarAssignmentRevisedGroupDetails(group.id);
+                    return new CalendarAssignmentRevisedGroupDetails(group.numRevisions);
                 case 4:
-                    return new ActivityTypeRevisedGroupDetails(group.id);
+                    return new ActivityTypeRevisedGroupDetails(group.numRevisions);
                 case 5:
-                    return new ConstraintRevisedGroupDetails(group.id);
+                    return new ConstraintRevisedGroupDetails(group.numRevisions);
                 case 6:
-                    return new ActualStartRevisedGroupDetails(group.id);
+                    return new ActualStartRevisedGroupDetails(group.numRevisions);
                 case 7:
-                    return new ActualFinishRevisedGroupDetails(group.id);
+                    return new ActualFinishRevisedGroupDetails(group.numRevisions);
                 case 8:
-                    return new RemainingDurationRevisedGroupDetails(group.id);
+                    return new RemainingDurationRevisedGroupDetails(group.numRevisions);
                 case 9:
-                    return new SuspendResumeRevisedGroupDetails(group.id);
+                    return new SuspendResumeRevisedGroupDetails(group.numRevisions);
                 case 10:
-                    return new WbsAssignmentRevisedGroupDetails(group.id);
+                    return new WbsAssignmentRevisedGroupDetails(group.numRevisions);
                 case 11:
-                    return new ActivityNameRevisedGroupDetails(group.id);
+                    return new ActivityNameRevisedGroupDetails(group.numRevisions);
                 case 12:
-                    return new LagRevisedGroupDetails(group.id);
+                    return new LagRevisedGroupDetails(group.numRevisions);
                 case 13:
-                    return new WbsNodeAddedOrRemovedGroupDetails(group.id);
+                    return new WbsNodeAddedOrRemovedGroupDetails(group.numRevisions);
                 case 14:
-                    return new WbsNodeNameRevisedGroupDetails(group.id);
+                    return new WbsNodeNameRevisedGroupDetails(group.numRevisions);
                 case 0:
                 default:
                     {
                         var totals = getStructureChangeTotals(node);
-                        return new NetworkRevisedGroupDetails(periodNum, totals.Item1, totals.Item2, totals.Item3, totals.Item4, group.id);
+                        return new NetworkRevisedGroupDetails(periodNum, totals.Item1, totals.Item2, totals.Item3, totals.Item4, group.numRevisions);
                     }
             }
         }
@@ -809,7 +809,7 @@ namespace Da
             TimelineNodeType matchValue)
         {
             var revision = ((TimelineNodeType.ScheduleRevision)matchValue).item;
-            var revisedEvent = revision.revisedEvent;
+            var revisedEvent = revision.revision;
             switch (revisedEvent.Tag)
             {
                 case 1:
@@ -823,14 +823,14 @@ namespace Da
                 case 4:
                     {
                         var typeChange = ((AnnotatedSyntheticEvent.AnnotatedActivityTypeChanged)revisedEvent).item.@event;
-                        var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(typeChange.actIdx)), IconMode.NoIcon, default);
-                        var beforeActivityType = Annotations.getActivityTypeLabel(typeChange.before);
-                        var afterActivityType = Annotations.getActivityTypeLabel(typeChange.after);
+                        var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(typeChange.actId)), IconMode.NoIcon, default);
+                        var beforeActivityType = Annotations.getActivityTypeLabel(typeChange.beforeType);
+                        var afterActivityType = Annotations.getActivityTypeLabel(typeChange.afterType);
                         var f = $"Activity Type: {beforeActivityType} → {afterActivityType}";
                         var calloutData =
                         activityGeometryLookup.IsNone
                             ? Da.Shared.GeometryCalloutDataModule.empty :
-                            (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[typeChange.actIdx].nodeId, calloutBarScalar, v.activityView, f));
+                            (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[typeChange.actId].nodeId, calloutBarScalar, v.activityView, f));
                         return new ActivityTypeRevisedDetails(v,
                         beforeActivityType,
                         afterActivityType,
@@ -839,16 +839,16 @@ namespace Da
                 case 5:
                     {
                         var constraintChange = ((AnnotatedSyntheticEvent.AnnotatedConstraintChanged)revisedEvent).item.@event;
-                        var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(constraintChange.actIdx)), IconMode.NoIcon, default);
-                        var constraintLabel = $"Constraint: {Helpers.printConstraintAbbrev(constraintChange.before)} → {Helpers.printConstraintAbbrev(constraintChange.after)}";
+                        var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(constraintChange.actId)), IconMode.NoIcon, default);
+                        var constraintLabel = $"Constraint: {Helpers.printConstraintAbbrev(constraintChange.beforeConstraint)} → {Helpers.printConstraintAbbrev(constraintChange.afterConstraint)}";
                         var calloutData =
                         activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                        (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[constraintChange.actIdx].nodeId, calloutBarScalar, v.activityView, constraintLabel));
+                        (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[constraintChange.actId].nodeId, calloutBarScalar, v.activityView, constraintLabel));
                         return new ConstraintRevisedDetails(v,
-                        !constraintChange.before.Equals(ActivityConstraint.AsSoonAsPossible, LanguagePrimitives.GenericEqualityComparer),
-                        Helpers.printConstraint(constraintChange.before),
-                        !constraintChange.after.Equals(ActivityConstraint.AsSoonAsPossible, LanguagePrimitives.GenericEqualityComparer),
-                        Helpers.printConstraint(constraintChange.after),
+                        !constraintChange.beforeConstraint.Equals(ActivityConstraint.AsSoonAsPossible, LanguagePrimitives.GenericEqualityComparer),
+                        Helpers.printConstraint(constraintChange.beforeConstraint),
+                        !constraintChange.afterConstraint.Equals(ActivityConstraint.AsSoonAsPossible, LanguagePrimitives.GenericEqualityComparer),
+                        Helpers.printConstraint(constraintChange.afterConstraint),
                         calloutData);
                     }
                 case 6:
@@ -864,15 +864,15 @@ namespace Da
                 case 11:
                     {
                         var nameChange = ((AnnotatedSyntheticEvent.AnnotatedActivityNameChanged)revisedEvent).item.@event;
-                        var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(nameChange.actIdx)), IconMode.NoIcon, default);
-                        var names = partitioned.scheduleMetadata.unified.network.activityNames;
-                        var beforeName = names.rawArrayUnsafe[nameChange.before];
-                        var afterName = names.rawArrayUnsafe[nameChange.after];
+                        var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(nameChange.actId)), IconMode.NoIcon, default);
+                        var names = partitioned.unified.schedule.network.activityNames;
+                        var beforeName = names.rawArrayUnsafe[nameChange.beforeName];
+                        var afterName = names.rawArrayUnsafe[nameChange.afterName];
                         var nameLabel = $"Name: {beforeName} → {afterName}";
                         return new ActivityNameRevisedDetails(
                                     v, beforeName, afterName,
                                     activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[nameChange.actIdx].nodeId, calloutBarScalar, v.activityView, nameLabel))
+                                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[nameChange.actId].nodeId, calloutBarScalar, v.activityView, nameLabel))
                                );
                     }
                 case 12:
@@ -880,22 +880,21 @@ namespace Da
                 case 13:
                     {
                         var wbsChange = ((AnnotatedSyntheticEvent.AnnotatedWbsNodeAddedOrRemoved)revisedEvent).item;
-                        var wbs = partitioned.scheduleMetadata.unified.wbs;
-                        var title = wbs.nodes.rawArrayUnsafe[wbsChange.nodeIdx].title;
-                        var schedule = wbsChange.added ? diff.afterSchedule : diff.beforeSchedule;
-                        var pathIdx = schedule.wbsNodeLookup.rawArrayUnsafe[wbsChange.nodeIdx];
+                        var wbs = partitioned.unified.schedule.wbs;
+                        var schedule = wbsChange.isAdded ? diff.after : diff.before;
+                        var title = wbs.nodeNames.rawArrayUnsafe[schedule.wbsNodeName.rawArrayUnsafe[wbsChange.wbsNodeId]];
                         return new WbsNodeAddedOrRemovedDetails(
                                     title,
-                                    wbs.fullPaths.rawArrayUnsafe[pathIdx], wbsChange.added);
+                                    wbs.nodes.rawArrayUnsafe[wbsChange.wbsNodeId].fullCode, wbsChange.isAdded);
                     }
                 case 14:
                     {
                         var wbsChange = ((AnnotatedSyntheticEvent.AnnotatedWbsNodeNameChanged)revisedEvent).item;
-                        var wbs = partitioned.scheduleMetadata.unified.wbs;
+                        var wbs = partitioned.unified.schedule.wbs;
                         return new WbsNodeNameRevisedDetails(
-                                    wbs.nodes.rawArrayUnsafe[wbsChange.nodeIdx].title,
-                                    wbs.fullPaths.rawArrayUnsafe[wbsChange.before],
-                                    wbs.fullPaths.rawArrayUnsafe[wbsChange.after]);
+                                    wbs.nodes.rawArrayUnsafe[wbsChange.wbsNodeId].fullCode,
+                                    wbs.nodeNames.rawArrayUnsafe[wbsChange.beforeName],
+                                    wbs.nodeNames.rawArrayUnsafe[wbsChange.afterName]);
                     }
                 case 0:
                 default:
@@ -911,12 +910,12 @@ namespace Da
         {
             {
                 var calendarEdit = ((AnnotatedSyntheticEvent.AnnotatedCalendarEdited)matchValue).item.@event;
-                var calID = calendarEdit.calIdx;
+                var calID = calendarEdit.calId;
                 var exSuspends = new List<SuperListBoxItem>();
                 for (var actId = 0; actId < inputs.activities.rawArrayUnsafe.Length; ++actId)
                 {
                     var activity = inputs.activities.rawArrayUnsafe[actId];
-                    if ((activity.exists_hasSuspension & 128) != 0 && activity.calendarId == calID)
+                    if ((activity.exists_hasSuspension & Primavera.Scheduling.ActivityInputs.HasSuspensionBit) != 0 && activity.calendarId == calID)
                     {
                         var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(actId)), IconMode.Suspend, default);
                         exSuspends.Add(new SuperListBoxItem(
@@ -924,19 +923,17 @@ namespace Da
                     }
                 }
 
-                var calendarStructure = partitioned.scheduleMetadata.unified.calendarStructure;
+                var calendarStructure = partitioned.unified.schedule.calendars;
                 var calendarBeforeDef = calendarStructure.calendars.rawArrayUnsafe[calID];
-                var beforeVersion = calendarStructure.versions.rawArrayUnsafe[calendarEdit.beforeVersionIdx];
-                var afterVersion = calendarStructure.versions.rawArrayUnsafe[calendarEdit.afterVersionIdx];
-                var before = calendarStructure.processedCalendars.rawArrayUnsafe[beforeVersion.processedIdx].SourceCalendar;
-                var after = calendarStructure.processedCalendars.rawArrayUnsafe[afterVersion.processedIdx].SourceCalendar;
+                var before = calendarStructure.processedCalendars.rawArrayUnsafe[calendarEdit.beforeProcessedId].SourceCalendar;
+                var after = calendarStructure.processedCalendars.rawArrayUnsafe[calendarEdit.afterProcessedId].SourceCalendar;
                 var items = new List<SuperListBoxItem>();
                 var weekdaysUpdated = 0;
                 var weekdaysAdded = 0;
                 var weekdaysRemoved = 0;
                 var weekItemId = items.Count;
                 items.Add(new SuperListBoxItem(
-                    weekItemId, (calendarBeforeDef.title), -1, 0, false, false, false, false, false));
+                    weekItemId, (calendarBeforeDef.name), -1, 0, false, false, false, false, false));
                 var placeholder1Id = items.Count;
                 items.Add(new SuperListBoxItem(
                     placeholder1Id, null, -1, 0, false, false, false, false, false));
@@ -1134,7 +1131,7 @@ namespace Da
                     placeholder2Id, (placeholder2Label), weekItemId, 3, false, false, false, exceptionsTotal == 0, false);
                 var this0 = calendarStructure.calendars.rawArrayUnsafe[calID];
                 return new CalendarDefinitionRevisedDetails(
-                    this0.title, weekdaysAdded, weekdaysRemoved, weekdaysUpdated, addedExceptionIdxs.Count, removedExceptionIdxs.Count, updatedExceptionCount, items, exSuspends.Count,
+                    this0.name, weekdaysAdded, weekdaysRemoved, weekdaysUpdated, addedExceptionIdxs.Count, removedExceptionIdxs.Count, updatedExceptionCount, items, exSuspends.Count,
                     exSuspends);
             }
         }
@@ -1148,17 +1145,17 @@ namespace Da
         {
             {
                 var reassignment = ((AnnotatedSyntheticEvent.AnnotatedCalendarReassigned)matchValue).item.@event;
-                var beforeVersion = diff.beforeSchedule.calendarVersions.rawArrayUnsafe[reassignment.beforeIdx];
-                var afterVersion = diff.afterSchedule.calendarVersions.rawArrayUnsafe[reassignment.afterIdx];
-                var calendarStructure = partitioned.scheduleMetadata.unified.calendarStructure;
-                var calendarBefore = calendarStructure.processedCalendars.rawArrayUnsafe[beforeVersion.processedIdx].SourceCalendar;
-                var calendarAfter = calendarStructure.processedCalendars.rawArrayUnsafe[afterVersion.processedIdx].SourceCalendar;
+                var beforeVersion = diff.before.calendarVersion.rawArrayUnsafe[reassignment.beforeCal];
+                var afterVersion = diff.after.calendarVersion.rawArrayUnsafe[reassignment.afterCal];
+                var calendarStructure = partitioned.unified.schedule.calendars;
+                var calendarBefore = calendarStructure.processedCalendars.rawArrayUnsafe[beforeVersion.processedId].SourceCalendar;
+                var calendarAfter = calendarStructure.processedCalendars.rawArrayUnsafe[afterVersion.processedId].SourceCalendar;
                 var items = new List<SuperListBoxItem>();
                 var weekdaysAdded = 0;
                 var weekdaysRemoved = 0;
                 var weekdaysUpdated = 0;
-                var v1 = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(reassignment.actIdx)), IconMode.NoIcon, default);
-                var props = new CalendarAssigmentRevisedRootNodeDataContext(v1, beforeVersion.name, afterVersion.name);
+                var v1 = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(reassignment.actId)), IconMode.NoIcon, default);
+                var props = new CalendarAssigmentRevisedRootNodeDataContext(v1, beforeVersion.calName, afterVersion.calName);
                 var weekItemId = items.Count;
                 items.Add(new SuperListBoxItem(
                     weekItemId, (props), -1, 0, false, false, false, false, false));
@@ -1360,8 +1357,8 @@ namespace Da
                 var lbl = $"Assigned Calendar: {props.beforeCalendarName} → {props.afterCalendarName}";
                 var calloutData =
                     activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[reassignment.actIdx].nodeId, calloutBarScalar, v1.activityView, lbl));
-                return new CalendarAssignmentRevisedDetails(props.activityView, props.beforeCalendarName, props.afterCalendarName, weekdaysAdded, weekdaysRemoved, weekdaysUpdated, addedExceptionIdxs.Count, removedExceptionIdxs.Count, updatedExceptionCount, items,
+                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[reassignment.actId].nodeId, calloutBarScalar, v1.activityView, lbl));
+                return new CalendarAssignmentRevisedDetails(v1, props.beforeCalendarName, props.afterCalendarName, weekdaysAdded, weekdaysRemoved, weekdaysUpdated, addedExceptionIdxs.Count, removedExceptionIdxs.Count, updatedExceptionCount, items,
                 calloutData);
             }
         }
@@ -1376,13 +1373,13 @@ namespace Da
         {
             {
                 var startChange = ((AnnotatedSyntheticEvent.AnnotatedActualStartImproperlyChanged)matchValue).item.@event;
-                var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(startChange.actIdx)), IconMode.NoIcon, default);
-                var description = new ActualDateImproperlyChangedDescription(true, toDateTime(baseDate, startChange.before), toDateTime(baseDate, startChange.after), beforeDate);
+                var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(startChange.actId)), IconMode.NoIcon, default);
+                var description = new ActualDateImproperlyChangedDescription(true, toDateTime(baseDate, startChange.beforeActualStart), toDateTime(baseDate, startChange.afterActualStart), beforeDate);
                 var beforeLabel = description.beforeDate.HasValue ? description.beforeDate.Value.ToString() : "N/A";
                 var afterLabel = description.afterDate.HasValue ? description.afterDate.Value.ToString() : "N/A";
                 var calloutData =
                     activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[startChange.actIdx].nodeId,
+                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[startChange.actId].nodeId,
                     calloutBarScalar, v.activityView,
                     $"Actual Start: {beforeLabel} → {afterLabel}"));
                 return new ActualStartRevisedDetails(v,
@@ -1403,13 +1400,13 @@ namespace Da
         {
             {
                 var finishChange = ((AnnotatedSyntheticEvent.AnnotatedActualFinishImproperlyChanged)matchValue).item.@event;
-                var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(finishChange.actIdx)), IconMode.NoIcon, default);
-                var description = new ActualDateImproperlyChangedDescription(false, toDateTime(baseDate, finishChange.before), toDateTime(baseDate, finishChange.after), beforeDate);
+                var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(finishChange.actId)), IconMode.NoIcon, default);
+                var description = new ActualDateImproperlyChangedDescription(false, toDateTime(baseDate, finishChange.beforeActualFinish), toDateTime(baseDate, finishChange.afterActualFinish), beforeDate);
                 var beforeLabel = description.beforeDate.HasValue ? description.beforeDate.Value.ToString() : "N/A";
                 var afterLabel = description.afterDate.HasValue ? description.afterDate.Value.ToString() : "N/A";
                 var calloutData =
                     activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[finishChange.actIdx].nodeId,
+                    (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[finishChange.actId].nodeId,
                     calloutBarScalar, v.activityView,
                     $"Actual Finish: {beforeLabel} → {afterLabel}"));
                 return new ActualFinishRevisedDetails(v,
@@ -1431,26 +1428,26 @@ namespace Da
             AnnotatedSyntheticEvent matchValue)
         {
             var durationChange = ((AnnotatedSyntheticEvent.AnnotatedForecastDurationChanged)matchValue).item.@event;
-            var actIdx = durationChange.actIdx;
+            var actIdx = durationChange.actId;
             var calId = inputs.activities.rawArrayUnsafe[actIdx].calendarId;
             var convFactors = inputs.calendars.rawArrayUnsafe[calId].SourceCalendar.ConversionFactors;
-            var currentDuration = diff.beforeSchedule.remainingDurations.rawArrayUnsafe[actIdx];
-            var durDiffMin = currentDuration - durationChange.before;
+            var currentDuration = diff.before.activityRemainingDuration.rawArrayUnsafe[actIdx];
+            var durDiffMin = currentDuration - durationChange.beforeRemDur;
             var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(actIdx)), IconMode.NoIcon, default);
-            var beforeDays = durationChange.before / (24.0 * 60);
-            var beforeWorkDays = durationChange.before / (convFactors.HoursPerDay * 60);
-            var afterDays = durationChange.after / (24.0 * 60);
-            var afterWorkDays = durationChange.after / (convFactors.HoursPerDay * 60);
+            var beforeDays = durationChange.beforeRemDur / (24.0 * 60);
+            var beforeWorkDays = durationChange.beforeRemDur / (convFactors.HoursPerDay * 60);
+            var afterDays = durationChange.afterRemDur / (24.0 * 60);
+            var afterWorkDays = durationChange.afterRemDur / (convFactors.HoursPerDay * 60);
             var label = $"Rem. Duration: {beforeDays.ToString("0.#")} d ({beforeWorkDays.ToString("0.#")} wd) → {afterDays.ToString("0.#")} d ({afterWorkDays.ToString("0.#")} wd)";
             var calloutData =
                 activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
                 (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[actIdx].nodeId, calloutBarScalar, v.activityView, label));
             return new RemainingDurationRevisedDetails(
-                durationChange.isForecasted, periodNum, beforeDate, afterDate,
+                durationChange.actIsStarted, periodNum, beforeDate, afterDate,
                 currentDuration / (24.0 * 60), currentDuration / (convFactors.HoursPerDay * 60),
                 beforeDays, beforeWorkDays,
                 afterDays, afterWorkDays,
-                durationChange.expected / (24.0 * 60), durationChange.expected / (convFactors.HoursPerDay * 60),
+                durationChange.availableProgress / (24.0 * 60), durationChange.availableProgress / (convFactors.HoursPerDay * 60),
                 durDiffMin / (24.0 * 60), durDiffMin / (convFactors.HoursPerDay * 60),
                 v,
                 calloutData);
@@ -1464,7 +1461,7 @@ namespace Da
             AnnotatedSyntheticEvent matchValue)
         {
             var change = ((AnnotatedSyntheticEvent.AnnotatedSuspendResumeChanged)matchValue).item.@event;
-            var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actIdx)), IconMode.NoIcon, default);
+            var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.NoIcon, default);
             var suspendLabel =
                 change.beforeSuspend.Equals(change.afterSuspend)
                     ? FSharpValueOption<string>.ValueNone
@@ -1497,7 +1494,7 @@ namespace Da
                 toDateTime(baseDate, change.beforeResume),
                 toDateTime(baseDate, change.afterResume),
                 activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actIdx].nodeId, calloutBarScalar, v.activityView, f))
+                (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].nodeId, calloutBarScalar, v.activityView, f))
             );
         }
 
@@ -1509,17 +1506,18 @@ namespace Da
             AnnotatedSyntheticEvent matchValue)
         {
             var change = ((AnnotatedSyntheticEvent.AnnotatedActivityWbsNodeChanged)matchValue).item.@event;
-            var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actIdx)), IconMode.NoIcon, default);
-            var wbs = partitioned.scheduleMetadata.unified.wbs;
-            var beforeNode = wbs.nodes.rawArrayUnsafe[change.before];
-            var afterNode = wbs.nodes.rawArrayUnsafe[change.after];
-            var beforePath = wbs.fullPaths.rawArrayUnsafe[diff.beforeSchedule.wbsNodeLookup.rawArrayUnsafe[beforeNode.origIdx]];
-            var afterPath = wbs.fullPaths.rawArrayUnsafe[diff.afterSchedule.wbsNodeLookup.rawArrayUnsafe[afterNode.origIdx]];
+            var v = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(change.actId)), IconMode.NoIcon, default);
+            var wbs = partitioned.unified.schedule.wbs;
+            var beforeNode = wbs.nodes.rawArrayUnsafe[change.beforeNode];
+            var afterNode = wbs.nodes.rawArrayUnsafe[change.afterNode];
+            var beforePath = beforeNode.fullCode;
+            var afterPath = afterNode.fullCode;
             var label = $"WBS: {beforePath} → {afterPath}";
             var calloutData =
                 activityGeometryLookup.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
-                (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actIdx].nodeId, calloutBarScalar, v.activityView, label));
-            return new WbsAssignmentRevisedDetails(v, beforeNode.title, beforePath, afterNode.title, afterPath, calloutData);
+                (getSimpleActivityCalloutData(rendering, annotationSetId, calloutId, activityGeometryLookup.Item[change.actId].nodeId, calloutBarScalar, v.activityView, label));
+            return new WbsAssignmentRevisedDetails(v, wbs.nodeNames.rawArrayUnsafe[diff.before.wbsNodeName.rawArrayUnsafe[beforeNode.id]], beforePath,
+                wbs.nodeNames.rawArrayUnsafe[diff.after.wbsNodeName.rawArrayUnsafe[afterNode.id]], afterPath, calloutData);
         }
 
         internal static Da.Shared.ITimelineNodeDetails getLagChangedDetails(
@@ -1531,15 +1529,15 @@ namespace Da
             AnnotatedSyntheticEvent matchValue)
         {
             var lagEvent = ((AnnotatedSyntheticEvent.AnnotatedLagChanged)matchValue).item.@event;
-            var lagCalId = inputs.activities.rawArrayUnsafe[lagEvent.predIdx].calendarId;
+            var lagCalId = inputs.activities.rawArrayUnsafe[lagEvent.predId].calendarId;
             var lagConvFac = inputs.calendars.rawArrayUnsafe[lagCalId].SourceCalendar.ConversionFactors;
-            var relType = partitioned.scheduleMetadata.unified.network.relationships.rawArrayUnsafe[lagEvent.relIdx].relType;
-            var v1 = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(lagEvent.predIdx)), IconMode.NoIcon, default);
-            var v2 = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(lagEvent.succIdx)), IconMode.Successor, partitioned.scheduleMetadata.unified.network.relationships.rawArrayUnsafe[lagEvent.relIdx].relType);
-            var beforeLagDays = lagEvent.before / (24.0 * 60);
-            var beforeLagWorkDays = lagEvent.before / (lagConvFac.HoursPerDay * 60);
-            var afterLagDays = lagEvent.after / (24.0 * 60);
-            var afterLagWorkDays = lagEvent.after / (lagConvFac.HoursPerDay * 60);
+            var relType = partitioned.unified.schedule.network.unifiedRels.rawArrayUnsafe[lagEvent.relId].relType;
+            var v1 = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(lagEvent.predId)), IconMode.NoIcon, default);
+            var v2 = new NetworkRevisionDetailActivityDataContext(views.activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(lagEvent.succId)), IconMode.Successor, partitioned.unified.schedule.network.unifiedRels.rawArrayUnsafe[lagEvent.relId].relType);
+            var beforeLagDays = lagEvent.beforeLag / (24.0 * 60);
+            var beforeLagWorkDays = lagEvent.beforeLag / (lagConvFac.HoursPerDay * 60);
+            var afterLagDays = lagEvent.afterLag / (24.0 * 60);
+            var afterLagWorkDays = lagEvent.afterLag / (lagConvFac.HoursPerDay * 60);
             var calloutData =
                 visualStructure.IsNone ? Da.Shared.GeometryCalloutDataModule.empty :
                 getLagCalloutData(annotationSetId, rendering, node, calloutBarScalar, visualStructure, lagEvent, relType, v1, v2, beforeLagDays, beforeLagWorkDays, afterLagDays, afterLagWorkDays);
@@ -1557,7 +1555,7 @@ namespace Da
             NetworkRevisionDetailActivityDataContext predView, NetworkRevisionDetailActivityDataContext succView,
             double beforeLagDays, double beforeLagWorkDays, double afterLagDays, double afterLagWorkDays)
         {
-            var relGeometry = visualStructure.Item.geometry.relationships[lagEvent.relIdx];
+            var relGeometry = visualStructure.Item.tree.relationshipGeometryLookup[lagEvent.relId];
             (int, Da.Shared.GeometryType, Point) target;
             if (relGeometry is Trees.RelationshipGeometry.TreeEdge treeEdge)
             {
@@ -1588,75 +1586,90 @@ namespace Da
             return new Da.Shared.GeometryCalloutData(rendering.Id, annotationSetId, node.id, calloutBarScalar, new[] { annotation });
         }
 
+        /// The timeline event a node belongs to (a period: its last event), as the pointer the inputs cache checks out.
+        public static TimelineEventPtr getEventPtr(TimelineNodePtr nodePtr)
+        {
+            var node = nodePtr.Node;
+            var periodId = TimelineModule.getPeriodId(node);
+            var events = nodePtr.timeline.timelineEventNodesByPeriod.rawArrayUnsafe[periodId].all.rawArrayUnsafe;
+            while (node.parentNode.IsSome && node.parentNode.Item.parentNode.IsSome)
+            {
+                node = node.parentNode.Item;
+            }
+
+            var eventIdx = node.parentNode.IsSome ? System.Array.IndexOf(events, node) : events.Length - 1;
+            return new TimelineEventPtr(nodePtr.timeline, periodId, eventIdx, nodePtr.dataDate);
+        }
+
         public static Da.Shared.ITimelineNodeDetails getForNode(
             Annotations.ScheduleElementViews views, DelayCalculation.PartitionedDataset partitioned,
             DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs, Guid annotationSetId,
             Da.Shared.NetworkRenderInputs rendering, TimelineNodePtr nodePtr)
         {
-            var baseDate = partitioned.scheduleMetadata.unified.baseDate;
+            var baseDate = partitioned.unified.schedule.baseDate;
             var inputs = inputsOutputs.inputs;
             var node = nodePtr.Node;
             var periodId = TimelineModule.getPeriodId(node);
             var periodNum = TimelineModule.getPeriodNumber(node);
-            var diff = partitioned.customization.diffs.rawArrayUnsafe[periodId];
-            var simulation = partitioned.simulationData.simulations.rawArrayUnsafe[periodId];
-            var beforeDate = diff.beforeSchedule.source.DataDate;
-            var afterDate = diff.afterSchedule.source.DataDate;
-            var isProjectFinishTarget = partitioned.simulationData.settings.backwardPassTarget.Equals(Primavera.Scheduling.Engine.BackwardPassTarget.ProjectFinish, LanguagePrimitives.GenericEqualityComparer);
+            var diff = partitioned.customized.diffs.rawArrayUnsafe[periodId];
+            var simulation = partitioned.simulated.simulations.rawArrayUnsafe[periodId];
+            var beforeDate = diff.before.xerProject.DataDate;
+            var afterDate = diff.after.xerProject.DataDate;
+            var isProjectFinishTarget = partitioned.simulated.simulationParameters.target.Equals(Primavera.Scheduling.Engine.BackwardPassTarget.ProjectFinish, LanguagePrimitives.GenericEqualityComparer);
             var calloutBarScalar = nodePtr.timeline.maxPushPullSize == 0 ? 1.0 : 1.0 / nodePtr.timeline.maxPushPullSize;
-            var visualStructure = partitioned.simulationData.structure.cache.entries.rawArrayUnsafe[inputs.structure].visual;
+            var visualStructure = partitioned.analyzed.structures.rawArrayUnsafe[inputs.structure].visual;
             var activityGeometryLookup =
                 visualStructure.IsSome
-                    ? FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>>.NewValueSome(visualStructure.Item.geometry.activities)
+                    ? FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>>.NewValueSome(visualStructure.Item.tree.activityGeometryLookup)
                     : FSharpValueOption<Dictionary<int, Trees.ActivityGeometry>>.ValueNone;
             var calloutId = node.id;
-            var kind = node.kind;
+            var kind = node.nodeType;
             switch (kind.Tag)
             {
                 case 1:
                     {
                         var instant = ((TimelineNodeType.TimelineInstant)kind).item;
-                        if (instant.minute == diff.beforeSchedule.dataDateMinute)
+                        if (instant.instant == diff.before.dataDate)
                         {
-                            return new PeriodBeginInstantDetails(periodNum, beforeDate, diff.beforeSchedule.source.ContainingFile);
+                            return new PeriodBeginInstantDetails(periodNum, beforeDate, diff.before.xerProject.ContainingFile);
                         }
 
-                        return Annotations.TimelineNodeDetailsModule.empty;
+                        return Annotations.TimelineNodeDetailsModule.emptyNodeDetails;
                     }
                 case 2:
                     return getProgressIntervalDetails(views, partitioned, annotationSetId, rendering, baseDate, diff, simulation, isProjectFinishTarget, calloutBarScalar, activityGeometryLookup, calloutId, kind);
                 case 3:
                     {
                         var revisedEvent = ((TimelineNodeType.ScheduleRevisedEvent)kind).item;
-                        var numRevisions = simulation.revisionBatches.Sum(batch => batch.Item2.revisions.Length);
-                        if (!(TimelineModule.getRoot(node).kind is TimelineNodeType.TimelinePeriod rootPeriod))
+                        var numRevisions = simulation.scheduleRevisionEvents.Sum(batch => batch.Item2.annotatedEvents.Length);
+                        if (!(TimelineModule.getRoot(node).nodeType is TimelineNodeType.TimelinePeriod rootPeriod))
                         {
                             throw new Exception("impossible");
                         }
 
-                        var impacts = rootPeriod.item.impacts;
-                        var finishDelayMin = impacts.finishPush - impacts.finishPull;
+                        var impacts = rootPeriod.item.targetFinishStats;
+                        var finishDelayMin = impacts.progressPush - impacts.progressPull;
                         return new ScheduleRevisedEventDetails(
                             periodNum, beforeDate, afterDate, isProjectFinishTarget,
-                            baseDate.AddMinutes(simulation.initialFinishMinute),
+                            baseDate.AddMinutes(simulation.initialTargetFinish),
                             finishDelayMin / (24.0 * 60),
-                            baseDate.AddMinutes(simulation.initialFinishMinute + finishDelayMin),
-                            (impacts.startPush - impacts.startPull) / (24.0 * 60),
-                            baseDate.AddMinutes(simulation.finalFinishMinute),
-                            numRevisions, revisedEvent.summary);
+                            baseDate.AddMinutes(simulation.initialTargetFinish + finishDelayMin),
+                            (impacts.syntheticPush - impacts.syntheticPull) / (24.0 * 60),
+                            baseDate.AddMinutes(simulation.finalTargetFinish),
+                            numRevisions, revisedEvent.pushPullSummary);
                     }
                 case 4:
                     {
                         var engineEvent = ((TimelineNodeType.EngineEvent)kind).item;
-                        var detail = simulation.events.rawArrayUnsafe[engineEvent.eventRef.eventIdx].detail;
+                        var detail = simulation.events.rawArrayUnsafe[engineEvent.simulationPartition.firstIdx].detail;
                         if (detail is Simulation.SimulationEventDetail.ForwardPassModeChangedTo modeChange)
                         {
                             return new ForwardPassModeChangedDetails(
                                 modeChange.item.Equals(Primavera.Scheduling.ForwardPassMode.P6, LanguagePrimitives.GenericEqualityComparer),
-                                engineEvent.impacts.netDelay, isProjectFinishTarget, engineEvent.label);
+                                engineEvent.targetFinishStats.net / (24.0 * 60), isProjectFinishTarget, engineEvent.description.detailFragments);
                         }
 
-                        return Annotations.TimelineNodeDetailsModule.empty;
+                        return Annotations.TimelineNodeDetailsModule.emptyNodeDetails;
                     }
                 case 5:
                     return getRevisionGroupDetails(node, periodNum, kind);
@@ -1666,20 +1679,20 @@ namespace Da
                 default:
                     {
                         var period = ((TimelineNodeType.TimelinePeriod)kind).item;
-                        var numRevisions = simulation.revisionBatches.Sum(batch => batch.Item2.revisions.Length);
-                        var impacts = period.impacts;
-                        var finishDelayMin = impacts.finishPush - impacts.finishPull;
+                        var numRevisions = simulation.scheduleRevisionEvents.Sum(batch => batch.Item2.annotatedEvents.Length);
+                        var impacts = period.targetFinishStats;
+                        var finishDelayMin = impacts.progressPush - impacts.progressPull;
                         return new TimelinePeriodDetails(
                             periodNum, beforeDate, afterDate,
-                            diff.beforeSchedule.source.ContainingFile, diff.afterSchedule.source.ContainingFile,
+                            diff.before.xerProject.ContainingFile, diff.after.xerProject.ContainingFile,
                             isProjectFinishTarget,
-                            baseDate.AddMinutes(simulation.initialFinishMinute),
+                            baseDate.AddMinutes(simulation.initialTargetFinish),
                             finishDelayMin / (24.0 * 60),
-                            baseDate.AddMinutes(simulation.initialFinishMinute + finishDelayMin),
-                            (impacts.startPush - impacts.startPull) / (24.0 * 60),
-                            baseDate.AddMinutes(simulation.finalFinishMinute),
-                            impacts.netDelay / (24.0 * 60),
-                            numRevisions, period.summary);
+                            baseDate.AddMinutes(simulation.initialTargetFinish + finishDelayMin),
+                            (impacts.syntheticPush - impacts.syntheticPull) / (24.0 * 60),
+                            baseDate.AddMinutes(simulation.finalTargetFinish),
+                            impacts.net / (24.0 * 60),
+                            numRevisions, period.pushPullSummary);
                     }
             }
         }

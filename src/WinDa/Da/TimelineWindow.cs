@@ -163,8 +163,8 @@ namespace e
         internal static int CompareTo(TargetFinishStats @this, TargetFinishStats obj, Unit unitVar0)
         {
             int scrutineeBindingValue1;
-            int xtemp1 = @this.TotalFinishedPredecessorActivities;
-            int ytemp1 = obj.TotalFinishedPredecessorActivities;
+            int xtemp1 = @this.progressPush;
+            int ytemp1 = obj.progressPush;
             if (xtemp1 < ytemp1)
             {
                 scrutineeBindingValue1 = -1;
@@ -185,8 +185,8 @@ namespace e
             else
             {
                 int scrutineeBindingValue2;
-                int xtemp2 = @this.TotalImproperActualFinishDaysForFinishedPredecessors;
-                int ytemp2 = obj.TotalImproperActualFinishDaysForFinishedPredecessors;
+                int xtemp2 = @this.syntheticPush;
+                int ytemp2 = obj.syntheticPush;
                 if (xtemp2 < ytemp2)
                 {
                     scrutineeBindingValue2 = -1;
@@ -206,8 +206,8 @@ namespace e
                 else
                 {
                     int scrutineeBindingValue3;
-                    int xtemp3 = @this.TotalDaysLostToActivityCutsDueToStart;
-                    int ytemp3 = obj.TotalDaysLostToActivityCutsDueToStart;
+                    int xtemp3 = @this.progressPull;
+                    int ytemp3 = obj.progressPull;
                     if (xtemp3 < ytemp3)
                     {
                         scrutineeBindingValue3 = -1;
@@ -230,8 +230,8 @@ namespace e
         internal static int CompareTo0(TargetFinishStats @this, TargetFinishStats obj, Unit unitVar2)
         {
             int scrutineeBindingValue1;
-            int xtemp1 = @this.TotalActivityCutsDueToStart;
-            int ytemp1 = obj.TotalActivityCutsDueToStart;
+            int xtemp1 = @this.syntheticPull;
+            int ytemp1 = obj.syntheticPull;
             if (xtemp1 < ytemp1)
             {
                 scrutineeBindingValue1 = -1;
@@ -252,8 +252,8 @@ namespace e
             else
             {
                 int scrutineeBindingValue2;
-                int xtemp2 = @this.TotalFinishTightenings;
-                int ytemp2 = obj.TotalFinishTightenings;
+                int xtemp2 = @this.net;
+                int ytemp2 = obj.net;
                 if (xtemp2 < ytemp2)
                 {
                     scrutineeBindingValue2 = -1;
@@ -273,8 +273,8 @@ namespace e
                 else
                 {
                     int scrutineeBindingValue3;
-                    int xtemp3 = @this.TotalInvolvedActivitiesWithUnchangedFinishDate;
-                    int ytemp3 = obj.TotalInvolvedActivitiesWithUnchangedFinishDate;
+                    int xtemp3 = @this.largestSubEventPush;
+                    int ytemp3 = obj.largestSubEventPush;
                     if (xtemp3 < ytemp3)
                     {
                         scrutineeBindingValue3 = -1;
@@ -293,8 +293,8 @@ namespace e
                     }
                     else
                     {
-                        int xtemp4 = @this.TargetFinishDayNumber;
-                        int ytemp4 = obj.TargetFinishDayNumber;
+                        int xtemp4 = @this.largestSubEventPull;
+                        int ytemp4 = obj.largestSubEventPull;
                         if (xtemp4 < ytemp4)
                         {
                             result = -1;
@@ -315,8 +315,8 @@ namespace e
             if ((n) <= 0)
             {
                 int scrutineeBindingValue1;
-                int xtemp1 = @this.TotalFinishedPredecessorActivities;
-                int ytemp1 = objTemp.TotalFinishedPredecessorActivities;
+                int xtemp1 = @this.progressPush;
+                int ytemp1 = objTemp.progressPush;
                 if (xtemp1 < ytemp1)
                 {
                     scrutineeBindingValue1 = -1;
@@ -337,8 +337,8 @@ namespace e
                 else
                 {
                     int scrutineeBindingValue2;
-                    int xtemp2 = @this.TotalImproperActualFinishDaysForFinishedPredecessors;
-                    int ytemp2 = objTemp.TotalImproperActualFinishDaysForFinishedPredecessors;
+                    int xtemp2 = @this.syntheticPush;
+                    int ytemp2 = objTemp.syntheticPush;
                     if (xtemp2 < ytemp2)
                     {
                         scrutineeBindingValue2 = -1;
@@ -359,8 +359,8 @@ namespace e
                     else
                     {
                         int scrutineeBindingValue3;
-                        int xtemp3 = @this.TotalDaysLostToActivityCutsDueToStart;
-                        int ytemp3 = objTemp.TotalDaysLostToActivityCutsDueToStart;
+                        int xtemp3 = @this.progressPull;
+                        int ytemp3 = objTemp.progressPull;
                         if (xtemp3 < ytemp3)
                         {
                             scrutineeBindingValue3 = -1;
@@ -386,8 +386,8 @@ namespace e
         internal static int CompareTo1(TargetFinishStats @this, TargetFinishStats objTemp, Unit unitVar2)
         {
             int scrutineeBindingValue1;
-            int xtemp1 = @this.TotalActivityCutsDueToStart;
-            int ytemp1 = objTemp.TotalActivityCutsDueToStart;
+            int xtemp1 = @this.syntheticPull;
+            int ytemp1 = objTemp.syntheticPull;
             if (xtemp1 < ytemp1)
             {
                 scrutineeBindingValue1 = -1;
@@ -408,8 +408,8 @@ namespace e
             else
             {
                 int scrutineeBindingValue2;
-                int xtemp2 = @this.TotalFinishTightenings;
-                int ytemp2 = objTemp.TotalFinishTightenings;
+                int xtemp2 = @this.net;
+                int ytemp2 = objTemp.net;
                 if (xtemp2 < ytemp2)
                 {
                     scrutineeBindingValue2 = -1;
@@ -429,8 +429,8 @@ namespace e
                 else
                 {
                     int scrutineeBindingValue3;
-                    int xtemp3 = @this.TotalInvolvedActivitiesWithUnchangedFinishDate;
-                    int ytemp3 = objTemp.TotalInvolvedActivitiesWithUnchangedFinishDate;
+                    int xtemp3 = @this.largestSubEventPush;
+                    int ytemp3 = objTemp.largestSubEventPush;
                     if (xtemp3 < ytemp3)
                     {
                         scrutineeBindingValue3 = -1;
@@ -449,8 +449,8 @@ namespace e
                     }
                     else
                     {
-                        int xtemp4 = @this.TargetFinishDayNumber;
-                        int ytemp4 = objTemp.TargetFinishDayNumber;
+                        int xtemp4 = @this.largestSubEventPull;
+                        int ytemp4 = objTemp.largestSubEventPull;
                         if (xtemp4 < ytemp4)
                         {
                             result = -1;
@@ -471,21 +471,21 @@ namespace e
             TargetFinishStats objTemp = obj as TargetFinishStats;
             if (objTemp != null)
             {
-                if (@this.TotalInvolvedActivities == objTemp.TotalInvolvedActivities)
+                if (@this.initial == objTemp.initial)
                 {
-                    if (@this.TotalFinishedPredecessorActivities == objTemp.TotalFinishedPredecessorActivities)
+                    if (@this.progressPush == objTemp.progressPush)
                     {
-                        if (@this.TotalImproperActualFinishDaysForFinishedPredecessors == objTemp.TotalImproperActualFinishDaysForFinishedPredecessors)
+                        if (@this.syntheticPush == objTemp.syntheticPush)
                         {
-                            if (@this.TotalDaysLostToActivityCutsDueToStart == objTemp.TotalDaysLostToActivityCutsDueToStart)
+                            if (@this.progressPull == objTemp.progressPull)
                             {
-                                if (@this.TotalActivityCutsDueToStart == objTemp.TotalActivityCutsDueToStart)
+                                if (@this.syntheticPull == objTemp.syntheticPull)
                                 {
-                                    if (@this.TotalFinishTightenings == objTemp.TotalFinishTightenings)
+                                    if (@this.net == objTemp.net)
                                     {
-                                        if (@this.TotalInvolvedActivitiesWithUnchangedFinishDate == objTemp.TotalInvolvedActivitiesWithUnchangedFinishDate)
+                                        if (@this.largestSubEventPush == objTemp.largestSubEventPush)
                                         {
-                                            result = @this.TargetFinishDayNumber == objTemp.TargetFinishDayNumber;
+                                            result = @this.largestSubEventPull == objTemp.largestSubEventPull;
                                         }
                                         else
                                         {
@@ -744,109 +744,109 @@ namespace e
             SeparatorTextFragment = new TextFragment(" - ", TextFragmentEmphasis.Plain);
             RevisedNetworkRevisionMainTextFragments = new[]
                 {new TextFragment("Network Revised", TextFragmentEmphasis.Emphasized)};
-            RevisedNetworkRevisionNodeDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForRevisedNetworkRevisionEntry,
+            RevisedNetworkRevisionNodeDesc = new TimelineNodeDescription(RevisedNetworkRevisionMainTextFragments,
                                                                          null,
-                                                                         TimelineModule.AbbreviatedLabelForRevisedNetworkRevisionEntry);
+                                                                         RevisedNetworkRevisionMainTextFragments);
             RevisedNetworkRevisionInvertedMainTextFragments = new[]
                 {new TextFragment("Network Revised with Inversion", TextFragmentEmphasis.Emphasized)};
-            InvertedNetworkRevisionDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForInvertedNetworkRevisionEntry,
+            InvertedNetworkRevisionDesc = new TimelineNodeDescription(RevisedNetworkRevisionInvertedMainTextFragments,
                                                                       null,
-                                                                      TimelineModule.AbbreviatedLabelForInvertedNetworkRevisionEntry);
+                                                                      RevisedNetworkRevisionInvertedMainTextFragments);
             CalendarDefinitionEditRevisionMainTextFragments = new[]
                 {new TextFragment("Calendar Definitions Revised", TextFragmentEmphasis.Emphasized)};
             RevisedCalendarDefinitionsRevisionNodeDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForRevisedCalendarDefinitionsRevisionEntry,
+                new TimelineNodeDescription(CalendarDefinitionEditRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForRevisedCalendarDefinitionsRevisionEntry);
+                                            CalendarDefinitionEditRevisionMainTextFragments);
             CalendarReassignmentRevisionMainTextFragments = new[]
                 {new TextFragment("Calendar Assignments Revised", TextFragmentEmphasis.Emphasized)};
             RevisedCalendarAssignmentRevisionNodeDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForRevisedCalendarAssignmentsRevisionEntry,
+                new TimelineNodeDescription(CalendarReassignmentRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForRevisedCalendarAssignmentsRevisionEntry);
+                                            CalendarReassignmentRevisionMainTextFragments);
             ActivityTypeChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Activity Types Revised", TextFragmentEmphasis.Emphasized)};
-            ChangedActivityTypeRevisionDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedActivityTypesRevisionEntry,
+            ChangedActivityTypeRevisionDesc = new TimelineNodeDescription(ActivityTypeChangedRevisionMainTextFragments,
                                                                           null,
-                                                                          TimelineModule.AbbreviatedLabelForChangedActivityTypesRevisionEntry);
+                                                                          ActivityTypeChangedRevisionMainTextFragments);
             ConstraintChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Constraints Revised", TextFragmentEmphasis.Emphasized)};
             ChangedConstraintRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedConstraintsRevisionEntry,
+                new TimelineNodeDescription(ConstraintChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedConstraintsRevisionEntry);
+                                            ConstraintChangedRevisionMainTextFragments);
             SuspendResumeChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Suspend/Resume Dates Revised", TextFragmentEmphasis.Emphasized)};
             ChangedSuspendResumeRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedSuspendResumeRevisionEntry,
+                new TimelineNodeDescription(SuspendResumeChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedSuspendResumeRevisionEntry);
+                                            SuspendResumeChangedRevisionMainTextFragments);
             ActualStartImproperlyChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Actual Starts Revised Inappropriately", TextFragmentEmphasis.Emphasized)};
             ChangedActualStartRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedActualStartRevisionEntry,
+                new TimelineNodeDescription(ActualStartImproperlyChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedActualStartRevisionEntry);
+                                            ActualStartImproperlyChangedRevisionMainTextFragments);
             ActualFinishImproperlyChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Actual Finishes Revised Inappropriately", TextFragmentEmphasis.Emphasized)};
             ChangedActualFinishRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedActualFinishRevisionEntry,
+                new TimelineNodeDescription(ActualFinishImproperlyChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedActualFinishRevisionEntry);
+                                            ActualFinishImproperlyChangedRevisionMainTextFragments);
             ForecastDurationChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Remaining Durations Revised", TextFragmentEmphasis.Emphasized)};
             ChangedForecastDurationRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedForecastDurationRevisionEntry,
+                new TimelineNodeDescription(ForecastDurationChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedForecastDurationRevisionEntry);
+                                            ForecastDurationChangedRevisionMainTextFragments);
             ActivityWbsNodeChangedRevisionMainTextFragments = new[]
                 {new TextFragment("WBS Assignments Revised", TextFragmentEmphasis.Emphasized)};
             ChangedActivityWbsNodeRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedActivityWbsNodeRevisionEntry,
+                new TimelineNodeDescription(ActivityWbsNodeChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedActivityWbsNodeRevisionEntry);
+                                            ActivityWbsNodeChangedRevisionMainTextFragments);
             ActivityNameChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Activities Renamed", TextFragmentEmphasis.Emphasized)};
             ChangedActivityNameRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedActivityNameRevisionEntry,
+                new TimelineNodeDescription(ActivityNameChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedActivityNameRevisionEntry);
+                                            ActivityNameChangedRevisionMainTextFragments);
             LagChangedRevisionMainTextFragments = new[]
                 {new TextFragment("Lags Revised", TextFragmentEmphasis.Emphasized)};
             ChangedLagRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForChangedLagRevisionEntry,
+                new TimelineNodeDescription(LagChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForChangedLagRevisionEntry);
+                                            LagChangedRevisionMainTextFragments);
             WbsNodeAddedOrRemovedRevisionMainTextFragments = new[]
                 {new TextFragment("WBS Revised", TextFragmentEmphasis.Emphasized)};
-            WbsNodeAddedOrRemovedRevisionDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForWbsRevisedRevisionEntry,
+            WbsNodeAddedOrRemovedRevisionDesc = new TimelineNodeDescription(WbsNodeAddedOrRemovedRevisionMainTextFragments,
                                                                             null,
-                                                                            TimelineModule.AbbreviatedLabelForWbsRevisedRevisionEntry);
+                                                                            WbsNodeAddedOrRemovedRevisionMainTextFragments);
             WbsNodeNameChangedRevisionMainTextFragments = new[]
                 {new TextFragment("WBS Nodes Renamed", TextFragmentEmphasis.Emphasized)};
             WbsNodeNameChangedRevisionDesc =
-                new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForWbsNodeNameChangedRevisionEntry,
+                new TimelineNodeDescription(WbsNodeNameChangedRevisionMainTextFragments,
                                             null,
-                                            TimelineModule.AbbreviatedLabelForWbsNodeNameChangedRevisionEntry);
+                                            WbsNodeNameChangedRevisionMainTextFragments);
             StartOfAnalysisMainTextFragments = new[]
                 {new TextFragment("Start of Period", TextFragmentEmphasis.Emphasized)};
-            StartOfAnalysisRevisionNodeDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForStartOfAnalysisRevisionEntry,
+            StartOfAnalysisRevisionNodeDesc = new TimelineNodeDescription(StartOfAnalysisMainTextFragments,
                                                                           null,
-                                                                          TimelineModule.AbbreviatedLabelForStartOfAnalysisRevisionEntry);
+                                                                          StartOfAnalysisMainTextFragments);
             SchedulingModeP6toSdaMainTextFragments = new[]
                 {new TextFragment("Scheduling Mode: P6 → SDA", TextFragmentEmphasis.Emphasized)};
-            P6ToSdaNodeDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForP6ToSdaEntry,
+            P6ToSdaNodeDesc = new TimelineNodeDescription(SchedulingModeP6toSdaMainTextFragments,
                                                           null,
-                                                          TimelineModule.AbbreviatedLabelForP6ToSdaEntry);
+                                                          SchedulingModeP6toSdaMainTextFragments);
             SchedulingModeSdaToP6MainTextFragments = new[]
                 {new TextFragment("Scheduling Mode: SDA → P6", TextFragmentEmphasis.Emphasized)};
-            SdaToP6NodeDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForSdaToP6Entry,
+            SdaToP6NodeDesc = new TimelineNodeDescription(SchedulingModeSdaToP6MainTextFragments,
                                                           null,
-                                                          TimelineModule.AbbreviatedLabelForSdaToP6Entry);
+                                                          SchedulingModeSdaToP6MainTextFragments);
             LoadErrorResultMainTextFragments = Array.Empty<TextFragment>();
-            LoadErrorResultNodeDesc = new TimelineNodeDescription(TimelineModule.AbbreviatedLabelForLoadErrorResultEntry,
+            LoadErrorResultNodeDesc = new TimelineNodeDescription(LoadErrorResultMainTextFragments,
                                                                   null,
-                                                                  TimelineModule.AbbreviatedLabelForLoadErrorResultEntry);
+                                                                  LoadErrorResultMainTextFragments);
             NodeDescs = new List<TimelineNode>();
             SyntheticEventKind[] tempVar42 = new[]
                 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Da.TimelineDetails;
+using static Da.TimelineDetails;
 
 namespace Da.Scratch;
 

@@ -166,6 +166,28 @@ namespace Da
         }
 
 
+        /// A node's own colour: a random hue, full saturation, a random value between 0.6 and 1.
+        internal static Da.Shared.Color getRandomColor(Random rand)
+        {
+            double hue = rand.NextDouble() * 6.0, value = 0.6 + 0.4 * rand.NextDouble();
+            int sector = (int)hue;
+            double f = hue - sector;
+            byte v = (byte)Math.Round(255 * value), rising = (byte)Math.Round(255 * value * f), falling = (byte)Math.Round(255 * value * (1 - f));
+            switch (sector % 6)
+            {
+                case 0: return new Da.Shared.Color(v, rising, 0);
+                case 1: return new Da.Shared.Color(falling, v, 0);
+                case 2: return new Da.Shared.Color(0, v, rising);
+                case 3: return new Da.Shared.Color(0, falling, v);
+                case 4: return new Da.Shared.Color(rising, 0, v);
+                default: return new Da.Shared.Color(v, 0, falling);
+            }
+        }
+
+        /// list with its first element that f alters (returns another object for) replaced; list itself when f alters none.
+        internal static FSharpList<a> replaceFirstAltered<a>(FSharpFunc<a, a> f, FSharpList<a> list) where a : class =>
+            replaceFirstAlteredItem(list, f, list, new Stack<a>());
+
         [CompilationArgumentCounts(new int[] {1, 1, 1 })]
         public static void pushPropertiesDownward(Da.Shared.Color color, int id, WbsTrees.WbsNodeView node)
         {
@@ -338,8 +360,32 @@ namespace Da
             internal Da.Shared.Color color;
             internal string name;
             internal int lowestVisibleAncestorId;
+
+            public WbsNodeViewModel(Da.Shared.Color color, string name, int id)
+            {
+                this.ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+                this.assignedColor = color;
+                this.color = color;
+                this.name = name;
+                this.lowestVisibleAncestorId = id;
+            }
+
+            public event PropertyChangedEventHandler PropertyChanged
+            {
+                add => this.ev.Publish.AddHandler(value);
+                remove => this.ev.Publish.RemoveHandler(value);
+            }
+
+            /// The node whose colour this node shows: itself, or its highest collapsed ancestor.
+            public int LowestVisibleAncestorId
+            {
+                get => this.lowestVisibleAncestorId;
+                set => this.lowestVisibleAncestorId = value;
+            }
+
             public Da.Shared.Color Color
             {
+                get => this.color;
                 set
                 {                 
                     bool doTrigger;         
@@ -357,6 +403,7 @@ namespace Da
 
             public string Name
             {
+                get => this.name;
                 set
                 {
                     bool doTrigger = !string.Equals(value,
@@ -665,6 +712,11 @@ namespace Da
                         HashSet<int> isVisible)
             {
                 this.isVisible = isVisible;
+            }
+
+            public override WbsNodeView Invoke(WbsNodeView node)
+            {
+                return WbsTrees.updateIsVisible(isVisible, node);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Da
         {
             get
             {
-                return emptyRangeValue;
+                return global::e.l.Report.EmptyRange;
             }
         }
 
@@ -30,15 +30,22 @@ namespace Da
         [Serializable]
         public partial class ReportDataVM : INotifyPropertyChanged
         {
-            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev;
-            internal ActivityTimelineTransform currentTransform;
-            internal TimescaleRange currentRange;
+            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+            internal ActivityTimelineTransform currentTransform = new ActivityTimelineTransform(0.0, 1.0, 0.0, 1.0);
+            internal TimescaleRange currentRange = emptyRange;
+
+            public event PropertyChangedEventHandler PropertyChanged
+            {
+                add => ev.Publish.AddHandler(value);
+                remove => ev.Publish.RemoveHandler(value);
+            }
             internal ActivityTimelineToolTipData currentToolTipData;
             internal System.DateTime periodStart;
             internal System.DateTime periodFinish;
 
             public ActivityTimelineTransform CurrentTransform
             {
+                get => currentTransform;
                 set
                 {
                     bool changed = !value.Equals((object) currentTransform, LanguagePrimitives.GenericEqualityComparer);
@@ -58,6 +65,7 @@ namespace Da
 
             public TimescaleRange CurrentRange
             {
+                get => currentRange;
                 set
                 {
                     bool changed = !value.Equals((object) currentRange, LanguagePrimitives.GenericEqualityComparer);
@@ -984,7 +992,7 @@ namespace Da
             public override CurCumIntervalValues Invoke(int idx, Simulation.DiffSimulation sim)
             {
                 TimelineNodeType nodeType =
-                  partitioned.timeline.periodRoots.rawArrayUnsafe[sim.diff.periodIndex].nodeType;
+                  partitioned.timeline.periodRoots.rawArrayUnsafe[idx].nodeType;
                 TargetFinishStats stats;
                 if (nodeType is TimelineNodeType.TimelinePeriod period)
                 {
@@ -995,12 +1003,12 @@ namespace Da
                     throw new System.Exception("impossible");
                 }
 
-                int cumStart = sim.cumStart;
-                int cumFinish = sim.cumFinish;
+                int cumStart = sim.initialTargetFinish;
+                int cumFinish = sim.finalTargetFinish;
                 FSharpValueOption<int> xerCumStart;
                 if (targetActivityId.IsNone)
                 {
-                    xerCumStart = sim.diff.startData.targetFinish;
+                    xerCumStart = sim.diff.before.xerProjectFinish;
                 }
                 else
                 {
@@ -1010,7 +1018,7 @@ namespace Da
                 FSharpValueOption<int> xerCumFinish;
                 if (targetActivityId.IsNone)
                 {
-                    xerCumFinish = sim.diff.finishData.targetFinish;
+                    xerCumFinish = sim.diff.after.xerProjectFinish;
                 }
                 else
                 {
@@ -1024,7 +1032,7 @@ namespace Da
                 }
                 else
                 {
-                    startMatchesPrevFinish = partitioned.simulation.diffs.rawArrayUnsafe[idx - 1].cumFinish == sim.cumStart;
+                    startMatchesPrevFinish = partitioned.simulated.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish == sim.initialTargetFinish;
                 }
 
                 bool startDatesMatch;
@@ -1049,7 +1057,7 @@ namespace Da
                                                            LanguagePrimitives.GenericEqualityComparer);
                 }
 
-                bool netAgreesWithDates = cumFinish - cumStart == stats.netImpact;
+                bool netAgreesWithDates = cumFinish - cumStart == stats.net;
                 string error;
                 if (startMatchesPrevFinish && startDatesMatch && finishDatesMatch && netAgreesWithDates)
                 {
@@ -1062,11 +1070,11 @@ namespace Da
                                                     finishDatesMatch, netAgreesWithDates, null);
                 }
 
-                int periodIndex = sim.diff.periodIndex;
+                int periodIndex = idx;
                 return new CurCumIntervalValues(periodFragments.rawArrayUnsafe[periodIndex],
                                                 idx + 1,
-                                                sim.diff.startData.dataDate,
-                                                sim.diff.finishData.dataDate,
+                                                sim.diff.before.dataDate,
+                                                sim.diff.after.dataDate,
                                                 cumStart - baseTargetFinish,
                                                 cumFinish - baseTargetFinish,
                                                 Microsoft.FSharp.Core.ValueOption
@@ -1075,9 +1083,10 @@ namespace Da
                                                 Microsoft.FSharp.Core.ValueOption
                                                          .ToNullable(Microsoft.FSharp.Core.ValueOption.Map(
                                                                        new CumFinishOffsetFunc(baseTargetFinish), xerCumFinish)),
-                                                new CurDeltaBreakdown(stats.removedImpact, stats.addedImpact),
-                                                new CurDeltaBreakdown(stats.logicImpact, stats.otherImpact),
-                                                stats.netImpact,
+                                                // removed / added: the delay pulled off / pushed on; logic / other: that of the revisions / of progress
+                                                new CurDeltaBreakdown(-stats.TotalPull, stats.TotalPush),
+                                                new CurDeltaBreakdown(stats.syntheticPush - stats.syntheticPull, stats.progressPush - stats.progressPull),
+                                                stats.net,
                                                 error,
                                                 !netAgreesWithDates);
             }
@@ -1119,11 +1128,76 @@ namespace Da
             }
         }
 
+        /// The report of a dataset: the project overview (the current/cumulative chart of the periods) and one
+        /// section per period; the overview is loaded.
+        public static Report.ReportData createReportData(DelayCalculation.PartitionedDataset partitioned, string datasetName,
+          FSharpValueOption<string> targetActivityId, FSharpValueOption<string> nearCriticalThreshold)
+        {
+            System.DateTime baseDate = partitioned.unified.schedule.baseDate;
+            Customization.CustomizedDiff[] diffs = partitioned.customized.diffs.rawArrayUnsafe;
+            Simulation.DiffSimulation[] sims = partitioned.simulated.simulations.rawArrayUnsafe;
+            Types.UnifiedNetwork network = partitioned.unified.schedule.network;
+            TypedIndexArray<TextFragment[]> periodFragments =
+              new TypedIndexArray<TextFragment[]>(ArrayModule.MapIndexed(new PeriodFragmentsFunc(baseDate), diffs));
+            int baseTargetFinish = sims.Length == 0 ? 0 : sims[0].initialTargetFinish;
+            ProjectOverviewData overview = new ProjectOverviewData(datasetName, new CurCumChartData(ArrayModule.MapIndexed(
+              new IntervalValuesFunc(partitioned, baseDate, targetActivityId, periodFragments, baseTargetFinish), sims)));
+            // the activities' names as the last snapshot has them
+            TypedIndexArray<string> names = new TypedIndexArray<string>(new string[network.numActivities]);
+            for (int actId = 0; actId < network.numActivities; actId++)
+            {
+                int nameId = diffs.Length == 0 ? network.activityFirstNames.rawArrayUnsafe[actId] : diffs[diffs.Length - 1].after.activityName.rawArrayUnsafe[actId];
+                names.rawArrayUnsafe[actId] = network.activityNames.rawArrayUnsafe[nameId];
+            }
+            ReportDataVM vm = new ReportDataVM();
+            TypedIndexArray<PeriodData> periods = new TypedIndexArray<PeriodData>(ArrayModule.MapIndexed(
+              new PeriodDataFunc(partitioned, baseDate, targetActivityId, nearCriticalThreshold, periodFragments, network.activityCodes, names, vm), diffs));
+            LoadedReportSection[] sections = new LoadedReportSection[diffs.Length + 1];
+            sections[0] = LoadedReportSection.ProjectOverview;
+            for (int i = 0; i < diffs.Length; i++)
+            {
+                sections[i + 1] = LoadedReportSection.NewPeriod(i);
+            }
+            return new ReportData(overview, periods, 0, new TypedIndexArray<LoadedReportSection>(sections),
+              MapModule.Empty<int, ValueTuple<ActivityTimelineTransform, TimescaleRange>>(), vm);
+        }
+
+        /// A period's section: the activities that delayed or accelerated the target finish in it (with the
+        /// near-critical ones when a near-critical threshold is shown), in the order they first did, each with its
+        /// delay intervals and instants within the period.
+        internal static Report.PeriodData makePeriodData(DelayCalculation.PartitionedDataset partitioned, System.DateTime baseDate,
+          FSharpValueOption<string> targetActivityId, FSharpValueOption<string> nearCriticalThreshold,
+          TypedIndexArray<TextFragment[]> periodFragments, TypedIndexArray<string> codes, TypedIndexArray<string> names,
+          Report.ReportDataVM vm, int i, Customization.CustomizedDiff diff)
+        {
+            Simulation.DiffSimulation simulation = partitioned.simulated.simulations.rawArrayUnsafe[i];
+            SimulationEventPartition partition = ((TimelineNodeType.TimelinePeriod)partitioned.timeline.periodRoots.rawArrayUnsafe[i].nodeType).item.simulationPartition;
+            Simulation.Criticality threshold = nearCriticalThreshold.IsSome ? Simulation.Criticality.NearCritical : Simulation.Criticality.Critical;
+            TimelineAggregation.ActivityTimelineIntervalsAndInstants timelines = partitioned.activityTimelineIntervalsAndInstants;
+            int start = diff.before.dataDate, finish = diff.after.dataDate;
+            var summaries = new System.Collections.Generic.List<ActivitySummary>();
+            foreach ((int actId, TimelineAggregation.ActivityProgressStats stats) in TimelineAggregation.computeProgressStats(threshold, simulation, partition))
+            {
+                ActivityTimelineInterval[] intervals =
+                  TimelineAggregation.windowActivityTimelineIntervals(start, finish, timelines.intervals.rawArrayUnsafe[actId]).ToArray();
+                ActivityTimelineInstant[] instants = System.Array.FindAll(timelines.instants.rawArrayUnsafe[actId].ToArray(),
+                  instant => instant.Instant >= start && instant.Instant <= finish);
+                summaries.Add(new ActivitySummary(actId, codes.rawArrayUnsafe[actId], names.rawArrayUnsafe[actId], stats,
+                  new ActivityTimelineData(intervals, instants), nearCriticalThreshold, vm));
+            }
+            return new Report.PeriodData(diff.id, i + 1, i + 1, baseDate.AddMinutes(start), baseDate.AddMinutes(finish),
+              periodFragments.rawArrayUnsafe[i], targetActivityId, nearCriticalThreshold, summaries.ToArray(), vm);
+        }
+
+        internal static bool periodDataEquals(PeriodData @this, PeriodData that, Unit unitVar) =>
+          @this._diffId == that._diffId && @this._reportSectionId == that._reportSectionId
+          && periodDataEqualsWith(@this, that, LanguagePrimitives.GenericEqualityComparer, unitVar);
+
         internal static TextFragment[] periodRangeFragments(System.DateTime baseDate, int idx,
           Customization.CustomizedDiff diff)
         {
-            System.DateTime start = baseDate.AddMinutes((double) diff.startData.dataDate);
-            System.DateTime finish = baseDate.AddMinutes((double) diff.finishData.dataDate);
+            System.DateTime start = baseDate.AddMinutes((double) diff.before.dataDate);
+            System.DateTime finish = baseDate.AddMinutes((double) diff.after.dataDate);
             return new TextFragment[5]
             {
                 new TextFragment(start.ToString("MMM d "), TextFragmentEmphasis.Subdued),
@@ -1143,7 +1217,7 @@ namespace Da
             StringBuilder message = new StringBuilder();
             if (!startMatchesPrevFinish)
             {
-                int prevCumFinish = partitioned.simulation.diffs.rawArrayUnsafe[idx - 1].cumFinish;
+                int prevCumFinish = partitioned.simulated.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish;
                 string prevFinishText = baseDate.AddMinutes((double) prevCumFinish).ToString();
                 string startText = baseDate.AddMinutes((double) cumStart).ToString();
                 message.AppendLine(
@@ -1158,7 +1232,7 @@ namespace Da
                 message.Append(
                          $"Calculated project finish date at period start is {calculatedText}, which does not match xer date of {xerText}. ")
                        .AppendLine(
-                         $"Please verify that the .xer file ({sim.diff.startData.source.ContainingFile}) has up-to-date dates (i.e. the schedule was recalculated before exporting).")
+                         $"Please verify that the .xer file ({sim.diff.before.xerProject.ContainingFile}) has up-to-date dates (i.e. the schedule was recalculated before exporting).")
                        .AppendLine();
             }
 
@@ -1169,13 +1243,13 @@ namespace Da
                 message.Append(
                          $"Calculated project finish date at period finish is {calculatedText}, which does not match xer date of {xerText}. ")
                        .AppendLine(
-                         $"Please verify that the .xer file ({sim.diff.finishData.source.ContainingFile}) has up-to-date dates (i.e. the schedule was recalculated before exporting).")
+                         $"Please verify that the .xer file ({sim.diff.after.xerProject.ContainingFile}) has up-to-date dates (i.e. the schedule was recalculated before exporting).")
                        .AppendLine();
             }
 
             if (startDatesMatch && finishDatesMatch && !netAgreesWithDates)
             {
-                string netText = (targetFinishStats.netImpact / 1440.0).ToString("0.#");
+                string netText = (targetFinishStats.net / 1440.0).ToString("0.#");
                 string deltaText = ((cumFinish - cumStart) / 1440.0).ToString("0.#");
                 message.AppendLine(
                          $"The calculated net impact to the target finish date ({netText} days) does not match the actual delta of that date from period start to period finish ({deltaText} days).")
