@@ -15,7 +15,7 @@ namespace Da
 		public static UpdateResult update(
 			Types.ApplicationContext appCtx, Program.Msg msg, Program.Model model)
 		{
-			if (model.IsExiting)
+			if (model.isShuttingDown)
 			{
 				if (msg.Equals(Program.Msg.ShutDown, LanguagePrimitives.GenericEqualityComparer) == false)
 				{
@@ -25,11 +25,11 @@ namespace Da
 
 			switch (msg.Tag)
 			{
-				case Program.Msg.Tags.Init:
+				case Program.Msg.Tags.CheckLicense:
 				{
 					Program.Msg nextMsg;
 
-					if (appCtx.LicenseService.CheckLicense(appCtx.DialogOwner, false, true))
+					if (checkLicense(appCtx, false, true))
 					{
 					    nextMsg = Program.Msg.OpenDataset;
 					}
@@ -41,23 +41,23 @@ namespace Da
 					return new UpdateResult(model, Elmish.Cmd.OfFunc.result<Program.Msg>(nextMsg));
 				}
 
-				case Program.Msg.Tags.ShowLicenseDialog:
+				case Program.Msg.Tags.ManageLicense:
 				{
-					bool isLicensed = appCtx.LicenseService.CheckLicense(appCtx.DialogOwner, true, false);
+					bool isLicensed = checkLicense(appCtx, true, false);
 
 					return new UpdateResult(model, MsgCmd.Empty);
 				}
 
-				case Program.Msg.Tags.ShowTelemetryPrompt:
+				case Program.Msg.Tags.ChangeReportingSetting:
 				{
-					appCtx.LicenseService.ShowTelemetryPrompt(appCtx.DialogOwner);
+					changeReportingSettingOf(appCtx);
 
 					return new UpdateResult(model, MsgCmd.Empty);
 				}
 
 				case Program.Msg.Tags.OpenDataset:
 				{
-					if (appCtx.LicenseService.CheckLicense(appCtx.DialogOwner, false, true))
+					if (checkLicense(appCtx, false, true))
 					{
 					}
 					else
@@ -65,7 +65,7 @@ namespace Da
 						return new UpdateResult(model, Elmish.Cmd.OfFunc.result<Program.Msg>(Program.Msg.Exit));
 					}
 
-					var projectModelMaybe = model.OpenProject;
+					var projectModelMaybe = model.openProjectModel;
 
 					if (projectModelMaybe.IsSome)
 					{
@@ -73,14 +73,14 @@ namespace Da
 					}
 
 					return new UpdateResult(
-						new Program.Model(model.Title, model.Processing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, FSharpValueOption<DatasetManagement.OpenProjectModel>.NewValueSome(DatasetManagement.emptyOpenProjectModel), model.IsExiting, model.FindState, model.ReportSection),
+						new Program.Model(model.title, model.processingDisplay, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel>.NewValueSome(DatasetManagement.emptyOpenProjectModel), model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 						Elmish.Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewDatasetManagement(DatasetManagement.Msg.LoadDialog)));
 				}
 
 				case Program.Msg.Tags.DatasetManagement:
 				{
 					DatasetManagement.Msg dmMsg = ((Program.Msg.DatasetManagement)msg).item;
-					var projectModelMaybe = model.OpenProject;
+					var projectModelMaybe = model.openProjectModel;
 
 					if (projectModelMaybe.IsNone)
 					{
@@ -93,9 +93,7 @@ namespace Da
 					{
 						DatasetManagement.ExternalMsg externalMsg = external.item;
 
-						Dispatcher.CurrentDispatcher.BeginInvoke(
-							new Action(new Program.RefreshAfterExternalMessage(appCtx).Invoke),
-							DispatcherPriority.Background);
+						focusMainViewLater(appCtx);
 
 						if (externalMsg is DatasetManagement.ExternalMsg.DatasetLoaded datasetLoaded)
 						{
@@ -105,18 +103,18 @@ namespace Da
 							DelayCalculation.ScheduleInputsOutputsCache scheduleCache = new DelayCalculation.ScheduleInputsOutputsCache();
 
 							Progress<DelayCalculation.CalculationProgress> progress = new Progress<DelayCalculation.CalculationProgress>(
-								new Action<DelayCalculation.CalculationProgress>(new Program.ReportCalculationProgress(model).Invoke));
+								ReportCalculationProgress(model));
 
 							MsgCmd calculationCmd = Elmish.Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(
-								new Program.CalculateLoadedDataset(appCtx, model, delayAnalysisData, datasetId, scheduleCache, progress),
+								PartitionDataset(appCtx, model, delayAnalysisData, datasetId, scheduleCache, progress),
 								null,
-								new Program.LoadedDatasetCalculated(model, delayAnalysisData, datasetName, datasetId, scheduleCache),
-								Program.LoadedDatasetCalculationFailed.Instance);
+								DatasetPartitioned(model, delayAnalysisData, datasetName, datasetId, scheduleCache),
+								ErrorOccurredMsg);
 
 							string title = string.Format("Belrovel Delay Analyzer {0}  ♢  {1}", "0.14.0", datasetName);
 
 							return new UpdateResult(
-								new Program.Model(title, Program.ProcessingDisplay.CalculationProgress, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, model.IsExiting, model.FindState, model.ReportSection),
+								new Program.Model(title, Program.ProcessingDisplay.CalculationProgress, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 								calculationCmd);
 						}
 						else if (externalMsg is DatasetManagement.ExternalMsg.ErrorOccurred errorOccurred)
@@ -124,13 +122,13 @@ namespace Da
 							Exception error = errorOccurred.item;
 
 							return new UpdateResult(
-								new Program.Model(model.Title, model.Processing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, model.IsExiting, model.FindState, model.ReportSection),
+								new Program.Model(model.title, model.processingDisplay, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 								Elmish.Cmd.OfFunc.result<Program.Msg>(Program.Msg.NewErrorOccurred(error)));
 						}
 						else
 						{
 							return new UpdateResult(
-								new Program.Model(model.Title, model.Processing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, model.IsExiting, model.FindState, model.ReportSection),
+								new Program.Model(model.title, model.processingDisplay, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel>.ValueNone, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 								MsgCmd.Empty);
 						}
 					}
@@ -141,11 +139,11 @@ namespace Da
 					var projectCmd = x.Item2;
 
 					return new UpdateResult(
-						new Program.Model(model.Title, model.Processing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, FSharpValueOption<DatasetManagement.OpenProjectModel>.NewValueSome(updatedProjectModel), model.IsExiting, model.FindState, model.ReportSection),
-						Elmish.Cmd.map<DatasetManagement.Msg, Program.Msg>(Program.WrapDatasetManagementMsg.Instance, projectCmd));
+						new Program.Model(model.title, model.processingDisplay, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, FSharpValueOption<DatasetManagement.OpenProjectModel>.NewValueSome(updatedProjectModel), model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
+						Elmish.Cmd.map<DatasetManagement.Msg, Program.Msg>(DatasetManagementMsg, projectCmd));
 				}
 
-				case Program.Msg.Tags.Analysis:
+				case Program.Msg.Tags.DatasetInitialized:
 					return updateAnalysis(msg, model, null);
 
 				case Program.Msg.Tags.CancelDatasetProcessing:
@@ -159,16 +157,16 @@ namespace Da
 							string title = ((Program.RestorationStep.RestorePrevTitle)step).item;
 
 							return new UpdateResult(
-								new Program.Model(title, Program.ProcessingDisplay.NoProcessing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, model.OpenProject, model.IsExiting, model.FindState, model.ReportSection),
+								new Program.Model(title, Program.ProcessingDisplay.NoProcessing, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 								MsgCmd.Empty);
 						}
-						case Program.RestorationStep.Tags.SetModelToNoDataset:
+						case Program.RestorationStep.Tags.RestoreBackwardPassTarget:
 							return restoreDataset(model, step, null);
-						case Program.RestorationStep.Tags.CancelWithoutChange:
-							return cancelProcessing(model, null);
+						case Program.RestorationStep.Tags.RestoreNearCriticalMax:
+							return restoreNearCriticalMax(model, null);
 						default:
 							return new UpdateResult(
-								new Program.Model(model.Title, Program.ProcessingDisplay.NoProcessing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, model.OpenProject, model.IsExiting, model.FindState, model.ReportSection),
+								new Program.Model(model.title, Program.ProcessingDisplay.NoProcessing, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 								MsgCmd.Empty);
 					}
 				}
@@ -185,7 +183,7 @@ namespace Da
 					Da.Shared.Screen screen = ((Program.Msg.SelectScreen)msg).item;
 
 					return new UpdateResult(
-						new Program.Model(model.Title, model.Processing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, screen, model.Dataset, model.OpenProject, model.IsExiting, model.FindState, model.ReportSection),
+						new Program.Model(model.title, model.processingDisplay, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 						MsgCmd.Empty);
 				}
 
@@ -274,74 +272,74 @@ namespace Da
 				{
 					Da.Shared.ElementHandle targetActivityViewEntity = ((Program.Msg.SetTargetActivityView)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.SetTargetActivityViewUpdate(appCtx, model, targetActivityViewEntity), model);
+					return ifDatasetExists<Program.Msg>(new Program.em(appCtx, model, targetActivityViewEntity), model);
 				}
 
-				case Program.Msg.Tags.ClearTargetActivityView:
-					return ifDatasetExists<Program.Msg>(new Program.ClearTargetActivityViewUpdate(model), model);
+				case Program.Msg.Tags.StartNearCriticalEdit:
+					return ifDatasetExists<Program.Msg>(new Program.en(model), model);
 
 				case Program.Msg.Tags.EditNearCritical:
 				{
 					double nearCriticalValue = ((Program.Msg.EditNearCritical)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.EditNearCriticalUpdate(model, nearCriticalValue), model);
+					return ifDatasetExists<Program.Msg>(new Program.eo(model, nearCriticalValue), model);
 				}
 
 				case Program.Msg.Tags.CancelNearCriticalEdit:
-					return ifDatasetExists<Program.Msg>(new Program.CancelNearCriticalEditUpdate(model), model);
+					return ifDatasetExists<Program.Msg>(new Program.ep(model), model);
 
-				case Program.Msg.Tags.CommitNearCriticalEdit:
-					return ifDatasetExists<Program.Msg>(new Program.CommitNearCriticalEditUpdate(appCtx, model), model);
+				case Program.Msg.Tags.SubmitNearCriticalEdit:
+					return ifDatasetExists<Program.Msg>(new Program.et(appCtx, model), model);
 
-				case Program.Msg.Tags.ResetNearCritical:
-					return ifDatasetExists<Program.Msg>(new Program.ResetNearCriticalUpdate(model), model);
+				case Program.Msg.Tags.ClearNearCritical:
+					return ifDatasetExists<Program.Msg>(new Program.eu(model), model);
 
 				case Program.Msg.Tags.ReanalysisCompletedAfterTargetChanged:
 				{
 					DelayCalculation.PartitionedDataset partitionedDataset = ((Program.Msg.ReanalysisCompletedAfterTargetChanged)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.ReanalysisCompletedAfterTargetChangedUpdate(appCtx, model, partitionedDataset), model);
+					return ifDatasetExists<Program.Msg>(new Program.ey(appCtx, model, partitionedDataset), model);
 				}
 
 				case Program.Msg.Tags.ReanalysisCompletedAfterNearCriticalEdit:
 				{
 					DelayCalculation.PartitionedDataset partitionedDataset = ((Program.Msg.ReanalysisCompletedAfterNearCriticalEdit)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.ReanalysisCompletedAfterNearCriticalEditUpdate(appCtx, model, partitionedDataset), model);
+					return ifDatasetExists<Program.Msg>(new Program.ez(appCtx, model, partitionedDataset), model);
 				}
 
 				case Program.Msg.Tags.SelectNetworkNode:
 				{
 					int nodeId = ((Program.Msg.SelectNetworkNode)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.SelectNetworkNodeUpdate(model, nodeId), model);
+					return ifDatasetExists<Program.Msg>(new Program.fa(model, nodeId), model);
 				}
 
 				case Program.Msg.Tags.SetAnnotationPages:
 				{
 					Da.Shared.AnnotationPage[] annotationPages = ((Program.Msg.SetAnnotationPages)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.SetAnnotationPagesUpdate(model, annotationPages), model);
+					return ifDatasetExists<Program.Msg>(new Program.fc(model, annotationPages), model);
 				}
 
-				case Program.Msg.Tags.ExportReport:
-					return ifDatasetExists<Program.Msg>(new Program.ExportReportUpdate(model), model);
+				case Program.Msg.Tags.PrevAnnotationPage:
+					return ifDatasetExists<Program.Msg>(new Program.fd(model), model);
 
-				case Program.Msg.Tags.OpenExportFolder:
-					return ifDatasetExists<Program.Msg>(new Program.OpenExportFolderUpdate(model), model);
+				case Program.Msg.Tags.NextAnnotationPage:
+					return ifDatasetExists<Program.Msg>(new Program.fe(model), model);
 
 				case Program.Msg.Tags.GoToNetworkActivity:
 				{
 					FSharpValueOption<int> activity = ((Program.Msg.GoToNetworkActivity)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.GoToNetworkActivityUpdate(model, activity), model);
+					return ifDatasetExists<Program.Msg>(new Program.ff(model, activity), model);
 				}
 
 				case Program.Msg.Tags.GoToGanttActivity:
 				{
 					FSharpValueOption<int> activity = ((Program.Msg.GoToGanttActivity)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.GoToGanttActivityUpdate(model, activity), model);
+					return ifDatasetExists<Program.Msg>(new Program.fg(model, activity), model);
 				}
 
 				case Program.Msg.Tags.ChangeRevisionSortKey:
@@ -351,7 +349,7 @@ namespace Da
 					int keyNumber = sortKeyMsg._keyNumber;
 					Da.Shared.RevisionKey revisionKey = sortKeyMsg.item3;
 
-					return ifDatasetExists<Program.Msg>(new Program.ChangeRevisionSortKeyUpdate(model, eventKind, keyNumber, revisionKey), model);
+					return ifDatasetExists<Program.Msg>(new Program.fh(model, eventKind, keyNumber, revisionKey), model);
 				}
 
 				case Program.Msg.Tags.ChangeRevisionSortKeyDirection:
@@ -361,35 +359,35 @@ namespace Da
 					int keyNumber = sortKeyDirectionMsg._keyNumber;
 					Da.Shared.RevisionKeyDirection direction = sortKeyDirectionMsg.item3;
 
-					return ifDatasetExists<Program.Msg>(new Program.ChangeRevisionSortKeyDirectionUpdate(model, eventKind, keyNumber, direction), model);
+					return ifDatasetExists<Program.Msg>(new Program.fi(model, eventKind, keyNumber, direction), model);
 				}
 
-				case Program.Msg.Tags.SendLogs:
+				case Program.Msg.Tags.FlushLogs:
 					return new UpdateResult(
-						new Program.Model(model.Title, Program.ProcessingDisplay.NewSimpleMessage("Sending Logs"), model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, model.OpenProject, model.IsExiting, model.FindState, model.ReportSection),
-						Elmish.Cmd.OfAsync.perform<Unit, int, Program.Msg>(new Program.SendLogsOperation(appCtx), null, Program.LogsSentMsg.Instance));
+						new Program.Model(model.title, Program.ProcessingDisplay.NewSimpleMessage("Sending Logs"), model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
+						Elmish.Cmd.OfAsync.perform<Unit, int, Program.Msg>(new Program.fj(appCtx), null, Program.fk.ate));
 
-				case Program.Msg.Tags.LogsSent:
+				case Program.Msg.Tags.FlushLogsCompleted:
 					return new UpdateResult(
-						new Program.Model(model.Title, Program.ProcessingDisplay.NoProcessing, model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, model.OpenProject, model.IsExiting, model.FindState, model.ReportSection),
+						new Program.Model(model.title, Program.ProcessingDisplay.NoProcessing, model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
 						MsgCmd.Empty);
 
 				case Program.Msg.Tags.Exit:
 					return new UpdateResult(
-						new Program.Model(model.Title, Program.ProcessingDisplay.NewSimpleMessage("Saving"), model.Settings, model.LabelsMode, model.ColorsMode, model.PartitionScheme, model.Screen, model.Dataset, model.OpenProject, true, model.FindState, model.ReportSection),
-						Elmish.Cmd.OfAsync.perform<Unit, Unit, Program.Msg>(new Program.SaveBeforeExitOperation(appCtx), null, Program.SavedBeforeExitMsg.Instance));
+						new Program.Model(model.title, Program.ProcessingDisplay.NewSimpleMessage("Saving"), model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, true, model.cancellationSessionManager, model.calculationProgressVM),
+						Elmish.Cmd.OfAsync.perform<Unit, Unit, Program.Msg>(new Program.fl(appCtx), null, Program.fm.atf));
 
 				case Program.Msg.Tags.ShutDown:
-					System.Windows.Application.Current.Shutdown();
+					shutDownApplication();
 
 					return new UpdateResult(model, MsgCmd.Empty);
 
 				case Program.Msg.Tags.ErrorOccurred:
 				{
 					Exception firstErrorCasted = ((Program.Msg.ErrorOccurred)msg).item;
-					var result = System.Windows.MessageBox.Show(firstErrorCasted.ToString());
+					showErrorMessage(firstErrorCasted);
 
-					return new UpdateResult(model, MsgCmd.Empty);
+					return new UpdateResult(modelWith(model, processing: Program.ProcessingDisplay.NoProcessing), MsgCmd.Empty);
 				}
 
 				default:
@@ -401,7 +399,7 @@ namespace Da
 		{
 			get
 			{
-				return ProgramDefaults.EmptyHandle;
+				return Da.Startup.Program.emptyElementHandle;
 			}
 		}
 
@@ -409,7 +407,7 @@ namespace Da
 		{
 			get
 			{
-				return ProgramDefaults.LabelModes;
+				return Da.Startup.Program.labelsModes;
 			}
 		}
 
@@ -417,7 +415,7 @@ namespace Da
 		{
 			get
 			{
-				return ProgramDefaults.ColorModes;
+				return Da.Startup.Program.colorsModes;
 			}
 		}
 
@@ -425,7 +423,7 @@ namespace Da
 		{
 			get
 			{
-				return ProgramDefaults.PartitionSchemes;
+				return Da.Startup.Program.timelinePartitionSchemes;
 			}
 		}
 	}

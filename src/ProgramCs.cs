@@ -8,13 +8,14 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using UtilFs;
 using UtilFs.Collections;
-using PartitionedDataset = DelayCalculation.PartitionedDataset;
-using Timeline = Types.Timeline;
-using TimelineNode = Types.TimelineNode;
-using TimelineNodePtr = Types.TimelineNodePtr;
-using TimelineNodeType = Types.TimelineNodeType;
-using UnifiedCalendarVersion = Types.UnifiedCalendarVersion;
-using UnifiedSchedule = Types.UnifiedSchedule;
+using PartitionedDataset = Da.DelayCalculation.PartitionedDataset;
+using Timeline = Da.Timeline;
+using TimelineNode = Da.TimelineNode;
+using TimelineNodePtr = Da.TimelineNodePtr;
+using TimelineNodeType = Da.TimelineNodeType;
+using UnifiedCalendarVersion = Da.Types.UnifiedCalendarVersion;
+using UnifiedSchedule = Da.Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar>;
+using ValueOption = Microsoft.FSharp.Core.ValueOption;
 
 namespace Da;
 
@@ -24,7 +25,7 @@ public static partial class Program {
 			throw new InvalidOperationException("a session is still in progress");
 		}
 		@this.cts = new CancellationTokenSource();
-		FSharpFunc<Unit, Unit> endSession = new Program.SessionEnd(@this);
+		FSharpFunc<Unit, Unit> endSession = new Program.bl(@this);
 		return new Program.CancellationSession(@this.cts.Token, endSession);
 	}
 
@@ -42,19 +43,19 @@ public static partial class Program {
 		}
 	}
 
-	internal static bool modelEquals(Program.Model @this, Program.Model that, IEqualityComparer comp, Unit unitVar) {
-		if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.projectsList, that.projectsList)) {
-			if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.datasetsList, that.datasetsList)) {
+	internal static bool aqy(Program.Model @this, Program.Model that, IEqualityComparer comp, Unit unitVar) {
+		if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._reportTableOfContentsListBox, that._reportTableOfContentsListBox)) {
+			if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._ganttGridListBox, that._ganttGridListBox)) {
 				Da.Shared.Screen a = @this.screen;
 				Da.Shared.Screen b = that.screen;
 				if (a.Equals(b, comp)) {
-					if (@this.isLoading == that.isLoading) {
-						FSharpValueOption<DatasetManagement.OpenProjectModel> c = @this.openProject;
-						FSharpValueOption<DatasetManagement.OpenProjectModel> d = that.openProject;
+					if (@this.isNetworkScreenEnabled == that.isNetworkScreenEnabled) {
+						FSharpValueOption<DatasetManagement.OpenProjectModel> c = @this.openProjectModel;
+						FSharpValueOption<DatasetManagement.OpenProjectModel> d = that.openProjectModel;
 						if (c.Equals(d, comp)) {
-							if (@this.isCalculating == that.isCalculating) {
-								if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.cancellation, that.cancellation)) {
-									return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.calculationProgress, that.calculationProgress);
+							if (@this.isShuttingDown == that.isShuttingDown) {
+								if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.cancellationSessionManager, that.cancellationSessionManager)) {
+									return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.calculationProgressVM, that.calculationProgressVM);
 								}
 								return false;
 							}
@@ -88,14 +89,14 @@ public static partial class Program {
 				case Trees.NodeType.SimpleChain chain: {
 					Trees.ChainLink[] links = chain.item;
 					foreach (Trees.ChainLink link in links) {
-						activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(link.activity)).Color = colorSetIdLookup.Invoke(link.activity);
+						activityViews.GetActivityView(FSharpValueOption<int>.NewValueSome(link.activityId)).Color = colorSetIdLookup.Invoke(link.activityId);
 					}
-					Da.Shared.Color first = colorSetIdLookup.Invoke(links[0].activity);
-					Da.Shared.Color last = colorSetIdLookup.Invoke(links[links.Length - 1].activity);
+					Da.Shared.Color first = colorSetIdLookup.Invoke(links[0].activityId);
+					Da.Shared.Color last = colorSetIdLookup.Invoke(links[links.Length - 1].activityId);
 					if (!first.Equals(last, LanguagePrimitives.GenericEqualityComparer)) {
 						colorSetId = rendering.RegisterColorSet(first, last);
 					} else {
-						FSharpOption<Da.Shared.Color> middle = SeqModule.TryFind(new Program.DiffersFromColor(first), SeqModule.Map(new Program.ChainLinkColor(colorSetIdLookup), SeqModule.Skip<Trees.ChainLink>(1, links)));
+						FSharpOption<Da.Shared.Color> middle = SeqModule.TryFind(DiffersFromColor(first), SeqModule.Map(ChainLinkColoration(colorSetIdLookup), SeqModule.Skip<Trees.ChainLink>(1, links)));
 						if (middle != null) {
 							colorSetId = rendering.RegisterColorSet(first, middle.Value, last);
 						} else {
@@ -115,49 +116,49 @@ public static partial class Program {
 
 	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1, 1, })]
 	public static void updateVertexColors<TData>(Types.UnifiedSchedule<TData> unifiedSchedule, Annotations.NetworkViewState networkState, Annotations.ScheduleElementViews views, ScheduleStructure.VisualStructure visualStructure, DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs) {
-		DateTime dataDate = unifiedSchedule.dataDate;
-		NetworkRenderInputs rendering = visualStructure.renderInputs;
-		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodes;
-		Annotations.GlobalActivityViews activityViews = views.activities;
-		var colorMode = networkState.colorMode;
+		DateTime dataDate = unifiedSchedule.baseDate;
+		NetworkRenderInputs rendering = visualStructure.rendering;
+		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodesById;
+		Annotations.GlobalActivityViews activityViews = views.activityViews;
+		var colorMode = networkState.colorsMode;
 		if (colorMode.IsWbsColors) {
 			TypedIndexArray<int> activityWbsNodes = inputsOutputs.inputs.activityWbsNodes;
-			TypedIndexArray<WbsTrees.WbsNodeView> wbsNodes = views.wbsNodes;
-			assignVertexColors(rendering, treeNodes, activityViews, new Program.WbsVertexColor(activityWbsNodes, wbsNodes));
+			TypedIndexArray<WbsTrees.WbsNodeView> wbsNodes = views.wbsNodeViews;
+			assignVertexColors(rendering, treeNodes, activityViews, WbsColoration(activityWbsNodes, wbsNodes));
 		} else if (colorMode.IsCalendarColors) {
 			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
 			TypedIndexArray<UnifiedCalendarVersion> calendarVersions = inputsOutputs.inputs.calendarVersions;
-			TypedIndexArray<Types.CalendarView> calendars = views.calendars;
-			assignVertexColors(rendering, treeNodes, activityViews, new Program.CalendarVertexColor(activities, calendarVersions, calendars));
+			TypedIndexArray<Types.CalendarView> calendars = views.calendarViews;
+			assignVertexColors(rendering, treeNodes, activityViews, CalendarColoration(activities, calendarVersions, calendars));
 		} else if (colorMode.IsConstraintColors) {
 			TypedIndexArray<Primavera.ActivityConstraint> constraints = inputsOutputs.inputs.activityConstraints;
-			assignVertexColors(rendering, treeNodes, activityViews, new Program.ConstraintVertexColor(constraints));
+			assignVertexColors(rendering, treeNodes, activityViews, ConstraintColoration(constraints));
 		} else if (colorMode.IsStartDateColors) {
 			Annotations.TimeColorer timeColorer = views.timeColorer;
-			TypedIndexArray<FSharpOption<int>> remainingStarts = inputsOutputs.outputs.forwardPass.actRemStarts;
+			TypedIndexArray<int> remainingStarts = inputsOutputs.outputs.forwardPass.actRemStarts;
 			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
-			assignVertexColors(rendering, treeNodes, activityViews, new Program.RemainingStartVertexColor(dataDate, timeColorer, remainingStarts, activities));
+			assignVertexColors(rendering, treeNodes, activityViews, StartDateColoration(dataDate, timeColorer, remainingStarts, activities));
 		} else if (colorMode.IsFinishDateColors) {
 			Annotations.TimeColorer timeColorer = views.timeColorer;
-			TypedIndexArray<FSharpOption<int>> remainingFinishes = inputsOutputs.outputs.forwardPass.actRemFinishes;
+			TypedIndexArray<int> remainingFinishes = inputsOutputs.outputs.forwardPass.actRemFinishes;
 			TypedIndexArray<Primavera.Scheduling.ActivityInputs> activities = inputsOutputs.inputs.activities;
-			assignVertexColors(rendering, treeNodes, activityViews, new Program.RemainingFinishVertexColor(dataDate, timeColorer, remainingFinishes, activities));
+			assignVertexColors(rendering, treeNodes, activityViews, FinishDateColoration(dataDate, timeColorer, remainingFinishes, activities));
 		} else {
-			assignVertexColors(rendering, treeNodes, activityViews, Program.DefaultVertexColor.instance);
+			assignVertexColors(rendering, treeNodes, activityViews, UniformGrayColoration);
 		}
 	}
 
 	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1, })]
 	public static void updateVertexLabels<TData>(Types.UnifiedSchedule<TData> unifiedSchedule, Annotations.NetworkViewState networkState, ScheduleStructure.VisualStructure visualStructure, DelayCalculation.CachedScheduleInputsAndOutputs inputsOutputs) {
-		NetworkRenderInputs rendering = visualStructure.renderInputs;
-		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodes;
+		NetworkRenderInputs rendering = visualStructure.rendering;
+		TypedIndexArray<Trees.TreeNode> treeNodes = visualStructure.tree.nodesById;
 		Da.Shared.VertexData[] vertices = rendering.VertexData;
 		LabelsMode labelsMode = networkState.labelsMode;
-		TypedIndexArray<string> activityIds = unifiedSchedule.activities.ids;
-		TypedIndexArray<string> names = unifiedSchedule.activities.names;
+		TypedIndexArray<string> activityIds = unifiedSchedule.network.activityCodes;
+		TypedIndexArray<string> names = unifiedSchedule.network.activityNames;
 		TypedIndexArray<int> activityNames = inputsOutputs.inputs.activityNames;
-		Dictionary<(int, int), string> chainLabels = networkState.chainLabels;
-		Dictionary<(int, int, int), string> detailedChainLabels = networkState.detailedChainLabels;
+		Dictionary<(int, int), string> chainLabels = networkState.chainCodeOnlyLabelCache;
+		Dictionary<(int, int, int), string> detailedChainLabels = networkState.chainCodeAndNameLabelCache;
 		for (int index = 0; index < vertices.Length; index++) {
 			Da.Shared.VertexData vertex = vertices[index];
 			Trees.TreeNode node = treeNodes.rawArrayUnsafe[index];
@@ -170,8 +171,8 @@ public static partial class Program {
 				}
 				case Trees.NodeType.SimpleChain chain: {
 					Trees.ChainLink[] links = chain.item;
-					int first = links[0].activity;
-					int last = links[links.Length - 1].activity;
+					int first = links[0].activityId;
+					int last = links[links.Length - 1].activityId;
 					if (labelsMode.IsIds) {
 						if (!chainLabels.TryGetValue((first, last), out label)) {
 							string middle = links.Length == 2 ? " and " : $" ... {links.Length - 2} ... ";
@@ -192,7 +193,7 @@ public static partial class Program {
 					break;
 				}
 				default: {
-					if (nodeType.IsFinish) {
+					if (nodeType.IsMasterSink) {
 						label = labelsMode.IsIds ? "FIN" : labelsMode.IsIdsAndNames ? "FIN: [Project Finish]" : "";
 					} else {
 						label = labelsMode.IsIds ? "STA" : labelsMode.IsIdsAndNames ? "STA: [Project Start]" : "";
@@ -238,7 +239,7 @@ public static partial class Program {
 	}
 
 	internal static FSharpValueOption<TimelineNodePtr> findRevisionNode(PartitionedDataset nextPartitionedDataset, int periodId, int dataDate, int batchId, SyntheticEventKind revisionKind) {
-		FSharpValueOption<TimelineNodePtr> a = ValueOption.Map(new Program.NodePtrAtDataDate(nextPartitionedDataset, dataDate), ValueOption.Bind(new Program.RevisionNodeOfKind(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.timeline)));
+		FSharpValueOption<TimelineNodePtr> a = ValueOption.Map(NodePtrAtDataDate(nextPartitionedDataset, dataDate), ValueOption.Bind(RevisionGroupNodeOfKind(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.timeline)));
 		if (a.IsSome) {
 			return a;
 		}
@@ -254,49 +255,49 @@ public static partial class Program {
 		switch (node.nodeType) {
 			case TimelineNodeType.TimelineInstant instant: {
 				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = nextTimeline.timelineEventNodesByPeriod;
-				FSharpValueOption<TimelineNode> match = UtilFs.Collections.Array.tryFindv(new Program.MatchesTimelineInstant(instant.item), eventNodes.rawArrayUnsafe[periodId].instantNodes);
-				found = match.IsSome ? match.Item : pickProgressNodeAtInstant(nextTimeline, current.instant);
+				FSharpValueOption<TimelineNode> match = UtilFs.Collections.Array.tryFindv(IsSameInstant(instant.item), eventNodes.rawArrayUnsafe[periodId].instants);
+				found = match.IsSome ? match.Item : pickProgressNodeAtInstant(nextTimeline, current.dataDate);
 				break;
 			}
 			case TimelineNodeType.ProgressInterval interval: {
 				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = nextTimeline.timelineEventNodesByPeriod;
-				TimelineNode[] intervalNodes = eventNodes.rawArrayUnsafe[periodId].progressIntervalNodes;
-				SimulationEventPartition partition = interval.item.partition;
-				FSharpValueOption<TimelineNode> match = UtilFs.Collections.Array.tryFindv(new Program.MatchesPartition(partition), intervalNodes);
-				found = match.IsSome ? match.Item : pickProgressNodeAtInstant(nextTimeline, current.instant);
+				TimelineNode[] intervalNodes = eventNodes.rawArrayUnsafe[periodId].progress;
+				SimulationEventPartition partition = interval.item.simulationPartition;
+				FSharpValueOption<TimelineNode> match = UtilFs.Collections.Array.tryFindv(IsSamePartition(partition), intervalNodes);
+				found = match.IsSome ? match.Item : pickProgressNodeAtInstant(nextTimeline, current.dataDate);
 				break;
 			}
 			case TimelineNodeType.ScheduleRevisedEvent revisedEvent: {
-				return findRevisedEventNode(nextPartitionedDataset, periodId, current.instant, revisedEvent.item.batchId);
+				return findRevisedEventNode(nextPartitionedDataset, periodId, current.dataDate, revisedEvent.item.batchId);
 			}
 			case TimelineNodeType.EngineEvent engineEvent: {
-				TypedIndexArray<Simulation.DiffSimulation> diffs = prevDatasetModel.partitionedDataset.simulation.diffs;
+				TypedIndexArray<Simulation.DiffSimulation> diffs = prevDatasetModel.partitioned.simulated.simulations;
 				TypedIndexArray<Simulation.SimulationEvent> prevEvents = diffs.rawArrayUnsafe[periodId].events;
-				Simulation.SimulationEventDetail detail = prevEvents.rawArrayUnsafe[engineEvent.item.eventRef.index].detail;
-				if (detail.Tag != Simulation.SimulationEventDetail.Tags.Synthetic) {
+				Simulation.SimulationEventDetail detail = prevEvents.rawArrayUnsafe[engineEvent.item.simulationPartition.firstIdx].detail;
+				if (!detail.IsForwardPassModeChangedTo) {
 					throw new Exception("impossible");
 				}
-				diffs = nextPartitionedDataset.simulation.diffs;
+				diffs = nextPartitionedDataset.simulated.simulations;
 				TypedIndexArray<Simulation.SimulationEvent> nextEvents = diffs.rawArrayUnsafe[periodId].events;
 				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = nextTimeline.timelineEventNodesByPeriod;
-				found = ArrayModule.Find(new Program.MatchesEngineEvent(detail, nextEvents), eventNodes.rawArrayUnsafe[periodId].engineEventNodes);
+				found = ArrayModule.Find(IsSameSimulationEvent(detail, nextEvents), eventNodes.rawArrayUnsafe[periodId].engine);
 				break;
 			}
 			case TimelineNodeType.ScheduleRevisionGroup group: {
 				FSharpValueOption<int> batchId = TimelineModule.tryGetBatchId(node);
-				return findRevisionNode(nextPartitionedDataset, periodId, current.instant, batchId.Value, group.item.kind);
+				return findRevisionNode(nextPartitionedDataset, periodId, current.dataDate, batchId.Value, group.item.revisionKind);
 			}
 			case TimelineNodeType.ScheduleRevision revision: {
 				ScheduleRevisionProps props = revision.item;
-				AnnotatedSyntheticEvent annotatedEvent = props.annotatedEvent;
+				AnnotatedSyntheticEvent annotatedEvent = props.revision;
 				TypedIndexArray<TimelineNode> periodRoots = nextTimeline.periodRoots;
-				FSharpValueOption<TimelineNodePtr> byTarget = ValueOption.Map(new Program.NodePtrAtSameInstant(nextPartitionedDataset, current), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(annotatedEvent, periodRoots.rawArrayUnsafe[periodId]));
+				FSharpValueOption<TimelineNodePtr> byTarget = ValueOption.Map(NodePtrLikePrevious(nextPartitionedDataset, current), TimelineModule.getScheduleRevisionNodeWithKindAndTarget(annotatedEvent, periodRoots.rawArrayUnsafe[periodId]));
 				int batchId = TimelineModule.tryGetBatchId(node).Value;
-				SyntheticEventKind kind = AnnotatedSyntheticEventModule.getKind(props.annotatedEvent);
+				SyntheticEventKind kind = AnnotatedSyntheticEventModule.getKind(props.revision);
 				if (byTarget.IsSome) {
 					return byTarget;
 				}
-				return findRevisionNode(nextPartitionedDataset, periodId, current.instant, batchId, kind);
+				return findRevisionNode(nextPartitionedDataset, periodId, current.dataDate, batchId, kind);
 			}
 			default: {
 				TypedIndexArray<TimelineNode> periodRoots = nextTimeline.periodRoots;
@@ -304,12 +305,12 @@ public static partial class Program {
 				break;
 			}
 		}
-		return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextTimeline, found.id, current.instant));
+		return FSharpValueOption<TimelineNodePtr>.NewValueSome(new TimelineNodePtr(nextTimeline, found.id, current.dataDate));
 	}
 
 	[CompilationArgumentCounts(new int[] { 1, 1, })]
 	public static FSharpValueOption<TimelineNodePtr> getCorrespondingNodeInNewTimeline(Annotations.DatasetModel prevDatasetModel, PartitionedDataset nextPartitionedDataset) {
-		FSharpValueOption<TimelineNodePtr> a = prevDatasetModel.timelineView.selectedNode;
+		FSharpValueOption<TimelineNodePtr> a = prevDatasetModel.timelineState.selectedNode;
 		if (a.IsSome) {
 			return findCorrespondingNode(prevDatasetModel, nextPartitionedDataset, a, null);
 		}
@@ -318,16 +319,16 @@ public static partial class Program {
 
 	[CompilationArgumentCounts(new int[] { 1, 1, })]
 	public static TimelineNode getNodeFromCurrentInstant(Annotations.DatasetModel datasetModel, int instant) {
-		FSharpValueOption<TimelineNodePtr> selected = datasetModel.timelineView.selectedNode;
-		Timeline timeline = datasetModel.partitionedDataset.timeline;
+		FSharpValueOption<TimelineNodePtr> selected = datasetModel.timelineState.selectedNode;
+		Timeline timeline = datasetModel.partitioned.timeline;
 		TimelineNode node;
 		if (selected.IsSome && TimelineModule.containsInstantExclusive(instant, selected.Item.Node)) {
 			node = selected.Item.Node;
 		} else {
-			TypedIndexArray<Types.ScheduleSnapshot> snapshots = datasetModel.partitionedDataset.schedules.snapshots;
+			TypedIndexArray<Types.ScheduleSnapshot> snapshots = datasetModel.partitioned.customized.snapshots;
 			if (instant == snapshots.rawArrayUnsafe[0].dataDate) {
 				TypedIndexArray<PeriodTimelineEventNodes> eventNodes = timeline.timelineEventNodesByPeriod;
-				TypedIndexArray<TimelineNode> firstPeriodNodes = eventNodes.rawArrayUnsafe[0].nodes;
+				TypedIndexArray<TimelineNode> firstPeriodNodes = eventNodes.rawArrayUnsafe[0].all;
 				node = firstPeriodNodes.rawArrayUnsafe[0];
 			} else {
 				FSharpValueOption<TimelineNode> revised = TimelineModule.getLastScheduleRevisedEventNodeAtInstant(instant, timeline);
@@ -338,7 +339,7 @@ public static partial class Program {
 	}
 
 	[CompilationMapping(SourceConstructFlags.Value)]
-	public static Da.Shared.AnnotationPage emptyPage => StartupCode.Program.emptyPage;
+	public static Da.Shared.AnnotationPage emptyPage => Da.Startup.Program.emptyAnnotationPage;
 
 	[CompilationArgumentCounts(new int[] { 1, 1, })]
 	public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>> ifDatasetExists<TMsg>(FSharpFunc<Annotations.DatasetModel, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>>> f, Model model) {
@@ -350,6 +351,6 @@ public static partial class Program {
 	}
 
 	internal static System.Threading.Tasks.Task<Types.Cancellable<PartitionedDataset>> startCalculation(Types.ApplicationContext appCtx, Model model, DelayCalculation.LoadedDataset loadedDataset, Guid datasetId, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Progress<DelayCalculation.CalculationProgress> progress, Unit unitVar0) {
-		return System.Threading.Tasks.Task.Run<Types.Cancellable<PartitionedDataset>>(new Func<Types.Cancellable<PartitionedDataset>>(new Program.CalculationTask(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress).Invoke));
+		return System.Threading.Tasks.Task.Run<Types.Cancellable<PartitionedDataset>>(new Func<Types.Cancellable<PartitionedDataset>>(new Program.fo(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress).Invoke));
 	}
 }

@@ -1,6 +1,6 @@
 using Controls;
 using Da.Shared;
-using DelayCalculation;
+using static Da.DelayCalculation;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections;
@@ -395,17 +395,17 @@ public static partial class Program
         public class SelectTimelineNode : Msg
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-            internal readonly FSharpValueOption<TimelineSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item;
+            internal readonly FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item;
 
             [DebuggerNonUserCode]
-            internal SelectTimelineNode(FSharpValueOption<TimelineSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item) : base(7)
+            internal SelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item) : base(7)
             {
                 this.item = item;
             }
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 7, 0)]
-            public FSharpValueOption<TimelineSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> Item
+            public FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> Item
             {
                 [DebuggerNonUserCode]
                 get

@@ -38,7 +38,7 @@ public static partial class Program
         public override bool Invoke(RevisionKey key)
         {
             RevisionKey fst;
-            (RevisionKey item1 , RevisionKeyDirection item2) = r.Item1;
+            (RevisionKey item1 , RevisionKeyDirection item2) = r.CalendarAssignmentRevised1;
             fst = item1;
             return key.Equals(
                 fst ,
@@ -115,7 +115,7 @@ public static partial class Program
             TimelineModule.RevisionSortKeys keySort = tupledArg.Item2;
             RevisionKeyDirection fst;
             (RevisionKey item1 , RevisionKeyDirection item2) =
-                keySort.Item1;
+                keySort.CalendarAssignmentRevised1;
             fst = item2;
             RevisionKeyDirection revKeyDirection =
                 RevisionKeyDirection.Ascending;
@@ -182,7 +182,7 @@ public static partial class Program
 
             RevisionKey fst;
             {
-                (RevisionKey item1 , RevisionKeyDirection item2) = r.Item2;
+                (RevisionKey item1 , RevisionKeyDirection item2) = r.CalendarAssignmentRevised2;
                 fst = item1;
             }
 
@@ -261,7 +261,7 @@ public static partial class Program
             TimelineModule.RevisionSortKeys keySort = tupledArg.Item2;
             RevisionKeyDirection fst;
             {
-                (RevisionKey item1 , RevisionKeyDirection item2) = keySort.Item2;
+                (RevisionKey item1 , RevisionKeyDirection item2) = keySort.CalendarAssignmentRevised2;
                 fst = item2;
             }
 
@@ -350,7 +350,7 @@ public static partial class Program
             RevisionKey fst;
             {
                 (RevisionKey item1 , RevisionKeyDirection item2) =
-                    r.Item3;
+                    r.ActivityTypeRevised1;
                 fst = item1;
             }
 
@@ -429,7 +429,7 @@ public static partial class Program
             TimelineModule.RevisionSortKeys keySort = tupledArg.Item2;
             RevisionKeyDirection fst;
             (RevisionKey item1 , RevisionKeyDirection item2) =
-                keySort.Item3;
+                keySort.ActivityTypeRevised1;
             fst = item2;
             RevisionKeyDirection revKeyDirection =
                 RevisionKeyDirection.Ascending;
@@ -497,7 +497,7 @@ public static partial class Program
         {
             RevisionKey fst;
             {
-                (RevisionKey item1 , RevisionKeyDirection item2) = r.Item4;
+                (RevisionKey item1 , RevisionKeyDirection item2) = r.ActivityTypeRevised2;
                 fst = item1;
             }
 
@@ -576,7 +576,7 @@ public static partial class Program
             TimelineModule.RevisionSortKeys keySort = tupledArg.Item2;
             RevisionKeyDirection fst;
             (RevisionKey item1 , RevisionKeyDirection item2) =
-                keySort.Item4;
+                keySort.ActivityTypeRevised2;
             fst = item2;
             RevisionKeyDirection revKeyDirection =
                 RevisionKeyDirection.Ascending;
@@ -664,7 +664,7 @@ public static partial class Program
         {
             RevisionKey fst;
             {
-                (RevisionKey item1 , RevisionKeyDirection item2) = r.Item5;
+                (RevisionKey item1 , RevisionKeyDirection item2) = r.ConstraintRevised1;
                 fst = item1;
             }
 
@@ -741,7 +741,7 @@ public static partial class Program
             Tuple<TFirst , TSecond> model = tupledArg.Item1;
             TimelineModule.RevisionSortKeys keySort = tupledArg.Item2;
             RevisionKeyDirection fst;
-            (RevisionKey item1 , RevisionKeyDirection item2) = keySort.Item5;
+            (RevisionKey item1 , RevisionKeyDirection item2) = keySort.ConstraintRevised1;
             fst = item2;
             RevisionKeyDirection revKeyDirection =
                 RevisionKeyDirection.Ascending;
@@ -808,7 +808,7 @@ public static partial class Program
             RevisionKey fst;
 
             {
-                (RevisionKey item1 , RevisionKeyDirection item2) = r.Item6;
+                (RevisionKey item1 , RevisionKeyDirection item2) = r.ConstraintRevised2;
                 fst = item1;
             }
 
@@ -887,7 +887,7 @@ public static partial class Program
             TimelineModule.RevisionSortKeys keySort = tupledArg.Item2;
             RevisionKeyDirection fst;
             {
-                (RevisionKey item1 , RevisionKeyDirection item2) = keySort.Item6;
+                (RevisionKey item1 , RevisionKeyDirection item2) = keySort.ConstraintRevised2;
                 fst = item2;
             }
 

@@ -26,7 +26,7 @@ namespace Da
             public override bool Invoke(RevisionKey key)
             {
                 RevisionKey item;
-                var tupledArg = r.endedKey;
+                var tupledArg = r.ActivityRenamed2;
                 item = tupledArg.Item1;
                 return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
             }
@@ -79,7 +79,7 @@ namespace Da
                 Tuple<a, b> _arg102 = tupledArg.Item1;
                 TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
                 RevisionKeyDirection item;
-                var tupledArg2 = ss.endedKey;
+                var tupledArg2 = ss.ActivityRenamed2;
                 item = tupledArg2.Item2;
                 var second = RevisionKeyDirection.Ascending;
                 return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
@@ -146,7 +146,7 @@ namespace Da
             public override bool Invoke(RevisionKey key)
             {
                 RevisionKey item;
-                var tupledArg = r.nameKey;
+                var tupledArg = r.LagRevised1;
                 item = tupledArg.Item1;
                 return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
             }
@@ -200,7 +200,7 @@ namespace Da
                 Tuple<a, b> _arg107 = tupledArg.Item1;
                 TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
                 RevisionKeyDirection item;
-                var tupledArg2 = ss.nameKey;
+                var tupledArg2 = ss.LagRevised1;
                 item = tupledArg2.Item2;
                 var second = RevisionKeyDirection.Ascending;
                 return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
@@ -251,7 +251,7 @@ namespace Da
             public override bool Invoke(RevisionKey key)
             {
                 RevisionKey item;
-                var tupledArg = r.processStateKey;
+                var tupledArg = r.LagRevised2;
                 item = tupledArg.Item1;
                 return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
             }
@@ -304,7 +304,7 @@ namespace Da
                 Tuple<a, b> _arg111 = tupledArg.Item1;
                 TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
                 RevisionKeyDirection item;
-                var tupledArg2 = ss.processStateKey;
+                var tupledArg2 = ss.LagRevised2;
                 item = tupledArg2.Item2;
                 var second = RevisionKeyDirection.Ascending;
                 return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
@@ -355,7 +355,7 @@ namespace Da
             public override bool Invoke(RevisionKey key)
             {
                 RevisionKey item;
-                var tupledArg = r.timerKey;
+                var tupledArg = r.LagRevised3;
                 item = tupledArg.Item1;
                 return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
             }
@@ -408,7 +408,7 @@ namespace Da
                 Tuple<a, b> _arg115 = tupledArg.Item1;
                 TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
                 RevisionKeyDirection item;
-                var tupledArg2 = ss.timerKey;
+                var tupledArg2 = ss.LagRevised3;
                 item = tupledArg2.Item2;
                 var second = RevisionKeyDirection.Ascending;
                 return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
@@ -458,7 +458,7 @@ namespace Da
             {
                 Model _arg117 = tupledArg.Item1;
                 Annotations.DatasetModel sf = tupledArg.Item2;
-                return sf.timeline.minStartedAt;
+                return timelineStartDate(sf);
             }
 
             internal static readonly mn ayq = new mn();
@@ -476,7 +476,7 @@ namespace Da
             {
                 Model _arg118 = tupledArg.Item1;
                 Annotations.DatasetModel sf = tupledArg.Item2;
-                return sf.timeline.maxEndedAt;
+                return timelineFinishDate(sf);
             }
 
             internal static readonly mo ayr = new mo();
@@ -494,12 +494,12 @@ namespace Da
             {
                 Model _arg119 = tupledArg.Item1;
                 Annotations.DatasetModel sf = tupledArg.Item2;
-                if (sf.view.options.maxPushPullSize == 0)
+                if (sf.partitioned.timeline.maxPushPullSize == 0)
                 {
                     return 1.0;
                 }
 
-                return 1.0 / sf.view.options.maxPushPullSize;
+                return 1.0 / sf.partitioned.timeline.maxPushPullSize;
             }
 
             internal static readonly mp ays = new mp();
@@ -534,7 +534,7 @@ namespace Da
 
             public override bool Invoke(TimelinePartitionScheme mode)
             {
-                var other = d.view.options.partitionScheme;
+                var other = d.partitioned.timeline.partitionScheme;
                 return mode.Equals(other, LanguagePrimitives.GenericEqualityComparer);
             }
         }
@@ -602,7 +602,7 @@ namespace Da
                             model.timelineListBox.ScrollToTop();
                         }
 
-                        return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].seqNum, SuperListBoxSelectionOffsetMode.Center)));
+                        return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].id, SuperListBoxSelectionOffsetMode.Center)));
                     }
                 }
 
@@ -635,7 +635,7 @@ namespace Da
                             model.timelineListBox.ScrollToBottom();
                         }
 
-                        return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].seqNum, SuperListBoxSelectionOffsetMode.Center)));
+                        return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].id, SuperListBoxSelectionOffsetMode.Center)));
                     }
                 }
 
@@ -658,7 +658,7 @@ namespace Da
             {
                 Model _arg121 = tupledArg.Item1;
                 Annotations.DatasetModel sf = tupledArg.Item2;
-                return sf.timeline.revisionSortKeys;
+                return sf.timelineState.revisionSortKeys;
             }
 
             internal static readonly mw ayy = new mw();
@@ -693,7 +693,7 @@ namespace Da
             {
                 Model _arg122 = tupledArg.Item1;
                 Annotations.DatasetModel sf = tupledArg.Item2;
-                var match = sf.timeline.aggregateDetails.CalloutData;
+                var match = sf.timelineState.nodeDetails.CalloutData;
                 if (match.Tag != 0)
                 {
                     return match.Item;
@@ -717,7 +717,7 @@ namespace Da
             {
                 Model _arg123 = tupledArg.Item1;
                 Annotations.DatasetModel sf = tupledArg.Item2;
-                return sf.timeline.aggregateDetails;
+                return sf.timelineState.nodeDetails;
             }
 
             internal static readonly mz azb = new mz();

@@ -223,7 +223,7 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel state = tupledArg.Item2;
-            return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.SetCurrentInstantParameter>(param) ? Program.asf(param, state, null) : Program.Msg.NoOp;
+            return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.SetCurrentInstantParameter>(param) ? Program.setCurrentInstant(param, state, null) : Program.Msg.NoOp;
         }
 
         internal static readonly Program.ni azk = new Program.ni();
@@ -243,7 +243,7 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel state = tupledArg.Item2;
-            return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.MoveCurrentInstantParameter>(param) ? Program.asg(param, state, null) : Program.Msg.NoOp;
+            return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.MoveCurrentInstantParameter>(param) ? Program.moveCurrentInstant(param, state, null) : Program.Msg.NoOp;
         }
 
         internal static readonly Program.nj azl = new Program.nj();
@@ -506,7 +506,7 @@ public static partial class Program
                         return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewSelectNetworkNode(nodeClickParameters.nodeId));
                     FSharpValueOption<TimelineNodePtr> timelineNode = state.timelineState.selectedNode;
                     if (timelineNode.Tag != 0)
-                        return Program.ash(state, nodeClickParameters, timelineNode, null);
+                        return Program.networkNodeDoubleClicked(state, nodeClickParameters, timelineNode);
                 }
             }
             return FSharpValueOption<Program.Msg>.ValueNone;

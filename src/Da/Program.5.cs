@@ -12,7 +12,7 @@ namespace Da;
 
 public static partial class Program {
 
-    internal sealed partial class ActualStartKeyLabels<T1, T2> : FSharpFunc<Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys>, string[]> { internal static readonly ActualStartKeyLabels<T1, T2> Instance = new ActualStartKeyLabels<T1, T2>(); }
+    internal sealed partial class SortKeyLabels4<TFirst, TSecond> : FSharpFunc<Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys>, string[]> { internal static readonly SortKeyLabels4<TFirst, TSecond> Instance = new SortKeyLabels4<TFirst, TSecond>(); }
     
     [Serializable]
     internal sealed class ActualStartKey1Matches : FSharpFunc<Da.Shared.RevisionKey, bool> {
@@ -23,7 +23,7 @@ public static partial class Program {
         }
         public override bool Invoke(Da.Shared.RevisionKey key) {
             Da.Shared.RevisionKey sortKey;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.actualStartKey1;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.ActualStartRevised1;
             sortKey = entry.Item1;
             return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -57,7 +57,7 @@ public static partial class Program {
         public override bool Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
             Da.Shared.RevisionKeyDirection direction;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.actualStartKey1;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.ActualStartRevised1;
             direction = entry.Item2;
             Da.Shared.RevisionKeyDirection ascending = Da.Shared.RevisionKeyDirection.Ascending;
             return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
@@ -92,7 +92,7 @@ public static partial class Program {
         }
         public override bool Invoke(Da.Shared.RevisionKey key) {
             Da.Shared.RevisionKey sortKey;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.actualStartKey2;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.ActualStartRevised2;
             sortKey = entry.Item1;
             return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -126,7 +126,7 @@ public static partial class Program {
         public override bool Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
             Da.Shared.RevisionKeyDirection direction;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.actualStartKey2;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.ActualStartRevised2;
             direction = entry.Item2;
             Da.Shared.RevisionKeyDirection ascending = Da.Shared.RevisionKeyDirection.Ascending;
             return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
@@ -171,7 +171,7 @@ public static partial class Program {
         }
         public override bool Invoke(Da.Shared.RevisionKey key) {
             Da.Shared.RevisionKey sortKey;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.actualFinishKey1;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.ActualFinishRevised1;
             sortKey = entry.Item1;
             return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -205,7 +205,7 @@ public static partial class Program {
         public override bool Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
             Da.Shared.RevisionKeyDirection direction;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.actualFinishKey1;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.ActualFinishRevised1;
             direction = entry.Item2;
             Da.Shared.RevisionKeyDirection ascending = Da.Shared.RevisionKeyDirection.Ascending;
             return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
@@ -240,7 +240,7 @@ public static partial class Program {
         }
         public override bool Invoke(Da.Shared.RevisionKey key) {
             Da.Shared.RevisionKey sortKey;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.actualFinishKey2;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.ActualFinishRevised2;
             sortKey = entry.Item1;
             return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -274,7 +274,7 @@ public static partial class Program {
         public override bool Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
             Da.Shared.RevisionKeyDirection direction;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.actualFinishKey2;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.ActualFinishRevised2;
             direction = entry.Item2;
             Da.Shared.RevisionKeyDirection ascending = Da.Shared.RevisionKeyDirection.Ascending;
             return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
@@ -319,7 +319,7 @@ public static partial class Program {
         }
         public override bool Invoke(Da.Shared.RevisionKey key) {
             Da.Shared.RevisionKey sortKey;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.forecastDurationKey1;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.RemainingDurationRevised1;
             sortKey = entry.Item1;
             return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -353,7 +353,7 @@ public static partial class Program {
         public override bool Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
             Da.Shared.RevisionKeyDirection direction;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.forecastDurationKey1;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.RemainingDurationRevised1;
             direction = entry.Item2;
             Da.Shared.RevisionKeyDirection ascending = Da.Shared.RevisionKeyDirection.Ascending;
             return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
@@ -388,7 +388,7 @@ public static partial class Program {
         }
         public override bool Invoke(Da.Shared.RevisionKey key) {
             Da.Shared.RevisionKey sortKey;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.forecastDurationKey2;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = r.RemainingDurationRevised2;
             sortKey = entry.Item1;
             return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
         }
@@ -422,7 +422,7 @@ public static partial class Program {
         public override bool Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
             Da.Shared.RevisionKeyDirection direction;
-            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.forecastDurationKey2;
+            (Da.Shared.RevisionKey, Da.Shared.RevisionKeyDirection) entry = sortKeys.RemainingDurationRevised2;
             direction = entry.Item2;
             Da.Shared.RevisionKeyDirection ascending = Da.Shared.RevisionKeyDirection.Ascending;
             return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
@@ -449,10 +449,10 @@ public static partial class Program {
     }
     
     [Serializable]
-    internal sealed partial class SortKeyMatches : FSharpFunc<Da.Shared.RevisionKey, bool> {
+    internal sealed partial class ls : FSharpFunc<Da.Shared.RevisionKey, bool> {
         public TimelineModule.RevisionSortKeys r;
         [DebuggerNonUserCode]
-        internal SortKeyMatches(TimelineModule.RevisionSortKeys r) {
+        internal ls(TimelineModule.RevisionSortKeys r) {
             this.r = r;
         }
     }

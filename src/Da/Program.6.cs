@@ -28,7 +28,7 @@ namespace Da
 
         internal static int ForecastDurationSortKeyIndex<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return SortKeyIndex(forecastDurationChangedKeys, args.Item2.ForecastDurationSort);
+            return SortKeyIndex(forecastDurationChangedKeys, args.Item2.RemainingDurationRevised3);
         }
 
         internal static Msg SetForecastDurationSortKey<TFirst, TSecond>(int idx, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -38,7 +38,7 @@ namespace Da
 
         internal static bool ForecastDurationSortAscending<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return IsAscending(args.Item2.ForecastDurationSort);
+            return IsAscending(args.Item2.RemainingDurationRevised3);
         }
 
         internal static Msg SetForecastDurationSortDirection<TFirst, TSecond>(bool isAsc, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -55,7 +55,7 @@ namespace Da
 
         internal static int SuspendResumeSortKeyIndex1<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.SuspendResumeSort1);
+            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.SuspedResumeRevised1);
         }
 
         internal static Msg SetSuspendResumeSortKey1<TFirst, TSecond>(int idx, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -65,7 +65,7 @@ namespace Da
 
         internal static bool SuspendResumeSortAscending1<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return IsAscending(args.Item2.SuspendResumeSort1);
+            return IsAscending(args.Item2.SuspedResumeRevised1);
         }
 
         internal static Msg SetSuspendResumeSortDirection1<TFirst, TSecond>(bool isAsc, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -77,7 +77,7 @@ namespace Da
 
         internal static int SuspendResumeSortKeyIndex2<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.SuspendResumeSort2);
+            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.SuspedResumeRevised2);
         }
 
         internal static Msg SetSuspendResumeSortKey2<TFirst, TSecond>(int idx, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -87,7 +87,7 @@ namespace Da
 
         internal static bool SuspendResumeSortAscending2<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return IsAscending(args.Item2.SuspendResumeSort2);
+            return IsAscending(args.Item2.SuspedResumeRevised2);
         }
 
         internal static Msg SetSuspendResumeSortDirection2<TFirst, TSecond>(bool isAsc, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -104,7 +104,7 @@ namespace Da
 
         internal static int WbsNodeSortKeyIndex1<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.ActivityWbsNodeSort1);
+            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.WbsAssignmentRevised1);
         }
 
         internal static Msg SetWbsNodeSortKey1<TFirst, TSecond>(int idx, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -114,7 +114,7 @@ namespace Da
 
         internal static bool WbsNodeSortAscending1<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return IsAscending(args.Item2.ActivityWbsNodeSort1);
+            return IsAscending(args.Item2.WbsAssignmentRevised1);
         }
 
         internal static Msg SetWbsNodeSortDirection1<TFirst, TSecond>(bool isAsc, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -126,7 +126,7 @@ namespace Da
 
         internal static int WbsNodeSortKeyIndex2<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.ActivityWbsNodeSort2);
+            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.WbsAssignmentRevised2);
         }
 
         internal static Msg SetWbsNodeSortKey2<TFirst, TSecond>(int idx, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -136,7 +136,7 @@ namespace Da
 
         internal static bool WbsNodeSortAscending2<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return IsAscending(args.Item2.ActivityWbsNodeSort2);
+            return IsAscending(args.Item2.WbsAssignmentRevised2);
         }
 
         internal static Msg SetWbsNodeSortDirection2<TFirst, TSecond>(bool isAsc, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -153,7 +153,7 @@ namespace Da
 
         internal static int ActivityNameSortKeyIndex1<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.ActivityNameSort1);
+            return SortKeyIndex(activityBeforeAfterFloatKeys, args.Item2.ActivityRenamed1);
         }
 
         internal static Msg SetActivityNameSortKey1<TFirst, TSecond>(int idx, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
@@ -163,7 +163,7 @@ namespace Da
 
         internal static bool ActivityNameSortAscending1<TFirst, TSecond>(Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)
         {
-            return IsAscending(args.Item2.ActivityNameSort1);
+            return IsAscending(args.Item2.ActivityRenamed1);
         }
 
         internal static Msg SetActivityNameSortDirection1<TFirst, TSecond>(bool isAsc, Tuple<Tuple<TFirst, TSecond>, TimelineModule.RevisionSortKeys> args)

@@ -3,9 +3,9 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Elmish.WPF;
 using Da.Shared;
-using WbsTrees;
+using static Da.WbsTrees;
 using Controls;
-using Annotations;
+using static Da.Annotations;
 
 namespace Da
 {
@@ -16,11 +16,9 @@ namespace Da
             return ValueOption.Map(
                 FuncConvert.FromFunc<TimelineNodePtr, TimelineNode[]>(nodePtr =>
                 {
-                    var prev = nodePtr.Previous;
-                    var beforePrev = nodePtr.BeforePrevious;
-                    return new TimelineNode[] { beforePrev.Item1, prev.Item1 };
+                    return visibleNeighbours(listBox, nodePtr, -1);
                 }),
-                datasetModel.Timeline.SelectedNodePtr);
+                datasetModel.timelineState.selectedNode);
         }
 
         public static FSharpValueOption<TimelineNode[]> getTwoNextNodes(SuperListBoxController listBox, DatasetModel datasetModel)
@@ -28,11 +26,9 @@ namespace Da
             return ValueOption.Map(
                 FuncConvert.FromFunc<TimelineNodePtr, TimelineNode[]>(nodePtr =>
                 {
-                    var afterNext = nodePtr.AfterNext;
-                    var next = nodePtr.Next;
-                    return new TimelineNode[] { next.Item1, afterNext.Item1 };
+                    return visibleNeighbours(listBox, nodePtr, 1);
                 }),
-                datasetModel.Timeline.SelectedNodePtr);
+                datasetModel.timelineState.selectedNode);
         }
 
         public static FSharpList<Binding<Tuple<a, WbsNodeView>, Msg>> wbsNodeBindings<a>()
@@ -53,16 +49,9 @@ namespace Da
             });
         }
 
-        public static RevisionKey[] networkRevisedKeys { get; } = new[]
-        {
-            RevisionKey.NewShort("Start"),
-            RevisionKey.NewShort("Finish"),
-            RevisionKey.NewShort("Days"),
-            RevisionKey.NewShort("Percent"),
-            RevisionKey.NewName("Title"),
-        };
+        public static RevisionKey[] networkRevisedKeys => Da.Startup.Program.networkRevisedKeys;
 
-        public static string[] networkRevisedKeyLabels { get; } = new[] { "Start", "Finish", "Days", "Percent", "Title" };
+        public static string[] networkRevisedKeyLabels => Da.Startup.Program.networkRevisedKeyLabels;
 
         internal static RevisionKey[] networkKeys { get; } = new[]
         {
@@ -75,14 +64,9 @@ namespace Da
 
         internal static string[] networkKeyLabels { get; } = new[] { "Start", "Finish", "Days", "Percent", "Title" };
 
-        public static RevisionKey[] calendarDefinitionRevisedKeys { get; } = new[]
-        {
-            RevisionKey.NewShort("Definition"),
-            RevisionKey.NewShort("UserId"),
-            RevisionKey.NewShort("TimeStamp"),
-        };
+        public static RevisionKey[] calendarDefinitionRevisedKeys => Da.Startup.Program.calendarDefinitionRevisedKeys;
 
-        public static string[] calendarDefinitionRevisedKeyLabels { get; } = new[] { "Definition", "UserId", "TimeStamp" };
+        public static string[] calendarDefinitionRevisedKeyLabels => Da.Startup.Program.calendarDefinitionRevisedKeyLabels;
 
         internal static RevisionKey[] calendarDefinitionKeys { get; } = new[]
         {
@@ -93,13 +77,9 @@ namespace Da
 
         internal static string[] calendarDefinitionKeyLabels { get; } = new[] { "Definition", "UserId", "TimeStamp" };
 
-        public static RevisionKey[] forecastDurationChangedKeys { get; } = new[]
-        {
-            RevisionKey.NewShort("NewDuration"),
-            RevisionKey.NewShort("Reason"),
-        };
+        public static RevisionKey[] forecastDurationChangedKeys => Da.Startup.Program.forecastDurationChangedKeys;
 
-        public static string[] forecastDurationChangedKeyLabels { get; } = new[] { "NewDuration", "Reason" };
+        public static string[] forecastDurationChangedKeyLabels => Da.Startup.Program.forecastDurationChangedKeyLabels;
 
         internal static RevisionKey[] forecastDurationKeys { get; } = new[]
         {
@@ -109,15 +89,9 @@ namespace Da
 
         internal static string[] forecastDurationKeyLabels { get; } = new[] { "NewDuration", "Reason" };
 
-        public static RevisionKey[] activityBeforeAfterFloatKeys { get; } = new[]
-        {
-            RevisionKey.NewShort("Activity"),
-            RevisionKey.NewShort("NumberOfRelatedActivities"),
-            RevisionKey.NewShort("Available"),
-            RevisionKey.NewShort("Remaining"),
-        };
+        public static RevisionKey[] activityBeforeAfterFloatKeys => Da.Startup.Program.activityBeforeAfterFloatKeys;
 
-        public static string[] activityBeforeAfterFloatLabels { get; } = new[] { "Activity", "NumberOfRelatedActivities", "Available", "Remaining" };
+        public static string[] activityBeforeAfterFloatLabels => Da.Startup.Program.activityBeforeAfterFloatKeyLabels;
 
         internal static RevisionKey[] activityFloatKeys { get; } = new[]
         {
@@ -129,16 +103,9 @@ namespace Da
 
         internal static string[] activityFloatLabels { get; } = new[] { "Activity", "NumberOfRelatedActivities", "Available", "Remaining" };
 
-        public static RevisionKey[] lagChangedKeys { get; } = new[]
-        {
-            RevisionKey.NewShort("Network"),
-            RevisionKey.NewShort("Activity"),
-            RevisionKey.NewShort("OldLag"),
-            RevisionKey.NewShort("NewLag"),
-            RevisionKey.NewShort("Reason"),
-        };
+        public static RevisionKey[] lagChangedKeys => Da.Startup.Program.lagChangedKeys;
 
-        public static string[] lagChangedKeyLabels { get; } = new[] { "Network", "Activity", "OldLag", "NewLag", "Reason" };
+        public static string[] lagChangedKeyLabels => Da.Startup.Program.lagChangedKeyLabels;
 
         internal static RevisionKey[] lagKeys { get; } = new[]
         {

@@ -11,8 +11,9 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using static Primavera.Scheduling.Engine;
-using ScheduleStructure;
+using static Da.ScheduleStructure;
 using Serilog;
+using TaskBuilder = FSharp.Control.Tasks.TaskBuilder;
 
 namespace Da;
 
@@ -107,9 +108,9 @@ public static partial class Program
             DelayCalculation.PartitionedDataset brq = dataset.partitioned;
             Annotations.TimelineState brr1 = dataset.timelineState;
             FSharpValueOption<TimelineNodePtr> bqv = brr1.selectedNode;
-            FSharpValueOption<int> bqw = brr1.instant;
-            FSharpValueOption<TimelineNodePtr> bqx = brr1.targetFinish;
-            FSharpValueOption<string[]> bqz = brr1.nodeDetails;
+            DateTime bqw = brr1.instant;
+            DateTime bqx = brr1.targetFinish;
+            Da.Shared.ITimelineNodeDetails bqz = brr1.nodeDetails;
             Annotations.TimelineState brr2 = new Annotations.TimelineState(bqv, bqw, bqx, keys, bqz);
             Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(brm, brn, bro, brp, brq, brr2, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             TimelineModule.sortRevisionKind(this.model.timelineListBox, this.kind, keys, dataset.partitioned.timeline);
@@ -147,9 +148,9 @@ public static partial class Program
             DelayCalculation.PartitionedDataset brq = dataset.partitioned;
             Annotations.TimelineState brr1 = dataset.timelineState;
             FSharpValueOption<TimelineNodePtr> bqv = brr1.selectedNode;
-            FSharpValueOption<int> bqw = brr1.instant;
-            FSharpValueOption<TimelineNodePtr> bqx = brr1.targetFinish;
-            FSharpValueOption<string[]> bqz = brr1.nodeDetails;
+            DateTime bqw = brr1.instant;
+            DateTime bqx = brr1.targetFinish;
+            Da.Shared.ITimelineNodeDetails bqz = brr1.nodeDetails;
             Annotations.TimelineState brr2 = new Annotations.TimelineState(bqv, bqw, bqx, keys, bqz);
             Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(brm, brn, bro, brp, brq, brr2, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             TimelineModule.sortRevisionKind(this.model.timelineListBox, this.kind, keys, dataset.partitioned.timeline);
@@ -216,7 +217,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class fo
+    internal sealed partial class fo
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
@@ -487,7 +488,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class ge
+    internal sealed partial class ge
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
@@ -525,7 +526,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class gg
+    internal sealed partial class gg
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;

@@ -2,12 +2,12 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class oi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
+        internal sealed partial class oi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Shared.ColorsMode mode = data.networkView.colorsMode;
                 global::Da.Shared.ColorsMode expected = global::Da.Shared.ColorsMode.StartDateColors;
                 if (mode.Equals((object)expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
@@ -23,17 +23,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
+        internal sealed class oj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oj()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.networkView.annotations.show;
             }
 
@@ -41,17 +41,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ok : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ok : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ok()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(bool show, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Program.Msg Invoke(bool show, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Shared.Screen screen = model.screen;
                 global::Da.Shared.Screen networkScreen = global::Da.Shared.Screen.Network;
                 if (screen.Equals((object)networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
@@ -66,17 +66,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ol : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ol : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ol()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Shared.Screen screen = model.screen;
                 global::Da.Shared.Screen networkScreen = global::Da.Shared.Screen.Network;
                 if (screen.Equals((object)networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
@@ -91,17 +91,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class om : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>>
+        internal sealed class om : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal om()
             {
             }
 
-            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 var pages = data.networkView.annotations.pages;
                 return global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>.NewValueSome(pages);
             }
@@ -110,14 +110,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class oo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oo()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> pages, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]> pages, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 if (pages.Tag == 0)
                 {
@@ -134,17 +134,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class op : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, int>
+        internal sealed class op : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal op()
             {
             }
 
-            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.networkView.annotations.selectedPageIdx;
             }
 
@@ -152,17 +152,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, int>
+        internal sealed class oq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oq()
             {
             }
 
-            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override int Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return ((data.networkView.annotations.selectedPageIdx + 1));
             }
 
@@ -170,17 +170,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class os : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Shared.AnnotationPage>
+        internal sealed class os : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.AnnotationPage>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal os()
             {
             }
 
-            public override global::Da.Shared.AnnotationPage Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Shared.AnnotationPage Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
 
                 var annotationState = data.networkView.annotations;
                 var index = annotationState.selectedPageIdx;
@@ -195,14 +195,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ot : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ot : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ot()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.PrevAnnotationPage;
             }
@@ -211,14 +211,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ou : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ou : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ou()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NextAnnotationPage;
             }
@@ -227,17 +227,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ov : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Shared.ElementHandle>
+        internal sealed class ov : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.ElementHandle>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ov()
             {
             }
 
-            public override global::Da.Shared.ElementHandle Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Shared.ElementHandle Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.simulationSettings.targetHandle;
             }
 
@@ -245,14 +245,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ow : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.ElementHandle, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ow : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.ElementHandle, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ow()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::Da.Shared.ElementHandle handle, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::Da.Shared.ElementHandle handle, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NewSetTargetActivityView(handle);
             }
@@ -261,17 +261,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ox : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
+        internal sealed class ox : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ox()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.simulationSettings.isEditingNearCritical;
             }
 
@@ -279,17 +279,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oy : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, double>
+        internal sealed class oy : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, double>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oy()
             {
             }
 
-            public override double Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override double Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.simulationSettings.nearCriticalMaxDays;
             }
 
@@ -297,17 +297,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class oz : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Double, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class oz : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Double, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal oz()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(double num, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Program.Msg Invoke(double num, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return global::Da.Program.Msg.NewEditNearCritical(num);
             }
 
@@ -315,14 +315,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pa : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class pa : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pa()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.StartNearCriticalEdit;
             }
@@ -331,14 +331,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pb : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class pb : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pb()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.CancelNearCriticalEdit;
             }
@@ -347,14 +347,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class pd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pd()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.SubmitNearCriticalEdit;
             }
@@ -363,14 +363,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pe : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class pe : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pe()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.ClearNearCritical;
             }
@@ -379,32 +379,32 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::WbsTrees.WbsNodeView[]>
+        internal sealed class pf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pf()
             {
             }
 
-            public override global::WbsTrees.WbsNodeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.WbsTrees.WbsNodeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
-                return new global::WbsTrees.WbsNodeView[] { data.scheduleElementViews.rootWbsNodeView };
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
+                return new global::Da.WbsTrees.WbsNodeView[] { data.scheduleElementViews.rootWbsNodeView };
             }
 
             internal static readonly global::Da.Program.pf bbc = new global::Da.Program.pf();
         }
 
         [global::System.Serializable]
-        internal sealed class pg : global::Microsoft.FSharp.Core.FSharpFunc<global::WbsTrees.WbsNodeView, int>
+        internal sealed class pg : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.WbsTrees.WbsNodeView, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pg()
             {
             }
 
-            public override int Invoke(global::WbsTrees.WbsNodeView node)
+            public override int Invoke(global::Da.WbsTrees.WbsNodeView node)
             {
                 return node.id;
             }
@@ -413,33 +413,33 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class ph : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::WbsTrees.WbsNodeView>, global::Da.Program.Msg>>>
+        internal sealed class ph : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView>, global::Da.Program.Msg>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ph()
             {
             }
 
-            public override global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::WbsTrees.WbsNodeView>, global::Da.Program.Msg>> Invoke(global::Microsoft.FSharp.Core.Unit unit)
+            public override global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView>, global::Da.Program.Msg>> Invoke(global::Microsoft.FSharp.Core.Unit unit)
             {
-                return wbsNodeBindings<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>>();
+                return wbsNodeBindings<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>>();
             }
 
             internal static readonly global::Da.Program.ph bbe = new global::Da.Program.ph();
         }
 
         [global::System.Serializable]
-        internal sealed class pi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Annotations.ActivityConstraintView[]>
+        internal sealed class pi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.ActivityConstraintView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pi()
             {
             }
 
-            public override global::Annotations.ActivityConstraintView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Annotations.ActivityConstraintView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.scheduleElementViews.constraintViews;
             }
 
@@ -447,17 +447,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Types.CalendarView[]>
+        internal sealed class pj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Types.CalendarView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pj()
             {
             }
 
-            public override global::Types.CalendarView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Types.CalendarView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.scheduleElementViews.sortedCalendarViews;
             }
 
@@ -465,17 +465,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Annotations.TimeRangeView[]>
+        internal sealed class pk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.TimeRangeView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pk()
             {
             }
 
-            public override global::Annotations.TimeRangeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Annotations.TimeRangeView[] Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.scheduleElementViews.timeColorer.yearViews;
             }
 
@@ -483,17 +483,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Annotations.GlobalActivityViews>
+        internal sealed class pl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.GlobalActivityViews>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pl()
             {
             }
 
-            public override global::Annotations.GlobalActivityViews Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Annotations.GlobalActivityViews Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.scheduleElementViews.activityViews;
             }
 
@@ -501,17 +501,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pm : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
+        internal sealed class pm : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pm()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.activityFind.openFindSearchAutomatically;
             }
 
@@ -519,17 +519,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, bool>
+        internal sealed class pn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pn()
             {
             }
 
-            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return data.activityFind.isActive;
             }
 
@@ -537,14 +537,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class po : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class po : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal po()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(bool isActive, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(bool isActive, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NewSetIsFindActive(isActive, false);
             }
@@ -553,17 +553,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pp : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class pp : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pp()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Program.Msg Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Program.ProcessingDisplay processing = model.processingDisplay;
                 global::Da.Program.ProcessingDisplay noProcessing = global::Da.Program.ProcessingDisplay.NoProcessing;
                 if (processing.Equals((object)noProcessing, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
@@ -578,14 +578,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pq : global::Microsoft.FSharp.Core.FSharpFunc<global::Annotations.ActivityToFind, global::Da.Shared.ElementHandle>
+        internal sealed class pq : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Annotations.ActivityToFind, global::Da.Shared.ElementHandle>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pq()
             {
             }
 
-            public override global::Da.Shared.ElementHandle Invoke(global::Annotations.ActivityToFind activity)
+            public override global::Da.Shared.ElementHandle Invoke(global::Da.Annotations.ActivityToFind activity)
             {
                 return activity.handle;
             }
@@ -594,32 +594,32 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>>
+        internal sealed class pr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pr()
             {
             }
 
-            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
-                return global::Microsoft.FSharp.Core.ValueOption.Map<global::Annotations.ActivityToFind, global::Da.Shared.ElementHandle>(global::Da.Program.pq.bbn, data.activityFind.activity);
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
+                return global::Microsoft.FSharp.Core.ValueOption.Map<global::Da.Annotations.ActivityToFind, global::Da.Shared.ElementHandle>(global::Da.Program.pq.bbn, data.activityFind.activity);
             }
 
             internal static readonly global::Da.Program.pr bbo = new global::Da.Program.pr();
         }
 
         [global::System.Serializable]
-        internal sealed class ps : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ps : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ps()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> handle, global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> context)
+            public override global::Da.Program.Msg Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle> handle, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> context)
             {
                 return global::Da.Program.Msg.NewSetActivityToFind(handle);
             }
@@ -628,17 +628,17 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class pt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel>, global::Da.Shared.Screen>
+        internal sealed class pt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.Screen>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal pt()
             {
             }
 
-            public override global::Da.Shared.Screen Invoke(global::System.Tuple<global::Da.Program.Model, global::Annotations.DatasetModel> tupledArg)
+            public override global::Da.Shared.Screen Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
                 global::Da.Program.Model model = tupledArg.Item1;
-                global::Annotations.DatasetModel data = tupledArg.Item2;
+                global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 return model.screen;
             }
 
@@ -710,14 +710,14 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class py : global::Microsoft.FSharp.Core.FSharpFunc<global::Annotations.DatasetModel, string>
+        internal sealed class py : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Annotations.DatasetModel, string>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal py()
             {
             }
 
-            public override string Invoke(global::Annotations.DatasetModel data)
+            public override string Invoke(global::Da.Annotations.DatasetModel data)
             {
                 return data.name;
             }
@@ -735,55 +735,55 @@ namespace Da
 
             public override string Invoke(global::Da.Program.Model m)
             {
-                return global::UtilFs.ValueOption.getOrElse<string>("[open]", global::Microsoft.FSharp.Core.ValueOption.Map<global::Annotations.DatasetModel, string>(global::Da.Program.py.bbv, m.dataset));
+                return global::UtilFs.ValueOption.getOrElse<string>("[open]", global::Microsoft.FSharp.Core.ValueOption.Map<global::Da.Annotations.DatasetModel, string>(global::Da.Program.py.bbv, m.dataset));
             }
 
             internal static readonly global::Da.Program.pz bbw = new global::Da.Program.pz();
         }
 
         [global::System.Serializable]
-        internal sealed class qa : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel>>
+        internal sealed class qa : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal qa()
             {
             }
 
-            public override global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel> Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel> model)
+            public override global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel> Invoke(global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel> model)
             {
-                return global::Elmish.WPF.WindowState.ofVOption<global::DatasetManagement.OpenProjectModel>(model);
+                return global::Elmish.WPF.WindowState.ofVOption<global::Da.DatasetManagement.OpenProjectModel>(model);
             }
 
             internal static readonly global::Da.Program.qa bbx = new global::Da.Program.qa();
         }
 
         [global::System.Serializable]
-        internal sealed class qb : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel>>
+        internal sealed class qb : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal qb()
             {
             }
 
-            public override global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel> Invoke(global::Da.Program.Model m)
+            public override global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel> Invoke(global::Da.Program.Model m)
             {
-                global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel> openProject = m.openProjectModel;
-                global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::DatasetManagement.OpenProjectModel>> toWindowState = global::Da.Program.qa.bbx;
-                return global::Elmish.WPF.WindowState.ofVOption<global::DatasetManagement.OpenProjectModel>(openProject);
+                global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel> openProject = m.openProjectModel;
+                global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>> toWindowState = global::Da.Program.qa.bbx;
+                return global::Elmish.WPF.WindowState.ofVOption<global::Da.DatasetManagement.OpenProjectModel>(openProject);
             }
 
             internal static readonly global::Da.Program.qb bby = new global::Da.Program.qb();
         }
 
         [global::System.Serializable]
-        internal sealed class qc : global::Microsoft.FSharp.Core.FSharpFunc<global::DatasetManagement.Msg, global::Da.Program.Msg>
+        internal sealed class qc : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.DatasetManagement.Msg, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal qc()
             {
             }
 
-            public override global::Da.Program.Msg Invoke(global::DatasetManagement.Msg msg)
+            public override global::Da.Program.Msg Invoke(global::Da.DatasetManagement.Msg msg)
             {
                 return global::Da.Program.Msg.NewDatasetManagement(msg);
             }
@@ -792,16 +792,16 @@ namespace Da
         }
 
         [global::System.Serializable]
-        internal sealed class qd : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::Da.Program.Model, global::DatasetManagement.OpenProjectModel>, global::DatasetManagement.Msg>>>
+        internal sealed class qd : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::Da.Program.Model, global::Da.DatasetManagement.OpenProjectModel>, global::Da.DatasetManagement.Msg>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal qd()
             {
             }
 
-            public override global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::Da.Program.Model, global::DatasetManagement.OpenProjectModel>, global::DatasetManagement.Msg>> Invoke(global::Microsoft.FSharp.Core.Unit unit)
+            public override global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::Da.Program.Model, global::Da.DatasetManagement.OpenProjectModel>, global::Da.DatasetManagement.Msg>> Invoke(global::Microsoft.FSharp.Core.Unit unit)
             {
-                return global::DatasetManagement.bindings<global::Da.Program.Model>();
+                return global::Da.DatasetManagement.bindings<global::Da.Program.Model>();
             }
 
             internal static readonly global::Da.Program.qd bca = new global::Da.Program.qd();

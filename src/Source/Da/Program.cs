@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using Da.Shared;
-using DelayCalculation;
+using static Da.DelayCalculation;
 using Microsoft.FSharp.Core;
 using static Primavera.Scheduling.Engine;
 
@@ -54,7 +54,7 @@ namespace Da
 
             public static Msg NewCancelDatasetProcessing(RestorationStep item) => new Msg.CancelDatasetProcessing(item);
 
-            public static Msg NewSelectTimelineNode(FSharpValueOption<Tuple5<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>> item) => new Msg.SelectTimelineNode(item);
+            public static Msg NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>> item) => new Msg.SelectTimelineNode(item);
 
             public static Msg NewSelectScreen(Screen item) => new Msg.SelectScreen(item);
 

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Annotations;
+using static Da.Annotations;
 using Controls;
 using Da.Shared;
 using Primavera;
@@ -14,12 +14,12 @@ public static partial class Program
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
     public static AnnotationPage emptyAnnotationPage => global::Da.Startup.Program.emptyAnnotationPage;
 
-    internal static global::Da.Program.Msg setCurrentInstant(object param, global::Annotations.AppModel model, global::Microsoft.FSharp.Core.Unit unitVar)
+    internal static global::Da.Program.Msg setCurrentInstant(object param, global::Da.Annotations.DatasetModel model, global::Microsoft.FSharp.Core.Unit unitVar)
     {
         global::Da.Shared.SetCurrentInstantParameter parameter = (global::Da.Shared.SetCurrentInstantParameter)param;
         TimelineNode item1;
         int item2;
-        FSharpValueOption<TimelineNodePtr> selectedNode = model.Timeline.SelectedNode;
+        FSharpValueOption<TimelineNodePtr> selectedNode = model.timelineState.selectedNode;
         if (parameter.restrictedToCurrentInterval && selectedNode.Tag != 0)
         {
             TimelineNodePtr value = selectedNode.Item;
@@ -38,38 +38,38 @@ public static partial class Program
         }
         TimelineNode node1 = item1;
         int instant1 = item2;
-        FSharpValueOption<TimelineNodePtr> selectedNode1 = model.Timeline.SelectedNode;
+        FSharpValueOption<TimelineNodePtr> selectedNode1 = model.timelineState.selectedNode;
         if (selectedNode1.Tag == 1)
         {
             TimelineNodePtr timelineNodePtr = selectedNode1.Item;
-            if (timelineNodePtr.Level == node1.Level && timelineNodePtr.Instant == instant1)
+            if (timelineNodePtr.nodeId == node1.id && timelineNodePtr.dataDate == instant1)
                 return global::Da.Program.Msg.NoOp;
         }
         return global::Da.Program.Msg.NewSelectTimelineNode(
-            FSharpValueOption<StructTriple<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new StructTriple<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
+            FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
                     FSharpValueOption<int>.NewValueSome(instant1),
-                    node1.Level,
+                    node1.id,
                     SuperListBoxSelectionOffsetMode.Center)));
     }
 
 
-    internal static global::Da.Program.Msg moveCurrentInstant(object param, global::Annotations.AppModel model, global::Microsoft.FSharp.Core.Unit unitVar)
+    internal static global::Da.Program.Msg moveCurrentInstant(object param, global::Da.Annotations.DatasetModel model, global::Microsoft.FSharp.Core.Unit unitVar)
     {
         global::Da.Shared.MoveCurrentInstantParameter parameter = (global::Da.Shared.MoveCurrentInstantParameter) param;
         bool goBackward = parameter.goBackward;
         bool usePrimaryUnit = parameter.usePrimaryUnit;
         DateTime dateTime = goBackward 
-            ? (usePrimaryUnit ? model.Timeline.CurrentDate.AddDays(-1.0) : model.Timeline.CurrentDate.AddHours(-1.0)) 
-            : (usePrimaryUnit ? model.Timeline.CurrentDate.AddDays(1.0) : model.Timeline.CurrentDate.AddHours(1.0));
-        int num1 = Primavera.Scheduling.Calendars.dateTimeToMin(model.Schedule.Calendar, dateTime);
-        CoordinateInterval currentInstantBounds = model.View.Viewport.CurrentInstantBounds;
+            ? (usePrimaryUnit ? model.timelineState.instant.AddDays(-1.0) : model.timelineState.instant.AddHours(-1.0)) 
+            : (usePrimaryUnit ? model.timelineState.instant.AddDays(1.0) : model.timelineState.instant.AddHours(1.0));
+        int num1 = (int)Math.Floor((dateTime - model.unifiedSchedule.baseDate).TotalMinutes);
+        CoordinateInterval currentInstantBounds = timelineInstantBounds(model);
         int start1 = (int)currentInstantBounds.Start;
-        currentInstantBounds = model.View.Viewport.CurrentInstantBounds;
+        currentInstantBounds = timelineInstantBounds(model);
         int finish = (int)currentInstantBounds.Finish;
         int num2 = finish < num1 ? finish : num1;
         int num4 = start1 < num2 ? num2 : start1;
-        FSharpValueOption<TimelineNodePtr> selectedNode = model.Timeline.SelectedNode;
+        FSharpValueOption<TimelineNodePtr> selectedNode = model.timelineState.selectedNode;
         TimelineNode node4;
         int instant2;
         if (parameter.restrictedToCurrentInterval && selectedNode.Tag != 0)
@@ -87,18 +87,18 @@ public static partial class Program
             node4 = getNodeFromCurrentInstant(model, num4);
             instant2 = num4;
         }
-        FSharpValueOption<TimelineNodePtr> timelineNodePtr1 = model.Timeline.SelectedNode;
+        FSharpValueOption<TimelineNodePtr> timelineNodePtr1 = model.timelineState.selectedNode;
         if (timelineNodePtr1.Tag == 1)
         {
             TimelineNodePtr timelineNodePtr2 = timelineNodePtr1.Item;
-            if (timelineNodePtr2.Level == node4.Level && timelineNodePtr2.Instant == instant2)
+            if (timelineNodePtr2.nodeId == node4.id && timelineNodePtr2.dataDate == instant2)
                 return global::Da.Program.Msg.NoOp;
         }
         return global::Da.Program.Msg.NewSelectTimelineNode(
-            FSharpValueOption<StructTriple<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new StructTriple<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
+            FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
                     FSharpValueOption<int>.NewValueSome(instant2),
-                    node4.Level,
+                    node4.id,
                     SuperListBoxSelectionOffsetMode.Center)));
     }
 }

@@ -77,11 +77,11 @@ namespace Da.Startup
             }
             networkRevisedKeyLabelsBuffer = new string[Da.Program.networkRevisedKeys.Length];
             int i = 0;
-            for (; i < Da.Program.networkRevisedKeyLabels.Length; i++)
+            for (; i < networkRevisedKeyLabelsBuffer.Length; i++)
             {
-                Da.Program.networkRevisedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.networkRevisedKeys[i]);
+                networkRevisedKeyLabelsBuffer[i] = Helpers.getRevisionKeyLabel(Da.Program.networkRevisedKeys[i]);
             }
-            networkRevisedKeyLabels = Da.Program.networkRevisedKeyLabels;
+            networkRevisedKeyLabels = networkRevisedKeyLabelsBuffer;
 
             calendarDefinitionRevisedKeys = new RevisionKey[]
             {
@@ -94,11 +94,11 @@ namespace Da.Startup
             }
             calendarDefinitionRevisedKeyLabelsBuffer = new string[Da.Program.calendarDefinitionRevisedKeys.Length];
             i = 0;
-            for (; i < Da.Program.calendarDefinitionRevisedKeyLabels.Length; i++)
+            for (; i < calendarDefinitionRevisedKeyLabelsBuffer.Length; i++)
             {
-                Da.Program.calendarDefinitionRevisedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.calendarDefinitionRevisedKeys[i]);
+                calendarDefinitionRevisedKeyLabelsBuffer[i] = Helpers.getRevisionKeyLabel(Da.Program.calendarDefinitionRevisedKeys[i]);
             }
-            calendarDefinitionRevisedKeyLabels = Da.Program.calendarDefinitionRevisedKeyLabels;
+            calendarDefinitionRevisedKeyLabels = calendarDefinitionRevisedKeyLabelsBuffer;
 
             forecastDurationChangedKeys = new RevisionKey[]
             {
@@ -114,11 +114,11 @@ namespace Da.Startup
             }
             forecastDurationChangedKeyLabelsBuffer = new string[Da.Program.forecastDurationChangedKeys.Length];
             i = 0;
-            for (; i < Da.Program.forecastDurationChangedKeyLabels.Length; i++)
+            for (; i < forecastDurationChangedKeyLabelsBuffer.Length; i++)
             {
-                Da.Program.forecastDurationChangedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.forecastDurationChangedKeys[i]);
+                forecastDurationChangedKeyLabelsBuffer[i] = Helpers.getRevisionKeyLabel(Da.Program.forecastDurationChangedKeys[i]);
             }
-            forecastDurationChangedKeyLabels = Da.Program.forecastDurationChangedKeyLabels;
+            forecastDurationChangedKeyLabels = forecastDurationChangedKeyLabelsBuffer;
 
             activityBeforeAfterFloatKeys = new RevisionKey[]
             {
@@ -132,11 +132,11 @@ namespace Da.Startup
             }
             activityBeforeAfterFloatKeyLabelsBuffer = new string[Da.Program.activityBeforeAfterFloatKeys.Length];
             i = 0;
-            for (; i < Da.Program.activityBeforeAfterFloatLabels.Length; i++)
+            for (; i < activityBeforeAfterFloatKeyLabelsBuffer.Length; i++)
             {
-                Da.Program.activityBeforeAfterFloatLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.activityBeforeAfterFloatKeys[i]);
+                activityBeforeAfterFloatKeyLabelsBuffer[i] = Helpers.getRevisionKeyLabel(Da.Program.activityBeforeAfterFloatKeys[i]);
             }
-            activityBeforeAfterFloatKeyLabels = Da.Program.activityBeforeAfterFloatLabels;
+            activityBeforeAfterFloatKeyLabels = activityBeforeAfterFloatKeyLabelsBuffer;
 
             lagChangedKeys = new RevisionKey[]
             {
@@ -152,11 +152,11 @@ namespace Da.Startup
             }
             lagChangedKeyLabelsBuffer = new string[Da.Program.lagChangedKeys.Length];
             i = 0;
-            for (; i < Da.Program.lagChangedKeyLabels.Length; i++)
+            for (; i < lagChangedKeyLabelsBuffer.Length; i++)
             {
-                Da.Program.lagChangedKeyLabels[i] = Helpers.getRevisionKeyLabel(Da.Program.lagChangedKeys[i]);
+                lagChangedKeyLabelsBuffer[i] = Helpers.getRevisionKeyLabel(Da.Program.lagChangedKeys[i]);
             }
-            lagChangedKeyLabels = Da.Program.lagChangedKeyLabels;
+            lagChangedKeyLabels = lagChangedKeyLabelsBuffer;
 
             emptyAnnotationPage = new AnnotationPage(new int[0]);
         }

@@ -38,7 +38,7 @@ namespace Da
                 Binding.oneWay<Model, Controls.SuperListBoxController, Msg>(reportTableOfContentsController).Invoke("ReportTableOfContentsController"),
                 Binding.oneWay<Model, Controls.SuperListBoxController, Msg>(ganttGridRowsController).Invoke("GanttGridRowsController"),
                 Binding.oneWay<Model, bool, Msg>(isDatasetLoaded).Invoke("IsDatasetLoaded"),
-                Binding.subModelOpt<Model, Annotations.DatasetModel, Msg>(datasetModel, datasetBindings, null).Invoke("Dataset"),
+                Binding.subModelOpt<Model, Annotations.DatasetModel, Msg>(datasetModel, DatasetBindingsThunk.Instance, null).Invoke("Dataset"),
                 Binding.oneWay<Model, bool, Msg>(isModalMessageVisible).Invoke("IsModalMessageVisible"),
                 Binding.oneWayOpt<Model, string, Msg>(modalSimpleMessage).Invoke("ModalSimpleMessage"),
                 Binding.oneWayOpt<Model, CalculationProgressVM, Msg>(modalCalculationProgressVM).Invoke("ModalCalculationProgressVM"),
@@ -88,7 +88,7 @@ namespace Da
             var program = Elmish.ProgramModule.withErrorHandler(
                 onError,
                 Elmish.WPF.Program.mkProgramWpf<Model, Msg>(
-                    init,
+                    InitThunk.Instance,
                     update(applicationContext),
                     FSharpFunc<Unit, FSharpList<Binding<Model, Msg>>>.FromConverter(bindings<Unit>)));
             Elmish.WPF.Program.startElmishLoop<Model, Msg>(config, window, program);
@@ -172,6 +172,7 @@ namespace Da
 
             public string StageName
             {
+                get => stageName;
                 set
                 {
                     if (!string.Equals(value, stageName))
@@ -184,10 +185,10 @@ namespace Da
 
             public void UpdateProperties(DelayCalculation.CalculationProgress calculationProgress)
             {
-                StageNum = calculationProgress.StageNum;
-                NumStages = calculationProgress.NumStages;
-                StageName = calculationProgress.StageName;
-                PercentComplete = calculationProgress.PercentComplete;
+                StageNum = calculationProgress.stageNum;
+                NumStages = calculationProgress.numStages;
+                StageName = calculationProgress.stageName;
+                PercentComplete = calculationProgress.percentComplete;
             }
         }
 

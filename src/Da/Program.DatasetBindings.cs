@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using Controls;
+using Da.Shared;
+using Elmish.WPF;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using static Da.WbsTrees;
+using DatasetVm = System.Tuple<Da.Program.Model, Da.Annotations.DatasetModel>;
+
+namespace Da;
+
+public static partial class Program
+{
+    /// The bindings of the Dataset sub-model (the main window's dataset part), over the compiled closures mn…pt.
+    public static FSharpList<Binding<DatasetVm, Msg>> datasetBindings() => ListModule.OfArray(new[]
+    {
+        // timeline screen
+        Binding.oneWay<DatasetVm, DateTime, Msg>(mn.ayq).Invoke("TimelineMinDate"),
+        Binding.oneWay<DatasetVm, DateTime, Msg>(mo.ayr).Invoke("TimelineMaxDate"),
+        Binding.oneWay<DatasetVm, double, Msg>(mp.ays).Invoke("PushPullScale"),
+        Binding.oneWay<DatasetVm, TimelinePartitionScheme[], Msg>(mq.ayt).Invoke("PartitionSchemes"),
+        Binding.twoWay<DatasetVm, int, Msg>(ms.ayu, mt.ayv, null).Invoke("SelectedPartitionSchemeIdx"),
+        Binding.cmd<DatasetVm, Msg>(mu.ayw, null).Invoke("PrevTimelineNodeCommand"),
+        Binding.cmd<DatasetVm, Msg>(mv.ayx, null).Invoke("NextTimelineNodeCommand"),
+        Binding.subModelOpt<DatasetVm, TimelineModule.RevisionSortKeys, Msg>(
+            FuncConvert.FromFunc<DatasetVm, FSharpValueOption<TimelineModule.RevisionSortKeys>>(m => FSharpValueOption<TimelineModule.RevisionSortKeys>.NewValueSome(mw.ayy.Invoke(m))),
+            mx.ayz, null).Invoke("RevisionSortKeys"),
+        Binding.oneWay<DatasetVm, GeometryCalloutData, Msg>(my.aza).Invoke("TimelineCalloutData"),
+        Binding.oneWay<DatasetVm, ITimelineNodeDetails, Msg>(mz.azb).Invoke("TimelineNodeDetails"),
+        cmdParam(na.azc).Invoke("ShowActivityCommand"),
+        // report screen
+        Binding.oneWay<DatasetVm, Report.ReportData, Msg>(nb.azd).Invoke("ReportData"),
+        Binding.oneWay<DatasetVm, ReportSectionType, Msg>(nc.aze).Invoke("ReportSectionType"),
+        Binding.oneWay<DatasetVm, object, Msg>(nd.azf).Invoke("ReportSection"),
+        cmdParamIfV(ne.azg).Invoke("GoToReportSectionCommand"),
+        // Gantt screen
+        Binding.oneWay<DatasetVm, GanttRenderInputs, Msg>(nf.azh).Invoke("GanttRenderInputs"),
+        cmdParamIfV(ng.azi).Invoke("GanttBarClickCommand"),
+        cmdParamIfV(nh.azj).Invoke("GoToGanttActivityByCodeCommand"),
+        cmdParam(ni.azk).Invoke("SetCurrentInstantCommand"),
+        cmdParam(nj.azl).Invoke("MoveCurrentInstantCommand"),
+        // network screen
+        Binding.oneWay<DatasetVm, NetworkRenderInputs, Msg>(nk.azm).Invoke("NetworkRenderInputs"),
+        Binding.oneWay<DatasetVm, LabelsMode[], Msg>(nl.azn).Invoke("LabelsModes"),
+        Binding.twoWay<DatasetVm, int, Msg>(nn.azo, no.azp, null).Invoke("SelectedLabelsModeIdx"),
+        Binding.twoWay<DatasetVm, bool, Msg>(np.azq, nq.azr, null).Invoke("IsLegendPaneExpanded"),
+        Binding.oneWay<DatasetVm, bool, Msg>(nr.azs).Invoke("HasColors"),
+        Binding.oneWay<DatasetVm, ColorsMode[], Msg>(ns.azt).Invoke("ColorsModes"),
+        Binding.twoWay<DatasetVm, int, Msg>(nu.azu, nv.azv, null).Invoke("SelectedColorsModeIdx"),
+        Binding.oneWay<DatasetVm, Annotations.DatasetModel, Msg>(nw.azw).Invoke("VertexHoverDataLookup"),
+        cmdParamIfV(nx.azx).Invoke("NodeClickCommand"),
+        Binding.cmdParamIf<DatasetVm, Msg>(nz.azz, null, null).Invoke("GoToGanttActivityCommand"),
+        Binding.twoWay<DatasetVm, bool, Msg>(oa.baa, ob.bab, null).Invoke("ShowNearCritical"),
+        Binding.twoWay<DatasetVm, double, Msg>(oc.bac, od.bad, null).Invoke("NearCriticalThresholdDays"),
+        Binding.oneWay<DatasetVm, double, Msg>(oe.bae).Invoke("NearCriticalThresholdMaxDays"),
+        Binding.oneWay<DatasetVm, bool, Msg>(of.baf).Invoke("IsWbsColors"),
+        Binding.oneWay<DatasetVm, bool, Msg>(og.bag).Invoke("IsCalendarColors"),
+        Binding.oneWay<DatasetVm, bool, Msg>(oh.bah).Invoke("IsConstraintColors"),
+        Binding.oneWay<DatasetVm, bool, Msg>(oi.bai).Invoke("IsDateColors"),
+        Binding.twoWay<DatasetVm, bool, Msg>(oj.baj, ok.bak, null).Invoke("ShowDelayAnnotations"),
+        Binding.cmd<DatasetVm, Msg>(ol.bal, null).Invoke("ToggleDelayAnnotationsCommand"),
+        twoWayVOpt<AnnotationPage[]>(om.bam, oo.ban).Invoke("AnnotationPages"),
+        Binding.oneWay<DatasetVm, int, Msg>(op.bao).Invoke("SelectedAnnotationPageIdx"),
+        Binding.oneWay<DatasetVm, int, Msg>(oq.bap).Invoke("AnnotationPageNumber"),
+        Binding.oneWay<DatasetVm, AnnotationPage, Msg>(os.baq).Invoke("CurrentAnnotationPage"),
+        Binding.cmd<DatasetVm, Msg>(ot.bar, null).Invoke("PrevAnnotationPageCommand"),
+        Binding.cmd<DatasetVm, Msg>(ou.bas, null).Invoke("NextAnnotationPageCommand"),
+        // backward-pass target and near-critical maximum
+        Binding.twoWay<DatasetVm, ElementHandle, Msg>(ov.bat, ow.bau, null).Invoke("TargetActivityHandle"),
+        Binding.oneWay<DatasetVm, bool, Msg>(ox.bav).Invoke("IsEditingNearCritical"),
+        Binding.twoWay<DatasetVm, double, Msg>(oy.baw, oz.bax, null).Invoke("NearCriticalMaxDays"),
+        Binding.cmd<DatasetVm, Msg>(pa.bay, null).Invoke("StartNearCriticalEditCommand"),
+        Binding.cmd<DatasetVm, Msg>(pb.baz, null).Invoke("CancelNearCriticalEditCommand"),
+        Binding.cmd<DatasetVm, Msg>(pd.bba, null).Invoke("SubmitNearCriticalEditCommand"),
+        Binding.cmd<DatasetVm, Msg>(pe.bbb, null).Invoke("ClearNearCriticalCommand"),
+        // legend
+        Binding.subModelSeq<DatasetVm, WbsNodeView[], WbsNodeView, int, Msg>(pf.bbc, pg.bbd, ph.bbe).Invoke("WbsRootNodes"),
+        Binding.oneWay<DatasetVm, Annotations.ActivityConstraintView[], Msg>(pi.bbf).Invoke("ConstraintViews"),
+        Binding.oneWay<DatasetVm, Types.CalendarView[], Msg>(pj.bbg).Invoke("CalendarViews"),
+        Binding.oneWay<DatasetVm, Annotations.TimeRangeView[], Msg>(pk.bbh).Invoke("YearViews"),
+        Binding.oneWay<DatasetVm, Annotations.GlobalActivityViews, Msg>(pl.bbi).Invoke("ActivityViews"),
+        // find box
+        Binding.oneWay<DatasetVm, bool, Msg>(pm.bbj).Invoke("OpenFindSearchAutomatically"),
+        Binding.twoWay<DatasetVm, bool, Msg>(pn.bbk, po.bbl, null).Invoke("IsFindActive"),
+        Binding.cmd<DatasetVm, Msg>(pp.bbm, null).Invoke("ToggleFindCommand"),
+        twoWayVOpt<ElementHandle>(pr.bbo, ps.bbp).Invoke("ActivityToFind"),
+        Binding.oneWay<DatasetVm, Screen, Msg>(pt.bbq).Invoke("Screen"),
+    });
+
+    // Elmish.WPF's cmdParam, the ValueOption forms of cmdParamIf and twoWayOpt, over the binding functions at hand.
+    static FSharpFunc<string, Binding<DatasetVm, Msg>> cmdParam(FSharpFunc<object, FSharpFunc<DatasetVm, Msg>> exec) =>
+        Binding.cmdParamIf<DatasetVm, Msg>(FuncConvert.FromFunc<object, DatasetVm, FSharpOption<Msg>>(
+            (p, m) => FSharpOption<Msg>.Some(FSharpFunc<object, DatasetVm>.InvokeFast(exec, p, m))), null, null);
+
+    static FSharpFunc<string, Binding<DatasetVm, Msg>> cmdParamIfV(FSharpFunc<object, FSharpFunc<DatasetVm, FSharpValueOption<Msg>>> exec) =>
+        Binding.cmdParamIf<DatasetVm, Msg>(FuncConvert.FromFunc<object, DatasetVm, FSharpOption<Msg>>((p, m) =>
+            FSharpFunc<object, DatasetVm>.InvokeFast(exec, p, m) is { IsSome: true } msg ? FSharpOption<Msg>.Some(msg.Item) : null), null, null);
+
+    /// A two-way binding of an optional value: ValueNone shows as null, and null sets ValueNone.
+    static FSharpFunc<string, Binding<DatasetVm, Msg>> twoWayVOpt<A>(FSharpFunc<DatasetVm, FSharpValueOption<A>> get,
+        FSharpFunc<FSharpValueOption<A>, FSharpFunc<DatasetVm, Msg>> set) where A : class =>
+        Binding.twoWay<DatasetVm, A, Msg>(FuncConvert.FromFunc<DatasetVm, A>(m => get.Invoke(m) is { IsSome: true } v ? v.Item : null),
+            FuncConvert.FromFunc<A, DatasetVm, Msg>((a, m) => FSharpFunc<FSharpValueOption<A>, DatasetVm>.InvokeFast(set,
+                a == null ? FSharpValueOption<A>.ValueNone : FSharpValueOption<A>.NewValueSome(a), m)), null);
+
+    /// The instants the timeline spans: the start of its first period to the finish of its last.
+    internal static CoordinateInterval timelineInstantBounds(Annotations.DatasetModel dataset)
+    {
+        var periods = dataset.partitioned.timeline.periodRoots.rawArrayUnsafe;
+        return new CoordinateInterval(TimelineModule.getStartInstant(periods[0]), TimelineModule.getFinishInstant(periods[periods.Length - 1]));
+    }
+
+    internal static DateTime timelineStartDate(Annotations.DatasetModel dataset) =>
+        dataset.unifiedSchedule.baseDate.AddMinutes(timelineInstantBounds(dataset).Start);
+
+    internal static DateTime timelineFinishDate(Annotations.DatasetModel dataset) =>
+        dataset.unifiedSchedule.baseDate.AddMinutes(timelineInstantBounds(dataset).Finish);
+
+    /// Up to two nodes next to nodePtr's row among the visible rows of listBox, nearest first (step -1: above, 1: below);
+    /// the column-header rows of the revision groups (no node) are passed over.
+    static TimelineNode[] visibleNeighbours(SuperListBoxController listBox, TimelineNodePtr nodePtr, int step)
+    {
+        var rows = listBox.VisibleItems;
+        int i = 0;
+        while (i < rows.Count && rows[i].Id != nodePtr.nodeId) i++;
+        var nodes = new List<TimelineNode>();
+        for (int k = i + step; i < rows.Count && nodes.Count < 2 && k >= 0 && k < rows.Count; k += step)
+            if (nodePtr.timeline.nodesLookup.rawArrayUnsafe[rows[k].Id] is { } node) nodes.Add(node);
+        return nodes.ToArray();
+    }
+
+    /// A double click on a network vertex: the Gantt bar of its activity (the vertices are those of the schedule
+    /// structure at the selected timeline node).
+    internal static FSharpValueOption<Msg> networkNodeDoubleClicked(Annotations.DatasetModel state, NodeClickParameters click, FSharpValueOption<TimelineNodePtr> node)
+    {
+        var ptr = TimelineDetails.getEventPtr(node.Item);
+        int structure;
+        using (var inputs = DelayCalculation.checkOutByPtr(state.scheduleCache, ptr, state.partitioned, null))
+            structure = inputs.inputs.structure;
+        var visual = state.partitioned.analyzed.structures.rawArrayUnsafe[structure].visual;
+        if (visual.IsSome && click.nodeId >= 0 && click.nodeId < visual.Item.tree.nodesById.rawArrayUnsafe.Length
+            && visual.Item.tree.nodesById.rawArrayUnsafe[click.nodeId].nodeType is Trees.NodeType.Activity activity)
+            return FSharpValueOption<Msg>.NewValueSome(Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activity.item)));
+        return FSharpValueOption<Msg>.ValueNone;
+    }
+
+    // WBS legend node accessors (wbsNodeBindings); expanding or collapsing a node is Msg.SetNodeExpansion(node id, value).
+    static FSharpFunc<Tuple<a, WbsNodeView>, R> wbsNodeGet<a, R>(Func<WbsNodeView, R> f) => FuncConvert.FromFunc<Tuple<a, WbsNodeView>, R>(t => f(t.Item2));
+    static FSharpFunc<Tuple<a, WbsNodeView>, string> wbsNodeCode<a>() => wbsNodeGet<a, string>(n => n.code);
+    static FSharpFunc<Tuple<a, WbsNodeView>, bool> wbsNodeIsExpanded<a>() => wbsNodeGet<a, bool>(n => n.isExpanded);
+    static FSharpFunc<bool, FSharpFunc<Tuple<a, WbsNodeView>, Msg>> wbsNodeSetIsExpanded<a>() =>
+        FuncConvert.FromFunc<bool, Tuple<a, WbsNodeView>, Msg>((isExpanded, t) => Msg.NewSetNodeExpansion(t.Item2.id, isExpanded));
+    static FSharpFunc<Tuple<a, WbsNodeView>, Msg> wbsNodeToggleExpansion<a>() => wbsNodeGet<a, Msg>(n => Msg.NewSetNodeExpansion(n.id, !n.isExpanded));
+    static FSharpFunc<Tuple<a, WbsNodeView>, WbsNodeViewModel> wbsNodeViewModel<a>() => wbsNodeGet<a, WbsNodeViewModel>(n => n.mutableVm);
+    static FSharpFunc<Tuple<a, WbsNodeView>, int> wbsNodeDepth<a>() => wbsNodeGet<a, int>(n => n.depth);
+    static FSharpFunc<Tuple<a, WbsNodeView>, int> wbsNodeChildId<a>() => wbsNodeGet<a, int>(n => n.id);
+    static FSharpFunc<Tuple<a, WbsNodeView>, FSharpList<WbsNodeView>> wbsNodeChildren<a>() =>
+        wbsNodeGet<a, FSharpList<WbsNodeView>>(n => ListModule.Filter(FuncConvert.FromFunc<WbsNodeView, bool>(c => c.isVisible), n.children));
+    static FSharpFunc<Tuple<Tuple<a, WbsNodeView>, WbsNodeView>, Tuple<a, WbsNodeView>> wbsNodeChildModel<a>() =>
+        FuncConvert.FromFunc<Tuple<Tuple<a, WbsNodeView>, WbsNodeView>, Tuple<a, WbsNodeView>>(t => Tuple.Create(t.Item1.Item1, t.Item2));
+    static FSharpFunc<Tuple<int, Msg>, Msg> wbsNodeChildMsg { get; } = FuncConvert.FromFunc<Tuple<int, Msg>, Msg>(t => t.Item2);
+    static FSharpFunc<Unit, FSharpList<Binding<Tuple<a, WbsNodeView>, Msg>>> wbsNodeChildBindings<a>() =>
+        FuncConvert.FromFunc<Unit, FSharpList<Binding<Tuple<a, WbsNodeView>, Msg>>>(_ => wbsNodeBindings<a>());
+
+    // Revision sort keys (revisionSortKeyBindings): the Da/Program.6.cs functions as closures, and the closures of
+    // the groups that have none (network and calendar-definition revisions).
+    static FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, R> sortKeyGet<a, b, R>(Func<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, R> f) =>
+        FuncConvert.FromFunc(f);
+
+    static FSharpFunc<V, FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>> sortKeySet<a, b, V>(Func<V, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg> f) =>
+        FuncConvert.FromFunc(f);
+
+    static FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, string[]> revisionKeyLabelsGet<a, b>(string[] labels) =>
+        sortKeyGet<a, b, string[]>(_ => labels);
+
+    static FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int> revisionKeyIndexGet<a, b>(SyntheticEventKind kind, int slot, RevisionKey[] keys) =>
+        sortKeyGet<a, b, int>(t => SortKeyIndex(keys, TimelineModule.getKeyArray(kind, t.Item2)[slot - 1]));
+
+    static FSharpFunc<int, FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>> revisionKeyIndexSet<a, b>(SyntheticEventKind kind, int slot, RevisionKey[] keys) =>
+        sortKeySet<a, b, int>((idx, _) => idx < 0 ? Msg.NoOp : Msg.NewChangeRevisionSortKey(kind, slot, keys[idx]));
+
+    static FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool> revisionKeyIsAscendingGet<a, b>(SyntheticEventKind kind, int slot) =>
+        sortKeyGet<a, b, bool>(t => IsAscending(TimelineModule.getKeyArray(kind, t.Item2)[slot - 1]));
+
+    static FSharpFunc<bool, FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>> revisionKeyIsAscendingSet<a, b>(SyntheticEventKind kind, int slot) =>
+        sortKeySet<a, b, bool>((isAsc, _) => Msg.NewChangeRevisionSortKeyDirection(kind, slot, ToDirection(isAsc)));
+
+    /// The sort keys a new timeline starts with: each group's first keys, in their default directions.
+    public static TimelineModule.RevisionSortKeys defaultRevisionSortKeys
+    {
+        get
+        {
+            RevisionKey[] net = networkRevisedKeys, cal = calendarDefinitionRevisedKeys, act = activityBeforeAfterFloatKeys, fc = forecastDurationChangedKeys, lag = lagChangedKeys;
+            static (RevisionKey, RevisionKeyDirection) k(RevisionKey[] keys, int i) => (keys[i], TimelineModule.getDefaultKeyDirection(keys[i]));
+            return new TimelineModule.RevisionSortKeys(k(net, 0), k(net, 1), k(net, 2), k(cal, 0), k(act, 0), k(act, 1), k(act, 0), k(act, 1),
+                k(act, 0), k(act, 1), k(act, 0), k(act, 1), k(act, 0), k(act, 1), k(fc, 0), k(fc, 1), k(fc, 2), k(act, 0), k(act, 1),
+                k(act, 0), k(act, 1), k(act, 0), k(act, 1), k(lag, 0), k(lag, 1), k(lag, 2));
+        }
+    }
+}
