@@ -218,6 +218,8 @@ public static partial class TimelineModule
     internal static void setListBoxItems(Timeline timeline, SuperListBoxController listBox, Func<TimelineNode, bool> isCollapsed, RevisionSortKeys keys)
     {
         var keyArrays = new Dictionary<SyntheticEventKind, List<(RevisionKey, RevisionKeyDirection)>>();
+        lock (addToListBoxBuf) // one staging buffer for the whole module: timelines may be partitioned on several threads
+        {
         addToListBoxBuf.Clear();
         void add(TimelineNode node, int parentId)
         {
@@ -246,5 +248,6 @@ public static partial class TimelineModule
         foreach (var root in timeline.periodRoots.rawArrayUnsafe) add(root, -1);
         listBox.SetItems(addToListBoxBuf.ToArray());
         addToListBoxBuf.Clear();
+        }
     }
 }
