@@ -2360,8 +2360,11 @@ namespace Da
         remove => this.ev.Publish.RemoveHandler(value);
       }
 
+      public string Code => this.code;
+
       public string Name
       {
+        get => this.name;
         set
         {
           if (string.Equals(value, this.name))
@@ -2373,6 +2376,7 @@ namespace Da
 
       public Color Color
       {
+        get => this.color;
         set
         {
           Color color = this.color;
