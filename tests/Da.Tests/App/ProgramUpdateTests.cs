@@ -14,22 +14,12 @@ namespace Da.Tests.App;
 
 public class ProgramUpdateTests
 {
-    static string DataFile(string name, [CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "Data", name);
-
     /// The main model after DatasetInitialized with the pipeline's two weekly updates (see Pipeline/PipelineTests).
     static (Program.Model model, ScheduleInputsOutputsCache cache, PartitionedDataset partitioned) Initialized()
     {
-        var dir = Directory.CreateTempSubdirectory("da-app-").FullName;
-        var db = new Types.DatabaseMetadata(Database.getConnectionStrings(Path.Combine(dir, "sda"), Path.Combine(dir, "cache")),
-            Directory.CreateDirectory(Path.Combine(dir, "ps")).FullName, Directory.CreateDirectory(Path.Combine(dir, "sim")).FullName);
-        Assert.True(Database.createOrUpdateDatabases(db).IsOk);
-        var snapshots = new[] { "pipeline-u1.xer", "pipeline-u2.xer" }.SelectMany(f => XerParser.ParseProjectInfos(DataFile(f)).ResultValue)
-            .Select((p, i) => new SnapshotToLoad(i, i, p)).ToArray();
-        var loaded = loadDataset(db, CancellationToken.None, snapshots).ResultValue;
         var model = Program.init().Item1;
         var cache = new ScheduleInputsOutputsCache();
-        var partitioned = ((Types.Cancellable<PartitionedDataset>.Complete)initialPipeline(CancellationToken.None, new Progress<CalculationProgress>(), db,
-            cache, FSharpValueOption<string>.ValueNone, 0, model.timelineListBox, TimelinePartitionScheme.Compressed, loaded)).Item;
+        var (loaded, partitioned) = Pipeline.PipelineTests.TwoUpdates(cache, model.timelineListBox);
         var initialized = Update(Program.Msg.NewDatasetInitialized(loaded.time, Guid.NewGuid(), "set", cache, partitioned), model);
         return (initialized, cache, partitioned);
     }

@@ -15,21 +15,11 @@ namespace Da.Tests.Bindings;
 
 public class DatasetBindingsTests
 {
-    static string DataFile(string name, [CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "Data", name);
-
     /// The pipeline's two weekly updates (see Pipeline/PipelineTests), and the timeline list it filled.
     static (PartitionedDataset, SuperListBoxController) Partitioned()
     {
-        var dir = Directory.CreateTempSubdirectory("da-bindings-").FullName;
-        var db = new Types.DatabaseMetadata(Database.getConnectionStrings(Path.Combine(dir, "sda"), Path.Combine(dir, "cache")),
-            Directory.CreateDirectory(Path.Combine(dir, "ps")).FullName, Directory.CreateDirectory(Path.Combine(dir, "sim")).FullName);
-        Assert.True(Database.createOrUpdateDatabases(db).IsOk);
-        var snapshots = new[] { "pipeline-u1.xer", "pipeline-u2.xer" }.SelectMany(f => XerParser.ParseProjectInfos(DataFile(f)).ResultValue)
-            .Select((p, i) => new SnapshotToLoad(i, i, p)).ToArray();
-        var loaded = loadDataset(db, CancellationToken.None, snapshots).ResultValue;
         var listBox = new SuperListBoxController();
-        var partitioned = ((Types.Cancellable<PartitionedDataset>.Complete)initialPipeline(CancellationToken.None, new Progress<CalculationProgress>(), db,
-            new ScheduleInputsOutputsCache(), FSharpValueOption<string>.ValueNone, 0, listBox, TimelinePartitionScheme.Compressed, loaded)).Item;
+        var (_, partitioned) = Pipeline.PipelineTests.TwoUpdates(listBox: listBox);
         return (partitioned, listBox);
     }
 

@@ -22,7 +22,7 @@ public class PipelineTests
     /// Extra work is added between Build and Test, the Build-Test lag becomes a day and Finish is renamed (revisions).
     static readonly string U1 = DataFile("pipeline-u1.xer"), U2 = DataFile("pipeline-u2.xer");
 
-    static Types.DatabaseMetadata NewDatabase()
+    internal static Types.DatabaseMetadata NewDatabase()
     {
         var dir = Directory.CreateTempSubdirectory("da-pipeline-").FullName;
         var db = new Types.DatabaseMetadata(Database.getConnectionStrings(Path.Combine(dir, "sda"), Path.Combine(dir, "cache")),
@@ -43,10 +43,18 @@ public class PipelineTests
         return path;
     }
 
-    static PartitionedDataset Run(Types.DatabaseMetadata db, LoadedDataset loaded, ScheduleInputsOutputsCache cache = null) =>
+    static PartitionedDataset Run(Types.DatabaseMetadata db, LoadedDataset loaded, ScheduleInputsOutputsCache cache = null, Controls.SuperListBoxController listBox = null) =>
         ((Types.Cancellable<PartitionedDataset>.Complete)initialPipeline(CancellationToken.None, new Progress<CalculationProgress>(), db,
-            cache ?? new ScheduleInputsOutputsCache(), FSharpValueOption<string>.ValueNone, 0, new Controls.SuperListBoxController(),
+            cache ?? new ScheduleInputsOutputsCache(), FSharpValueOption<string>.ValueNone, 0, listBox ?? new Controls.SuperListBoxController(),
             Da.Shared.TimelinePartitionScheme.Compressed, loaded)).Item;
+
+    /// The two weekly updates loaded and run through the pipeline, for the tests of what the program shows of them.
+    internal static (LoadedDataset, PartitionedDataset) TwoUpdates(ScheduleInputsOutputsCache cache = null, Controls.SuperListBoxController listBox = null)
+    {
+        var db = NewDatabase();
+        var loaded = loadDataset(db, CancellationToken.None, Snapshots(U1, U2)).ResultValue;
+        return (loaded, Run(db, loaded, cache, listBox));
+    }
 
     [Fact]
     public void InitialPipelineSeparatesTheDelayOfProgressFromTheDelayOfRevisions()

@@ -16,22 +16,8 @@ namespace Da.Tests.Views;
 
 public class ViewModelTests
 {
-    static string DataFile(string name, [CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "Data", name);
-
     /// The pipeline's two weekly updates (see Pipeline/PipelineTests): two days of progress delay, then a day of revisions.
-    static PartitionedDataset Partitioned()
-    {
-        var dir = Directory.CreateTempSubdirectory("da-views-").FullName;
-        var db = new Types.DatabaseMetadata(Database.getConnectionStrings(Path.Combine(dir, "sda"), Path.Combine(dir, "cache")),
-            Directory.CreateDirectory(Path.Combine(dir, "ps")).FullName, Directory.CreateDirectory(Path.Combine(dir, "sim")).FullName);
-        Assert.True(Database.createOrUpdateDatabases(db).IsOk);
-        var snapshots = new[] { "pipeline-u1.xer", "pipeline-u2.xer" }.SelectMany(f => XerParser.ParseProjectInfos(DataFile(f)).ResultValue)
-            .Select((p, i) => new SnapshotToLoad(i, i, p)).ToArray();
-        var loaded = loadDataset(db, CancellationToken.None, snapshots).ResultValue;
-        return ((Types.Cancellable<PartitionedDataset>.Complete)initialPipeline(CancellationToken.None, new Progress<CalculationProgress>(), db,
-            new ScheduleInputsOutputsCache(), FSharpValueOption<string>.ValueNone, 0, new Controls.SuperListBoxController(),
-            TimelinePartitionScheme.Compressed, loaded)).Item;
-    }
+    static PartitionedDataset Partitioned() => Pipeline.PipelineTests.TwoUpdates().Item2;
 
     [Fact]
     public void ReportChartsEachPeriodsDelayAndListsTheActivitiesThatCausedIt()
