@@ -27,8 +27,16 @@ namespace Da.Views
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
 
+        // Only values whose text is safe to show: the program's F#-style records print themselves with %+A, which
+        // recurses into ToString for the types whose F# metadata the decompiled code lacks.
         static bool IsLeaf(object value) =>
-            value is string or DateTime or Enum or TextFragment[] || value.GetType().IsPrimitive || value.GetType().Name.StartsWith("FSharpValueOption") || IsUnion(value.GetType());
+            value is string or DateTime or Enum or TextFragment[] || value.GetType().IsPrimitive || IsUnion(value.GetType());
+
+        /// The content of a value option (null for ValueNone), any other value as it is.
+        static object Unwrapped(object value) =>
+            value != null && value.GetType().Name.StartsWith("FSharpValueOption")
+                ? ((bool)value.GetType().GetProperty("IsSome").GetValue(value) ? value.GetType().GetProperty("Value").GetValue(value) : null)
+                : value;
 
         // The Da.Shared unions print their case name.
         static bool IsUnion(Type type) =>
@@ -44,6 +52,7 @@ namespace Da.Views
 
         static void Write(StringBuilder text, object value, int depth)
         {
+            value = Unwrapped(value);
             if (value == null) return;
             if (IsLeaf(value)) { Line(text, depth, Leaf(value)); return; }
             if (value is IEnumerable items)
@@ -58,7 +67,7 @@ namespace Da.Views
                 if (p.GetIndexParameters().Length > 0 || p.Name is "EqualityContract" or "calloutData" or "callout" or "Tag"
                     || p.PropertyType == typeof(GeometryCalloutData) || p.Name.StartsWith("Is")) continue;
                 object v;
-                try { v = p.GetValue(value); } catch { continue; }
+                try { v = Unwrapped(p.GetValue(value)); } catch { continue; }
                 if (v == null) continue;
                 if (IsLeaf(v)) Line(text, depth, p.Name + ": " + Leaf(v));
                 else { Line(text, depth, p.Name + ":"); Write(text, v, depth + 1); }
