@@ -1,7 +1,8 @@
 // Stand-in for the code-behind of the main window of the Da.Views XAML assembly (not part of the first commit): tells
 // the program when the window has loaded, routes a close of the window to the program's exit, and sends the user's
-// choices in the target picker, the find box and the report's table of contents.
+// choices in the target picker, the find box, the Gantt code box and the report's table of contents.
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Controls;
@@ -54,6 +55,15 @@ namespace Da.Views
             if ((list.IsDropDownOpen || list.IsKeyboardFocusWithin) && list.SelectedValue is ElementHandle target
                 && !target.Equals(ViewModelAccess.Get(Dataset, "TargetActivityHandle")))
                 ViewModelAccess.Set(Dataset, "TargetActivityHandle", target);
+        }
+
+        // The Gantt bar of the activity whose code was typed (the command takes the schedule's activity codes only).
+        void OnGanttCodeGo(object sender, RoutedEventArgs e)
+        {
+            var code = GanttCode.Text.Trim();
+            if (ListElements.All(ViewModelAccess.Get(Dataset, "ActivityViews") as ISearchableListSource).Skip(1) // not the project finish
+                .Any(a => Equals(a.Element.GetType().GetProperty("Code")?.GetValue(a.Element), code)))
+                ViewModelAccess.Execute(Dataset, "GoToGanttActivityByCodeCommand", code);
         }
 
         void OnFindPanelVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)

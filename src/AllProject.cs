@@ -365,7 +365,7 @@ namespace Da
 				case Program.Msg.Tags.FlushLogs:
 					return new UpdateResult(
 						new Program.Model(model.title, Program.ProcessingDisplay.NewSimpleMessage("Sending Logs"), model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
-						Elmish.Cmd.OfAsync.perform<Unit, int, Program.Msg>(new Program.fj(appCtx), null, Program.fk.ate));
+						Elmish.Cmd.OfAsync.either<Unit, int, Program.Msg>(new Program.fj(appCtx), null, Program.fk.ate, ErrorOccurredMsg));
 
 				case Program.Msg.Tags.FlushLogsCompleted:
 					return new UpdateResult(

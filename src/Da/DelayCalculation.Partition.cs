@@ -33,7 +33,7 @@ public static partial class DelayCalculation
         var sw = Stopwatch.StartNew();
         var schedule = simulated.unified.schedule;
         var timeline = TimelineModule.createTimeline(token, controller, partitionScheme, schedule, simulated.simulations);
-        token.ThrowIfCancellationRequested();
+        // the controller shows this timeline now: not cancelled past here, so that the rows stay those of the model's timeline
         var intervalsAndInstants = TimelineAggregation.compileActivityTimelineIntervalsAndInstants(schedule, simulated.simulations);
         return new PartitionedDataset(simulated, simulated.customized, simulated.analyzed, simulated.diffed, simulated.unified,
             timeline, intervalsAndInstants, getCalendarWorkingIntervals(simulated), sw.Elapsed);

@@ -120,8 +120,8 @@ public static partial class Program
                     DateTime.MinValue, DateTime.MinValue, s.revisionSortKeys, TimelineNodeDetailsModule.emptyNodeDetails))));
             }
             var selection = props.Item;
-            if (selection.nodeId < 0 || selection.nodeId >= timeline.nodesLookup.rawArrayUnsafe.Length) return result(model); // a column-header row
-            var node = timeline.nodesLookup.rawArrayUnsafe[selection.nodeId];
+            var node = selection.nodeId < 0 || selection.nodeId >= timeline.nodesLookup.rawArrayUnsafe.Length ? null : timeline.nodesLookup.rawArrayUnsafe[selection.nodeId];
+            if (node == null) return result(model); // a column-header row (no node)
             if (selection.offsetMode != SuperListBoxSelectionOffsetMode.None) model.timelineListBox.Select(node.id, selection.offsetMode);
             int dataDate = selection.dataDate.IsSome ? selection.dataDate.Item : TimelineModule.getFinishInstant(node);
             return showTimelineNode(model, dataset, new TimelineNodePtr(timeline, node.id, dataDate));
@@ -241,6 +241,8 @@ public static partial class Program
     {
         var initialized = (Msg.DatasetInitialized)msg;
         var d = createDatasetModel(model, initialized.item2, initialized.item3, initialized.item4, initialized.item5);
+        TimelineModule.setListBoxItems(d.partitioned.timeline, model.timelineListBox, // the revisions in the order of the sort keys shown
+            node => node.nodeType is TimelineNodeType.ScheduleRevisionGroup, d.timelineState.revisionSortKeys);
         var roots = d.partitioned.timeline.periodRoots.rawArrayUnsafe;
         var model2 = modelWith(model, processing: ProcessingDisplay.NoProcessing, dataset: d);
         return roots.Length == 0 ? result(model2) : new SelectTimelineNodeUpdate(model2, FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(

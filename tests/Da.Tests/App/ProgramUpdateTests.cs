@@ -120,6 +120,31 @@ public class ProgramUpdateTests
     }
 
     [Fact]
+    public void SelectingAColumnHeaderRowOfTheTimelineKeepsTheSelectedNode()
+    {
+        var (model, _, _) = Initialized();
+        var list = model.timelineListBox;
+        int group = list.VisibleItems.First(r => list.GetIsCollapsed(r.Id)).Id;
+        list.SetIsCollapsed(group, false);
+        int header = list.VisibleItems.First(r => r.ParentId == group).Id; // the group's column headers, a row with no node
+
+        var row = new qy<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, header, Controls.SuperListBoxSelectionOffsetMode.None);
+        Assert.Same(model, Update(Program.Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>>.NewValueSome(row)), model));
+    }
+
+    [Fact]
+    public void AFailedLogFlushIsReportedSoThatTheMessageGoesAway()
+    {
+        var (flushing, cmd) = Program.update(null, Program.Msg.FlushLogs, Program.init().Item1); // no app context: the flush fails
+        Assert.Equal("Sending Logs", ((Program.ProcessingDisplay.SimpleMessage)flushing.processingDisplay).Item);
+
+        var sent = new System.Collections.Concurrent.BlockingCollection<Program.Msg>();
+        foreach (var command in cmd) command.Invoke(FuncConvert.FromAction<Program.Msg>(sent.Add));
+        Assert.True(sent.TryTake(out var msg, 10_000));
+        Assert.True(msg.IsErrorOccurred); // whose handling shows the error and takes the message down
+    }
+
+    [Fact]
     public void ExitShowsSavingAndIgnoresEverythingButTheShutDown()
     {
         var model = Program.init().Item1;
