@@ -7,6 +7,7 @@ namespace Da;
 
 public static partial class Simulation
 {
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public abstract partial class SimulationEventDetail :
         IEquatable<SimulationEventDetail>,
         IStructuralEquatable,

@@ -11,6 +11,7 @@ namespace Da;
 
 public static partial class Program
 {
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public partial class Msg : IEquatable<Msg>, IStructuralEquatable
     {
         public bool Equals(Msg obj)

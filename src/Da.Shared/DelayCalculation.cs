@@ -58,6 +58,7 @@ public static partial class DelayCalculation
     }
 
     [Serializable]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public sealed class PartitionedDataset
         : IEquatable<PartitionedDataset>, IStructuralEquatable
     {
@@ -186,6 +187,7 @@ public static partial class DelayCalculation
 
 
     [Serializable]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public sealed class UnificationActivity
         : IEquatable<UnificationActivity>, IStructuralEquatable
     {

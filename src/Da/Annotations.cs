@@ -38,6 +38,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class QueryListVisibleSection : IEquatable<QueryListVisibleSection>, System.Collections.IStructuralEquatable, IListVisibleSection
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -179,6 +180,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class TimeRangeView : IEquatable<TimeRangeView>, System.Collections.IStructuralEquatable, IComparable<TimeRangeView>, IComparable, System.Collections.IStructuralComparable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -313,6 +315,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class AnnotationState : IEquatable<AnnotationState>, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -387,6 +390,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class NetworkViewState : IEquatable<NetworkViewState>, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -496,6 +500,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public struct ActivityOrWbsNode : IEquatable<ActivityOrWbsNode>, IComparable<ActivityOrWbsNode>, IComparable, System.Collections.IStructuralComparable, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -576,6 +581,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class GanttWbsActivityUnificationTree : IEquatable<GanttWbsActivityUnificationTree>, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -619,6 +625,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class GanttViewState : IEquatable<GanttViewState>, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -678,6 +685,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class TimelineNodeDetails : IEquatable<TimelineNodeDetails>, System.Collections.IStructuralEquatable, ITimelineNodeDetails
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -762,6 +770,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class ActivityConstraintView : IEquatable<ActivityConstraintView>, System.Collections.IStructuralEquatable, IComparable<ActivityConstraintView>, IComparable, System.Collections.IStructuralComparable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -835,6 +844,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class ScheduleElementViews : IEquatable<ScheduleElementViews>, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -923,6 +933,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class TimelineState : IEquatable<TimelineState>, System.Collections.IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -996,6 +1007,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class ActivityToFind : IEquatable<ActivityToFind>, System.Collections.IStructuralEquatable, IComparable<ActivityToFind>, IComparable, System.Collections.IStructuralComparable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -1092,6 +1104,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class ActivityFindState : IEquatable<ActivityFindState>, System.Collections.IStructuralEquatable, IComparable<ActivityFindState>, IComparable, System.Collections.IStructuralComparable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -1177,6 +1190,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class SimulationSettings : IEquatable<SimulationSettings>, System.Collections.IStructuralEquatable, IComparable<SimulationSettings>, IComparable, System.Collections.IStructuralComparable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -1280,6 +1294,7 @@ namespace Da {
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class DatasetModel : IVertexHoverDataLookup
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -1396,6 +1411,7 @@ namespace Da {
             }
 
             [Serializable]
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
             public sealed class SectionCategoryHeader : IEquatable<SectionCategoryHeader>, System.Collections.IStructuralEquatable, IComparable<SectionCategoryHeader>, IComparable, System.Collections.IStructuralComparable
             {
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -12,6 +12,7 @@ namespace Da
     public static partial class DelayCalculation
     {
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class WbsOutputs : IEquatable<WbsOutputs>, IStructuralEquatable
         {
             public TypedIndexArray<int> nodeRemStarts { get; }
@@ -202,6 +203,7 @@ namespace Da
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public partial struct CalculationProgress : IComparable<CalculationProgress>, IComparable
         {
             internal int stageNumValue;

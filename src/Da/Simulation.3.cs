@@ -119,6 +119,7 @@ namespace Da {
             -1640531527 + (value + ((hash << 6) + (hash >> 2)));
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         internal readonly record struct SampleRecord : IComparable<SampleRecord>, IComparable, IStructuralEquatable, IStructuralComparable {
             internal int sample { get; }
             internal SampleDriver driver { get; }
@@ -171,6 +172,7 @@ namespace Da {
 
         [Serializable]
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
         public readonly record struct Criticality : IComparable<Criticality>, IComparable, IStructuralEquatable, IStructuralComparable {
             internal readonly int _tag;
 
@@ -179,6 +181,8 @@ namespace Da {
             }
 
             public int Tag => _tag;
+
+            public static class Tags { public const int Critical = 0, NearCritical = 1, NonCritical = 2; }
 
             public static Criticality Critical => new Criticality(tag: 0);
             public bool IsCritical => Tag is 0;

@@ -10,6 +10,7 @@ namespace Da
 {
     public static partial class TimelineModule
     {
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed partial class RevisionSortKeys : IEquatable<RevisionSortKeys>, IStructuralEquatable, IComparable<RevisionSortKeys>, IComparable, IStructuralComparable
         {
             public (RevisionKey, RevisionKeyDirection) CalendarAssignmentRevised1 => _calendarAssignmentRevised1;
@@ -189,6 +190,7 @@ namespace Da
 
         [Serializable]
         [DebuggerDisplay("{__DebugDisplay(),nq}")]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
         public abstract partial class IsCollapsedChoice : IEquatable<IsCollapsedChoice>, IStructuralEquatable
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -9,6 +9,7 @@ namespace Da
 {
     public static partial class Program
     {
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
         public abstract partial class ProcessingDisplay : IEquatable<ProcessingDisplay>, IStructuralEquatable, IComparable<ProcessingDisplay>, IComparable, IStructuralComparable
         {
             public sealed override int GetHashCode()

@@ -11,6 +11,7 @@ using UtilFs.Collections;
 
 public static partial class DelayCalculation
 {
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     internal partial struct SnapshotFacet : IEquatable<SnapshotFacet>, IComparable<SnapshotFacet>, IComparable, IStructuralEquatable, IStructuralComparable
     {
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never), CompilationMapping(SourceConstructFlags.UnionCase, 6)]

@@ -2,6 +2,7 @@ namespace Da {
     /// <summary>Syntheticly created events that aren't supplied by P6.</summary>
     [System.Serializable]
     [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public abstract class SyntheticEvent : System.IEquatable<SyntheticEvent>, System.Collections.IStructuralEquatable, System.IComparable<SyntheticEvent>, System.IComparable, System.Collections.IStructuralComparable {
         internal readonly int _tag;
         internal SyntheticEvent(int _tag) { this._tag = _tag; }

@@ -5,6 +5,7 @@ using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 namespace Da;
 
 [Serializable]
+[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 public sealed class DiffedSnapshots
 {
     public override string ToString()

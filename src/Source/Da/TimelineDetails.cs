@@ -21,6 +21,7 @@ namespace Da
         internal static StringBuilder progressIntervalLabelBuf { get; } = new StringBuilder();
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class ProgressIntervalLine1DataContext : IEquatable<ProgressIntervalLine1DataContext>, IStructuralEquatable
         {
             internal Types.GlobalActivityView _activityView;
@@ -88,6 +89,7 @@ namespace Da
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class NetworkRevisionDetailActivityDataContext : IEquatable<NetworkRevisionDetailActivityDataContext>, IStructuralEquatable
         {
             internal Types.GlobalActivityView _activityView;
@@ -153,6 +155,7 @@ namespace Da
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class CalendarDiffCategoryDataContext : IEquatable<CalendarDiffCategoryDataContext>, IStructuralEquatable, IComparable<CalendarDiffCategoryDataContext>, IComparable, IStructuralComparable
         {
             internal bool _isStandard;
@@ -251,6 +254,7 @@ namespace Da
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class CalendarDiffLabeledShiftsDataContext : IEquatable<CalendarDiffLabeledShiftsDataContext>, IStructuralEquatable
         {
             internal string _label;
@@ -327,6 +331,7 @@ namespace Da
         }
 
         [Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
         public sealed class CalendarAssigmentRevisedRootNodeDataContext : IEquatable<CalendarAssigmentRevisedRootNodeDataContext>, IStructuralEquatable
         {
             internal object _activityView;

@@ -7,6 +7,7 @@ using Da.Shared;
 namespace Da
 {
     [Serializable]
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public sealed class TimelineSubEventAccumulator : IEquatable<TimelineSubEventAccumulator>, IStructuralEquatable
     {
         public TimelineSubEventAccumulator(int amount, int push, int pull, List<(CoordinateInterval, PushPullType)> intervals, List<(double, PushPullType)> points)

@@ -7,6 +7,7 @@ using UtilFs.Collections;
 namespace Da
 {
 	[Serializable]
+	[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 	public sealed class TimelineNode : IEquatable<TimelineNode>, IStructuralEquatable
 	{
 		public int id { get; }
@@ -83,6 +84,7 @@ namespace Da
 	}
 
 	[Serializable]
+	[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 	public sealed class PeriodTimelineEventNodes : IEquatable<PeriodTimelineEventNodes>, IStructuralEquatable
 	{
 		public TypedIndexArray<Da.TimelineNode> all { get; }
@@ -153,6 +155,7 @@ namespace Da
 	///	period timeline.
 	///	</summary>
 	[Serializable]
+	[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 	public readonly struct TimelineNodePtr : IEquatable<TimelineNodePtr>, IStructuralEquatable
 	{
 		public Timeline timeline { get; }
@@ -203,6 +206,7 @@ namespace Da
 	///	a particular period timeline.
 	///	</summary>
 	[Serializable]
+	[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 	public readonly struct TimelineEventPtr : IEquatable<TimelineEventPtr>, IStructuralEquatable
 	{
 		public Timeline timeline { get; }
@@ -252,6 +256,7 @@ namespace Da
 	///	A data structure representing an event on the timeline.
 	///	</summary>
 	[Serializable]
+	[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
 	public sealed class TimelineSubEvent : IEquatable<TimelineSubEvent>, IStructuralEquatable
 	{
 		public int actId { get; }

@@ -12,6 +12,7 @@ namespace Da
     {
         public static partial class Persistence
         {
+            [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
             public sealed partial class SerializedDataset : IEquatable<SerializedDataset>, IStructuralEquatable
             {
                 public SerializedDataset(Guid? id, string[] rootFolders, (string, SerializedSnapshot[])[] rootXerFiles, (string, bool?, SerializedSnapshot[])[] nestedXerFiles, string[] inactiveNestedFolders)

@@ -35,6 +35,7 @@ public static partial class Simulation
         public int CompareTo(object obj) => CompareTo((FinishJump)obj);
     }
 
+    [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.RecordType)]
     public record struct ActivityInterval : IComparable<ActivityInterval>, IComparable
     {
         internal int activityId;
