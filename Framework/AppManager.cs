@@ -26,7 +26,6 @@ namespace Framework
                 {
                     var parts = line.Split('=', 2);
                     if (parts.Length == 2 && parts[0] == "errorReporting") ErrorReportingEnabled = parts[1] == "true";
-                    if (parts.Length == 2 && parts[0] == "telemetryPromptAnswered") TelemetryPromptAnswered = parts[1] == "true";
                 }
             Serilog.Log.Logger = createLogger();
             Serilog.Log.Information("{title} {version} started", title, version);
@@ -36,8 +35,6 @@ namespace Framework
         public string AppDirectory { get; }
 
         public bool ErrorReportingEnabled { get; private set; }
-
-        public bool TelemetryPromptAnswered { get; private set; }
 
         /// Asks the licence client whether this product and version are licensed.
         public bool IsLicensed => KeyLibrary.LicenseClient.Validate(product, version);
@@ -54,12 +51,6 @@ namespace Framework
             return licensed;
         }
 
-        /// Asks once (until answered) whether error reports may be sent.
-        public void ShowTelemetryPrompt(Window owner)
-        {
-            if (!TelemetryPromptAnswered) ChangeReportingSetting(owner);
-        }
-
         /// Asks whether error reports may be sent, showing the current setting, and stores the answer.
         public void ChangeReportingSetting(Window owner)
         {
@@ -67,12 +58,7 @@ namespace Framework
                 $"Send error reports to the maker of {title} when something goes wrong?\n\nError reporting is now {(ErrorReportingEnabled ? "on" : "off")}.",
                 MessageBoxButton.YesNo, MessageBoxImage.Question);
             ErrorReportingEnabled = answer == MessageBoxResult.Yes;
-            TelemetryPromptAnswered = true;
-            File.WriteAllLines(settingsPath, new[]
-            {
-                "errorReporting=" + (ErrorReportingEnabled ? "true" : "false"),
-                "telemetryPromptAnswered=true"
-            });
+            File.WriteAllLines(settingsPath, new[] { "errorReporting=" + (ErrorReportingEnabled ? "true" : "false") });
         }
 
         /// Writes out everything logged so far, then goes on logging to the same folder.
