@@ -28,7 +28,6 @@ namespace Elmish.WPF
             ElmConfig config, FrameworkElement window, global::Elmish.Program<Unit, TModel, TMsg, FSharpList<Binding<TModel, TMsg>>> program)
         {
             var dispatcher = window.Dispatcher;
-            var owner = window as Window ?? Window.GetWindow(window);
             var view = ProgramModule.view(program);
             ViewModel<TModel, TMsg> vm = null;
 
@@ -50,7 +49,7 @@ namespace Elmish.WPF
             var setState = FuncConvert.FromAction<TModel, FSharpFunc<TMsg, Unit>>((model, dispatch) =>
             {
                 if (vm != null) { vm.UpdateModel(model); return; }
-                vm = new ViewModel<TModel, TMsg>(model, view.Invoke(model).Invoke(dispatch), msg => dispatch.Invoke(msg), owner);
+                vm = new ViewModel<TModel, TMsg>(model, view.Invoke(model).Invoke(dispatch), msg => dispatch.Invoke(msg));
                 window.DataContext = vm;
             });
             var syncDispatch = FuncConvert.FromFunc<FSharpFunc<TMsg, Unit>, FSharpFunc<TMsg, Unit>>(dispatch =>

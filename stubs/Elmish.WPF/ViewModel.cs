@@ -31,12 +31,12 @@ namespace Elmish.WPF
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        internal ViewModel(TModel model, FSharpList<Binding<TModel, TMsg>> bindings, Action<TMsg> dispatch, Window owner)
+        internal ViewModel(TModel model, FSharpList<Binding<TModel, TMsg>> bindings, Action<TMsg> dispatch)
         {
             this.model = model;
             foreach (var binding in bindings)
             {
-                var entry = binding.Create(dispatch, owner);
+                var entry = binding.Create(dispatch);
                 entry.Update(model);
                 entries[binding.Name] = entry;
             }
@@ -62,14 +62,15 @@ namespace Elmish.WPF
         public override IEnumerable<string> GetDynamicMemberNames() => entries.Keys;
     }
 
-    /// <summary>oneWay / oneWayOpt (set == null) and twoWay.</summary>
+    /// <summary>oneWay / oneWayOpt (set == null) and twoWay (convert turns the target's value into the binding's type).</summary>
     internal sealed class ValueEntry<TModel> : Entry<TModel>
     {
         readonly Func<TModel, object> get;
+        readonly Func<object, object> convert;
         readonly Action<object, TModel> set;
         object value;
 
-        public ValueEntry(Func<TModel, object> get, Action<object, TModel> set) { this.get = get; this.set = set; }
+        public ValueEntry(Func<TModel, object> get, Func<object, object> convert, Action<object, TModel> set) { this.get = get; this.convert = convert; this.set = set; }
 
         public override object Value => value;
 
@@ -81,12 +82,13 @@ namespace Elmish.WPF
             return true;
         }
 
-        // The set value is kept, so that a model that refuses it raises PropertyChanged and the view reverts.
+        // The converted value is kept, so that a model that refuses it raises PropertyChanged and the view reverts;
+        // a value that fails to convert throws before it is kept (WPF reports it and leaves the source as it was).
         public override bool TrySet(object newValue, TModel model)
         {
             if (set == null) return false;
-            value = newValue;
-            set(newValue, model);
+            value = convert(newValue);
+            set(value, model);
             return true;
         }
     }
@@ -140,15 +142,13 @@ namespace Elmish.WPF
     {
         readonly Func<TModel, FSharpValueOption<TSub>> get;
         readonly FSharpFunc<Unit, FSharpList<Binding<Tuple<TModel, TSub>, TMsg>>> bindings;
-        readonly bool sticky;
         readonly Action<TMsg> dispatch;
-        readonly Window owner;
         ViewModel<Tuple<TModel, TSub>, TMsg> vm;
 
         public SubModelOptEntry(Func<TModel, FSharpValueOption<TSub>> get, FSharpFunc<Unit, FSharpList<Binding<Tuple<TModel, TSub>, TMsg>>> bindings,
-            bool sticky, Action<TMsg> dispatch, Window owner)
+            Action<TMsg> dispatch)
         {
-            this.get = get; this.bindings = bindings; this.sticky = sticky; this.dispatch = dispatch; this.owner = owner;
+            this.get = get; this.bindings = bindings; this.dispatch = dispatch;
         }
 
         public override object Value => vm;
@@ -160,10 +160,10 @@ namespace Elmish.WPF
             {
                 var childModel = Tuple.Create(model, sub.Value);
                 if (vm != null) { vm.UpdateModel(childModel); return false; }
-                vm = new ViewModel<Tuple<TModel, TSub>, TMsg>(childModel, bindings.Invoke(null), dispatch, owner);
+                vm = new ViewModel<Tuple<TModel, TSub>, TMsg>(childModel, bindings.Invoke(null), dispatch);
                 return true;
             }
-            if (vm == null || sticky) return false;
+            if (vm == null) return false;
             vm = null;
             return true;
         }
@@ -178,16 +178,15 @@ namespace Elmish.WPF
         readonly Func<Tuple<TId, TSubMsg>, TMsg> toMsg;
         readonly FSharpFunc<Unit, FSharpList<Binding<TBind, TSubMsg>>> bindings;
         readonly Action<TMsg> dispatch;
-        readonly Window owner;
         readonly ObservableCollection<ViewModel<TBind, TSubMsg>> items = new ObservableCollection<ViewModel<TBind, TSubMsg>>();
         Dictionary<TId, ViewModel<TBind, TSubMsg>> byId = new Dictionary<TId, ViewModel<TBind, TSubMsg>>();
         FSharpList<Binding<TBind, TSubMsg>> childBindings;
 
         public SubModelSeqEntry(Func<TModel, IEnumerable<TSub>> getSubModels, Func<Tuple<TModel, TSub>, TBind> toBindModel, Func<TBind, TId> getId,
-            Func<Tuple<TId, TSubMsg>, TMsg> toMsg, FSharpFunc<Unit, FSharpList<Binding<TBind, TSubMsg>>> bindings, Action<TMsg> dispatch, Window owner)
+            Func<Tuple<TId, TSubMsg>, TMsg> toMsg, FSharpFunc<Unit, FSharpList<Binding<TBind, TSubMsg>>> bindings, Action<TMsg> dispatch)
         {
             this.getSubModels = getSubModels; this.toBindModel = toBindModel; this.getId = getId; this.toMsg = toMsg;
-            this.bindings = bindings; this.dispatch = dispatch; this.owner = owner;
+            this.bindings = bindings; this.dispatch = dispatch;
         }
 
         public override object Value => items;
@@ -202,7 +201,7 @@ namespace Elmish.WPF
                 var id = getId(bindModel);
                 if (next.ContainsKey(id)) continue; // the first item of a repeated id wins
                 if (byId.TryGetValue(id, out var vm)) vm.UpdateModel(bindModel);
-                else vm = new ViewModel<TBind, TSubMsg>(bindModel, childBindings ??= bindings.Invoke(null), msg => dispatch(toMsg(Tuple.Create(id, msg))), owner);
+                else vm = new ViewModel<TBind, TSubMsg>(bindModel, childBindings ??= bindings.Invoke(null), msg => dispatch(toMsg(Tuple.Create(id, msg))));
                 next[id] = vm;
                 wanted.Add(vm);
             }
@@ -231,16 +230,15 @@ namespace Elmish.WPF
         readonly FSharpOption<TMsg> onCloseRequested;
         readonly bool isModal;
         readonly Action<TMsg> dispatch;
-        readonly Window owner;
         Window window;
         ViewModel<Tuple<TModel, TSub>, TSubMsg> vm;
 
         public SubModelWinEntry(Func<TModel, WindowState<TSub>> getState, Action<TSubMsg> childDispatch,
             FSharpFunc<Unit, FSharpList<Binding<Tuple<TModel, TSub>, TSubMsg>>> bindings, Func<Window> getWindow,
-            FSharpOption<TMsg> onCloseRequested, bool isModal, Action<TMsg> dispatch, Window owner)
+            FSharpOption<TMsg> onCloseRequested, bool isModal, Action<TMsg> dispatch)
         {
             this.getState = getState; this.childDispatch = childDispatch; this.bindings = bindings; this.getWindow = getWindow;
-            this.onCloseRequested = onCloseRequested; this.isModal = isModal; this.dispatch = dispatch; this.owner = owner;
+            this.onCloseRequested = onCloseRequested; this.isModal = isModal; this.dispatch = dispatch;
         }
 
         public override object Value => vm;
@@ -263,23 +261,16 @@ namespace Elmish.WPF
             bool created = window == null;
             if (created)
             {
-                vm = new ViewModel<Tuple<TModel, TSub>, TSubMsg>(childModel, bindings.Invoke(null), childDispatch, owner);
-                var w = window = getWindow();
-                if (w.Owner == null && owner != null && owner != w && new WindowInteropHelper(owner).Handle != IntPtr.Zero) w.Owner = owner;
-                w.DataContext = vm;
-                w.Closing += OnClosing;
-                w.Closed += (_, _) => { if (window == w) { EnableOwner(w, true); window = null; vm = null; } }; // closed with its owner
+                vm = new ViewModel<Tuple<TModel, TSub>, TSubMsg>(childModel, bindings.Invoke(null), childDispatch);
+                window = getWindow();
+                window.DataContext = vm;
+                window.Closing += OnClosing;
             }
             else vm.UpdateModel(childModel);
-            if (state.IsVisible && !window.IsVisible)
+            if (!window.IsVisible)
             {
                 EnableOwner(window, false); // modal without a nested message loop: the Elmish loop keeps running
                 window.Show();
-            }
-            else if (state.IsHidden && window.IsVisible)
-            {
-                EnableOwner(window, true);
-                window.Hide();
             }
             return created;
         }
