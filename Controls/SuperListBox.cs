@@ -97,11 +97,13 @@ namespace Controls
                 ScrollIntoView(row);
         }
 
+        // The controller takes the user's selection before the event is raised, so that a handler that reloads the list
+        // (the program's update) finds the new selection there.
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
-            base.OnSelectionChanged(e);
             if (!syncing && Controller != null)
                 Controller.Select((SelectedItem as SuperListBoxItem)?.Id, SuperListBoxSelectionOffsetMode.None, SuperListBoxInteractionSource.User);
+            base.OnSelectionChanged(e);
         }
 
         protected override void PrepareContainerForItemOverride(DependencyObject element, object item)

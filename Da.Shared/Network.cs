@@ -71,8 +71,10 @@ public readonly record struct GanttBarData(int start, int finish);
 /// <summary>Render inputs of the Gantt view.</summary>
 public sealed class GanttRenderInputs
 {
-    public GanttRenderInputs(GanttBarData[] barData) => BarData = barData;
+    public GanttRenderInputs(GanttBarData[] barData, DateTime baseDate) { BarData = barData; BaseDate = baseDate; }
     public GanttBarData[] BarData { get; }
+    /// <summary>The date the bars' minutes count from (the schedule's base date), for the time axis.</summary>
+    public DateTime BaseDate { get; }
     /// <summary>Raised by FocusOnBar; the Gantt control scrolls the bar into view.</summary>
     public event Action<int> FocusBarRequested;
     public void FocusOnBar(int barId) => FocusBarRequested?.Invoke(barId);

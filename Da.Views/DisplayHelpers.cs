@@ -77,6 +77,17 @@ namespace Da.Views
         static void Line(StringBuilder text, int depth, string line) => text.Append(' ', depth * 4).AppendLine(line);
     }
 
+    /// <summary>The activities that timeline node details carry: the activityView (a GlobalActivityView, with Id, Code and
+    /// Name) of each property that is a NetworkRevisionDetailActivityDataContext, such as the revision details' activity.</summary>
+    public sealed class DetailsActivities : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
+            value?.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => p.GetValue(value))
+                .Select(v => v?.GetType().GetProperty("activityView")?.GetValue(v)).Where(a => a != null).ToList();
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
+    }
+
     /// <summary>One element of a sectioned list (an activity of the find box or target picker) with its handle.</summary>
     public sealed record ListElement(ElementHandle Handle, object Element);
 

@@ -17,7 +17,7 @@ public static partial class DatasetManagement
                 Title = "Browse for Files"
             };
 
-            return dlg.ShowDialog(Application.Current.MainWindow) == true
+            return dlg.ShowDialog() == true // owned by the active window: the dataset dialog
                 ? FSharpOption<string[]>.Some(dlg.FileNames)
                 : null;
         }));

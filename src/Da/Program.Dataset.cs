@@ -66,7 +66,7 @@ public static partial class Program
         var last = p.unified.snapshots.rawArrayUnsafe[p.unified.snapshots.rawArrayUnsafe.Length - 1];
         var roots = p.timeline.periodRoots.rawArrayUnsafe;
         if (roots.Length == 0)
-            return new GanttViewState(new GanttRenderInputs(new[] { new GanttBarData(last.dataDate, last.dataDate) }),
+            return new GanttViewState(new GanttRenderInputs(new[] { new GanttBarData(last.dataDate, last.dataDate) }, schedule.baseDate),
                 new GanttWbsActivityUnificationTree(new TypedIndexArray<ActivityOrWbsNode>(new ActivityOrWbsNode[0])), new TypedIndexArray<GanttGridRowViewModel>(new GanttGridRowViewModel[0]));
         var root = roots[roots.Length - 1];
         using var io = DelayCalculation.checkOutWithOutputs(cache, TimelineDetails.getEventPtr(new TimelineNodePtr(p.timeline, root.id, TimelineModule.getFinishInstant(root))),
@@ -116,7 +116,7 @@ public static partial class Program
         items.Add(new SuperListBoxItem(rows.Count - 1, finishRow, -1, 1, false, false, false, false, false));
         bars.Add(new GanttBarData(forward.projectFinish, forward.projectFinish));
         model.ganttGridListBox.SetItems(items);
-        return new GanttViewState(new GanttRenderInputs(bars.ToArray()), new GanttWbsActivityUnificationTree(new TypedIndexArray<ActivityOrWbsNode>(lookup.ToArray())),
+        return new GanttViewState(new GanttRenderInputs(bars.ToArray(), schedule.baseDate), new GanttWbsActivityUnificationTree(new TypedIndexArray<ActivityOrWbsNode>(lookup.ToArray())),
             new TypedIndexArray<GanttGridRowViewModel>(rows.ToArray()));
     }
 

@@ -2360,6 +2360,8 @@ namespace Da
         remove => this.ev.Publish.RemoveHandler(value);
       }
 
+      public FSharpValueOption<int> Id => this.id;
+
       public string Code => this.code;
 
       public string Name
