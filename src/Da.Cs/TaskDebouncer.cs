@@ -87,7 +87,7 @@ namespace Da.Cs
         {
             await Task.Yield();
             try { await Task.Delay(delay, cts.Token); }
-            catch (OperationCanceledException) { return new TaskDebouncerResult<T>(false, default); }
+            catch (OperationCanceledException) { await previous; return new TaskDebouncerResult<T>(false, default); }
             await previous;
             lock (entries)
             {

@@ -61,5 +61,25 @@ namespace Da.Tests.Debouncer
             Assert.True((await second).IsFresh);
             Assert.Equal((0, 1), (firstRuns, secondRuns));
         }
+
+        [Fact]
+        public async Task By_key_a_call_that_supersedes_a_waiting_one_still_waits_for_the_running_one()
+        {
+            var debouncer = TaskDebouncerByKey<Unit, Guid>.FSharpSaveTaskTimer(TimeSpan.FromMilliseconds(50), null);
+            var key = Guid.NewGuid();
+            var started = new TaskCompletionSource<bool>();
+            var release = new TaskCompletionSource<Unit>();
+            bool thirdRan = false;
+            _ = debouncer.TryExecute(key, _ => { started.SetResult(true); return release.Task; });
+            await started.Task;
+            var second = debouncer.TryExecute(key, _ => Task.FromResult<Unit>(null));
+            var third = debouncer.TryExecute(key, _ => { thirdRan = true; return Task.FromResult<Unit>(null); });
+
+            await Task.Delay(200);
+            Assert.False(thirdRan);
+            release.SetResult(null);
+            Assert.True((await third).IsFresh);
+            Assert.False((await second).IsFresh);
+        }
     }
 }
