@@ -886,8 +886,13 @@ namespace Da {
             internal int Invoke((int, ActivityProgressStats) _arg2, (int, ActivityProgressStats) _arg1) {
                 int key = _arg2.Item1;
                 int key2 = _arg1.Item1;
-                return activityEarliestCriticalOrNearCriticalImpacts[key].CompareTo(
-                    activityEarliestCriticalOrNearCriticalImpacts[key2]);
+                int earliest = activityEarliestCriticalOrNearCriticalImpacts.TryGetValue(key, out int value)
+                    ? value
+                    : int.MaxValue;
+                int earliest2 = activityEarliestCriticalOrNearCriticalImpacts.TryGetValue(key2, out int value2)
+                    ? value2
+                    : int.MaxValue;
+                return earliest.CompareTo(earliest2);
             }
         }
 
