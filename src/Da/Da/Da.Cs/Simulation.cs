@@ -142,9 +142,26 @@ public static partial class Simulation
             return targetFinishPull.CompareTo(other.targetFinishPull);
         }
 
-        public bool Equals(object obj, System.Collections.IEqualityComparer comp) => Equals(obj);
+        public bool Equals(object obj, System.Collections.IEqualityComparer comp)
+        {
+            if (obj is not ScheduleRevisionBatch other) return false;
+            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, inputBatch, other.inputBatch)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, generatedSyntheticEvents, other.generatedSyntheticEvents)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, annotatedEvents, other.annotatedEvents)
+                && targetFinishPush == other.targetFinishPush
+                && targetFinishPull == other.targetFinishPull;
+        }
 
-        public int GetHashCode(System.Collections.IEqualityComparer comp) => GetHashCode();
+        public int GetHashCode(System.Collections.IEqualityComparer comp)
+        {
+            int hash = 0;
+            hash = -1640531527 + (targetFinishPull + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (targetFinishPush + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, annotatedEvents) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, generatedSyntheticEvents) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, inputBatch) + ((hash << 6) + (hash >> 2)));
+            return hash;
+        }
     }
 
     public abstract partial class SimulationEventDetail
