@@ -209,6 +209,8 @@ namespace Da
               bool isExpanded = node._isExpanded;
               if (isExpanded)
               {
+                    node._mutableVm.Color = node._mutableVm.assignedColor;
+                    node._mutableVm.LowestVisibleAncestorId = node._id;
                     FSharpList<WbsTrees.WbsNodeView> children = node._children;
                     FSharpList<WbsTrees.WbsNodeView> tail = children.TailOrNull;
                     while (tail != null)
