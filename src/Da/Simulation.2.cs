@@ -16,6 +16,9 @@ public static partial class Simulation {
             case 0:
                 var evt = ((SyntheticEvent.StructureChanged)@event).item;
                 applyStructureChangeBatch<Types.UnifiedCalendarVersion>(unifiedSchedule, schedule, snapshots.rawArrayUnsafe[evt.sourceProject], evt.batch);
+                if (schedule.topoSortedAlapActivityIds.Count > 1) {
+                    ResizeArray.sortBy<int, int>(FuncConvert.FromFunc<int, int>((int x) => structures.rawArrayUnsafe[schedule.structure].topoSortOrdinals.rawArrayUnsafe[x]), schedule.topoSortedAlapActivityIds);
+                }
                 int structureRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedStructureChanged(new ajd<int, int, StructureChangedEvent>(rand.Next(5), structureRoll, evt));
             case 1:

@@ -245,6 +245,11 @@ public static partial class Simulation
                 {
                     var e = ((SyntheticEvent.StructureChanged)@event).item;
                     applyStructureChangeBatch(unifiedSchedule, schedule, snapshots.rawArrayUnsafe[e.sourceProject], e.batch);
+                    if (schedule.topoSortedAlapActivityIds.Count > 1)
+                    {
+                        var currentStructure = structures.rawArrayUnsafe[schedule.structure];
+                        UtilFs.Collections.ResizeArray.sortBy(FSharpFunc<int, int>.FromConverter(id => currentStructure.topoSortOrdinals.rawArrayUnsafe[id]), schedule.topoSortedAlapActivityIds);
+                    }
                     return;
                 }
         }

@@ -28,11 +28,11 @@ public class StructureAndSimulationTests
             Arr(Handles(r => r.succActId, unified)), Arr(Handles(r => r.predActId, bySucc)), null, null, null, null);
     }
 
-    static Types.ScheduleSnapshot Snapshot(bool[] activityExists, bool[] relationshipExists, int[] remainingDuration = null, int[] lags = null)
+    static Types.ScheduleSnapshot Snapshot(bool[] activityExists, bool[] relationshipExists, int[] remainingDuration = null, int[] lags = null, int[] calculationConstraint = null)
     {
         int n = activityExists.Length;
         return new Types.ScheduleSnapshot(1, null, Guid.Empty, 0, FSharpValueOption<int>.ValueNone, Arr<bool>(), Arr<int>(), Arr<Types.UnifiedCalendarVersion>(),
-            Arr(activityExists), Arr(new int[n]), Arr(new ActivityType[n]), Arr(new ActivityConstraint[n]), Arr(new int[n]),
+            Arr(activityExists), Arr(new int[n]), Arr(new ActivityType[n]), Arr(new ActivityConstraint[n]), Arr(calculationConstraint ?? new int[n]),
             Arr(remainingDuration ?? new int[n]), Arr(Enumerable.Repeat(int.MaxValue, n).ToArray()), Arr(Enumerable.Repeat(int.MaxValue, n).ToArray()),
             Arr(new int[n]), Arr(new int[n]), new Dictionary<int, ValueTuple<int, int>>(), new int[0], Arr(relationshipExists), Arr(lags ?? new int[relationshipExists.Length]));
     }
@@ -90,6 +90,32 @@ public class StructureAndSimulationTests
         Assert.Equal(RelationshipInputs.HasLagBit, inputs.predecessorRelationships.rawArrayUnsafe[1].exists_ignored_hasLag_unused_isFinal_relType_id & RelationshipInputs.HasLagBit);
         Assert.Equal(60, inputs.lags.rawArrayUnsafe[1]);
         Assert.Equal(60, inputs.remLags.rawArrayUnsafe[1]);
+    }
+
+    [Fact]
+    public void PlayBackSimulationKeepsTheAsLateAsPossibleActivitiesInTopologicalOrderWhenTheStructureChanges()
+    {
+        // r0: 0->1; activity 1 exists and is as late as possible. The batch adds activity 0, as late as possible too, with r0.
+        var after = Snapshot(new[] { true, true }, new[] { true }, calculationConstraint: new[] { 5, 5 });
+        var activities = new[] { 0, 1 }.Select(id => new ActivityInputs(id, ActivityInputs.pack(0, ActivityType.TaskDependent), 5,
+            int.MaxValue, int.MaxValue, 10, 0, id == 0 ? (byte)0 : ActivityInputs.ExistsBit)).ToArray();
+        var inputs = new ScheduleInputs<Types.UnifiedCalendarVersion>(Arr(activities), Arr(new ActivityConstraint[2]), Arr(new int[2]), Arr(new int[2]),
+            new Dictionary<int, (int, int)>(), Arr<ProcessedCalendar>(), Arr<Types.UnifiedCalendarVersion>(),
+            Arr(RelationshipInputs.create(false, false, RelationshipType.FinishStart, 0)), new[] { RelationshipInputs.create(false, false, RelationshipType.FinishStart, 1) },
+            Arr(0), Arr(0), Arr<bool>(), Arr<int>(), Arr<int>(), new[] { 0, 1 }, new List<int> { 1 }, 0, 0, 0, ForwardPassMode.P6);
+        var batch = new ScheduleStructure.StructureChangeBatch(0, new[] { new ScheduleStructure.Fragnet(new[] { 0 }, new int[0], new int[0], new[] { 0 }) },
+            new ScheduleStructure.Fragnet[0], new int[0], new int[0]);
+        var revision = new Simulation.ScheduleRevisionBatch(new SyntheticBatch(0, 0, false, new[] { SyntheticEvent.NewStructureChanged(new StructureChangedEvent(0, batch)) }),
+            new SyntheticEvent[0], new AnnotatedSyntheticEvent[0], 0, 0);
+        var diff = new Customization.CustomizedDiff(0, after, after, null, new ActivityStartedEvent[0], new ActivityFinishedEvent[0], new int[0], new SyntheticBatch[0], new HashSet<int>());
+        var events = Arr(new Simulation.SimulationEvent(0, 0, 0, 0, Simulation.SimulationEventDetail.NewRevision(revision)));
+        var simulation = new Simulation.DiffSimulation(diff, events, 0, 0, new[] { (0, revision) }, 0, 1, 0, 0, 0, 0, 0, new Simulation.DurationConsumptionInterval[0]);
+        var structures = Arr(new ScheduleStructure.ScheduleStructureInfo(0, 0, FSharpValueOption<ScheduleStructure.VisualStructure>.ValueNone, new[] { 0, 1 }, Arr(0, 1)));
+
+        Simulation.playBackSimulation(new Types.UnifiedSchedule<ProcessedCalendar>(DateTime.MinValue, Network(2, (0, 1)), null, null), Arr(after), structures,
+            new Simulation.SimulationPtr(simulation, FSharpValueOption<int>.NewValueSome(0), 5), inputs);
+
+        Assert.Equal(new[] { 0, 1 }, inputs.topoSortedAlapActivityIds);
     }
 
     [Fact]
