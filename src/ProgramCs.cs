@@ -158,7 +158,7 @@ public static partial class Program {
 		TypedIndexArray<string> names = unifiedSchedule.network.activityNames;
 		TypedIndexArray<int> activityNames = inputsOutputs.inputs.activityNames;
 		Dictionary<(int, int), string> chainLabels = networkState.chainCodeOnlyLabelCache;
-		Dictionary<(int, int, int), string> detailedChainLabels = networkState.chainCodeAndNameLabelCache;
+		Dictionary<(int, int, int, int, int), string> detailedChainLabels = networkState.chainCodeAndNameLabelCache;
 		for (int index = 0; index < vertices.Length; index++) {
 			Da.Shared.VertexData vertex = vertices[index];
 			Trees.TreeNode node = treeNodes.rawArrayUnsafe[index];
@@ -166,7 +166,7 @@ public static partial class Program {
 			string label;
 			switch (nodeType) {
 				case Trees.NodeType.Activity activity: {
-					label = labelsMode.IsIds ? activityIds.rawArrayUnsafe[activity.item] : "";
+					label = labelsMode.IsIds ? activityIds.rawArrayUnsafe[activity.item] : labelsMode.IsIdsAndNames ? $"{activityIds.rawArrayUnsafe[activity.item]}: {names.rawArrayUnsafe[activityNames.rawArrayUnsafe[activity.item]]}" : "";
 					break;
 				}
 				case Trees.NodeType.SimpleChain chain: {
@@ -182,10 +182,10 @@ public static partial class Program {
 					} else if (labelsMode.IsIdsAndNames) {
 						int firstName = activityNames.rawArrayUnsafe[first];
 						int lastName = activityNames.rawArrayUnsafe[last];
-						if (!detailedChainLabels.TryGetValue((firstName, links.Length, lastName), out label)) {
+						if (!detailedChainLabels.TryGetValue((first, firstName, links.Length, last, lastName), out label)) {
 							string middle = links.Length == 2 ? " and " : $" ... {links.Length - 2} ... ";
 							label = $"{activityIds.rawArrayUnsafe[first]}: {names.rawArrayUnsafe[firstName]}{middle}{activityIds.rawArrayUnsafe[last]}: {names.rawArrayUnsafe[lastName]}";
-							detailedChainLabels[(firstName, links.Length, lastName)] = label;
+							detailedChainLabels[(first, firstName, links.Length, last, lastName)] = label;
 						}
 					} else {
 						label = "";

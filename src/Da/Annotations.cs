@@ -412,7 +412,7 @@ namespace Da {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             internal Dictionary<(int, int), string> _chainCodeOnlyLabelCache;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            internal Dictionary<(int, int, int), string> _chainCodeAndNameLabelCache;
+            internal Dictionary<(int, int, int, int, int), string> _chainCodeAndNameLabelCache;
 
             public bool isLegendPaneExpanded => this._isLegendPaneExpanded;
             public ColorsMode colorsMode => this._colorsMode;
@@ -423,9 +423,9 @@ namespace Da {
             public AnnotationState annotations => this._annotations;
             public NetworkRenderInputs renderInputs => this._renderInputs;
             public Dictionary<(int, int), string> chainCodeOnlyLabelCache => this._chainCodeOnlyLabelCache;
-            public Dictionary<(int, int, int), string> chainCodeAndNameLabelCache => this._chainCodeAndNameLabelCache;
+            public Dictionary<(int, int, int, int, int), string> chainCodeAndNameLabelCache => this._chainCodeAndNameLabelCache;
 
-            public NetworkViewState(bool isLegendPaneExpanded, ColorsMode colorsMode, LabelsMode labelsMode, bool showNearCritical, int nearCriticalThreshold, int nearCriticalThresholdMax, AnnotationState annotations, NetworkRenderInputs renderInputs, Dictionary<(int, int), string> chainCodeOnlyLabelCache, Dictionary<(int, int, int), string> chainCodeAndNameLabelCache) {
+            public NetworkViewState(bool isLegendPaneExpanded, ColorsMode colorsMode, LabelsMode labelsMode, bool showNearCritical, int nearCriticalThreshold, int nearCriticalThresholdMax, AnnotationState annotations, NetworkRenderInputs renderInputs, Dictionary<(int, int), string> chainCodeOnlyLabelCache, Dictionary<(int, int, int, int, int), string> chainCodeAndNameLabelCache) {
                 this._isLegendPaneExpanded = isLegendPaneExpanded;
                 this._colorsMode = colorsMode;
                 this._labelsMode = labelsMode;

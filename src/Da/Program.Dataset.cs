@@ -128,7 +128,7 @@ public static partial class Program
             ? FSharpValueOption<int>.NewValueSome(activity.Item) : FSharpValueOption<int>.ValueNone);
         var network = new NetworkViewState(false, ColorsMode.NoColors, LabelsMode.Ids, false, 0, maxActivityFloat(p),
             new AnnotationState(false, id, new AnnotationPage[0], 0, new Dictionary<int, int>()), null,
-            new Dictionary<(int, int), string>(), new Dictionary<(int, int, int), string>());
+            new Dictionary<(int, int), string>(), new Dictionary<(int, int, int, int, int), string>());
         return new DatasetModel(id, name, new SimulationSettings(parameters.target, targetHandle, false, parameters.nearCriticalMax / 1440.0), p.unified.schedule, p,
             new TimelineState(FSharpValueOption<TimelineNodePtr>.ValueNone, DateTime.MinValue, DateTime.MinValue, defaultRevisionSortKeys, TimelineNodeDetailsModule.emptyNodeDetails),
             cache, createReport(model, name, p), network, createGanttView(model, cache, p), views,
