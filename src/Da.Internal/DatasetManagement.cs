@@ -35,7 +35,7 @@ namespace Da.Internal
         internal static readonly Tuple<string, string> fileNotFoundError     = new Tuple<string, string>("File not found (or inaccessible)", "This file has been removed since it was first imported. If this is acceptable, remove it by clicking the [remove] link.");
         internal static readonly Tuple<string, string> dirNotFoundError      = new Tuple<string, string>("Folder not found (or inaccessible)", "This folder has been removed since it was first imported. If this is acceptable, remove it by clicking the [remove] link.");
         internal static readonly char separatorCh = Path.DirectorySeparatorChar;
-        internal static char cwdChar = Da.DatasetManagement.cwd;
+        internal static char cwdChar = Da.DatasetManagement.directorySeparatorChar;
         internal static readonly string separatorStr = cwdChar.ToString();
         internal static readonly char[] separatorChars = new char[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar };
         internal static readonly Da.Cs.TaskDebouncer<Da.DatasetManagement.OpenProjectModel> tr2Boost = new Da.Cs.TaskDebouncer<Da.DatasetManagement.OpenProjectModel>();

@@ -1,7 +1,7 @@
 namespace e;
 
 /// <summary>Startup code of the SimulationEventPartition module: the value behind <c>SimulationEventPartitionModule.zero</c>.</summary>
-internal static class ahw
+internal static class SimulationEventPartitionStartup
 {
-    internal static readonly Da.SimulationEventPartition chu = new Da.SimulationEventPartition(0, 0, 0, 0);
+    internal static readonly Da.SimulationEventPartition Zero = new Da.SimulationEventPartition(0, 0, 0, 0);
 }

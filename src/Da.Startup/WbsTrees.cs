@@ -358,14 +358,14 @@ namespace Da
         {
             internal Da.Shared.Color assignedColor;
 
-            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev;
+            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> propertyChangedEvent;
             internal Da.Shared.Color color;
             internal string name;
             internal int lowestVisibleAncestorId;
 
             public WbsNodeViewModel(Da.Shared.Color color, string name, int id)
             {
-                this.ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+                this.propertyChangedEvent = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
                 this.assignedColor = color;
                 this.color = color;
                 this.name = name;
@@ -374,8 +374,8 @@ namespace Da
 
             public event PropertyChangedEventHandler PropertyChanged
             {
-                add => this.ev.Publish.AddHandler(value);
-                remove => this.ev.Publish.RemoveHandler(value);
+                add => this.propertyChangedEvent.Publish.AddHandler(value);
+                remove => this.propertyChangedEvent.Publish.RemoveHandler(value);
             }
 
             /// The node whose colour this node shows: itself, or its highest collapsed ancestor.
@@ -397,7 +397,7 @@ namespace Da
                     this.color = value;
                     if (doTrigger)
                     {
-                        this.ev.Trigger((WbsNodeViewModel) this,
+                        this.propertyChangedEvent.Trigger((WbsNodeViewModel) this,
                                         new PropertyChangedEventArgs("Color"));
                     }
                 }
@@ -413,7 +413,7 @@ namespace Da
                     this.name = value;
                     if (doTrigger)
                     {
-                        this.ev.Trigger((WbsTrees.WbsNodeViewModel) this,
+                        this.propertyChangedEvent.Trigger((WbsTrees.WbsNodeViewModel) this,
                                         new PropertyChangedEventArgs("Name"));
                     }
                 }

@@ -37,55 +37,55 @@ namespace Da {
         }
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
-        public static AnnotatedSyntheticEvent NewAnnotatedStructureChanged(ajd<int, int, StructureChangedEvent> item) => new AnnotatedStructureChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedStructureChanged(FloatChange<int, int, StructureChangedEvent> item) => new AnnotatedStructureChanged(item);
         public bool IsAnnotatedStructureChanged => Tag == 0;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
-        public static AnnotatedSyntheticEvent NewAnnotatedStructureInverted(ajd<int, int, StructureInvertedEvent> item) => new AnnotatedStructureInverted(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedStructureInverted(FloatChange<int, int, StructureInvertedEvent> item) => new AnnotatedStructureInverted(item);
         public bool IsAnnotatedStructureInverted => Tag == 1;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 2)]
-        public static AnnotatedSyntheticEvent NewAnnotatedCalendarEdited(aje<CalendarEditedEvent, int> item) => new AnnotatedCalendarEdited(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedCalendarEdited(EventWithActivityCount<CalendarEditedEvent, int> item) => new AnnotatedCalendarEdited(item);
         public bool IsAnnotatedCalendarEdited => Tag == 2;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 3)]
-        public static AnnotatedSyntheticEvent NewAnnotatedCalendarReassigned(ajd<int, int, ActivityCalendarReassignedEvent> item) => new AnnotatedCalendarReassigned(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedCalendarReassigned(FloatChange<int, int, ActivityCalendarReassignedEvent> item) => new AnnotatedCalendarReassigned(item);
         public bool IsAnnotatedCalendarReassigned => Tag == 3;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
-        public static AnnotatedSyntheticEvent NewAnnotatedActivityTypeChanged(ajd<int, int, ActivityTypeChangedEvent> item) => new AnnotatedActivityTypeChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedActivityTypeChanged(FloatChange<int, int, ActivityTypeChangedEvent> item) => new AnnotatedActivityTypeChanged(item);
         public bool IsAnnotatedActivityTypeChanged => Tag == 4;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 5)]
-        public static AnnotatedSyntheticEvent NewAnnotatedConstraintChanged(ajd<int, int, ConstraintChangedEvent> item) => new AnnotatedConstraintChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedConstraintChanged(FloatChange<int, int, ConstraintChangedEvent> item) => new AnnotatedConstraintChanged(item);
         public bool IsAnnotatedConstraintChanged => Tag == 5;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 6)]
-        public static AnnotatedSyntheticEvent NewAnnotatedActualStartImproperlyChanged(ajd<int, int, ActualStartImproperlyChangedEvent> item) => new AnnotatedActualStartImproperlyChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedActualStartImproperlyChanged(FloatChange<int, int, ActualStartImproperlyChangedEvent> item) => new AnnotatedActualStartImproperlyChanged(item);
         public bool IsAnnotatedActualStartImproperlyChanged => Tag == 6;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 7)]
-        public static AnnotatedSyntheticEvent NewAnnotatedActualFinishImproperlyChanged(ajd<int, int, ActualFinishImproperlyChangedEvent> item) => new AnnotatedActualFinishImproperlyChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedActualFinishImproperlyChanged(FloatChange<int, int, ActualFinishImproperlyChangedEvent> item) => new AnnotatedActualFinishImproperlyChanged(item);
         public bool IsAnnotatedActualFinishImproperlyChanged => Tag == 7;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 8)]
-        public static AnnotatedSyntheticEvent NewAnnotatedForecastDurationChanged(ajf<int, int, ForecastDurationChangedEvent> item) => new AnnotatedForecastDurationChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedForecastDurationChanged(DurationOrNameFloatChange<int, int, ForecastDurationChangedEvent> item) => new AnnotatedForecastDurationChanged(item);
         public bool IsAnnotatedForecastDurationChanged => Tag == 8;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 9)]
-        public static AnnotatedSyntheticEvent NewAnnotatedSuspendResumeChanged(ajd<int, int, SuspendResumeChangedEvent> item) => new AnnotatedSuspendResumeChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedSuspendResumeChanged(FloatChange<int, int, SuspendResumeChangedEvent> item) => new AnnotatedSuspendResumeChanged(item);
         public bool IsAnnotatedSuspendResumeChanged => Tag == 9;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 10)]
-        public static AnnotatedSyntheticEvent NewAnnotatedActivityWbsNodeChanged(ajd<int, int, ActivityWbsNodeChangedEvent> item) => new AnnotatedActivityWbsNodeChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedActivityWbsNodeChanged(FloatChange<int, int, ActivityWbsNodeChangedEvent> item) => new AnnotatedActivityWbsNodeChanged(item);
         public bool IsAnnotatedActivityWbsNodeChanged => Tag == 10;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 11)]
-        public static AnnotatedSyntheticEvent NewAnnotatedActivityNameChanged(ajf<int, int, ActivityNameChangedEvent> item) => new AnnotatedActivityNameChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedActivityNameChanged(DurationOrNameFloatChange<int, int, ActivityNameChangedEvent> item) => new AnnotatedActivityNameChanged(item);
         public bool IsAnnotatedActivityNameChanged => Tag == 11;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 12)]
-        public static AnnotatedSyntheticEvent NewAnnotatedLagChanged(ajd<int, int, LagChangedEvent> item) => new AnnotatedLagChanged(item);
+        public static AnnotatedSyntheticEvent NewAnnotatedLagChanged(FloatChange<int, int, LagChangedEvent> item) => new AnnotatedLagChanged(item);
         public bool IsAnnotatedLagChanged => Tag == 12;
 
         [CompilationMapping(SourceConstructFlags.UnionCase, 13)]
@@ -218,144 +218,144 @@ namespace Da {
 
         [Serializable]
         public class AnnotatedStructureChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, StructureChangedEvent> item;
-            internal AnnotatedStructureChanged(ajd<int, int, StructureChangedEvent> item) : base(0) {
+            internal readonly FloatChange<int, int, StructureChangedEvent> item;
+            internal AnnotatedStructureChanged(FloatChange<int, int, StructureChangedEvent> item) : base(0) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
-            public ajd<int, int, StructureChangedEvent> Item {
+            public FloatChange<int, int, StructureChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedStructureInverted : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, StructureInvertedEvent> item;
-            internal AnnotatedStructureInverted(ajd<int, int, StructureInvertedEvent> item) : base(1) {
+            internal readonly FloatChange<int, int, StructureInvertedEvent> item;
+            internal AnnotatedStructureInverted(FloatChange<int, int, StructureInvertedEvent> item) : base(1) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
-            public ajd<int, int, StructureInvertedEvent> Item {
+            public FloatChange<int, int, StructureInvertedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedCalendarEdited : AnnotatedSyntheticEvent {
-            internal readonly aje<CalendarEditedEvent, int> item;
-            internal AnnotatedCalendarEdited(aje<CalendarEditedEvent, int> item) : base(2) {
+            internal readonly EventWithActivityCount<CalendarEditedEvent, int> item;
+            internal AnnotatedCalendarEdited(EventWithActivityCount<CalendarEditedEvent, int> item) : base(2) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 2, 0)]
-            public aje<CalendarEditedEvent, int> Item {
+            public EventWithActivityCount<CalendarEditedEvent, int> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedCalendarReassigned : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, ActivityCalendarReassignedEvent> item;
-            internal AnnotatedCalendarReassigned(ajd<int, int, ActivityCalendarReassignedEvent> item) : base(3) {
+            internal readonly FloatChange<int, int, ActivityCalendarReassignedEvent> item;
+            internal AnnotatedCalendarReassigned(FloatChange<int, int, ActivityCalendarReassignedEvent> item) : base(3) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 3, 0)]
-            public ajd<int, int, ActivityCalendarReassignedEvent> Item {
+            public FloatChange<int, int, ActivityCalendarReassignedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedActivityTypeChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, ActivityTypeChangedEvent> item;
-            internal AnnotatedActivityTypeChanged(ajd<int, int, ActivityTypeChangedEvent> item) : base(4) {
+            internal readonly FloatChange<int, int, ActivityTypeChangedEvent> item;
+            internal AnnotatedActivityTypeChanged(FloatChange<int, int, ActivityTypeChangedEvent> item) : base(4) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 4, 0)]
-            public ajd<int, int, ActivityTypeChangedEvent> Item {
+            public FloatChange<int, int, ActivityTypeChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedConstraintChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, ConstraintChangedEvent> item;
-            internal AnnotatedConstraintChanged(ajd<int, int, ConstraintChangedEvent> item) : base(5) {
+            internal readonly FloatChange<int, int, ConstraintChangedEvent> item;
+            internal AnnotatedConstraintChanged(FloatChange<int, int, ConstraintChangedEvent> item) : base(5) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 5, 0)]
-            public ajd<int, int, ConstraintChangedEvent> Item {
+            public FloatChange<int, int, ConstraintChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedActualStartImproperlyChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, ActualStartImproperlyChangedEvent> item;
-            internal AnnotatedActualStartImproperlyChanged(ajd<int, int, ActualStartImproperlyChangedEvent> item) : base(6) {
+            internal readonly FloatChange<int, int, ActualStartImproperlyChangedEvent> item;
+            internal AnnotatedActualStartImproperlyChanged(FloatChange<int, int, ActualStartImproperlyChangedEvent> item) : base(6) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 6, 0)]
-            public ajd<int, int, ActualStartImproperlyChangedEvent> Item {
+            public FloatChange<int, int, ActualStartImproperlyChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedActualFinishImproperlyChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, ActualFinishImproperlyChangedEvent> item;
-            internal AnnotatedActualFinishImproperlyChanged(ajd<int, int, ActualFinishImproperlyChangedEvent> item) : base(7) {
+            internal readonly FloatChange<int, int, ActualFinishImproperlyChangedEvent> item;
+            internal AnnotatedActualFinishImproperlyChanged(FloatChange<int, int, ActualFinishImproperlyChangedEvent> item) : base(7) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 7, 0)]
-            public ajd<int, int, ActualFinishImproperlyChangedEvent> Item {
+            public FloatChange<int, int, ActualFinishImproperlyChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedForecastDurationChanged : AnnotatedSyntheticEvent {
-            internal readonly ajf<int, int, ForecastDurationChangedEvent> item;
-            internal AnnotatedForecastDurationChanged(ajf<int, int, ForecastDurationChangedEvent> item) : base(8) {
+            internal readonly DurationOrNameFloatChange<int, int, ForecastDurationChangedEvent> item;
+            internal AnnotatedForecastDurationChanged(DurationOrNameFloatChange<int, int, ForecastDurationChangedEvent> item) : base(8) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 8, 0)]
-            public ajf<int, int, ForecastDurationChangedEvent> Item {
+            public DurationOrNameFloatChange<int, int, ForecastDurationChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedSuspendResumeChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, SuspendResumeChangedEvent> item;
-            internal AnnotatedSuspendResumeChanged(ajd<int, int, SuspendResumeChangedEvent> item) : base(9) {
+            internal readonly FloatChange<int, int, SuspendResumeChangedEvent> item;
+            internal AnnotatedSuspendResumeChanged(FloatChange<int, int, SuspendResumeChangedEvent> item) : base(9) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 9, 0)]
-            public ajd<int, int, SuspendResumeChangedEvent> Item {
+            public FloatChange<int, int, SuspendResumeChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedActivityWbsNodeChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, ActivityWbsNodeChangedEvent> item;
-            internal AnnotatedActivityWbsNodeChanged(ajd<int, int, ActivityWbsNodeChangedEvent> item) : base(10) {
+            internal readonly FloatChange<int, int, ActivityWbsNodeChangedEvent> item;
+            internal AnnotatedActivityWbsNodeChanged(FloatChange<int, int, ActivityWbsNodeChangedEvent> item) : base(10) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 10, 0)]
-            public ajd<int, int, ActivityWbsNodeChangedEvent> Item {
+            public FloatChange<int, int, ActivityWbsNodeChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedActivityNameChanged : AnnotatedSyntheticEvent {
-            internal readonly ajf<int, int, ActivityNameChangedEvent> item;
-            internal AnnotatedActivityNameChanged(ajf<int, int, ActivityNameChangedEvent> item) : base(11) {
+            internal readonly DurationOrNameFloatChange<int, int, ActivityNameChangedEvent> item;
+            internal AnnotatedActivityNameChanged(DurationOrNameFloatChange<int, int, ActivityNameChangedEvent> item) : base(11) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 11, 0)]
-            public ajf<int, int, ActivityNameChangedEvent> Item {
+            public DurationOrNameFloatChange<int, int, ActivityNameChangedEvent> Item {
                 get => item;
             }
         }
         [Serializable]
         public class AnnotatedLagChanged : AnnotatedSyntheticEvent {
-            internal readonly ajd<int, int, LagChangedEvent> item;
-            internal AnnotatedLagChanged(ajd<int, int, LagChangedEvent> item) : base(12) {
+            internal readonly FloatChange<int, int, LagChangedEvent> item;
+            internal AnnotatedLagChanged(FloatChange<int, int, LagChangedEvent> item) : base(12) {
                 this.item = item;
             }
             [CompilationMapping(SourceConstructFlags.Field, 12, 0)]
-            public ajd<int, int, LagChangedEvent> Item {
+            public FloatChange<int, int, LagChangedEvent> Item {
                 get => item;
             }
         }

@@ -1581,7 +1581,7 @@ namespace Da {
                 internal bool isHighlightedAct;
                 internal FSharpValueOption<int> id;
                 internal Types.GlobalActivityView activityView;
-                internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+                internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> propertyChangedEvent = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
                 internal bool isCalloutVisible;
 
                 internal ActivityOrRelationshipLineItem(string relType, StructureChangesLineItemType lineType, FSharpValueOption<int> id, Types.GlobalActivityView activityView) {
@@ -1592,8 +1592,8 @@ namespace Da {
                 }
 
                 public event PropertyChangedEventHandler PropertyChanged {
-                    add => ev.Publish.AddHandler(value);
-                    remove => ev.Publish.RemoveHandler(value);
+                    add => propertyChangedEvent.Publish.AddHandler(value);
+                    remove => propertyChangedEvent.Publish.RemoveHandler(value);
                 }
             }
         }
@@ -1958,14 +1958,14 @@ namespace Da {
         public partial class GanttGridRowViewModel : INotifyPropertyChanged
         {
             internal object code;
-            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> propertyChangedEvent = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
             internal object name;
             internal bool isEnabled;
             internal bool isPhantom;
 
             public event PropertyChangedEventHandler PropertyChanged {
-                add => ev.Publish.AddHandler(value);
-                remove => ev.Publish.RemoveHandler(value);
+                add => propertyChangedEvent.Publish.AddHandler(value);
+                remove => propertyChangedEvent.Publish.RemoveHandler(value);
             }
         }
     }

@@ -40,7 +40,7 @@ public abstract class AnonymousRecord : IStructuralEquatable, IComparable, IStru
 
 /// <summary>{| afterFloat; beforeFloat; event |}</summary>
 [Serializable]
-public sealed class ajd<TAfterFloat, TBeforeFloat, TEvent>(TAfterFloat afterFloat, TBeforeFloat beforeFloat, TEvent @event) : AnonymousRecord {
+public sealed class FloatChange<TAfterFloat, TBeforeFloat, TEvent>(TAfterFloat afterFloat, TBeforeFloat beforeFloat, TEvent @event) : AnonymousRecord {
     public TAfterFloat afterFloat { get; } = afterFloat;
     public TBeforeFloat beforeFloat { get; } = beforeFloat;
     public TEvent @event { get; } = @event;
@@ -49,7 +49,7 @@ public sealed class ajd<TAfterFloat, TBeforeFloat, TEvent>(TAfterFloat afterFloa
 
 /// <summary>{| afterFloat; beforeFloat; event |} (a second compiled type of the same shape)</summary>
 [Serializable]
-public sealed class ajf<TAfterFloat, TBeforeFloat, TEvent>(TAfterFloat afterFloat, TBeforeFloat beforeFloat, TEvent @event) : AnonymousRecord {
+public sealed class DurationOrNameFloatChange<TAfterFloat, TBeforeFloat, TEvent>(TAfterFloat afterFloat, TBeforeFloat beforeFloat, TEvent @event) : AnonymousRecord {
     public TAfterFloat afterFloat { get; } = afterFloat;
     public TBeforeFloat beforeFloat { get; } = beforeFloat;
     public TEvent @event { get; } = @event;
@@ -58,7 +58,7 @@ public sealed class ajf<TAfterFloat, TBeforeFloat, TEvent>(TAfterFloat afterFloa
 
 /// <summary>{| event; numActivitiesAfter |}</summary>
 [Serializable]
-public sealed class aje<TEvent, TNumActivitiesAfter>(TEvent @event, TNumActivitiesAfter numActivitiesAfter) : AnonymousRecord {
+public sealed class EventWithActivityCount<TEvent, TNumActivitiesAfter>(TEvent @event, TNumActivitiesAfter numActivitiesAfter) : AnonymousRecord {
     public TEvent @event { get; } = @event;
     public TNumActivitiesAfter numActivitiesAfter { get; } = numActivitiesAfter;
     protected override object[] fields => [@event, numActivitiesAfter];

@@ -14,7 +14,7 @@ using UtilFs.Collections;
 
 namespace Da
 {
-  using ScheduleEntry = afv<Primavera.XerParser.Output, System.Guid>;
+  using ScheduleEntry = ScheduleWithSnapshotId<Primavera.XerParser.Output, System.Guid>;
   using ScheduleRow = System.ValueTuple<string, long, string>;
   using SimulationEntry = System.ValueTuple<Simulation.DiffSimulation, string, string, byte[]>;
   using SimulationRow = System.ValueTuple<string, string, byte[], long, string>;
@@ -27,7 +27,7 @@ namespace Da
     static string nowUtc() => DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture);
 
     /// The snapshot id of each (XER file identity, project id): the stored one, or a new one (stored when the file exists).
-    public static Guid[] getSnapshotIds(Types.DatabaseMetadata metadata, Tuple<afi<byte[], DateTime, long>, int>[] snapshots)
+    public static Guid[] getSnapshotIds(Types.DatabaseMetadata metadata, Tuple<FileIdentity<byte[], DateTime, long>, int>[] snapshots)
     {
       using var conn = new SqliteConnection(metadata.connStrings.cache);
       conn.Open();

@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace Da
 {
-  using ScheduleEntry = afv<Primavera.XerParser.Output, System.Guid>;
+  using ScheduleEntry = ScheduleWithSnapshotId<Primavera.XerParser.Output, System.Guid>;
   using ScheduleRow = System.ValueTuple<string, long, string>;
   using SimulationEntry = System.ValueTuple<Simulation.DiffSimulation, string, string, byte[]>;
   using SimulationRow = System.ValueTuple<string, string, byte[], long, string>;

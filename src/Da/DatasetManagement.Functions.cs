@@ -15,7 +15,7 @@ public static partial class DatasetManagement
 {
     // ---- the node tree ----
 
-    internal static char cwd => Path.DirectorySeparatorChar;
+    internal static char directorySeparatorChar => Path.DirectorySeparatorChar;
 
     internal static FSharpResult<ProjectInfo[], XerParser.ParseProjectInfosError> projectInfosForPrimaveraFile(string path) =>
         XerParser.ParseProjectInfos(path);

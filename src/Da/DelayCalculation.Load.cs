@@ -13,7 +13,7 @@ namespace Da
 {
     /// <summary>{| checksum; lastModified; size |}: the identity of an XER file.</summary>
     [Serializable]
-    public sealed class afi<TChecksum, TLastModified, TSize>(TChecksum checksum, TLastModified lastModified, TSize size) : AnonymousRecord
+    public sealed class FileIdentity<TChecksum, TLastModified, TSize>(TChecksum checksum, TLastModified lastModified, TSize size) : AnonymousRecord
     {
         public TChecksum checksum { get; } = checksum;
         public TLastModified lastModified { get; } = lastModified;
@@ -23,7 +23,7 @@ namespace Da
 
     /// <summary>{| cacheId; snapshot |}: a snapshot to load with its id in the parsed-schedule cache.</summary>
     [Serializable]
-    public sealed class afj<TCacheId, TSnapshot>(TCacheId cacheId, TSnapshot snapshot) : AnonymousRecord
+    public sealed class SnapshotWithCacheId<TCacheId, TSnapshot>(TCacheId cacheId, TSnapshot snapshot) : AnonymousRecord
     {
         public TCacheId cacheId { get; } = cacheId;
         public TSnapshot snapshot { get; } = snapshot;
@@ -32,7 +32,7 @@ namespace Da
 
     /// <summary>{| schedule; snapshotId |}: a parsed schedule and its snapshot id.</summary>
     [Serializable]
-    public sealed class afv<TSchedule, TSnapshotId>(TSchedule schedule, TSnapshotId snapshotId) : AnonymousRecord
+    public sealed class ScheduleWithSnapshotId<TSchedule, TSnapshotId>(TSchedule schedule, TSnapshotId snapshotId) : AnonymousRecord
     {
         public TSchedule schedule { get; } = schedule;
         public TSnapshotId snapshotId { get; } = snapshotId;
@@ -44,13 +44,13 @@ namespace Da
         internal sealed partial class FileEntryOfPath
         {
             /// The file's SHA-256, last write time (UTC) and size; an empty checksum and size -1 when it does not exist.
-            public override Tuple<string, afi<byte[], DateTime, long>> Invoke(string path)
+            public override Tuple<string, FileIdentity<byte[], DateTime, long>> Invoke(string path)
             {
                 var info = new FileInfo(path);
                 if (!info.Exists)
-                    return Tuple.Create(path, new afi<byte[], DateTime, long>(System.Array.Empty<byte>(), DateTime.MinValue, -1L));
+                    return Tuple.Create(path, new FileIdentity<byte[], DateTime, long>(System.Array.Empty<byte>(), DateTime.MinValue, -1L));
                 using var stream = info.OpenRead();
-                return Tuple.Create(path, new afi<byte[], DateTime, long>(SHA256.HashData(stream), info.LastWriteTimeUtc, info.Length));
+                return Tuple.Create(path, new FileIdentity<byte[], DateTime, long>(SHA256.HashData(stream), info.LastWriteTimeUtc, info.Length));
             }
         }
 
@@ -70,7 +70,7 @@ namespace Da
                 .ToDictionary(entry => entry.Item1, entry => FileEntryIdentity.Instance.Invoke(entry).Item2);
             var cacheIds = Database.getSnapshotIds(database,
                 ordered.Select(s => Tuple.Create(files[s.projectInfo.ContainingFile], s.projectInfo.ProjectId)).ToArray());
-            var toLoad = ordered.Select((s, i) => new afj<Guid, SnapshotToLoad>(cacheIds[i], s)).ToArray();
+            var toLoad = ordered.Select((s, i) => new SnapshotWithCacheId<Guid, SnapshotToLoad>(cacheIds[i], s)).ToArray();
             var totalParsedRead = new FSharpRef<long>(0L);
             var totalCycleDetect = new FSharpRef<long>(0L);
             var results = PSeqModule.map(new LoadSnapshot(database, token, parseOptions, totalParsedRead, totalCycleDetect),
@@ -80,7 +80,7 @@ namespace Da
             if (problems.Length > 0)
                 return FSharpResult<LoadedDataset, LoadFailureInfo>.NewError(new LoadFailureInfo(problems));
             var outputs = results.Select(r => r.ResultValue).ToArray();
-            Database.cacheParsedSchedulesIfNeeded(database, outputs.Select((o, i) => new afv<Primavera.XerParser.Output, Guid>(o, cacheIds[i])).ToArray());
+            Database.cacheParsedSchedulesIfNeeded(database, outputs.Select((o, i) => new ScheduleWithSnapshotId<Primavera.XerParser.Output, Guid>(o, cacheIds[i])).ToArray());
             var schedules = outputs.Select(o => o.Schedule).ToArray();
             var baseDate = schedules.Length == 0 ? DateTime.Today
                 : schedules.Min(s => s.PlanStart < s.DataDate ? s.PlanStart : s.DataDate).Date;

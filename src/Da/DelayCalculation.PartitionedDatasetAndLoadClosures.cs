@@ -285,7 +285,7 @@ public static partial class DelayCalculation
     }
 
     [Serializable]
-    internal sealed partial class FileEntryOfPath : FSharpFunc<string, Tuple<string, afi<byte[], DateTime, long>>>
+    internal sealed partial class FileEntryOfPath : FSharpFunc<string, Tuple<string, FileIdentity<byte[], DateTime, long>>>
     {
         internal static readonly FileEntryOfPath Instance = new FileEntryOfPath();
     }
@@ -298,22 +298,22 @@ public static partial class DelayCalculation
     }
 
     [Serializable]
-    internal sealed class FileEntryIdentity : FSharpFunc<Tuple<string, afi<byte[], DateTime, long>>, Tuple<string, afi<byte[], DateTime, long>>>
+    internal sealed class FileEntryIdentity : FSharpFunc<Tuple<string, FileIdentity<byte[], DateTime, long>>, Tuple<string, FileIdentity<byte[], DateTime, long>>>
     {
-        public override Tuple<string, afi<byte[], DateTime, long>> Invoke(Tuple<string, afi<byte[], DateTime, long>> x) => x;
+        public override Tuple<string, FileIdentity<byte[], DateTime, long>> Invoke(Tuple<string, FileIdentity<byte[], DateTime, long>> x) => x;
         internal static readonly FileEntryIdentity Instance = new FileEntryIdentity();
     }
 
     [Serializable]
-    internal sealed class CachedSnapshotDataDate : FSharpFunc<afj<Guid, SnapshotToLoad>, DateTime>
+    internal sealed class CachedSnapshotDataDate : FSharpFunc<SnapshotWithCacheId<Guid, SnapshotToLoad>, DateTime>
     {
-        public override DateTime Invoke(afj<Guid, SnapshotToLoad> s) => s.snapshot.projectInfo.DataDate;
+        public override DateTime Invoke(SnapshotWithCacheId<Guid, SnapshotToLoad> s) => s.snapshot.projectInfo.DataDate;
         internal static readonly CachedSnapshotDataDate Instance = new CachedSnapshotDataDate();
     }
 
     [Serializable]
     internal sealed class LoadSnapshot
-        : FSharpFunc<afj<Guid, SnapshotToLoad>, FSharpResult<Primavera.XerParser.Output, LoadFailure>>
+        : FSharpFunc<SnapshotWithCacheId<Guid, SnapshotToLoad>, FSharpResult<Primavera.XerParser.Output, LoadFailure>>
     {
         public Types.DatabaseMetadata database;
         public CancellationToken token;
@@ -333,7 +333,7 @@ public static partial class DelayCalculation
             this.totalCycleDetect = totalCycleDetect;
         }
 
-        public override FSharpResult<Primavera.XerParser.Output, LoadFailure> Invoke(afj<Guid, SnapshotToLoad> s)
+        public override FSharpResult<Primavera.XerParser.Output, LoadFailure> Invoke(SnapshotWithCacheId<Guid, SnapshotToLoad> s)
         {
             Stopwatch sw = Stopwatch.StartNew();
             var cachedParsedSchedule = Database.tryReadCachedParsedSchedule(this.database, s.snapshot.projectInfo, s.cacheId);

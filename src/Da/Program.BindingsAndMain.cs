@@ -164,7 +164,7 @@ namespace Da
         {
             internal int numLogicalCores;
             internal string cpuDescription;
-            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev;
+            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> propertyChangedEvent;
             internal int stageNum;
             internal int numStages;
             internal string stageName;
@@ -178,7 +178,7 @@ namespace Da
                     if (!string.Equals(value, stageName))
                     {
                         stageName = value;
-                        ev.Trigger(this, new PropertyChangedEventArgs("StageName"));
+                        propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs("StageName"));
                     }
                 }
             }

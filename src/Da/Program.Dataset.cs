@@ -159,7 +159,7 @@ public static partial class Annotations
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                ev.Trigger(this, new PropertyChangedEventArgs(nameof(IsEnabled)));
+                propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs(nameof(IsEnabled)));
             }
         }
     }

@@ -62,7 +62,7 @@ public static partial class Program
     {
         public CalculationProgressVM()
         {
-            ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+            propertyChangedEvent = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
             numLogicalCores = Environment.ProcessorCount;
             cpuDescription = $"{numLogicalCores} logical cores";
             stageName = "";
@@ -70,8 +70,8 @@ public static partial class Program
 
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add => ev.Publish.AddHandler(value);
-            remove => ev.Publish.RemoveHandler(value);
+            add => propertyChangedEvent.Publish.AddHandler(value);
+            remove => propertyChangedEvent.Publish.RemoveHandler(value);
         }
 
         void set<T>(ref T field, T value, string name)
@@ -79,7 +79,7 @@ public static partial class Program
             if (!Equals(field, value))
             {
                 field = value;
-                ev.Trigger(this, new PropertyChangedEventArgs(name));
+                propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs(name));
             }
         }
 

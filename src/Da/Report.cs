@@ -30,14 +30,14 @@ namespace Da
         [Serializable]
         public partial class ReportDataVM : INotifyPropertyChanged
         {
-            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+            internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> propertyChangedEvent = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
             internal ActivityTimelineTransform currentTransform = new ActivityTimelineTransform(0.0, 1.0, 0.0, 1.0);
             internal TimescaleRange currentRange = emptyRange;
 
             public event PropertyChangedEventHandler PropertyChanged
             {
-                add => ev.Publish.AddHandler(value);
-                remove => ev.Publish.RemoveHandler(value);
+                add => propertyChangedEvent.Publish.AddHandler(value);
+                remove => propertyChangedEvent.Publish.RemoveHandler(value);
             }
             internal ActivityTimelineToolTipData currentToolTipData;
             internal System.DateTime periodStart;
@@ -58,7 +58,7 @@ namespace Da
                         System.DateTime visibleFinish =
                           periodStart.AddMinutes(Math.Round(totalMinutes * currentTransform.visibleFinishFraction));
                         CurrentRange = new TimescaleRange(visibleStart, visibleFinish);
-                        ev.Trigger(this, new PropertyChangedEventArgs("CurrentTransform"));
+                        propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs("CurrentTransform"));
                     }
                 }
             }
@@ -72,7 +72,7 @@ namespace Da
                     currentRange = value;
                     if (changed)
                     {
-                        ev.Trigger(this, new PropertyChangedEventArgs("CurrentRange"));
+                        propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs("CurrentRange"));
                     }
                 }
             }

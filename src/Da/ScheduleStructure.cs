@@ -25,7 +25,7 @@ namespace Da
         public static Fragnet[] getFragnets(IEnumerable<int> activities, UnifiedNetwork network, ScheduleSnapshot snapshot)
         {
             List<Fragnet> fragnets = new List<Fragnet>();
-            TypedIndexArray<bool> cvo = snapshot.relationshipExists;
+            TypedIndexArray<bool> relationshipExists = snapshot.relationshipExists;
             HashSet<int> unaddedActivities = new HashSet<int>(activities);
             HashSet<int> activitySet = new HashSet<int>();
             HashSet<int> internalRelSet = new HashSet<int>();
@@ -37,7 +37,7 @@ namespace Da
                 internalRelSet.Clear();
                 externalPredRelSet.Clear();
                 externalSuccRelSet.Clear();
-                coj(network, cvo, unaddedActivities, activitySet, internalRelSet, externalPredRelSet, externalSuccRelSet, unaddedActivities.First());
+                collectFragnet(network, relationshipExists, unaddedActivities, activitySet, internalRelSet, externalPredRelSet, externalSuccRelSet, unaddedActivities.First());
                 fragnets.Add(
                     new Fragnet(
                         activitySet.ToArray(),
@@ -180,7 +180,7 @@ namespace Da
         /// Collects the fragnet of <paramref name="activity"/>: the activities of <paramref name="unaddedActivities"/> connected to it through
         /// existing relationships, the relationships between them, and the existing relationships linking them to outside predecessors and successors.
         /// </summary>
-        internal static void coj(UnifiedNetwork network, TypedIndexArray<bool> relExists, HashSet<int> unaddedActivities, HashSet<int> activitySet, HashSet<int> internalRelSet, HashSet<int> externalPredRelSet, HashSet<int> externalSuccRelSet, int activity)
+        internal static void collectFragnet(UnifiedNetwork network, TypedIndexArray<bool> relExists, HashSet<int> unaddedActivities, HashSet<int> activitySet, HashSet<int> internalRelSet, HashSet<int> externalPredRelSet, HashSet<int> externalSuccRelSet, int activity)
         {
             Stack<int> toVisit = new Stack<int>();
             unaddedActivities.Remove(activity);
@@ -241,12 +241,12 @@ namespace Da
             }
         }
 
-        internal static int coh(StructureChangeBatch @this, StructureChangeBatch obj, Unit unitVar)
+        internal static int compareStructureChangeBatches(StructureChangeBatch @this, StructureChangeBatch obj, Unit unitVar)
         {
-            return coi(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+            return compareStructureChangeBatchesWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
         }
 
-        internal static int coi(global::System.Collections.IComparer comp, StructureChangeBatch @this, StructureChangeBatch obj, Unit unitVar)
+        internal static int compareStructureChangeBatchesWith(global::System.Collections.IComparer comp, StructureChangeBatch @this, StructureChangeBatch obj, Unit unitVar)
         {
             int num = @this._id.CompareTo(obj._id);
             if (num != 0)
@@ -712,7 +712,7 @@ namespace Da
                 }
                 else
                 {
-                    return ScheduleStructure.coh(this, obj, null);
+                    return ScheduleStructure.compareStructureChangeBatches(this, obj, null);
                 }
             }
 
@@ -738,7 +738,7 @@ namespace Da
                 }
                 else
                 {
-                    return ScheduleStructure.coi(comp, this, other, null);
+                    return ScheduleStructure.compareStructureChangeBatchesWith(comp, this, other, null);
                 }
             }
 

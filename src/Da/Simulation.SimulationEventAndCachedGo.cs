@@ -579,7 +579,7 @@ public static partial class Simulation
             return num;
           }
 
-          return cky(this, obj, null);
+          return compareRemainingCachedGo(this, obj, null);
         }
 
         return 1;
@@ -616,7 +616,7 @@ public static partial class Simulation
             return num;
           }
 
-          return ckz(comp, this, cachedGo, null);
+          return compareRemainingCachedGoWith(comp, this, cachedGo, null);
         }
 
         return 1;
@@ -647,12 +647,12 @@ public static partial class Simulation
     }
   }
 
-  internal static int cky(CachedGo @this, CachedGo obj, Unit unitVar)
+  internal static int compareRemainingCachedGo(CachedGo @this, CachedGo obj, Unit unitVar)
   {
-    return ckz(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
+    return compareRemainingCachedGoWith(LanguagePrimitives.GenericComparer, @this, obj, unitVar);
   }
 
-  internal static int ckz(IComparer comp, CachedGo @this, CachedGo obj, Unit unitVar)
+  internal static int compareRemainingCachedGoWith(IComparer comp, CachedGo @this, CachedGo obj, Unit unitVar)
   {
     int num = @this._goEventsFirstIdx.CompareTo(obj._goEventsFirstIdx);
     if (num != 0)

@@ -20,7 +20,7 @@ public static partial class Simulation {
                     ResizeArray.sortBy<int, int>(FuncConvert.FromFunc<int, int>((int x) => structures.rawArrayUnsafe[schedule.structure].topoSortOrdinals.rawArrayUnsafe[x]), schedule.topoSortedAlapActivityIds);
                 }
                 int structureRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedStructureChanged(new ajd<int, int, StructureChangedEvent>(rand.Next(5), structureRoll, evt));
+                return AnnotatedSyntheticEvent.NewAnnotatedStructureChanged(new FloatChange<int, int, StructureChangedEvent>(rand.Next(5), structureRoll, evt));
             case 1:
                 StructureInvertedEvent evt_1 = ((SyntheticEvent.StructureInverted)@event).item;
                 Types.ScheduleSnapshot snapshot = snapshots.rawArrayUnsafe[evt_1.sourceProject];
@@ -36,17 +36,17 @@ public static partial class Simulation {
                     return structures.rawArrayUnsafe[evt_1.afterStructure].topoSortOrdinals.rawArrayUnsafe[index] | 0;
                 }), schedule.topoSortedAlapActivityIds);
                 int inversionRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedStructureInverted(new ajd<int, int, StructureInvertedEvent>(rand.Next(5), inversionRoll, evt_1));
+                return AnnotatedSyntheticEvent.NewAnnotatedStructureInverted(new FloatChange<int, int, StructureInvertedEvent>(rand.Next(5), inversionRoll, evt_1));
             case 2:
                 CalendarEditedEvent evt_2 = ((SyntheticEvent.CalendarEdited)@event).item;
                 schedule.calendars.rawArrayUnsafe[evt_2.calId] = unifiedSchedule.calendars.processedCalendars.rawArrayUnsafe[evt_2.afterProcessedId];
                 schedule.calendarVersions.rawArrayUnsafe[evt_2.calId] = unifiedSchedule.calendars.versions.rawArrayUnsafe[evt_2.afterVersionId];
-                return AnnotatedSyntheticEvent.NewAnnotatedCalendarEdited(new aje<CalendarEditedEvent, int>(evt_2, 0));
+                return AnnotatedSyntheticEvent.NewAnnotatedCalendarEdited(new EventWithActivityCount<CalendarEditedEvent, int>(evt_2, 0));
             case 3:
                 ActivityCalendarReassignedEvent evt_3 = ((SyntheticEvent.CalendarReassigned)@event).item;
                 schedule.activities.rawArrayUnsafe[evt_3.actId].calendarId = evt_3.afterCal;
                 int reassignRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedCalendarReassigned(new ajd<int, int, ActivityCalendarReassignedEvent>(rand.Next(5), reassignRoll, evt_3));
+                return AnnotatedSyntheticEvent.NewAnnotatedCalendarReassigned(new FloatChange<int, int, ActivityCalendarReassignedEvent>(rand.Next(5), reassignRoll, evt_3));
             case 4:
                 ActivityTypeChangedEvent evt_4 = ((SyntheticEvent.ActivityTypeChanged)@event).item;
                 ActivityInputs act = schedule.activities.rawArrayUnsafe[evt_4.actId];
@@ -63,7 +63,7 @@ public static partial class Simulation {
                 }
                 actToUpdate.remainingDuration = remaining;
                 int typeChangeRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedActivityTypeChanged(new ajd<int, int, ActivityTypeChangedEvent>(rand.Next(5), typeChangeRoll, evt_4));
+                return AnnotatedSyntheticEvent.NewAnnotatedActivityTypeChanged(new FloatChange<int, int, ActivityTypeChangedEvent>(rand.Next(5), typeChangeRoll, evt_4));
             case 5:
                 return applyAndAnnotateConstraintChanged(structures, schedule, rand, @event, null);
             case 6:
@@ -77,19 +77,19 @@ public static partial class Simulation {
                 int remainingDuration = act_1.actualFinish < int.MaxValue ? 0 : evt_5.afterRemDur;
                 act_2.remainingDuration = remainingDuration;
                 int durationRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedForecastDurationChanged(new ajf<int, int, ForecastDurationChangedEvent>(rand.Next(5), durationRoll, evt_5));
+                return AnnotatedSyntheticEvent.NewAnnotatedForecastDurationChanged(new DurationOrNameFloatChange<int, int, ForecastDurationChangedEvent>(rand.Next(5), durationRoll, evt_5));
             case 9:
                 return applyAndAnnotateSuspendResumeChanged(schedule, rand, @event, null);
             case 10:
                 ActivityWbsNodeChangedEvent evt_6 = ((SyntheticEvent.ActivityWbsNodeChanged)@event).item;
                 schedule.activityWbsNodes.rawArrayUnsafe[evt_6.actId] = evt_6.afterNode;
                 int wbsRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedActivityWbsNodeChanged(new ajd<int, int, ActivityWbsNodeChangedEvent>(rand.Next(5), wbsRoll, evt_6));
+                return AnnotatedSyntheticEvent.NewAnnotatedActivityWbsNodeChanged(new FloatChange<int, int, ActivityWbsNodeChangedEvent>(rand.Next(5), wbsRoll, evt_6));
             case 11:
                 ActivityNameChangedEvent evt_7 = ((SyntheticEvent.ActivityNameChanged)@event).item;
                 schedule.activityNames.rawArrayUnsafe[evt_7.actId] = evt_7.afterName;
                 int nameRoll = rand.Next(5);
-                return AnnotatedSyntheticEvent.NewAnnotatedActivityNameChanged(new ajf<int, int, ActivityNameChangedEvent>(rand.Next(5), nameRoll, evt_7));
+                return AnnotatedSyntheticEvent.NewAnnotatedActivityNameChanged(new DurationOrNameFloatChange<int, int, ActivityNameChangedEvent>(rand.Next(5), nameRoll, evt_7));
             case 12:
                 return applyAndAnnotateLagChanged(unifiedSchedule, schedule, rand, @event, null);
             case 13:

@@ -288,7 +288,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedConstraintChanged(
-                new ajd<int, int, ConstraintChangedEvent>(rand.Next(5), 
+                new FloatChange<int, int, ConstraintChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 constrChanged)
             );
@@ -318,7 +318,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedActualStartImproperlyChanged(
-                new ajd<int, int, ActualStartImproperlyChangedEvent>(rand.Next(5), 
+                new FloatChange<int, int, ActualStartImproperlyChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 actualStartImpChanged)
             );
@@ -347,7 +347,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedActualFinishImproperlyChanged(
-                new ajd<int, int, ActualFinishImproperlyChangedEvent>(rand.Next(5), 
+                new FloatChange<int, int, ActualFinishImproperlyChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 actualFinishImpChanged)
             );
@@ -373,7 +373,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedSuspendResumeChanged(
-                new ajd<int, int, SuspendResumeChangedEvent>(rand.Next(5), 
+                new FloatChange<int, int, SuspendResumeChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 suspendResChanged)
             );
@@ -395,7 +395,7 @@ public static partial class Simulation
 
         var secondPosition = rand.Next(5);
         return AnnotatedSyntheticEvent.NewAnnotatedLagChanged(
-                new ajd<int, int, LagChangedEvent>(rand.Next(5), 
+                new FloatChange<int, int, LagChangedEvent>(rand.Next(5), 
                                                                                 secondPosition, 
                                                                                 lagChanged)
             );

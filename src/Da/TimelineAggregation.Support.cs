@@ -35,27 +35,27 @@ public static partial class TimelineAggregation
 
     // ActivityProgressStatsAccumulator and ActivityProgressStats comparison and equality, field by field in order,
     // past the fields their members compare themselves
-    internal static int cbm(ActivityProgressStatsAccumulator @this, ActivityProgressStatsAccumulator obj, Unit unitVar) =>
+    internal static int compareAccumulatorFields(ActivityProgressStatsAccumulator @this, ActivityProgressStatsAccumulator obj, Unit unitVar) =>
         compareFrom(accumulatorFields(@this), accumulatorFields(obj), 0);
 
-    internal static int cbo(ActivityProgressStatsAccumulator @this, object obj, ActivityProgressStatsAccumulator obj2, Unit unitVar) =>
-        obj2 == null ? 1 : cbm(@this, obj2, unitVar);
+    internal static int compareAccumulatorToObject(ActivityProgressStatsAccumulator @this, object obj, ActivityProgressStatsAccumulator obj2, Unit unitVar) =>
+        obj2 == null ? 1 : compareAccumulatorFields(@this, obj2, unitVar);
 
-    internal static int cbc(ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
+    internal static int compareRemainingStatsFields(ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
         compareFrom(statsFields(@this), statsFields(obj), 1);
 
-    internal static int cbf(IComparer comp, ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
-        cbc(@this, obj, unitVar);
+    internal static int compareRemainingStatsFieldsWith(IComparer comp, ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
+        compareRemainingStatsFields(@this, obj, unitVar);
 
-    internal static bool cbj(ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
+    internal static bool statsFieldsEqual(ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
         equalFrom(statsFields(@this), statsFields(obj), 0);
 
-    internal static bool cbk(ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
+    internal static bool remainingStatsFieldsEqual(ActivityProgressStats @this, ActivityProgressStats obj, Unit unitVar) =>
         equalFrom(statsFields(@this), statsFields(obj), 1);
 
     /// An activity's accumulated minutes as days: delays by criticality and their total, out-of-sequence (premature)
     /// starts and early finishes, and its impacts on the target finish (net = delay + acceleration, which is negative).
-    internal static ActivityProgressStats cbr(ActivityProgressStatsAccumulator a) =>
+    internal static ActivityProgressStats toProgressStats(ActivityProgressStatsAccumulator a) =>
         new ActivityProgressStats(
             a._criticalDelay / 1440.0, a._nearCriticalDelay / 1440.0, a._nonCriticalDelay / 1440.0,
             (a._criticalDelay + a._nearCriticalDelay + a._nonCriticalDelay) / 1440.0,

@@ -27,7 +27,7 @@ namespace Da {
         public int CompareTo(ActivityProgressStatsAccumulator obj) {
             return ((this == null) ? (((object) obj == null) ? 0 : (-1)) :
                 ((object) obj == null) ? 1 :
-                cbm(this, obj, null));
+                compareAccumulatorFields(this, obj, null));
         }
 
         public int CompareTo(object obj) {
@@ -37,7 +37,7 @@ namespace Da {
         public int CompareTo(object obj, System.Collections.IComparer comp) {
             ActivityProgressStatsAccumulator obj2 = (ActivityProgressStatsAccumulator) obj;
             return ((this == null) ? ((obj == null) ? 0 : (-1)) :
-                cbo(this, obj, obj2, null));
+                compareAccumulatorToObject(this, obj, obj2, null));
         }
 
         public int GetHashCode(System.Collections.IEqualityComparer comp) {
@@ -139,7 +139,7 @@ namespace Da {
             Types.UnifiedSchedule<a> unifiedSchedule, TypedIndexArray<DiffSimulation> simulations) {
             var source = SeqModule.ToArray(PSeqModule.map(SimulationTimelineCompilation.Instance,
                 PSeqModule.ordered(simulations.rawArrayUnsafe)));
-            var station =
+            var activitySimulationRanges =
                 new Dictionary<int, (int, int)>();
             for (int index = 0; index < source.Length; index++) {
                 var valueTuple = source[index];
@@ -147,25 +147,25 @@ namespace Da {
                 var instants = valueTuple.Item2;
                 foreach (var keyValuePair in intervals) {
                     FSharpValueOption<(int, int)> valueOption =
-                        tryGetValue(station, keyValuePair.Key);
+                        tryGetValue(activitySimulationRanges, keyValuePair.Key);
                     if (valueOption.IsNone) {
-                        station[keyValuePair.Key] = (index, index);
+                        activitySimulationRanges[keyValuePair.Key] = (index, index);
                     } else {
                         var valueTuple2 = valueOption.Item;
-                        int item1 = valueTuple2.Item1;
-                        station[keyValuePair.Key] = (item1, index);
+                        int firstIndex = valueTuple2.Item1;
+                        activitySimulationRanges[keyValuePair.Key] = (firstIndex, index);
                     }
                 }
 
                 foreach (var keyValuePair in instants) {
                     FSharpValueOption<(int, int)> valueOption =
-                        tryGetValue(station, keyValuePair.Key);
+                        tryGetValue(activitySimulationRanges, keyValuePair.Key);
                     if (valueOption.IsNone) {
-                        station[keyValuePair.Key] = (index, index);
+                        activitySimulationRanges[keyValuePair.Key] = (index, index);
                     } else {
                         var valueTuple2 = valueOption.Item;
                         int item1 = valueTuple2.Item1;
-                        station[keyValuePair.Key] = (item1, index);
+                        activitySimulationRanges[keyValuePair.Key] = (item1, index);
                     }
                 }
             }
@@ -178,24 +178,24 @@ namespace Da {
             for (int seqState = 0; seqState < source.Length; seqState++)
                 instantCount = checked(instantCount + source[seqState].Item4);
 
-            var intervalArray1 = new ActivityTimelineInterval[intervalCount];
-            var intervalArray2 = new ActivityTimelineInstant[instantCount];
-            int length3 = 0;
-            int length4 = 0;
-            var intervalArray3 =
+            var allIntervals = new ActivityTimelineInterval[intervalCount];
+            var allInstants = new ActivityTimelineInstant[instantCount];
+            int intervalsWritten = 0;
+            int instantsWritten = 0;
+            var intervalsByActivity =
                 new TypedIndexArray<ReadOnlyMemory<ActivityTimelineInterval>>(new
                     ReadOnlyMemory<ActivityTimelineInterval>[unifiedSchedule.network.numActivities]);
-            var intervalArray4 =
+            var instantsByActivity =
                 new TypedIndexArray<ReadOnlyMemory<ActivityTimelineInstant>>(new
                     ReadOnlyMemory<ActivityTimelineInstant>[unifiedSchedule.network.numActivities]);
-            foreach (KeyValuePair<int, (int, int)> keyValuePair in station) {
+            foreach (KeyValuePair<int, (int, int)> keyValuePair in activitySimulationRanges) {
                 int key = keyValuePair.Key;
                 var valueTuple = keyValuePair.Value;
-                int num5 = valueTuple.Item1;
-                int num6 = valueTuple.Item2;
-                int finish1 = length3;
-                int finish2 = length4;
-                for (int index = num5; index < num6 + 1; index++) {
+                int firstSimulation = valueTuple.Item1;
+                int lastSimulation = valueTuple.Item2;
+                int intervalsOffset = intervalsWritten;
+                int instantsOffset = instantsWritten;
+                for (int index = firstSimulation; index < lastSimulation + 1; index++) {
                     var valueTuple1 = source[index];
                     var intervals = valueTuple1.Item1;
                     var instants = valueTuple1.Item2;
@@ -203,8 +203,8 @@ namespace Da {
                         tryGetValue(intervals, key);
                     if (valueOption1.IsSome) {
                         foreach (var timelineInterval in valueOption1.Item) {
-                            intervalArray1[length3] = timelineInterval;
-                            length3++;
+                            allIntervals[intervalsWritten] = timelineInterval;
+                            intervalsWritten++;
                         }
                     }
 
@@ -212,19 +212,19 @@ namespace Da {
                         tryGetValue(instants, key);
                     if (valueOption2.IsSome) {
                         foreach (var timelineInstant in valueOption2.Item) {
-                            intervalArray2[length4] = timelineInstant;
-                            length4++;
+                            allInstants[instantsWritten] = timelineInstant;
+                            instantsWritten++;
                         }
                     }
                 }
 
-                intervalArray3.rawArrayUnsafe[key] =
-                    new ReadOnlyMemory<ActivityTimelineInterval>(intervalArray1, finish1, length3 - finish1);
-                intervalArray4.rawArrayUnsafe[key] =
-                    new ReadOnlyMemory<ActivityTimelineInstant>(intervalArray2, finish2, length4 - finish2);
+                intervalsByActivity.rawArrayUnsafe[key] =
+                    new ReadOnlyMemory<ActivityTimelineInterval>(allIntervals, intervalsOffset, intervalsWritten - intervalsOffset);
+                instantsByActivity.rawArrayUnsafe[key] =
+                    new ReadOnlyMemory<ActivityTimelineInstant>(allInstants, instantsOffset, instantsWritten - instantsOffset);
             }
 
-            return new ActivityTimelineIntervalsAndInstants(intervalArray3, intervalArray4);
+            return new ActivityTimelineIntervalsAndInstants(intervalsByActivity, instantsByActivity);
         }
 
         [CompilationArgumentCounts(new[] { 1, 1, 1 })]
@@ -259,10 +259,10 @@ namespace Da {
                             FSharpValueOption<Impacts> valueOption1 = tryGetValue(output,
                                 startJump.activityId);
                             if (valueOption1.IsSome) {
-                                Impacts obj = valueOption1.Item;
-                                output[startJump.activityId] = new Impacts(obj._delay, obj._recovery,
-                                    (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
-                                    obj._typeFlags | typeFlags);
+                                Impacts existing = valueOption1.Item;
+                                output[startJump.activityId] = new Impacts(existing._delay, existing._recovery,
+                                    (existing._earliestImpact < simulationEvent.start ? existing._earliestImpact : simulationEvent.start),
+                                    existing._typeFlags | typeFlags);
                             } else {
                                 output.Add(startJump.activityId,
                                     new Impacts(0, 0, simulationEvent.start, typeFlags));
@@ -341,7 +341,7 @@ namespace Da {
                 case SimulationEventDetail.Interval intervalDetail: {
                     int start = partition.start < simulationEvent.start ? simulationEvent.start : partition.start;
                     int finish = partition.finish < simulationEvent.finish ? partition.finish : simulationEvent.finish;
-                    int num = Math.Sign(simulationEvent.targetFinishDelta) * (finish - start);
+                    int signedOverlap = Math.Sign(simulationEvent.targetFinishDelta) * (finish - start);
                     foreach (ActivityInterval activityInterval in intervalDetail.item) {
                         if (activityInterval.status == IntervalStatus.Postponing ||
                             activityInterval.status == IntervalStatus.Stalling) {
@@ -354,13 +354,13 @@ namespace Da {
                                     activityInterval.activityId);
                                 if (valueOption1.IsSome) {
                                     Impacts obj = valueOption1.Item;
-                                    output[activityInterval.activityId] = new Impacts(obj._delay + num,
+                                    output[activityInterval.activityId] = new Impacts(obj._delay + signedOverlap,
                                         obj._recovery,
                                         (obj._earliestImpact < simulationEvent.start ? obj._earliestImpact : simulationEvent.start),
                                         obj._typeFlags | typeFlags);
                                 } else {
                                     output.Add(activityInterval.activityId,
-                                        new Impacts(num, 0, simulationEvent.start, typeFlags));
+                                        new Impacts(signedOverlap, 0, simulationEvent.start, typeFlags));
                                 }
                             } else if (activityInterval.criticality.Equals(Criticality.NearCritical,
                                 LanguagePrimitives.GenericEqualityComparer)) {
@@ -391,26 +391,26 @@ namespace Da {
         public static List<(int, ActivityProgressStats)> computeProgressStats(Criticality criticalityThreshold,
         DiffSimulation simulation, SimulationEventPartition partition) {
             var progressStatsAccumulatorDictionary = new Dictionary<int, ActivityProgressStatsAccumulator>();
-            var station = new Dictionary<int, int>();
+            var earliestCriticalImpacts = new Dictionary<int, int>();
             var rawArrayUnsafe = simulation.events.rawArrayUnsafe;
             for (int index = partition.firstIdx; index < partition.lastIdx + 1; index++) {
-                SimulationEvent source = rawArrayUnsafe[index];
-                switch (source.detail) {
+                SimulationEvent simulationEvent = rawArrayUnsafe[index];
+                switch (simulationEvent.detail) {
                 case SimulationEventDetail.StartJumps startJumps: {
                     foreach (StartJump startJump in startJumps.item) {
                         var activityEventCriticality = startJump.isPartialDriver
                             ? ActivityEventCriticality.NearCritical
                             : ActivityEventCriticality.Critical;
                         int activityId1 = startJump.activityId;
-                        int clo = source.start;
+                        int eventStart = simulationEvent.start;
                         FSharpValueOption<int> valueOption1 =
-                            tryGetValue(station, activityId1);
+                            tryGetValue(earliestCriticalImpacts, activityId1);
                         if (valueOption1.IsSome) {
-                            int num2 = valueOption1.Item;
-                            if (clo < num2)
-                                station[activityId1] = clo;
+                            int earliest = valueOption1.Item;
+                            if (eventStart < earliest)
+                                earliestCriticalImpacts[activityId1] = eventStart;
                         } else
-                            station[activityId1] = clo;
+                            earliestCriticalImpacts[activityId1] = eventStart;
 
                         int activityId2 = startJump.activityId;
                         ActivityProgressStatsAccumulator accumulator;
@@ -423,7 +423,7 @@ namespace Da {
                             progressStatsAccumulatorDictionary.Add(activityId2, accumulator);
                         }
 
-                        accumulateDelay(activityEventCriticality, 0, source.targetFinishDelta).Invoke(accumulator);
+                        accumulateDelay(activityEventCriticality, 0, simulationEvent.targetFinishDelta).Invoke(accumulator);
                     }
 
                     break;
@@ -434,15 +434,15 @@ namespace Da {
                             ? ActivityEventCriticality.NearCritical
                             : ActivityEventCriticality.Critical;
                         int activityId1 = finishJump.activityId;
-                        int clo = source.start;
+                        int clo = simulationEvent.start;
                         FSharpValueOption<int> valueOption1 =
-                            tryGetValue(station, activityId1);
+                            tryGetValue(earliestCriticalImpacts, activityId1);
                         if (valueOption1.IsSome) {
                             int num2 = valueOption1.Item;
                             if (clo < num2)
-                                station[activityId1] = clo;
+                                earliestCriticalImpacts[activityId1] = clo;
                         } else
-                            station[activityId1] = clo;
+                            earliestCriticalImpacts[activityId1] = clo;
 
                         int activityId2 = finishJump.activityId;
                         ActivityProgressStatsAccumulator accumulator;
@@ -455,7 +455,7 @@ namespace Da {
                             progressStatsAccumulatorDictionary.Add(activityId2, accumulator);
                         }
 
-                        accumulateDelay(activityEventCriticality, 0, source.targetFinishDelta).Invoke(accumulator);
+                        accumulateDelay(activityEventCriticality, 0, simulationEvent.targetFinishDelta).Invoke(accumulator);
                     }
 
                     break;
@@ -463,41 +463,41 @@ namespace Da {
                 case SimulationEventDetail.EarlyActuals earlyActuals: {
                     foreach (EarlyActual earlyActual in earlyActuals.item) {
                         int activityId1 = earlyActual.activityId;
-                        ActivityProgressStatsAccumulator obj;
+                        ActivityProgressStatsAccumulator accumulator;
                         FSharpValueOption<ActivityProgressStatsAccumulator> valueOption1 =
                             tryGetValue(progressStatsAccumulatorDictionary, activityId1);
                         if (valueOption1.IsSome)
-                            obj = valueOption1.Item;
+                            accumulator = valueOption1.Item;
                         else {
-                            obj = new ActivityProgressStatsAccumulator(0, 0, 0, 0, 0, 0, 0);
-                            progressStatsAccumulatorDictionary.Add(activityId1, obj);
+                            accumulator = new ActivityProgressStatsAccumulator(0, 0, 0, 0, 0, 0, 0);
+                            progressStatsAccumulatorDictionary.Add(activityId1, accumulator);
                         }
 
                         if (earlyActual.isStart)
-                            obj.ooss = obj._ooss - (earlyActual.forecast - source.start);
+                            accumulator.ooss = accumulator._ooss - (earlyActual.forecast - simulationEvent.start);
                         else
-                            obj.earlyFinish = obj._earlyFinish - (earlyActual.forecast - source.start);
+                            accumulator.earlyFinish = accumulator._earlyFinish - (earlyActual.forecast - simulationEvent.start);
                         if (earlyActual.hasImpact) {
                             int activityId2 = earlyActual.activityId;
-                            int clo = source.start;
+                            int clo = simulationEvent.start;
                             FSharpValueOption<int> valueOption2 =
-                                tryGetValue(station, activityId2);
+                                tryGetValue(earliestCriticalImpacts, activityId2);
                             if (valueOption2.IsSome) {
-                                int num3 = valueOption2.Item;
-                                if (clo < num3)
-                                    station[activityId2] = clo;
+                                int earliest = valueOption2.Item;
+                                if (clo < earliest)
+                                    earliestCriticalImpacts[activityId2] = clo;
                             } else
-                                station[activityId2] = clo;
+                                earliestCriticalImpacts[activityId2] = clo;
 
-                            obj.accelImpact = obj._accelImpact + source.targetFinishDelta;
+                            accumulator.accelImpact = accumulator._accelImpact + simulationEvent.targetFinishDelta;
                         }
                     }
 
                     break;
                 }
                 case SimulationEventDetail.Interval intervalDetail: {
-                    int start = partition.start < source.start ? source.start : partition.start;
-                    int finish = partition.finish < source.finish ? partition.finish : source.finish;
+                    int start = partition.start < simulationEvent.start ? simulationEvent.start : partition.start;
+                    int finish = partition.finish < simulationEvent.finish ? partition.finish : simulationEvent.finish;
                     int overlap = finish - start;
                     foreach (ActivityInterval activityInterval in intervalDetail.item) {
                         Criticality criticality = activityInterval.criticality;
@@ -523,19 +523,19 @@ namespace Da {
                                 progressStatsAccumulatorDictionary.Add(activityId, accumulator);
                             }
 
-                            accumulateDelay(activityEventCriticality, overlap, source.targetFinishDelta).Invoke(accumulator);
+                            accumulateDelay(activityEventCriticality, overlap, simulationEvent.targetFinishDelta).Invoke(accumulator);
                             if (activityEventCriticality == ActivityEventCriticality.Critical ||
                                 activityEventCriticality == ActivityEventCriticality.NearCritical) {
                                 int activityId2 = activityInterval.activityId;
-                                int clo = source.start;
+                                int clo = simulationEvent.start;
                                 FSharpValueOption<int> valueOption2 =
-                                    tryGetValue(station, activityId2);
+                                    tryGetValue(earliestCriticalImpacts, activityId2);
                                 if (valueOption2.IsSome) {
-                                    int num5 = valueOption2.Item;
-                                    if (clo < num5)
-                                        station[activityId2] = clo;
+                                    int earliest = valueOption2.Item;
+                                    if (clo < earliest)
+                                        earliestCriticalImpacts[activityId2] = clo;
                                 } else
-                                    station[activityId2] = clo;
+                                    earliestCriticalImpacts[activityId2] = clo;
                             }
                         }
                     }
@@ -547,27 +547,27 @@ namespace Da {
                 }
             }
 
-            Criticality alpha = Criticality.NonCritical;
-            int length = Equals(criticalityThreshold, alpha)
+            Criticality comparedCriticality = Criticality.NonCritical;
+            int capacity = Equals(criticalityThreshold, comparedCriticality)
                 ? progressStatsAccumulatorDictionary.Count
-                : station.Count;
-            var objList = new List<(int, ActivityProgressStats)>(length);
-            alpha = Criticality.NonCritical;
-            if (Equals(criticalityThreshold, alpha)) {
+                : earliestCriticalImpacts.Count;
+            var statsByActivity = new List<(int, ActivityProgressStats)>(capacity);
+            comparedCriticality = Criticality.NonCritical;
+            if (Equals(criticalityThreshold, comparedCriticality)) {
                 foreach (var keyValuePair in progressStatsAccumulatorDictionary)
-                    objList.Add((keyValuePair.Key, cbr(keyValuePair.Value)));
+                    statsByActivity.Add((keyValuePair.Key, toProgressStats(keyValuePair.Value)));
             }
             else {
-                foreach (var key in station.Keys) {
+                foreach (var key in earliestCriticalImpacts.Keys) {
                     var obj = progressStatsAccumulatorDictionary[key];
-                    alpha = Criticality.NearCritical;
-                    if (Equals(criticalityThreshold, alpha) || obj._delayImpact != 0 || obj._accelImpact != 0)
-                        objList.Add((key, cbr(obj)));
+                    comparedCriticality = Criticality.NearCritical;
+                    if (Equals(criticalityThreshold, comparedCriticality) || obj._delayImpact != 0 || obj._accelImpact != 0)
+                        statsByActivity.Add((key, toProgressStats(obj)));
                 }
             }
 
-            objList.Sort((Comparison<(int, ActivityProgressStats)>) new EarliestImpactComparison(station).Invoke);
-            return objList;
+            statsByActivity.Sort((Comparison<(int, ActivityProgressStats)>) new EarliestImpactComparison(earliestCriticalImpacts).Invoke);
+            return statsByActivity;
         }
 
         [Serializable] [CompilationMapping(SourceConstructFlags.RecordType)]
@@ -587,7 +587,7 @@ namespace Da {
                     double x = _criticalDelayDays;
                     double y = obj._criticalDelayDays;
                     int num = x < y ? -1 : x > y ? 1 : x == y ? 0 : GenericComparisonWithComparerIntrinsic(comparer, x, y);
-                    return num != 0 ? num : cbc(this, obj, null);
+                    return num != 0 ? num : compareRemainingStatsFields(this, obj, null);
                 }
 
                 return 1;
@@ -607,7 +607,7 @@ namespace Da {
                     double x = _criticalDelayDays;
                     double y = progressStats._criticalDelayDays;
                     int num = x < y ? -1 : x > y ? 1 : x == y ? 0 : GenericComparisonWithComparerIntrinsic(comp, x, y);
-                    return num != 0 ? num : cbf(comp, this, progressStats, null);
+                    return num != 0 ? num : compareRemainingStatsFieldsWith(comp, this, progressStats, null);
                 }
 
                 return 1;
@@ -626,7 +626,7 @@ namespace Da {
 
         public bool Equals(object obj, System.Collections.IEqualityComparer comp) {
             return this != null
-                ? obj is ActivityProgressStats && cbj(this, (ActivityProgressStats) obj, null)
+                ? obj is ActivityProgressStats && statsFieldsEqual(this, (ActivityProgressStats) obj, null)
                 : obj == null;
         }
 
@@ -637,7 +637,7 @@ namespace Da {
                 double x = _criticalDelayDays;
                 double y = obj._criticalDelayDays;
                 bool same = x == y || (x != x && y != y);
-                return same && cbk(this, obj, null);
+                return same && remainingStatsFieldsEqual(this, obj, null);
             }
             return obj == null;
         }
@@ -883,9 +883,9 @@ namespace Da {
                 this.activityEarliestCriticalOrNearCriticalImpacts = activityEarliestCriticalOrNearCriticalImpacts;
             }
 
-            internal int Invoke((int, ActivityProgressStats) _arg2, (int, ActivityProgressStats) _arg1) {
-                int key = _arg2.Item1;
-                int key2 = _arg1.Item1;
+            internal int Invoke((int, ActivityProgressStats) left, (int, ActivityProgressStats) right) {
+                int key = left.Item1;
+                int key2 = right.Item1;
                 int earliest = activityEarliestCriticalOrNearCriticalImpacts.TryGetValue(key, out int value)
                     ? value
                     : int.MaxValue;

@@ -307,24 +307,24 @@ namespace Da
             public TimelineNode node;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public IEnumerator<TimelineNode> @enum;
+            public IEnumerator<TimelineNode> childEnumerator;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public IEnumerator<TimelineNode> enum0;
+            public IEnumerator<TimelineNode> childRowEnumerator;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public int pc;
+            public int state;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TimelineNode current;
 
-            public VisibleChildrenSequence(Controls.SuperListBoxController listBox, TimelineNode node, IEnumerator<TimelineNode> @enum, IEnumerator<TimelineNode> enum0, int pc, TimelineNode current)
+            public VisibleChildrenSequence(Controls.SuperListBoxController listBox, TimelineNode node, IEnumerator<TimelineNode> childEnumerator, IEnumerator<TimelineNode> childRowEnumerator, int state, TimelineNode current)
             {
                 this.listBox = listBox;
                 this.node = node;
-                this.@enum = @enum;
-                this.enum0 = enum0;
-                this.pc = pc;
+                this.childEnumerator = childEnumerator;
+                this.childRowEnumerator = childRowEnumerator;
+                this.state = state;
                 this.current = current;
             }
 
@@ -332,47 +332,47 @@ namespace Da
             {
                 while (true)
                 {
-                    switch (pc)
+                    switch (state)
                     {
                         case 0:
                             if (node.childNodes.Count == 0 || listBox.GetIsCollapsed(node.id))
                             {
-                                pc = 1;
+                                state = 1;
                                 current = node;
                                 return 1;
                             }
-                            @enum = node.childNodes.GetEnumerator();
-                            pc = 2;
+                            childEnumerator = node.childNodes.GetEnumerator();
+                            state = 2;
                             break;
                         case 1:
-                            pc = 5;
+                            state = 5;
                             break;
                         case 2:
-                            if (@enum.MoveNext())
+                            if (childEnumerator.MoveNext())
                             {
-                                TimelineNode child = @enum.Current;
-                                enum0 = ThisAndPartitionSameYearSiblings(listBox, child).GetEnumerator();
-                                pc = 3;
+                                TimelineNode child = childEnumerator.Current;
+                                childRowEnumerator = ThisAndPartitionSameYearSiblings(listBox, child).GetEnumerator();
+                                state = 3;
                             }
                             else
                             {
-                                pc = 5;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
-                                @enum = null;
+                                state = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(childEnumerator);
+                                childEnumerator = null;
                             }
                             break;
                         case 3:
                         case 4:
-                            if (enum0.MoveNext())
+                            if (childRowEnumerator.MoveNext())
                             {
-                                TimelineNode sibling = enum0.Current;
-                                pc = 4;
+                                TimelineNode sibling = childRowEnumerator.Current;
+                                state = 4;
                                 current = sibling;
                                 return 1;
                             }
-                            pc = 2;
-                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
-                            enum0 = null;
+                            state = 2;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(childRowEnumerator);
+                            childRowEnumerator = null;
                             break;
                         default:
                             current = null;
@@ -384,25 +384,25 @@ namespace Da
             public override void Close()
             {
                 Exception ex = null;
-                while (pc != 5)
+                while (state != 5)
                 {
                     try
                     {
-                        switch (pc)
+                        switch (state)
                         {
                             case 3:
                             case 4:
-                                pc = 2;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
-                                pc = 5;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                state = 2;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(childRowEnumerator);
+                                state = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(childEnumerator);
                                 break;
                             case 2:
-                                pc = 5;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                state = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(childEnumerator);
                                 break;
                         }
-                        pc = 5;
+                        state = 5;
                         current = null;
                     }
                     catch (Exception ex2)
@@ -425,7 +425,7 @@ namespace Da
             {
                 get
                 {
-                    return pc switch
+                    return state switch
                     {
                         2 or 3 or 4 => true,
                         _ => false,
@@ -466,35 +466,35 @@ namespace Da
             public TimelineNode parent;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public IEnumerator<int> @enum;
+            public IEnumerator<int> siblingIndexEnumerator;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public IEnumerator<TimelineNode> enum0;
+            public IEnumerator<TimelineNode> siblingRowEnumerator;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public IEnumerator<int> enum1;
+            public IEnumerator<int> rootIndexEnumerator;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public IEnumerator<TimelineNode> enum2;
+            public IEnumerator<TimelineNode> rootRowEnumerator;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public int pc;
+            public int state;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TimelineNode current;
 
-            public FollowingSiblingsSequence(Timeline timeline, Controls.SuperListBoxController listBox, bool includeSelf, TimelineNode node, TimelineNode parent, IEnumerator<int> @enum, IEnumerator<TimelineNode> enum0, IEnumerator<int> enum1, IEnumerator<TimelineNode> enum2, int pc, TimelineNode current)
+            public FollowingSiblingsSequence(Timeline timeline, Controls.SuperListBoxController listBox, bool includeSelf, TimelineNode node, TimelineNode parent, IEnumerator<int> siblingIndexEnumerator, IEnumerator<TimelineNode> siblingRowEnumerator, IEnumerator<int> rootIndexEnumerator, IEnumerator<TimelineNode> rootRowEnumerator, int state, TimelineNode current)
             {
                 this.timeline = timeline;
                 this.listBox = listBox;
                 this.includeSelf = includeSelf;
                 this.node = node;
                 this.parent = parent;
-                this.@enum = @enum;
-                this.enum0 = enum0;
-                this.enum1 = enum1;
-                this.enum2 = enum2;
-                this.pc = pc;
+                this.siblingIndexEnumerator = siblingIndexEnumerator;
+                this.siblingRowEnumerator = siblingRowEnumerator;
+                this.rootIndexEnumerator = rootIndexEnumerator;
+                this.rootRowEnumerator = rootRowEnumerator;
+                this.state = state;
                 this.current = current;
             }
 
@@ -502,7 +502,7 @@ namespace Da
             {
                 while (true)
                 {
-                    switch (pc)
+                    switch (state)
                     {
                         case 0:
                             {
@@ -512,75 +512,75 @@ namespace Da
                                     parent = parentOption.Value;
                                     if (listBox.HasCollapsedAncestor(node.id))
                                     {
-                                        pc = 4;
+                                        state = 4;
                                         next = FollowingSiblings(timeline, listBox, false, parent);
                                         return 2;
                                     }
-                                    @enum = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.siblingIndex : (node.siblingIndex + 1), 1, parent.childNodes.Count - 1).GetEnumerator();
-                                    pc = 1;
+                                    siblingIndexEnumerator = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.siblingIndex : (node.siblingIndex + 1), 1, parent.childNodes.Count - 1).GetEnumerator();
+                                    state = 1;
                                 }
                                 else
                                 {
-                                    enum1 = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.siblingIndex : (node.siblingIndex + 1), 1, timeline.periodRoots.rawArrayUnsafe.Length - 1).GetEnumerator();
-                                    pc = 5;
+                                    rootIndexEnumerator = Operators.OperatorIntrinsics.RangeInt32(includeSelf ? node.siblingIndex : (node.siblingIndex + 1), 1, timeline.periodRoots.rawArrayUnsafe.Length - 1).GetEnumerator();
+                                    state = 5;
                                 }
                                 break;
                             }
                         case 1:
-                            if (@enum.MoveNext())
+                            if (siblingIndexEnumerator.MoveNext())
                             {
-                                int siblingIndex = @enum.Current;
-                                enum0 = ThisAndPartitionSameYearSiblings(listBox, parent.childNodes[siblingIndex]).GetEnumerator();
-                                pc = 2;
+                                int siblingIndex = siblingIndexEnumerator.Current;
+                                siblingRowEnumerator = ThisAndPartitionSameYearSiblings(listBox, parent.childNodes[siblingIndex]).GetEnumerator();
+                                state = 2;
                                 break;
                             }
-                            pc = 8;
-                            LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
-                            @enum = null;
-                            pc = 4;
+                            state = 8;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(siblingIndexEnumerator);
+                            siblingIndexEnumerator = null;
+                            state = 4;
                             next = FollowingSiblings(timeline, listBox, false, parent);
                             return 2;
                         case 2:
                         case 3:
-                            if (enum0.MoveNext())
+                            if (siblingRowEnumerator.MoveNext())
                             {
-                                TimelineNode sibling = enum0.Current;
-                                pc = 3;
+                                TimelineNode sibling = siblingRowEnumerator.Current;
+                                state = 3;
                                 current = sibling;
                                 return 1;
                             }
-                            pc = 1;
-                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
-                            enum0 = null;
+                            state = 1;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(siblingRowEnumerator);
+                            siblingRowEnumerator = null;
                             break;
                         case 4:
                             parent = null;
-                            pc = 8;
+                            state = 8;
                             break;
                         case 5:
-                            if (enum1.MoveNext())
+                            if (rootIndexEnumerator.MoveNext())
                             {
-                                int rootIndex = enum1.Current;
-                                enum2 = ThisAndPartitionSameYearSiblings(listBox, timeline.periodRoots.rawArrayUnsafe[rootIndex]).GetEnumerator();
-                                pc = 6;
+                                int rootIndex = rootIndexEnumerator.Current;
+                                rootRowEnumerator = ThisAndPartitionSameYearSiblings(listBox, timeline.periodRoots.rawArrayUnsafe[rootIndex]).GetEnumerator();
+                                state = 6;
                                 break;
                             }
-                            pc = 8;
-                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum1);
-                            enum1 = null;
+                            state = 8;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(rootIndexEnumerator);
+                            rootIndexEnumerator = null;
                             break;
                         case 6:
                         case 7:
-                            if (enum2.MoveNext())
+                            if (rootRowEnumerator.MoveNext())
                             {
-                                TimelineNode root = enum2.Current;
-                                pc = 7;
+                                TimelineNode root = rootRowEnumerator.Current;
+                                state = 7;
                                 current = root;
                                 return 1;
                             }
-                            pc = 5;
-                            LanguagePrimitives.IntrinsicFunctions.Dispose(enum2);
-                            enum2 = null;
+                            state = 5;
+                            LanguagePrimitives.IntrinsicFunctions.Dispose(rootRowEnumerator);
+                            rootRowEnumerator = null;
                             break;
                         default:
                             current = null;
@@ -592,36 +592,36 @@ namespace Da
             public override void Close()
             {
                 Exception ex = null;
-                while (pc != 8)
+                while (state != 8)
                 {
                     try
                     {
-                        switch (pc)
+                        switch (state)
                         {
                             case 2:
                             case 3:
-                                pc = 1;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum0);
-                                pc = 8;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                state = 1;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(siblingRowEnumerator);
+                                state = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(siblingIndexEnumerator);
                                 break;
                             case 1:
-                                pc = 8;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(@enum);
+                                state = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(siblingIndexEnumerator);
                                 break;
                             case 6:
                             case 7:
-                                pc = 5;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum2);
-                                pc = 8;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum1);
+                                state = 5;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(rootRowEnumerator);
+                                state = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(rootIndexEnumerator);
                                 break;
                             case 5:
-                                pc = 8;
-                                LanguagePrimitives.IntrinsicFunctions.Dispose(enum1);
+                                state = 8;
+                                LanguagePrimitives.IntrinsicFunctions.Dispose(rootIndexEnumerator);
                                 break;
                         }
-                        pc = 8;
+                        state = 8;
                         current = null;
                     }
                     catch (Exception ex2)
@@ -644,7 +644,7 @@ namespace Da
             {
                 get
                 {
-                    return pc switch
+                    return state switch
                     {
                         1 or 2 or 3 or 5 or 6 or 7 => true,
                         _ => false,
@@ -681,7 +681,7 @@ namespace Da
             public Controls.SuperListBoxController listBox;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public int pc;
+            public int state;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TimelineNode current0;

@@ -173,7 +173,7 @@ namespace Da
 
 
 
-        internal static int cfd(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
+        internal static int compareBeforeFloats(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
         {
             AnnotatedSyntheticEvent current = revisionProps1.revision;
             AnnotatedSyntheticEvent other = revisionProps2.revision;
@@ -182,8 +182,8 @@ namespace Da
                 var otherItem = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)other).item;
                 var item = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)current).item;
                 var ownFloat = item.beforeFloat;
-                var beforeFloat = otherItem.beforeFloat;
-                return ownFloat.CompareTo(beforeFloat);
+                var otherFloat = otherItem.beforeFloat;
+                return ownFloat.CompareTo(otherFloat);
             }
             if (current.IsAnnotatedCalendarReassigned && other.IsAnnotatedCalendarReassigned)
             {
@@ -267,7 +267,7 @@ namespace Da
             }
             return 0;
         }
-        internal static int cfe(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
+        internal static int compareAfterFloats(ScheduleRevisionProps revisionProps1, ScheduleRevisionProps revisionProps2, Unit unitVar)
         {
             AnnotatedSyntheticEvent current = revisionProps1.revision;
             AnnotatedSyntheticEvent other = revisionProps2.revision;
@@ -276,8 +276,8 @@ namespace Da
                 var otherItem = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)other).item;
                 var item = ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)current).item;
                 var ownFloat = item.afterFloat;
-                var afterFloat = otherItem.afterFloat;
-                return ownFloat.CompareTo(afterFloat);
+                var otherFloat = otherItem.afterFloat;
+                return ownFloat.CompareTo(otherFloat);
             }
             if (current.IsAnnotatedCalendarReassigned && other.IsAnnotatedCalendarReassigned)
             {

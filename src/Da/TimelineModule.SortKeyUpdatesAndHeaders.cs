@@ -17,10 +17,10 @@ namespace Da
             switch (key.Tag)
             {
                 case RevisionKey.Tags.FloatBefore:
-                    return cfd(revisionProps1, revisionProps2, null);
+                    return compareBeforeFloats(revisionProps1, revisionProps2, null);
 
                 case RevisionKey.Tags.FloatAfter:
-                    return cfe(revisionProps1, revisionProps2, null);
+                    return compareAfterFloats(revisionProps1, revisionProps2, null);
 
                 case RevisionKey.Tags.StructureChangeNumActivitiesAdded:
                     {

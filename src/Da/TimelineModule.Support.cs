@@ -165,13 +165,13 @@ public static partial class TimelineModule
         headerFields(a).Skip(start).SequenceEqual(headerFields(b).Skip(start), StringComparer.Ordinal);
 
     // RevisionGroup6ColumnHeaders comparison, hash and equality past the fields its members compare themselves
-    internal static int cfi(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, int column1Result, Unit unitVar) =>
+    internal static int CompareHeadersAfterColumn1Label(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, int column1Result, Unit unitVar) =>
         column1Result != 0 ? column1Result : compareHeadersFrom(@this, obj, 3);
 
-    internal static int cfk(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, int column1Result, Unit unitVar) =>
-        cfi(@this, obj, column1Result, unitVar);
+    internal static int CompareHeadersAfterColumn1LabelWith(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, int column1Result, Unit unitVar) =>
+        CompareHeadersAfterColumn1Label(@this, obj, column1Result, unitVar);
 
-    internal static int cfm(RevisionGroup6ColumnHeaders @this, Unit unitVar)
+    internal static int HashHeaders(RevisionGroup6ColumnHeaders @this, Unit unitVar)
     {
         int hash = 0;
         foreach (var field in headerFields(@this))
@@ -179,9 +179,9 @@ public static partial class TimelineModule
         return hash;
     }
 
-    internal static bool cfn(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, Unit unitVar) => equalHeadersFrom(@this, obj, 3);
+    internal static bool EqualsHeadersAfterColumn1Label(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, Unit unitVar) => equalHeadersFrom(@this, obj, 3);
 
-    internal static bool cfo(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, Unit unitVar) => equalHeadersFrom(@this, obj, 2);
+    internal static bool EqualsHeadersAfterColumn0ToolTip(RevisionGroup6ColumnHeaders @this, RevisionGroup6ColumnHeaders obj, Unit unitVar) => equalHeadersFrom(@this, obj, 2);
 
     internal static (TimelineNodeDescription, TimelineEventDurationType) getDailyPartitionDescription(DateTime startDt, DateTime finishDt, Unit unitVar)
     {
@@ -211,13 +211,13 @@ public static partial class TimelineModule
     {
         public override int GenerateNext(ref IEnumerable<TimelineNode> next)
         {
-            if (pc != 0) return 0;
-            pc = 1;
+            if (state != 0) return 0;
+            state = 1;
             next = FollowingSiblings(timeline, listBox, true, current);
             return 2;
         }
 
-        public override void Close() => pc = 1;
+        public override void Close() => state = 1;
 
         public override bool CheckClose => false;
 

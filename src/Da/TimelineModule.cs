@@ -138,7 +138,7 @@ namespace Da
                                 }
                                 else
                                 {
-                                    return TimelineModule.cfi(this, obj, column1Result, null);
+                                    return TimelineModule.CompareHeadersAfterColumn1Label(this, obj, column1Result, null);
                                 }
                             }
                         }
@@ -199,7 +199,7 @@ namespace Da
                                 }
                                 else
                                 {
-                                    return TimelineModule.cfk(this, other, column1Result, null);
+                                    return TimelineModule.CompareHeadersAfterColumn1LabelWith(this, other, column1Result, null);
                                 }
                             }
                         }
@@ -223,7 +223,7 @@ namespace Da
             {
                 if (this != null)
                 {
-                    return TimelineModule.cfm(this, null);
+                    return TimelineModule.HashHeaders(this, null);
                 }
                 else
                 {
@@ -248,7 +248,7 @@ namespace Da
                             {
                                 if (string.Equals(column1Label, other.column1Label))
                                 {
-                                    return TimelineModule.cfn(this, other, null);
+                                    return TimelineModule.EqualsHeadersAfterColumn1Label(this, other, null);
                                 }
                                 else
                                 {
@@ -286,7 +286,7 @@ namespace Da
                         {
                             if (string.Equals(column0ToolTip, obj.column0ToolTip))
                             {
-                                return TimelineModule.cfo(this, obj, null);
+                                return TimelineModule.EqualsHeadersAfterColumn0ToolTip(this, obj, null);
                             }
                             else
                             {

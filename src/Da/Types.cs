@@ -95,7 +95,7 @@ namespace Da
     }
 
     /// <summary>UnifiedNetwork.Equals(obj, comp) after numActivities .. unifiedPredRels.</summary>
-    internal static bool csi(global::Da.Types.UnifiedNetwork @this, global::Da.Types.UnifiedNetwork that, IEqualityComparer comp, Unit unitVar)
+    internal static bool EqualsRemainingUnifiedNetworkWith(global::Da.Types.UnifiedNetwork @this, global::Da.Types.UnifiedNetwork that, IEqualityComparer comp, Unit unitVar)
     {
       return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._unifiedSuccRels, that._unifiedSuccRels)
         && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._unifiedRelIdToSuccRelIdx, that._unifiedRelIdToSuccRelIdx)
@@ -108,7 +108,7 @@ namespace Da
     }
 
     /// <summary>UnifiedNetwork.Equals(obj) after numActivities and numRelationships.</summary>
-    internal static bool csj(global::Da.Types.UnifiedNetwork @this, global::Da.Types.UnifiedNetwork that, Unit unitVar)
+    internal static bool EqualsRemainingUnifiedNetwork(global::Da.Types.UnifiedNetwork @this, global::Da.Types.UnifiedNetwork that, Unit unitVar)
     {
       return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedRels, that._unifiedRels)
         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._unifiedPredRels, that._unifiedPredRels)
@@ -123,7 +123,7 @@ namespace Da
     }
 
     /// <summary>ScheduleSnapshot.Equals(obj, comp) after projectId .. wbsNodeExists.</summary>
-    internal static bool csl(global::Da.Types.ScheduleSnapshot @this, global::Da.Types.ScheduleSnapshot that, IEqualityComparer comp, Unit unitVar)
+    internal static bool EqualsRemainingScheduleSnapshotWith(global::Da.Types.ScheduleSnapshot @this, global::Da.Types.ScheduleSnapshot that, IEqualityComparer comp, Unit unitVar)
     {
       return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._wbsNodeName, that._wbsNodeName)
         && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._calendarVersion, that._calendarVersion)
@@ -144,7 +144,7 @@ namespace Da
     }
 
     /// <summary>ScheduleSnapshot.Equals(obj) after projectId, xerProject and snapshotId.</summary>
-    internal static bool csn(global::Da.Types.ScheduleSnapshot @this, global::Da.Types.ScheduleSnapshot that, Unit unitVar)
+    internal static bool EqualsRemainingScheduleSnapshot(global::Da.Types.ScheduleSnapshot @this, global::Da.Types.ScheduleSnapshot that, Unit unitVar)
     {
       return @this._dataDate == that._dataDate && @this._xerProjectFinish.Equals(that._xerProjectFinish)
         && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this._wbsNodeExists, that._wbsNodeExists)
@@ -1551,14 +1551,14 @@ namespace Da
       {
         global::Da.Types.UnifiedNetwork unifiedNetwork = obj as global::Da.Types.UnifiedNetwork;
         if (unifiedNetwork != null && this._numActivities == unifiedNetwork._numActivities && this._numRelationships == unifiedNetwork._numRelationships && (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<global::Da.Types.UnifiedRel>>(comp, this._unifiedRels, unifiedNetwork._unifiedRels) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<global::Da.Types.UnifiedRel>>(comp, this._unifiedPredRels, unifiedNetwork._unifiedPredRels)))
-          return global::Da.Types.csi(this, unifiedNetwork, comp, null);
+          return global::Da.Types.EqualsRemainingUnifiedNetworkWith(this, unifiedNetwork, comp, null);
         return false;
       }
 
       public bool Equals(global::Da.Types.UnifiedNetwork obj)
       {
         if (obj != null && this._numActivities == obj._numActivities && this._numRelationships == obj._numRelationships)
-          return global::Da.Types.csj(this, obj, null);
+          return global::Da.Types.EqualsRemainingUnifiedNetwork(this, obj, null);
         return false;
       }
 
@@ -1968,14 +1968,14 @@ namespace Da
       {
         global::Da.Types.ScheduleSnapshot scheduleSnapshot = obj as global::Da.Types.ScheduleSnapshot;
         if (scheduleSnapshot != null && this._projectId == scheduleSnapshot._projectId && (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Primavera.ProjectInfo>(comp, this._xerProject, scheduleSnapshot._xerProject) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Guid>(comp, this._snapshotId, scheduleSnapshot._snapshotId)) && (this._dataDate == scheduleSnapshot._dataDate && this._xerProjectFinish.Equals((object) scheduleSnapshot._xerProjectFinish, comp)))
-          return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<bool>>(comp, this._wbsNodeExists, scheduleSnapshot._wbsNodeExists) && global::Da.Types.csl(this, scheduleSnapshot, comp, null);
+          return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<bool>>(comp, this._wbsNodeExists, scheduleSnapshot._wbsNodeExists) && global::Da.Types.EqualsRemainingScheduleSnapshotWith(this, scheduleSnapshot, comp, null);
         return false;
       }
 
       public bool Equals(global::Da.Types.ScheduleSnapshot obj)
       {
         if (obj != null && this._projectId == obj._projectId && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Primavera.ProjectInfo>(this._xerProject, obj._xerProject) && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Guid>(this._snapshotId, obj._snapshotId))
-          return global::Da.Types.csn(this, obj, null);
+          return global::Da.Types.EqualsRemainingScheduleSnapshot(this, obj, null);
         return false;
       }
 
@@ -2347,7 +2347,7 @@ namespace Da
     {
       internal FSharpValueOption<int> id;
       internal string code;
-      internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> ev = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
+      internal FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs> propertyChangedEvent = new FSharpEvent<PropertyChangedEventHandler, PropertyChangedEventArgs>();
       internal bool exists;
       internal string name;
       internal bool isMilestone;
@@ -2356,8 +2356,8 @@ namespace Da
 
       public event PropertyChangedEventHandler PropertyChanged
       {
-        add => this.ev.Publish.AddHandler(value);
-        remove => this.ev.Publish.RemoveHandler(value);
+        add => this.propertyChangedEvent.Publish.AddHandler(value);
+        remove => this.propertyChangedEvent.Publish.RemoveHandler(value);
       }
 
       public FSharpValueOption<int> Id => this.id;
@@ -2372,7 +2372,7 @@ namespace Da
           if (string.Equals(value, this.name))
             return;
           this.name = value;
-          this.ev.Trigger((object) this, new PropertyChangedEventArgs("Name"));
+          this.propertyChangedEvent.Trigger((object) this, new PropertyChangedEventArgs("Name"));
         }
       }
 
@@ -2385,7 +2385,7 @@ namespace Da
           if (value.Equals((object) color, LanguagePrimitives.GenericEqualityComparer))
             return;
           this.color = value;
-          this.ev.Trigger((object) this, new PropertyChangedEventArgs("Color"));
+          this.propertyChangedEvent.Trigger((object) this, new PropertyChangedEventArgs("Color"));
         }
       }
     }

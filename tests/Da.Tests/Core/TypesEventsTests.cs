@@ -11,7 +11,7 @@ namespace Da.Tests.Core
         static LagChangedEvent Lag(int succId, int afterLag) => new LagChangedEvent(4, 1, succId, 0, afterLag);
 
         static AnnotatedSyntheticEvent AnnotatedLag(int afterFloat, int beforeFloat, LagChangedEvent lag) =>
-            AnnotatedSyntheticEvent.NewAnnotatedLagChanged(new ajd<int, int, LagChangedEvent>(afterFloat, beforeFloat, lag));
+            AnnotatedSyntheticEvent.NewAnnotatedLagChanged(new FloatChange<int, int, LagChangedEvent>(afterFloat, beforeFloat, lag));
 
         [Fact]
         public void AnnotatedEventsCompareByTheirRecordFieldsInNameOrder()

@@ -40,7 +40,7 @@ public class TimelineTests
     }
 
     static AnnotatedSyntheticEvent DurationChanged(int actId, int before, int after) =>
-        AnnotatedSyntheticEvent.NewAnnotatedForecastDurationChanged(new ajf<int, int, ForecastDurationChangedEvent>(0, 0,
+        AnnotatedSyntheticEvent.NewAnnotatedForecastDurationChanged(new DurationOrNameFloatChange<int, int, ForecastDurationChangedEvent>(0, 0,
             new ForecastDurationChangedEvent(actId, true, 0, before, after)));
 
     static SimulationEvent Event(int idx, int start, int finish, int delta, SimulationEventDetail detail) => new SimulationEvent(idx, start, finish, delta, detail);
@@ -55,7 +55,7 @@ public class TimelineTests
         var revisions = new[]
         {
             DurationChanged(0, 100, 105),
-            AnnotatedSyntheticEvent.NewAnnotatedCalendarEdited(new aje<CalendarEditedEvent, int>(new CalendarEditedEvent(0, 0, 0, 1, 1), 3)),
+            AnnotatedSyntheticEvent.NewAnnotatedCalendarEdited(new EventWithActivityCount<CalendarEditedEvent, int>(new CalendarEditedEvent(0, 0, 0, 1, 1), 3)),
             DurationChanged(1, 100, 80),
             DurationChanged(2, 100, 110),
         };
