@@ -2,7 +2,7 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class oi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
+        internal sealed partial class IsDateColors : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             public override bool Invoke(global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel> tupledArg)
             {
@@ -19,14 +19,14 @@ namespace Da
                 return mode.Equals((object)expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
             }
 
-            internal static readonly global::Da.Program.oi bai = new global::Da.Program.oi();
+            internal static readonly global::Da.Program.IsDateColors Instance = new global::Da.Program.IsDateColors();
         }
 
         [global::System.Serializable]
-        internal sealed class oj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
+        internal sealed class AreDelayAnnotationsShown : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal oj()
+            internal AreDelayAnnotationsShown()
             {
             }
 
@@ -37,14 +37,14 @@ namespace Da
                 return data.networkView.annotations.show;
             }
 
-            internal static readonly global::Da.Program.oj baj = new global::Da.Program.oj();
+            internal static readonly global::Da.Program.AreDelayAnnotationsShown Instance = new global::Da.Program.AreDelayAnnotationsShown();
         }
 
         [global::System.Serializable]
-        internal sealed class ok : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class SetShowDelayAnnotationsIfNetwork : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ok()
+            internal SetShowDelayAnnotationsIfNetwork()
             {
             }
 
@@ -62,14 +62,14 @@ namespace Da
                 return global::Da.Program.Msg.NoOp;
             }
 
-            internal static readonly global::Da.Program.ok bak = new global::Da.Program.ok();
+            internal static readonly global::Da.Program.SetShowDelayAnnotationsIfNetwork Instance = new global::Da.Program.SetShowDelayAnnotationsIfNetwork();
         }
 
         [global::System.Serializable]
-        internal sealed class ol : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ToggleDelayAnnotationsIfNetwork : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ol()
+            internal ToggleDelayAnnotationsIfNetwork()
             {
             }
 
@@ -87,14 +87,14 @@ namespace Da
                 return global::Da.Program.Msg.NoOp;
             }
 
-            internal static readonly global::Da.Program.ol bal = new global::Da.Program.ol();
+            internal static readonly global::Da.Program.ToggleDelayAnnotationsIfNetwork Instance = new global::Da.Program.ToggleDelayAnnotationsIfNetwork();
         }
 
         [global::System.Serializable]
-        internal sealed class om : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>>
+        internal sealed class GetAnnotationPages : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal om()
+            internal GetAnnotationPages()
             {
             }
 
@@ -106,14 +106,14 @@ namespace Da
                 return global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>.NewValueSome(pages);
             }
 
-            internal static readonly global::Da.Program.om bam = new global::Da.Program.om();
+            internal static readonly global::Da.Program.GetAnnotationPages Instance = new global::Da.Program.GetAnnotationPages();
         }
 
         [global::System.Serializable]
-        internal sealed class oo : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class SetAnnotationPagesIfAny : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.AnnotationPage[]>, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal oo()
+            internal SetAnnotationPagesIfAny()
             {
             }
 
@@ -130,14 +130,14 @@ namespace Da
                 return global::Da.Program.Msg.NoOp;
             }
 
-            internal static readonly global::Da.Program.oo ban = new global::Da.Program.oo();
+            internal static readonly global::Da.Program.SetAnnotationPagesIfAny Instance = new global::Da.Program.SetAnnotationPagesIfAny();
         }
 
         [global::System.Serializable]
-        internal sealed class op : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, int>
+        internal sealed class GetSelectedAnnotationPageIdx : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal op()
+            internal GetSelectedAnnotationPageIdx()
             {
             }
 
@@ -148,14 +148,14 @@ namespace Da
                 return data.networkView.annotations.selectedPageIdx;
             }
 
-            internal static readonly global::Da.Program.op bao = new global::Da.Program.op();
+            internal static readonly global::Da.Program.GetSelectedAnnotationPageIdx Instance = new global::Da.Program.GetSelectedAnnotationPageIdx();
         }
 
         [global::System.Serializable]
-        internal sealed class oq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, int>
+        internal sealed class GetAnnotationPageNumber : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal oq()
+            internal GetAnnotationPageNumber()
             {
             }
 
@@ -166,14 +166,14 @@ namespace Da
                 return ((data.networkView.annotations.selectedPageIdx + 1));
             }
 
-            internal static readonly global::Da.Program.oq bap = new global::Da.Program.oq();
+            internal static readonly global::Da.Program.GetAnnotationPageNumber Instance = new global::Da.Program.GetAnnotationPageNumber();
         }
 
         [global::System.Serializable]
-        internal sealed class os : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.AnnotationPage>
+        internal sealed class GetCurrentAnnotationPage : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.AnnotationPage>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal os()
+            internal GetCurrentAnnotationPage()
             {
             }
 
@@ -191,14 +191,14 @@ namespace Da
                     : emptyAnnotationPage;
              }
 
-            internal static readonly global::Da.Program.os baq = new global::Da.Program.os();
+            internal static readonly global::Da.Program.GetCurrentAnnotationPage Instance = new global::Da.Program.GetCurrentAnnotationPage();
         }
 
         [global::System.Serializable]
-        internal sealed class ot : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class PrevAnnotationPageMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ot()
+            internal PrevAnnotationPageMsg()
             {
             }
 
@@ -207,14 +207,14 @@ namespace Da
                 return global::Da.Program.Msg.PrevAnnotationPage;
             }
 
-            internal static readonly global::Da.Program.ot bar = new global::Da.Program.ot();
+            internal static readonly global::Da.Program.PrevAnnotationPageMsg Instance = new global::Da.Program.PrevAnnotationPageMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class ou : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class NextAnnotationPageMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ou()
+            internal NextAnnotationPageMsg()
             {
             }
 
@@ -223,14 +223,14 @@ namespace Da
                 return global::Da.Program.Msg.NextAnnotationPage;
             }
 
-            internal static readonly global::Da.Program.ou bas = new global::Da.Program.ou();
+            internal static readonly global::Da.Program.NextAnnotationPageMsg Instance = new global::Da.Program.NextAnnotationPageMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class ov : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.ElementHandle>
+        internal sealed class GetTargetActivityHandle : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.ElementHandle>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ov()
+            internal GetTargetActivityHandle()
             {
             }
 
@@ -241,14 +241,14 @@ namespace Da
                 return data.simulationSettings.targetHandle;
             }
 
-            internal static readonly global::Da.Program.ov bat = new global::Da.Program.ov();
+            internal static readonly global::Da.Program.GetTargetActivityHandle Instance = new global::Da.Program.GetTargetActivityHandle();
         }
 
         [global::System.Serializable]
-        internal sealed class ow : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.ElementHandle, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class SetTargetActivityHandle : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.ElementHandle, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ow()
+            internal SetTargetActivityHandle()
             {
             }
 
@@ -257,14 +257,14 @@ namespace Da
                 return global::Da.Program.Msg.NewSetTargetActivityView(handle);
             }
 
-            internal static readonly global::Da.Program.ow bau = new global::Da.Program.ow();
+            internal static readonly global::Da.Program.SetTargetActivityHandle Instance = new global::Da.Program.SetTargetActivityHandle();
         }
 
         [global::System.Serializable]
-        internal sealed class ox : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
+        internal sealed class IsEditingNearCritical : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ox()
+            internal IsEditingNearCritical()
             {
             }
 
@@ -275,14 +275,14 @@ namespace Da
                 return data.simulationSettings.isEditingNearCritical;
             }
 
-            internal static readonly global::Da.Program.ox bav = new global::Da.Program.ox();
+            internal static readonly global::Da.Program.IsEditingNearCritical Instance = new global::Da.Program.IsEditingNearCritical();
         }
 
         [global::System.Serializable]
-        internal sealed class oy : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, double>
+        internal sealed class GetNearCriticalMaxDays : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, double>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal oy()
+            internal GetNearCriticalMaxDays()
             {
             }
 
@@ -293,14 +293,14 @@ namespace Da
                 return data.simulationSettings.nearCriticalMaxDays;
             }
 
-            internal static readonly global::Da.Program.oy baw = new global::Da.Program.oy();
+            internal static readonly global::Da.Program.GetNearCriticalMaxDays Instance = new global::Da.Program.GetNearCriticalMaxDays();
         }
 
         [global::System.Serializable]
-        internal sealed class oz : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Double, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class EditNearCriticalMaxDays : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::System.Double, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal oz()
+            internal EditNearCriticalMaxDays()
             {
             }
 
@@ -311,14 +311,14 @@ namespace Da
                 return global::Da.Program.Msg.NewEditNearCritical(num);
             }
 
-            internal static readonly global::Da.Program.oz bax = new global::Da.Program.oz();
+            internal static readonly global::Da.Program.EditNearCriticalMaxDays Instance = new global::Da.Program.EditNearCriticalMaxDays();
         }
 
         [global::System.Serializable]
-        internal sealed class pa : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class StartNearCriticalEditMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pa()
+            internal StartNearCriticalEditMsg()
             {
             }
 
@@ -327,14 +327,14 @@ namespace Da
                 return global::Da.Program.Msg.StartNearCriticalEdit;
             }
 
-            internal static readonly global::Da.Program.pa bay = new global::Da.Program.pa();
+            internal static readonly global::Da.Program.StartNearCriticalEditMsg Instance = new global::Da.Program.StartNearCriticalEditMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class pb : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class CancelNearCriticalEditMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pb()
+            internal CancelNearCriticalEditMsg()
             {
             }
 
@@ -343,14 +343,14 @@ namespace Da
                 return global::Da.Program.Msg.CancelNearCriticalEdit;
             }
 
-            internal static readonly global::Da.Program.pb baz = new global::Da.Program.pb();
+            internal static readonly global::Da.Program.CancelNearCriticalEditMsg Instance = new global::Da.Program.CancelNearCriticalEditMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class pd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class SubmitNearCriticalEditMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pd()
+            internal SubmitNearCriticalEditMsg()
             {
             }
 
@@ -359,14 +359,14 @@ namespace Da
                 return global::Da.Program.Msg.SubmitNearCriticalEdit;
             }
 
-            internal static readonly global::Da.Program.pd bba = new global::Da.Program.pd();
+            internal static readonly global::Da.Program.SubmitNearCriticalEditMsg Instance = new global::Da.Program.SubmitNearCriticalEditMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class pe : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ClearNearCriticalMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pe()
+            internal ClearNearCriticalMsg()
             {
             }
 
@@ -375,14 +375,14 @@ namespace Da
                 return global::Da.Program.Msg.ClearNearCritical;
             }
 
-            internal static readonly global::Da.Program.pe bbb = new global::Da.Program.pe();
+            internal static readonly global::Da.Program.ClearNearCriticalMsg Instance = new global::Da.Program.ClearNearCriticalMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class pf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView[]>
+        internal sealed class GetWbsRootNodes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pf()
+            internal GetWbsRootNodes()
             {
             }
 
@@ -393,14 +393,14 @@ namespace Da
                 return new global::Da.WbsTrees.WbsNodeView[] { data.scheduleElementViews.rootWbsNodeView };
             }
 
-            internal static readonly global::Da.Program.pf bbc = new global::Da.Program.pf();
+            internal static readonly global::Da.Program.GetWbsRootNodes Instance = new global::Da.Program.GetWbsRootNodes();
         }
 
         [global::System.Serializable]
-        internal sealed class pg : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.WbsTrees.WbsNodeView, int>
+        internal sealed class GetWbsNodeId : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.WbsTrees.WbsNodeView, int>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pg()
+            internal GetWbsNodeId()
             {
             }
 
@@ -409,14 +409,14 @@ namespace Da
                 return node.id;
             }
 
-            internal static readonly global::Da.Program.pg bbd = new global::Da.Program.pg();
+            internal static readonly global::Da.Program.GetWbsNodeId Instance = new global::Da.Program.GetWbsNodeId();
         }
 
         [global::System.Serializable]
-        internal sealed class ph : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView>, global::Da.Program.Msg>>>
+        internal sealed class WbsNodeBindingsThunk : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.WbsTrees.WbsNodeView>, global::Da.Program.Msg>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ph()
+            internal WbsNodeBindingsThunk()
             {
             }
 
@@ -425,14 +425,14 @@ namespace Da
                 return wbsNodeBindings<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>>();
             }
 
-            internal static readonly global::Da.Program.ph bbe = new global::Da.Program.ph();
+            internal static readonly global::Da.Program.WbsNodeBindingsThunk Instance = new global::Da.Program.WbsNodeBindingsThunk();
         }
 
         [global::System.Serializable]
-        internal sealed class pi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.ActivityConstraintView[]>
+        internal sealed class GetConstraintViews : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.ActivityConstraintView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pi()
+            internal GetConstraintViews()
             {
             }
 
@@ -443,14 +443,14 @@ namespace Da
                 return data.scheduleElementViews.constraintViews;
             }
 
-            internal static readonly global::Da.Program.pi bbf = new global::Da.Program.pi();
+            internal static readonly global::Da.Program.GetConstraintViews Instance = new global::Da.Program.GetConstraintViews();
         }
 
         [global::System.Serializable]
-        internal sealed class pj : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Types.CalendarView[]>
+        internal sealed class GetCalendarViews : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Types.CalendarView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pj()
+            internal GetCalendarViews()
             {
             }
 
@@ -461,14 +461,14 @@ namespace Da
                 return data.scheduleElementViews.sortedCalendarViews;
             }
 
-            internal static readonly global::Da.Program.pj bbg = new global::Da.Program.pj();
+            internal static readonly global::Da.Program.GetCalendarViews Instance = new global::Da.Program.GetCalendarViews();
         }
 
         [global::System.Serializable]
-        internal sealed class pk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.TimeRangeView[]>
+        internal sealed class GetYearViews : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.TimeRangeView[]>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pk()
+            internal GetYearViews()
             {
             }
 
@@ -479,14 +479,14 @@ namespace Da
                 return data.scheduleElementViews.timeColorer.yearViews;
             }
 
-            internal static readonly global::Da.Program.pk bbh = new global::Da.Program.pk();
+            internal static readonly global::Da.Program.GetYearViews Instance = new global::Da.Program.GetYearViews();
         }
 
         [global::System.Serializable]
-        internal sealed class pl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.GlobalActivityViews>
+        internal sealed class GetActivityViews : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Annotations.GlobalActivityViews>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pl()
+            internal GetActivityViews()
             {
             }
 
@@ -497,14 +497,14 @@ namespace Da
                 return data.scheduleElementViews.activityViews;
             }
 
-            internal static readonly global::Da.Program.pl bbi = new global::Da.Program.pl();
+            internal static readonly global::Da.Program.GetActivityViews Instance = new global::Da.Program.GetActivityViews();
         }
 
         [global::System.Serializable]
-        internal sealed class pm : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
+        internal sealed class GetOpenFindSearchAutomatically : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pm()
+            internal GetOpenFindSearchAutomatically()
             {
             }
 
@@ -515,14 +515,14 @@ namespace Da
                 return data.activityFind.openFindSearchAutomatically;
             }
 
-            internal static readonly global::Da.Program.pm bbj = new global::Da.Program.pm();
+            internal static readonly global::Da.Program.GetOpenFindSearchAutomatically Instance = new global::Da.Program.GetOpenFindSearchAutomatically();
         }
 
         [global::System.Serializable]
-        internal sealed class pn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
+        internal sealed class IsFindActive : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pn()
+            internal IsFindActive()
             {
             }
 
@@ -533,14 +533,14 @@ namespace Da
                 return data.activityFind.isActive;
             }
 
-            internal static readonly global::Da.Program.pn bbk = new global::Da.Program.pn();
+            internal static readonly global::Da.Program.IsFindActive Instance = new global::Da.Program.IsFindActive();
         }
 
         [global::System.Serializable]
-        internal sealed class po : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class SetFindActive : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<bool, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal po()
+            internal SetFindActive()
             {
             }
 
@@ -549,14 +549,14 @@ namespace Da
                 return global::Da.Program.Msg.NewSetIsFindActive(isActive, false);
             }
 
-            internal static readonly global::Da.Program.po bbl = new global::Da.Program.po();
+            internal static readonly global::Da.Program.SetFindActive Instance = new global::Da.Program.SetFindActive();
         }
 
         [global::System.Serializable]
-        internal sealed class pp : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class ToggleFindIfIdle : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pp()
+            internal ToggleFindIfIdle()
             {
             }
 
@@ -574,14 +574,14 @@ namespace Da
                 return global::Da.Program.Msg.NoOp;
             }
 
-            internal static readonly global::Da.Program.pp bbm = new global::Da.Program.pp();
+            internal static readonly global::Da.Program.ToggleFindIfIdle Instance = new global::Da.Program.ToggleFindIfIdle();
         }
 
         [global::System.Serializable]
-        internal sealed class pq : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Annotations.ActivityToFind, global::Da.Shared.ElementHandle>
+        internal sealed class HandleOfActivityToFind : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Annotations.ActivityToFind, global::Da.Shared.ElementHandle>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pq()
+            internal HandleOfActivityToFind()
             {
             }
 
@@ -590,14 +590,14 @@ namespace Da
                 return activity.handle;
             }
 
-            internal static readonly global::Da.Program.pq bbn = new global::Da.Program.pq();
+            internal static readonly global::Da.Program.HandleOfActivityToFind Instance = new global::Da.Program.HandleOfActivityToFind();
         }
 
         [global::System.Serializable]
-        internal sealed class pr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>>
+        internal sealed class GetActivityToFindHandle : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pr()
+            internal GetActivityToFindHandle()
             {
             }
 
@@ -605,17 +605,17 @@ namespace Da
             {
                 global::Da.Program.Model model = tupledArg.Item1;
                 global::Da.Annotations.DatasetModel data = tupledArg.Item2;
-                return global::Microsoft.FSharp.Core.ValueOption.Map<global::Da.Annotations.ActivityToFind, global::Da.Shared.ElementHandle>(global::Da.Program.pq.bbn, data.activityFind.activity);
+                return global::Microsoft.FSharp.Core.ValueOption.Map<global::Da.Annotations.ActivityToFind, global::Da.Shared.ElementHandle>(global::Da.Program.HandleOfActivityToFind.Instance, data.activityFind.activity);
             }
 
-            internal static readonly global::Da.Program.pr bbo = new global::Da.Program.pr();
+            internal static readonly global::Da.Program.GetActivityToFindHandle Instance = new global::Da.Program.GetActivityToFindHandle();
         }
 
         [global::System.Serializable]
-        internal sealed class ps : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
+        internal sealed class SetActivityToFindHandle : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.Shared.ElementHandle>, global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal ps()
+            internal SetActivityToFindHandle()
             {
             }
 
@@ -624,14 +624,14 @@ namespace Da
                 return global::Da.Program.Msg.NewSetActivityToFind(handle);
             }
 
-            internal static readonly global::Da.Program.ps bbp = new global::Da.Program.ps();
+            internal static readonly global::Da.Program.SetActivityToFindHandle Instance = new global::Da.Program.SetActivityToFindHandle();
         }
 
         [global::System.Serializable]
-        internal sealed class pt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.Screen>
+        internal sealed class GetDatasetScreen : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<global::Da.Program.Model, global::Da.Annotations.DatasetModel>, global::Da.Shared.Screen>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pt()
+            internal GetDatasetScreen()
             {
             }
 
@@ -642,14 +642,14 @@ namespace Da
                 return model.screen;
             }
 
-            internal static readonly global::Da.Program.pt bbq = new global::Da.Program.pt();
+            internal static readonly global::Da.Program.GetDatasetScreen Instance = new global::Da.Program.GetDatasetScreen();
         }
 
         [global::System.Serializable]
-        internal sealed class pu : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, string>
+        internal sealed class GetWindowTitle : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, string>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pu()
+            internal GetWindowTitle()
             {
             }
 
@@ -658,14 +658,14 @@ namespace Da
                 return m.title;
             }
 
-            internal static readonly global::Da.Program.pu bbr = new global::Da.Program.pu();
+            internal static readonly global::Da.Program.GetWindowTitle Instance = new global::Da.Program.GetWindowTitle();
         }
 
         [global::System.Serializable]
-        internal sealed class pv : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, global::Da.Shared.Screen>
+        internal sealed class GetScreen : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, global::Da.Shared.Screen>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pv()
+            internal GetScreen()
             {
             }
 
@@ -674,14 +674,14 @@ namespace Da
                 return m.screen;
             }
 
-            internal static readonly global::Da.Program.pv bbs = new global::Da.Program.pv();
+            internal static readonly global::Da.Program.GetScreen Instance = new global::Da.Program.GetScreen();
         }
 
         [global::System.Serializable]
-        internal sealed class pw : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.Screen, global::Da.Program.Model, global::Da.Program.Msg>
+        internal sealed class SetSelectedScreen : global::Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<global::Da.Shared.Screen, global::Da.Program.Model, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pw()
+            internal SetSelectedScreen()
             {
             }
 
@@ -690,14 +690,14 @@ namespace Da
                 return global::Da.Program.Msg.NewSelectScreen(screen);
             }
 
-            internal static readonly global::Da.Program.pw bbt = new global::Da.Program.pw();
+            internal static readonly global::Da.Program.SetSelectedScreen Instance = new global::Da.Program.SetSelectedScreen();
         }
 
         [global::System.Serializable]
-        internal sealed class px : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, bool>
+        internal sealed class IsNetworkScreenEnabled : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, bool>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal px()
+            internal IsNetworkScreenEnabled()
             {
             }
 
@@ -706,14 +706,14 @@ namespace Da
                 return m.isNetworkScreenEnabled;
             }
 
-            internal static readonly global::Da.Program.px bbu = new global::Da.Program.px();
+            internal static readonly global::Da.Program.IsNetworkScreenEnabled Instance = new global::Da.Program.IsNetworkScreenEnabled();
         }
 
         [global::System.Serializable]
-        internal sealed class py : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Annotations.DatasetModel, string>
+        internal sealed class GetDatasetName : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Annotations.DatasetModel, string>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal py()
+            internal GetDatasetName()
             {
             }
 
@@ -722,30 +722,30 @@ namespace Da
                 return data.name;
             }
 
-            internal static readonly global::Da.Program.py bbv = new global::Da.Program.py();
+            internal static readonly global::Da.Program.GetDatasetName Instance = new global::Da.Program.GetDatasetName();
         }
 
         [global::System.Serializable]
-        internal sealed class pz : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, string>
+        internal sealed class GetOpenDatasetName : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, string>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal pz()
+            internal GetOpenDatasetName()
             {
             }
 
             public override string Invoke(global::Da.Program.Model m)
             {
-                return global::UtilFs.ValueOption.getOrElse<string>("[open]", global::Microsoft.FSharp.Core.ValueOption.Map<global::Da.Annotations.DatasetModel, string>(global::Da.Program.py.bbv, m.dataset));
+                return global::UtilFs.ValueOption.getOrElse<string>("[open]", global::Microsoft.FSharp.Core.ValueOption.Map<global::Da.Annotations.DatasetModel, string>(global::Da.Program.GetDatasetName.Instance, m.dataset));
             }
 
-            internal static readonly global::Da.Program.pz bbw = new global::Da.Program.pz();
+            internal static readonly global::Da.Program.GetOpenDatasetName Instance = new global::Da.Program.GetOpenDatasetName();
         }
 
         [global::System.Serializable]
-        internal sealed class qa : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>>
+        internal sealed class ToOpenProjectWindowState : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal qa()
+            internal ToOpenProjectWindowState()
             {
             }
 
@@ -754,32 +754,32 @@ namespace Da
                 return global::Elmish.WPF.WindowState.ofVOption<global::Da.DatasetManagement.OpenProjectModel>(model);
             }
 
-            internal static readonly global::Da.Program.qa bbx = new global::Da.Program.qa();
+            internal static readonly global::Da.Program.ToOpenProjectWindowState Instance = new global::Da.Program.ToOpenProjectWindowState();
         }
 
         [global::System.Serializable]
-        internal sealed class qb : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>>
+        internal sealed class GetOpenProjectWindowState : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.Program.Model, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal qb()
+            internal GetOpenProjectWindowState()
             {
             }
 
             public override global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel> Invoke(global::Da.Program.Model m)
             {
                 global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel> openProject = m.openProjectModel;
-                global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>> toWindowState = global::Da.Program.qa.bbx;
+                global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpValueOption<global::Da.DatasetManagement.OpenProjectModel>, global::Elmish.WPF.WindowState<global::Da.DatasetManagement.OpenProjectModel>> toWindowState = global::Da.Program.ToOpenProjectWindowState.Instance;
                 return global::Elmish.WPF.WindowState.ofVOption<global::Da.DatasetManagement.OpenProjectModel>(openProject);
             }
 
-            internal static readonly global::Da.Program.qb bby = new global::Da.Program.qb();
+            internal static readonly global::Da.Program.GetOpenProjectWindowState Instance = new global::Da.Program.GetOpenProjectWindowState();
         }
 
         [global::System.Serializable]
-        internal sealed class qc : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.DatasetManagement.Msg, global::Da.Program.Msg>
+        internal sealed class WrapDatasetManagementMsg : global::Microsoft.FSharp.Core.FSharpFunc<global::Da.DatasetManagement.Msg, global::Da.Program.Msg>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal qc()
+            internal WrapDatasetManagementMsg()
             {
             }
 
@@ -788,14 +788,14 @@ namespace Da
                 return global::Da.Program.Msg.NewDatasetManagement(msg);
             }
 
-            internal static readonly global::Da.Program.qc bbz = new global::Da.Program.qc();
+            internal static readonly global::Da.Program.WrapDatasetManagementMsg Instance = new global::Da.Program.WrapDatasetManagementMsg();
         }
 
         [global::System.Serializable]
-        internal sealed class qd : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::Da.Program.Model, global::Da.DatasetManagement.OpenProjectModel>, global::Da.DatasetManagement.Msg>>>
+        internal sealed class OpenProjectBindingsThunk : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Collections.FSharpList<global::Elmish.WPF.Binding<global::System.Tuple<global::Da.Program.Model, global::Da.DatasetManagement.OpenProjectModel>, global::Da.DatasetManagement.Msg>>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal qd()
+            internal OpenProjectBindingsThunk()
             {
             }
 
@@ -804,14 +804,14 @@ namespace Da
                 return global::Da.DatasetManagement.bindings<global::Da.Program.Model>();
             }
 
-            internal static readonly global::Da.Program.qd bca = new global::Da.Program.qd();
+            internal static readonly global::Da.Program.OpenProjectBindingsThunk Instance = new global::Da.Program.OpenProjectBindingsThunk();
         }
 
         [global::System.Serializable]
-        internal sealed partial class qe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Da.Views.OpenProjectWindow>
+        internal sealed partial class CreateOpenProjectWindow : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Da.Views.OpenProjectWindow>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            internal qe()
+            internal CreateOpenProjectWindow()
             {
             }
         }

@@ -17,7 +17,7 @@ namespace Da;
 public static partial class Program
 {
 
-    internal sealed partial class qe : FSharpFunc<Unit, Da.Views.OpenProjectWindow>
+    internal sealed partial class CreateOpenProjectWindow : FSharpFunc<Unit, Da.Views.OpenProjectWindow>
     {
         public override Da.Views.OpenProjectWindow Invoke(Unit unitVar0)
         {
@@ -26,7 +26,7 @@ public static partial class Program
             return window;
         }
 
-        internal static readonly Da.Program.qe Instance = new Da.Program.qe();
+        internal static readonly Da.Program.CreateOpenProjectWindow Instance = new Da.Program.CreateOpenProjectWindow();
     }
 
     [Serializable]

@@ -712,10 +712,10 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed partial class oi : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed partial class IsDateColors : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal oi()
+        internal IsDateColors()
         {
         }
     }

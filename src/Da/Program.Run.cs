@@ -35,15 +35,15 @@ public static partial class Program
 
     static FSharpFunc<Tuple<string, Exception>, Unit> onError => LogLoopError.Instance;
 
-    static FSharpFunc<Model, string> windowTitle => pu.bbr;
-    static FSharpFunc<Model, Da.Shared.Screen> getScreen => pv.bbs;
-    static FSharpFunc<Da.Shared.Screen, FSharpFunc<Model, Msg>> setScreen => pw.bbt;
-    static FSharpFunc<Model, bool> isNetworkScreenEnabled => px.bbu;
-    static FSharpFunc<Model, string> openDatasetName => pz.bbw;
-    static FSharpFunc<Model, WindowState<DatasetManagement.OpenProjectModel>> openProjectWindowState => qb.bby;
-    static FSharpFunc<DatasetManagement.Msg, Msg> toDatasetManagementMsg => qc.bbz;
-    static FSharpFunc<Unit, FSharpList<Binding<Tuple<Model, DatasetManagement.OpenProjectModel>, DatasetManagement.Msg>>> openProjectBindings => qd.bca;
-    static FSharpFunc<Unit, Da.Views.OpenProjectWindow> createOpenProjectWindow => qe.Instance;
+    static FSharpFunc<Model, string> windowTitle => GetWindowTitle.Instance;
+    static FSharpFunc<Model, Da.Shared.Screen> getScreen => GetScreen.Instance;
+    static FSharpFunc<Da.Shared.Screen, FSharpFunc<Model, Msg>> setScreen => SetSelectedScreen.Instance;
+    static FSharpFunc<Model, bool> isNetworkScreenEnabled => IsNetworkScreenEnabled.Instance;
+    static FSharpFunc<Model, string> openDatasetName => GetOpenDatasetName.Instance;
+    static FSharpFunc<Model, WindowState<DatasetManagement.OpenProjectModel>> openProjectWindowState => GetOpenProjectWindowState.Instance;
+    static FSharpFunc<DatasetManagement.Msg, Msg> toDatasetManagementMsg => WrapDatasetManagementMsg.Instance;
+    static FSharpFunc<Unit, FSharpList<Binding<Tuple<Model, DatasetManagement.OpenProjectModel>, DatasetManagement.Msg>>> openProjectBindings => OpenProjectBindingsThunk.Instance;
+    static FSharpFunc<Unit, Da.Views.OpenProjectWindow> createOpenProjectWindow => CreateOpenProjectWindow.Instance;
     static FSharpFunc<Model, bool> canOpenDataset => IsIdle.Instance;
     static FSharpFunc<Model, SuperListBoxController> timelineController => GetFirstListController.Instance;
     static FSharpFunc<Model, SuperListBoxController> reportTableOfContentsController => GetSecondListController.Instance;
