@@ -449,10 +449,10 @@ public static partial class Program {
     }
     
     [Serializable]
-    internal sealed partial class ls : FSharpFunc<Da.Shared.RevisionKey, bool> {
+    internal sealed partial class ActivityNameKey2Matches : FSharpFunc<Da.Shared.RevisionKey, bool> {
         public TimelineModule.RevisionSortKeys r;
         [DebuggerNonUserCode]
-        internal ls(TimelineModule.RevisionSortKeys r) {
+        internal ActivityNameKey2Matches(TimelineModule.RevisionSortKeys r) {
             this.r = r;
         }
     }

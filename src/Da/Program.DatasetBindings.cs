@@ -16,18 +16,18 @@ public static partial class Program
     public static FSharpList<Binding<DatasetVm, Msg>> datasetBindings() => ListModule.OfArray(new[]
     {
         // timeline screen
-        Binding.oneWay<DatasetVm, DateTime, Msg>(mn.ayq).Invoke("TimelineMinDate"),
-        Binding.oneWay<DatasetVm, DateTime, Msg>(mo.ayr).Invoke("TimelineMaxDate"),
-        Binding.oneWay<DatasetVm, double, Msg>(mp.ays).Invoke("PushPullScale"),
-        Binding.oneWay<DatasetVm, TimelinePartitionScheme[], Msg>(mq.ayt).Invoke("PartitionSchemes"),
-        Binding.twoWay<DatasetVm, int, Msg>(ms.ayu, mt.ayv, null).Invoke("SelectedPartitionSchemeIdx"),
-        Binding.cmd<DatasetVm, Msg>(mu.ayw, null).Invoke("PrevTimelineNodeCommand"),
-        Binding.cmd<DatasetVm, Msg>(mv.ayx, null).Invoke("NextTimelineNodeCommand"),
+        Binding.oneWay<DatasetVm, DateTime, Msg>(TimelineMinDate.Instance).Invoke("TimelineMinDate"),
+        Binding.oneWay<DatasetVm, DateTime, Msg>(TimelineMaxDate.Instance).Invoke("TimelineMaxDate"),
+        Binding.oneWay<DatasetVm, double, Msg>(PushPullScale.Instance).Invoke("PushPullScale"),
+        Binding.oneWay<DatasetVm, TimelinePartitionScheme[], Msg>(AllPartitionSchemes.Instance).Invoke("PartitionSchemes"),
+        Binding.twoWay<DatasetVm, int, Msg>(SelectedPartitionSchemeIndex.Instance, PartitionSchemeIndexSelected.Instance, null).Invoke("SelectedPartitionSchemeIdx"),
+        Binding.cmd<DatasetVm, Msg>(SelectPreviousTimelineNode.Instance, null).Invoke("PrevTimelineNodeCommand"),
+        Binding.cmd<DatasetVm, Msg>(SelectNextTimelineNode.Instance, null).Invoke("NextTimelineNodeCommand"),
         Binding.subModelOpt<DatasetVm, TimelineModule.RevisionSortKeys, Msg>(
-            FuncConvert.FromFunc<DatasetVm, FSharpValueOption<TimelineModule.RevisionSortKeys>>(m => FSharpValueOption<TimelineModule.RevisionSortKeys>.NewValueSome(mw.ayy.Invoke(m))),
-            mx.ayz, null).Invoke("RevisionSortKeys"),
-        Binding.oneWay<DatasetVm, GeometryCalloutData, Msg>(my.aza).Invoke("TimelineCalloutData"),
-        Binding.oneWay<DatasetVm, ITimelineNodeDetails, Msg>(mz.azb).Invoke("TimelineNodeDetails"),
+            FuncConvert.FromFunc<DatasetVm, FSharpValueOption<TimelineModule.RevisionSortKeys>>(m => FSharpValueOption<TimelineModule.RevisionSortKeys>.NewValueSome(DatasetRevisionSortKeys.Instance.Invoke(m))),
+            MakeRevisionSortKeyBindings.Instance, null).Invoke("RevisionSortKeys"),
+        Binding.oneWay<DatasetVm, GeometryCalloutData, Msg>(TimelineCalloutDataOrEmpty.Instance).Invoke("TimelineCalloutData"),
+        Binding.oneWay<DatasetVm, ITimelineNodeDetails, Msg>(CurrentTimelineNodeDetails.Instance).Invoke("TimelineNodeDetails"),
         cmdParam(na.azc).Invoke("ShowActivityCommand"),
         // report screen
         Binding.oneWay<DatasetVm, Report.ReportData, Msg>(nb.azd).Invoke("ReportData"),

@@ -80,16 +80,16 @@ namespace Da
                 Binding.oneWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, string[], Msg>(sortKeyGet<a, b, string[]>(WbsNodeSortLabels<a, b>)).Invoke("ActivityNameChangedKeys"),
                 Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(sortKeyGet<a, b, int>(ActivityNameSortKeyIndex1<a, b>), sortKeySet<a, b, int>(SetActivityNameSortKey1<a, b>), null).Invoke("ActivityNameChanged1Index"),
                 Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(sortKeyGet<a, b, bool>(ActivityNameSortAscending1<a, b>), sortKeySet<a, b, bool>(SetActivityNameSortDirection1<a, b>), null).Invoke("ActivityNameChanged1IsAscending"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(lt<a, b>.axz, lu<a, b>.aya, null).Invoke("ActivityNameChanged2Index"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(lv<a, b>.ayb, lw<a, b>.ayc, null).Invoke("ActivityNameChanged2IsAscending"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(ActivityNameKey2Index<a, b>.Instance, ActivityNameKey2Selected<a, b>.Instance, null).Invoke("ActivityNameChanged2Index"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(ActivityNameKey2IsAscending<a, b>.Instance, ActivityNameKey2DirectionSelected<a, b>.Instance, null).Invoke("ActivityNameChanged2IsAscending"),
 
-                Binding.oneWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, string[], Msg>(lx<a, b>.ayd).Invoke("LagChangedKeys"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(lz<a, b>.aye, ma<a, b>.ayf, null).Invoke("LagChanged1Index"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(mb<a, b>.ayg, mc<a, b>.ayh, null).Invoke("LagChanged1IsAscending"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(me<a, b>.ayi, mf<a, b>.ayj, null).Invoke("LagChanged2Index"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(mg<a, b>.ayk, mh<a, b>.ayl, null).Invoke("LagChanged2IsAscending"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(mj<a, b>.aym, mk<a, b>.ayn, null).Invoke("LagChanged3Index"),
-                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(ml<a, b>.ayo, mm<a, b>.ayp, null).Invoke("LagChanged3IsAscending"),
+                Binding.oneWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, string[], Msg>(LagKeyLabels<a, b>.Instance).Invoke("LagChangedKeys"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(LagKey1Index<a, b>.Instance, LagKey1Selected<a, b>.Instance, null).Invoke("LagChanged1Index"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(LagKey1IsAscending<a, b>.Instance, LagKey1DirectionSelected<a, b>.Instance, null).Invoke("LagChanged1IsAscending"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(LagKey2Index<a, b>.Instance, LagKey2Selected<a, b>.Instance, null).Invoke("LagChanged2Index"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(LagKey2IsAscending<a, b>.Instance, LagKey2DirectionSelected<a, b>.Instance, null).Invoke("LagChanged2IsAscending"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int, Msg>(LagKey3Index<a, b>.Instance, LagKey3Selected<a, b>.Instance, null).Invoke("LagChanged3Index"),
+                Binding.twoWay<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool, Msg>(LagKey3IsAscending<a, b>.Instance, LagKey3DirectionSelected<a, b>.Instance, null).Invoke("LagChanged3IsAscending"),
             };
             return ListModule.OfArray(bindings);
         }

@@ -21,513 +21,513 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class ls : FSharpFunc<RevisionKey, bool>
+        internal sealed partial class ActivityNameKey2Matches : FSharpFunc<RevisionKey, bool>
         {
             public override bool Invoke(RevisionKey key)
             {
-                RevisionKey item;
-                var tupledArg = r.ActivityRenamed2;
-                item = tupledArg.Item1;
-                return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
+                RevisionKey sortKey;
+                var entry = r.ActivityRenamed2;
+                sortKey = entry.Item1;
+                return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
         [Serializable]
-        internal sealed class lt<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
+        internal sealed class ActivityNameKey2Index<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
         {
             [DebuggerNonUserCode]
-            internal lt()
+            internal ActivityNameKey2Index()
             {
             }
 
             public override int Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg100 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                return ArrayModule.FindIndex(new ls(ss), activityBeforeAfterFloatKeys);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                return ArrayModule.FindIndex(new ActivityNameKey2Matches(sortKeys), activityBeforeAfterFloatKeys);
             }
 
-            internal static readonly lt<a, b> axz = new lt<a, b>();
+            internal static readonly ActivityNameKey2Index<a, b> Instance = new ActivityNameKey2Index<a, b>();
         }
 
         [Serializable]
-        internal sealed class lu<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class ActivityNameKey2Selected<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal lu()
+            internal ActivityNameKey2Selected()
             {
             }
 
-            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg101)
+            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
                 return Msg.NewChangeRevisionSortKey(SyntheticEventKind.ActivityNameChangedKind, 2, activityBeforeAfterFloatKeys[idx]);
             }
 
-            internal static readonly lu<a, b> aya = new lu<a, b>();
+            internal static readonly ActivityNameKey2Selected<a, b> Instance = new ActivityNameKey2Selected<a, b>();
         }
 
         [Serializable]
-        internal sealed class lv<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
+        internal sealed class ActivityNameKey2IsAscending<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
         {
             [DebuggerNonUserCode]
-            internal lv()
+            internal ActivityNameKey2IsAscending()
             {
             }
 
             public override bool Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg102 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                RevisionKeyDirection item;
-                var tupledArg2 = ss.ActivityRenamed2;
-                item = tupledArg2.Item2;
-                var second = RevisionKeyDirection.Ascending;
-                return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                RevisionKeyDirection direction;
+                var entry = sortKeys.ActivityRenamed2;
+                direction = entry.Item2;
+                var ascending = RevisionKeyDirection.Ascending;
+                return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
-            internal static readonly lv<a, b> ayb = new lv<a, b>();
+            internal static readonly ActivityNameKey2IsAscending<a, b> Instance = new ActivityNameKey2IsAscending<a, b>();
         }
 
         [Serializable]
-        internal sealed class lw<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class ActivityNameKey2DirectionSelected<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal lw()
+            internal ActivityNameKey2DirectionSelected()
             {
             }
 
-            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg103)
+            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
-                var item = SyntheticEventKind.ActivityNameChangedKind;
-                int item2 = 2;
-                RevisionKeyDirection item3;
+                var kind = SyntheticEventKind.ActivityNameChangedKind;
+                int slot = 2;
+                RevisionKeyDirection direction;
                 if (isAsc)
                 {
-                    item3 = RevisionKeyDirection.Ascending;
+                    direction = RevisionKeyDirection.Ascending;
                 }
                 else
                 {
-                    item3 = RevisionKeyDirection.Descending;
+                    direction = RevisionKeyDirection.Descending;
                 }
 
-                return Msg.NewChangeRevisionSortKeyDirection(item, item2, item3);
+                return Msg.NewChangeRevisionSortKeyDirection(kind, slot, direction);
             }
 
-            internal static readonly lw<a, b> ayc = new lw<a, b>();
+            internal static readonly ActivityNameKey2DirectionSelected<a, b> Instance = new ActivityNameKey2DirectionSelected<a, b>();
         }
 
         [Serializable]
-        internal sealed class lx<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, string[]>
+        internal sealed class LagKeyLabels<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, string[]>
         {
             [DebuggerNonUserCode]
-            internal lx()
+            internal LagKeyLabels()
             {
             }
 
-            public override string[] Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg104)
+            public override string[] Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
                 return lagChangedKeyLabels;
             }
 
-            internal static readonly lx<a, b> ayd = new lx<a, b>();
+            internal static readonly LagKeyLabels<a, b> Instance = new LagKeyLabels<a, b>();
         }
 
         [Serializable]
-        internal sealed class ly : FSharpFunc<RevisionKey, bool>
+        internal sealed class LagKey1Matches : FSharpFunc<RevisionKey, bool>
         {
             public TimelineModule.RevisionSortKeys r;
 
             [DebuggerNonUserCode]
-            internal ly(TimelineModule.RevisionSortKeys r)
+            internal LagKey1Matches(TimelineModule.RevisionSortKeys r)
             {
                 this.r = r;
             }
 
             public override bool Invoke(RevisionKey key)
             {
-                RevisionKey item;
-                var tupledArg = r.LagRevised1;
-                item = tupledArg.Item1;
-                return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
+                RevisionKey sortKey;
+                var entry = r.LagRevised1;
+                sortKey = entry.Item1;
+                return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
         [Serializable]
-        internal sealed class lz<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
+        internal sealed class LagKey1Index<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
         {
             [DebuggerNonUserCode]
-            internal lz()
+            internal LagKey1Index()
             {
             }
 
             public override int Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg105 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                return ArrayModule.FindIndex(new ly(ss), lagChangedKeys);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                return ArrayModule.FindIndex(new LagKey1Matches(sortKeys), lagChangedKeys);
             }
 
-            internal static readonly lz<a, b> aye = new lz<a, b>();
+            internal static readonly LagKey1Index<a, b> Instance = new LagKey1Index<a, b>();
         }
 
 
         [Serializable]
-        internal sealed class ma<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class LagKey1Selected<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal ma()
+            internal LagKey1Selected()
             {
             }
 
-            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg106)
+            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
                 return Msg.NewChangeRevisionSortKey(SyntheticEventKind.LagChangedKind, 1, lagChangedKeys[idx]);
             }
 
-            internal static readonly ma<a, b> ayf = new ma<a, b>();
+            internal static readonly LagKey1Selected<a, b> Instance = new LagKey1Selected<a, b>();
         }
 
         [Serializable]
-        internal sealed class mb<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
+        internal sealed class LagKey1IsAscending<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
         {
             [DebuggerNonUserCode]
-            internal mb()
+            internal LagKey1IsAscending()
             {
             }
 
             public override bool Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg107 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                RevisionKeyDirection item;
-                var tupledArg2 = ss.LagRevised1;
-                item = tupledArg2.Item2;
-                var second = RevisionKeyDirection.Ascending;
-                return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                RevisionKeyDirection direction;
+                var entry = sortKeys.LagRevised1;
+                direction = entry.Item2;
+                var ascending = RevisionKeyDirection.Ascending;
+                return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
-            internal static readonly mb<a, b> ayg = new mb<a, b>();
+            internal static readonly LagKey1IsAscending<a, b> Instance = new LagKey1IsAscending<a, b>();
         }
 
         [Serializable]
-        internal sealed class mc<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class LagKey1DirectionSelected<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mc()
+            internal LagKey1DirectionSelected()
             {
             }
 
-            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg108)
+            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
-                var item = SyntheticEventKind.LagChangedKind;
-                int item2 = 1;
-                RevisionKeyDirection item3;
+                var kind = SyntheticEventKind.LagChangedKind;
+                int slot = 1;
+                RevisionKeyDirection direction;
                 if (isAsc)
                 {
-                    item3 = RevisionKeyDirection.Ascending;
+                    direction = RevisionKeyDirection.Ascending;
                 }
                 else
                 {
-                    item3 = RevisionKeyDirection.Descending;
+                    direction = RevisionKeyDirection.Descending;
                 }
 
-                return Msg.NewChangeRevisionSortKeyDirection(item, item2, item3);
+                return Msg.NewChangeRevisionSortKeyDirection(kind, slot, direction);
             }
 
-            internal static readonly mc<a, b> ayh = new mc<a, b>();
+            internal static readonly LagKey1DirectionSelected<a, b> Instance = new LagKey1DirectionSelected<a, b>();
         }
 
         [Serializable]
-        internal sealed class md : FSharpFunc<RevisionKey, bool>
+        internal sealed class LagKey2Matches : FSharpFunc<RevisionKey, bool>
         {
             public TimelineModule.RevisionSortKeys r;
 
             [DebuggerNonUserCode]
-            internal md(TimelineModule.RevisionSortKeys r)
+            internal LagKey2Matches(TimelineModule.RevisionSortKeys r)
             {
                 this.r = r;
             }
 
             public override bool Invoke(RevisionKey key)
             {
-                RevisionKey item;
-                var tupledArg = r.LagRevised2;
-                item = tupledArg.Item1;
-                return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
+                RevisionKey sortKey;
+                var entry = r.LagRevised2;
+                sortKey = entry.Item1;
+                return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
         [Serializable]
-        internal sealed class me<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
+        internal sealed class LagKey2Index<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
         {
             [DebuggerNonUserCode]
-            internal me()
+            internal LagKey2Index()
             {
             }
 
             public override int Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg109 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                return ArrayModule.FindIndex(new md(ss), lagChangedKeys);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                return ArrayModule.FindIndex(new LagKey2Matches(sortKeys), lagChangedKeys);
             }
 
-            internal static readonly me<a, b> ayi = new me<a, b>();
+            internal static readonly LagKey2Index<a, b> Instance = new LagKey2Index<a, b>();
         }
 
         [Serializable]
-        internal sealed class mf<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class LagKey2Selected<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mf()
+            internal LagKey2Selected()
             {
             }
 
-            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg110)
+            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
                 return Msg.NewChangeRevisionSortKey(SyntheticEventKind.LagChangedKind, 2, lagChangedKeys[idx]);
             }
 
-            internal static readonly mf<a, b> ayj = new mf<a, b>();
+            internal static readonly LagKey2Selected<a, b> Instance = new LagKey2Selected<a, b>();
         }
 
         [Serializable]
-        internal sealed class mg<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
+        internal sealed class LagKey2IsAscending<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
         {
             [DebuggerNonUserCode]
-            internal mg()
+            internal LagKey2IsAscending()
             {
             }
 
             public override bool Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg111 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                RevisionKeyDirection item;
-                var tupledArg2 = ss.LagRevised2;
-                item = tupledArg2.Item2;
-                var second = RevisionKeyDirection.Ascending;
-                return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                RevisionKeyDirection direction;
+                var entry = sortKeys.LagRevised2;
+                direction = entry.Item2;
+                var ascending = RevisionKeyDirection.Ascending;
+                return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
-            internal static readonly mg<a, b> ayk = new mg<a, b>();
+            internal static readonly LagKey2IsAscending<a, b> Instance = new LagKey2IsAscending<a, b>();
         }
 
         [Serializable]
-        internal sealed class mh<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class LagKey2DirectionSelected<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mh()
+            internal LagKey2DirectionSelected()
             {
             }
 
-            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg112)
+            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
-                var item = SyntheticEventKind.LagChangedKind;
-                int item2 = 2;
-                RevisionKeyDirection item3;
+                var kind = SyntheticEventKind.LagChangedKind;
+                int slot = 2;
+                RevisionKeyDirection direction;
                 if (isAsc)
                 {
-                    item3 = RevisionKeyDirection.Ascending;
+                    direction = RevisionKeyDirection.Ascending;
                 }
                 else
                 {
-                    item3 = RevisionKeyDirection.Descending;
+                    direction = RevisionKeyDirection.Descending;
                 }
 
-                return Msg.NewChangeRevisionSortKeyDirection(item, item2, item3);
+                return Msg.NewChangeRevisionSortKeyDirection(kind, slot, direction);
             }
 
-            internal static readonly mh<a, b> ayl = new mh<a, b>();
+            internal static readonly LagKey2DirectionSelected<a, b> Instance = new LagKey2DirectionSelected<a, b>();
         }
 
         [Serializable]
-        internal sealed class mi : FSharpFunc<RevisionKey, bool>
+        internal sealed class LagKey3Matches : FSharpFunc<RevisionKey, bool>
         {
             public TimelineModule.RevisionSortKeys r;
 
             [DebuggerNonUserCode]
-            internal mi(TimelineModule.RevisionSortKeys r)
+            internal LagKey3Matches(TimelineModule.RevisionSortKeys r)
             {
                 this.r = r;
             }
 
             public override bool Invoke(RevisionKey key)
             {
-                RevisionKey item;
-                var tupledArg = r.LagRevised3;
-                item = tupledArg.Item1;
-                return key.Equals(item, LanguagePrimitives.GenericEqualityComparer);
+                RevisionKey sortKey;
+                var entry = r.LagRevised3;
+                sortKey = entry.Item1;
+                return key.Equals(sortKey, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 
         [Serializable]
-        internal sealed class mj<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
+        internal sealed class LagKey3Index<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, int>
         {
             [DebuggerNonUserCode]
-            internal mj()
+            internal LagKey3Index()
             {
             }
 
             public override int Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg113 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                return ArrayModule.FindIndex(new mi(ss), lagChangedKeys);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                return ArrayModule.FindIndex(new LagKey3Matches(sortKeys), lagChangedKeys);
             }
 
-            internal static readonly mj<a, b> aym = new mj<a, b>();
+            internal static readonly LagKey3Index<a, b> Instance = new LagKey3Index<a, b>();
         }
 
         [Serializable]
-        internal sealed class mk<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class LagKey3Selected<a, b> : OptimizedClosures.FSharpFunc<int, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mk()
+            internal LagKey3Selected()
             {
             }
 
-            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg114)
+            public override Msg Invoke(int idx, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
                 return Msg.NewChangeRevisionSortKey(SyntheticEventKind.LagChangedKind, 3, lagChangedKeys[idx]);
             }
 
-            internal static readonly mk<a, b> ayn = new mk<a, b>();
+            internal static readonly LagKey3Selected<a, b> Instance = new LagKey3Selected<a, b>();
         }
 
         [Serializable]
-        internal sealed class ml<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
+        internal sealed class LagKey3IsAscending<a, b> : FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, bool>
         {
             [DebuggerNonUserCode]
-            internal ml()
+            internal LagKey3IsAscending()
             {
             }
 
             public override bool Invoke(Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> tupledArg)
             {
-                Tuple<a, b> _arg115 = tupledArg.Item1;
-                TimelineModule.RevisionSortKeys ss = tupledArg.Item2;
-                RevisionKeyDirection item;
-                var tupledArg2 = ss.LagRevised3;
-                item = tupledArg2.Item2;
-                var second = RevisionKeyDirection.Ascending;
-                return item.Equals(second, LanguagePrimitives.GenericEqualityComparer);
+                Tuple<a, b> parent = tupledArg.Item1;
+                TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
+                RevisionKeyDirection direction;
+                var entry = sortKeys.LagRevised3;
+                direction = entry.Item2;
+                var ascending = RevisionKeyDirection.Ascending;
+                return direction.Equals(ascending, LanguagePrimitives.GenericEqualityComparer);
             }
 
-            internal static readonly ml<a, b> ayo = new ml<a, b>();
+            internal static readonly LagKey3IsAscending<a, b> Instance = new LagKey3IsAscending<a, b>();
         }
 
         [Serializable]
-        internal sealed class mm<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
+        internal sealed class LagKey3DirectionSelected<a, b> : OptimizedClosures.FSharpFunc<bool, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mm()
+            internal LagKey3DirectionSelected()
             {
             }
 
-            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> _arg116)
+            public override Msg Invoke(bool isAsc, Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys> row)
             {
-                var item = SyntheticEventKind.LagChangedKind;
-                int item2 = 3;
-                RevisionKeyDirection item3;
+                var kind = SyntheticEventKind.LagChangedKind;
+                int slot = 3;
+                RevisionKeyDirection direction;
                 if (isAsc)
                 {
-                    item3 = RevisionKeyDirection.Ascending;
+                    direction = RevisionKeyDirection.Ascending;
                 }
                 else
                 {
-                    item3 = RevisionKeyDirection.Descending;
+                    direction = RevisionKeyDirection.Descending;
                 }
 
-                return Msg.NewChangeRevisionSortKeyDirection(item, item2, item3);
+                return Msg.NewChangeRevisionSortKeyDirection(kind, slot, direction);
             }
 
-            internal static readonly mm<a, b> ayp = new mm<a, b>();
+            internal static readonly LagKey3DirectionSelected<a, b> Instance = new LagKey3DirectionSelected<a, b>();
         }
 
 
         [Serializable]
-        internal sealed class mn : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, DateTime>
+        internal sealed class TimelineMinDate : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, DateTime>
         {
             [DebuggerNonUserCode]
-            internal mn()
+            internal TimelineMinDate()
             {
             }
 
             public override DateTime Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
-                Model _arg117 = tupledArg.Item1;
-                Annotations.DatasetModel sf = tupledArg.Item2;
-                return timelineStartDate(sf);
+                Model model = tupledArg.Item1;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                return timelineStartDate(dataset);
             }
 
-            internal static readonly mn ayq = new mn();
+            internal static readonly TimelineMinDate Instance = new TimelineMinDate();
         }
 
         [Serializable]
-        internal sealed class mo : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, DateTime>
+        internal sealed class TimelineMaxDate : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, DateTime>
         {
             [DebuggerNonUserCode]
-            internal mo()
+            internal TimelineMaxDate()
             {
             }
 
             public override DateTime Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
-                Model _arg118 = tupledArg.Item1;
-                Annotations.DatasetModel sf = tupledArg.Item2;
-                return timelineFinishDate(sf);
+                Model model = tupledArg.Item1;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                return timelineFinishDate(dataset);
             }
 
-            internal static readonly mo ayr = new mo();
+            internal static readonly TimelineMaxDate Instance = new TimelineMaxDate();
         }
 
         [Serializable]
-        internal sealed class mp : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, double>
+        internal sealed class PushPullScale : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, double>
         {
             [DebuggerNonUserCode]
-            internal mp()
+            internal PushPullScale()
             {
             }
 
             public override double Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
-                Model _arg119 = tupledArg.Item1;
-                Annotations.DatasetModel sf = tupledArg.Item2;
-                if (sf.partitioned.timeline.maxPushPullSize == 0)
+                Model model = tupledArg.Item1;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                if (dataset.partitioned.timeline.maxPushPullSize == 0)
                 {
                     return 1.0;
                 }
 
-                return 1.0 / sf.partitioned.timeline.maxPushPullSize;
+                return 1.0 / dataset.partitioned.timeline.maxPushPullSize;
             }
 
-            internal static readonly mp ays = new mp();
+            internal static readonly PushPullScale Instance = new PushPullScale();
         }
 
         [Serializable]
-        internal sealed class mq : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, TimelinePartitionScheme[]>
+        internal sealed class AllPartitionSchemes : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, TimelinePartitionScheme[]>
         {
             [DebuggerNonUserCode]
-            internal mq()
+            internal AllPartitionSchemes()
             {
             }
 
-            public override TimelinePartitionScheme[] Invoke(Tuple<Model, Annotations.DatasetModel> _arg1)
+            public override TimelinePartitionScheme[] Invoke(Tuple<Model, Annotations.DatasetModel> row)
             {
                 return partitionSchemes;
             }
 
-            internal static readonly mq ayt = new mq();
+            internal static readonly AllPartitionSchemes Instance = new AllPartitionSchemes();
         }
 
         [Serializable]
-        internal sealed class mr : FSharpFunc<TimelinePartitionScheme, bool>
+        internal sealed class IsDatasetPartitionScheme : FSharpFunc<TimelinePartitionScheme, bool>
         {
             public Annotations.DatasetModel d;
 
             [DebuggerNonUserCode]
-            internal mr(Annotations.DatasetModel d)
+            internal IsDatasetPartitionScheme(Annotations.DatasetModel d)
             {
                 this.d = d;
             }
@@ -540,34 +540,34 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed class ms : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, int>
+        internal sealed class SelectedPartitionSchemeIndex : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, int>
         {
             [DebuggerNonUserCode]
-            internal ms()
+            internal SelectedPartitionSchemeIndex()
             {
             }
 
             public override int Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model model = tupledArg.Item1;
-                Annotations.DatasetModel args = tupledArg.Item2;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
                 var source = partitionSchemes;
-                var d = args;
-                return ArrayModule.FindIndex(new mr(d), source);
+                var d = dataset;
+                return ArrayModule.FindIndex(new IsDatasetPartitionScheme(d), source);
             }
 
-            internal static readonly ms ayu = new ms();
+            internal static readonly SelectedPartitionSchemeIndex Instance = new SelectedPartitionSchemeIndex();
         }
 
         [Serializable]
-        internal sealed class mt : OptimizedClosures.FSharpFunc<int, Tuple<Model, Annotations.DatasetModel>, Msg>
+        internal sealed class PartitionSchemeIndexSelected : OptimizedClosures.FSharpFunc<int, Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mt()
+            internal PartitionSchemeIndexSelected()
             {
             }
 
-            public override Msg Invoke(int idx, Tuple<Model, Annotations.DatasetModel> _arg120)
+            public override Msg Invoke(int idx, Tuple<Model, Annotations.DatasetModel> row)
             {
                 if (idx == -1)
                 {
@@ -577,22 +577,22 @@ namespace Da
                 return Msg.NewSetPartitionScheme(partitionSchemes[idx]);
             }
 
-            internal static readonly mt ayv = new mt();
+            internal static readonly PartitionSchemeIndexSelected Instance = new PartitionSchemeIndexSelected();
         }
 
         [Serializable]
-        internal sealed class mu : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, Msg>
+        internal sealed class SelectPreviousTimelineNode : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mu()
+            internal SelectPreviousTimelineNode()
             {
             }
 
             public override Msg Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model model = tupledArg.Item1;
-                Annotations.DatasetModel args = tupledArg.Item2;
-                var matchValue = getTwoPrevNodes(model.timelineListBox, args);
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                var matchValue = getTwoPrevNodes(model.timelineListBox, dataset);
                 if (matchValue.Tag == 1)
                 {
                     if (matchValue.Item.Length > 0)
@@ -610,22 +610,22 @@ namespace Da
                 return Msg.NoOp;
             }
 
-            internal static readonly mu ayw = new mu();
+            internal static readonly SelectPreviousTimelineNode Instance = new SelectPreviousTimelineNode();
         }
 
         [Serializable]
-        internal sealed class mv : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, Msg>
+        internal sealed class SelectNextTimelineNode : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
-            internal mv()
+            internal SelectNextTimelineNode()
             {
             }
 
             public override Msg Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
                 Model model = tupledArg.Item1;
-                Annotations.DatasetModel args = tupledArg.Item2;
-                var matchValue = getTwoNextNodes(model.timelineListBox, args);
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                var matchValue = getTwoNextNodes(model.timelineListBox, dataset);
                 if (matchValue.Tag == 1)
                 {
                     if (matchValue.Item.Length > 0)
@@ -643,57 +643,57 @@ namespace Da
                 return Msg.NoOp;
             }
 
-            internal static readonly mv ayx = new mv();
+            internal static readonly SelectNextTimelineNode Instance = new SelectNextTimelineNode();
         }
 
         [Serializable]
-        internal sealed class mw : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>
+        internal sealed class DatasetRevisionSortKeys : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>
         {
             [DebuggerNonUserCode]
-            internal mw()
+            internal DatasetRevisionSortKeys()
             {
             }
 
             public override TimelineModule.RevisionSortKeys Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
-                Model _arg121 = tupledArg.Item1;
-                Annotations.DatasetModel sf = tupledArg.Item2;
-                return sf.timelineState.revisionSortKeys;
+                Model model = tupledArg.Item1;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                return dataset.timelineState.revisionSortKeys;
             }
 
-            internal static readonly mw ayy = new mw();
+            internal static readonly DatasetRevisionSortKeys Instance = new DatasetRevisionSortKeys();
         }
 
 
         [Serializable]
-        internal sealed class mx : FSharpFunc<Unit, FSharpList<Binding<Tuple<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>, Msg>>>
+        internal sealed class MakeRevisionSortKeyBindings : FSharpFunc<Unit, FSharpList<Binding<Tuple<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>, Msg>>>
         {
             [DebuggerNonUserCode]
-            internal mx()
+            internal MakeRevisionSortKeyBindings()
             {
             }
 
-            public override FSharpList<Binding<Tuple<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>, Msg>> Invoke(Unit a)
+            public override FSharpList<Binding<Tuple<Tuple<Model, Annotations.DatasetModel>, TimelineModule.RevisionSortKeys>, Msg>> Invoke(Unit unit)
             {
                 return revisionSortKeyBindings<Model, Annotations.DatasetModel>();
             }
 
-            internal static readonly mx ayz = new mx();
+            internal static readonly MakeRevisionSortKeyBindings Instance = new MakeRevisionSortKeyBindings();
         }
 
         [Serializable]
-        internal sealed class my : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, GeometryCalloutData>
+        internal sealed class TimelineCalloutDataOrEmpty : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, GeometryCalloutData>
         {
             [DebuggerNonUserCode]
-            internal my()
+            internal TimelineCalloutDataOrEmpty()
             {
             }
 
             public override GeometryCalloutData Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
-                Model _arg122 = tupledArg.Item1;
-                Annotations.DatasetModel sf = tupledArg.Item2;
-                var match = sf.timelineState.nodeDetails.CalloutData;
+                Model model = tupledArg.Item1;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                var match = dataset.timelineState.nodeDetails.CalloutData;
                 if (match.Tag != 0)
                 {
                     return match.Item;
@@ -702,25 +702,25 @@ namespace Da
                 return GeometryCalloutDataModule.empty;
             }
 
-            internal static readonly my aza = new my();
+            internal static readonly TimelineCalloutDataOrEmpty Instance = new TimelineCalloutDataOrEmpty();
         }
 
         [Serializable]
-        internal sealed class mz : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, ITimelineNodeDetails>
+        internal sealed class CurrentTimelineNodeDetails : FSharpFunc<Tuple<Model, Annotations.DatasetModel>, ITimelineNodeDetails>
         {
             [DebuggerNonUserCode]
-            internal mz()
+            internal CurrentTimelineNodeDetails()
             {
             }
 
             public override ITimelineNodeDetails Invoke(Tuple<Model, Annotations.DatasetModel> tupledArg)
             {
-                Model _arg123 = tupledArg.Item1;
-                Annotations.DatasetModel sf = tupledArg.Item2;
-                return sf.timelineState.nodeDetails;
+                Model model = tupledArg.Item1;
+                Annotations.DatasetModel dataset = tupledArg.Item2;
+                return dataset.timelineState.nodeDetails;
             }
 
-            internal static readonly mz azb = new mz();
+            internal static readonly CurrentTimelineNodeDetails Instance = new CurrentTimelineNodeDetails();
         }
 
         [Serializable]
