@@ -8,7 +8,7 @@ namespace Da;
 
 public static partial class Program
 {
-    internal sealed partial class na : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
+    internal sealed partial class ShowActivity : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         public override Program.Msg Invoke(object param, Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
@@ -33,14 +33,14 @@ public static partial class Program
             }
         }
 
-        internal static readonly Program.na azc = new Program.na();
+        internal static readonly Program.ShowActivity Instance = new Program.ShowActivity();
     }
 
     [Serializable]
-    internal sealed class nb : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, Report.ReportData>
+    internal sealed class DatasetReportData : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, Report.ReportData>
     {
         [DebuggerNonUserCode]
-        internal nb()
+        internal DatasetReportData()
         {
         }
 
@@ -52,14 +52,14 @@ public static partial class Program
             return state.reportView;
         }
 
-        internal static readonly Program.nb azd = new Program.nb();
+        internal static readonly Program.DatasetReportData Instance = new Program.DatasetReportData();
     }
 
     [Serializable]
-    internal sealed class nc : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.ReportSectionType>
+    internal sealed class LoadedReportSectionType : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.ReportSectionType>
     {
         [DebuggerNonUserCode]
-        internal nc()
+        internal LoadedReportSectionType()
         {
         }
 
@@ -76,14 +76,14 @@ public static partial class Program
                 return D.ReportSectionType.Summary;
         }
 
-        internal static readonly Program.nc aze = new Program.nc();
+        internal static readonly Program.LoadedReportSectionType Instance = new Program.LoadedReportSectionType();
     }
 
     [Serializable]
-    internal sealed class nd : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, object>
+    internal sealed class LoadedReportSectionData : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, object>
     {
         [DebuggerNonUserCode]
-        internal nd()
+        internal LoadedReportSectionData()
         {
         }
 
@@ -104,14 +104,14 @@ public static partial class Program
             return state.reportView.overview;
         }
 
-        internal static readonly Program.nd azf = new Program.nd();
+        internal static readonly Program.LoadedReportSectionData Instance = new Program.LoadedReportSectionData();
     }
 
     [Serializable]
-    internal sealed class ne : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
+    internal sealed class GoToReportSectionIfIdle : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
-        internal ne()
+        internal GoToReportSectionIfIdle()
         {
         }
 
@@ -130,14 +130,14 @@ public static partial class Program
             return FSharpValueOption<Program.Msg>.ValueNone;
         }
 
-        internal static readonly Program.ne azg = new Program.ne();
+        internal static readonly Program.GoToReportSectionIfIdle Instance = new Program.GoToReportSectionIfIdle();
     }
 
     [Serializable]
-    internal sealed class nf : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.GanttRenderInputs>
+    internal sealed class DatasetGanttRenderInputs : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.GanttRenderInputs>
     {
         [DebuggerNonUserCode]
-        internal nf()
+        internal DatasetGanttRenderInputs()
         {
         }
 
@@ -149,14 +149,14 @@ public static partial class Program
             return state.ganttView.renderInputs;
         }
 
-        internal static readonly Program.nf azh = new Program.nf();
+        internal static readonly Program.DatasetGanttRenderInputs Instance = new Program.DatasetGanttRenderInputs();
     }
 
     [Serializable]
-    internal sealed class ng : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
+    internal sealed class GanttBarClicked : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
-        internal ng()
+        internal GanttBarClicked()
         {
         }
 
@@ -181,14 +181,14 @@ public static partial class Program
             return FSharpValueOption<Program.Msg>.ValueNone;
         }
 
-        internal static readonly Program.ng azi = new Program.ng();
+        internal static readonly Program.GanttBarClicked Instance = new Program.GanttBarClicked();
     }
 
     [Serializable]
-    internal sealed class nh : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
+    internal sealed class GoToGanttActivityByCodeIfIdle : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
-        internal nh()
+        internal GoToGanttActivityByCodeIfIdle()
         {
         }
 
@@ -206,14 +206,14 @@ public static partial class Program
             return FSharpValueOption<Program.Msg>.ValueNone;
         }
 
-        internal static readonly Program.nh azj = new Program.nh();
+        internal static readonly Program.GoToGanttActivityByCodeIfIdle Instance = new Program.GoToGanttActivityByCodeIfIdle();
     }
 
     [Serializable]
-    internal sealed class ni : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
+    internal sealed class SetCurrentInstant : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal ni()
+        internal SetCurrentInstant()
         {
         }
 
@@ -226,14 +226,14 @@ public static partial class Program
             return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.SetCurrentInstantParameter>(param) ? Program.setCurrentInstant(param, state, null) : Program.Msg.NoOp;
         }
 
-        internal static readonly Program.ni azk = new Program.ni();
+        internal static readonly Program.SetCurrentInstant Instance = new Program.SetCurrentInstant();
     }
 
     [Serializable]
-    internal sealed class nj : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
+    internal sealed class MoveCurrentInstant : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal nj()
+        internal MoveCurrentInstant()
         {
         }
 
@@ -246,14 +246,14 @@ public static partial class Program
             return LanguagePrimitives.IntrinsicFunctions.TypeTestGeneric<D.MoveCurrentInstantParameter>(param) ? Program.moveCurrentInstant(param, state, null) : Program.Msg.NoOp;
         }
 
-        internal static readonly Program.nj azl = new Program.nj();
+        internal static readonly Program.MoveCurrentInstant Instance = new Program.MoveCurrentInstant();
     }
 
     [Serializable]
-    internal sealed class nk : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.NetworkRenderInputs>
+    internal sealed class DatasetNetworkRenderInputs : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.NetworkRenderInputs>
     {
         [DebuggerNonUserCode]
-        internal nk()
+        internal DatasetNetworkRenderInputs()
         {
         }
 
@@ -265,14 +265,14 @@ public static partial class Program
             return state.networkView.renderInputs;
         }
 
-        internal static readonly Program.nk azm = new Program.nk();
+        internal static readonly Program.DatasetNetworkRenderInputs Instance = new Program.DatasetNetworkRenderInputs();
     }
 
     [Serializable]
-    internal sealed class nl : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.LabelsMode[]>
+    internal sealed class AllLabelsModes : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.LabelsMode[]>
     {
         [DebuggerNonUserCode]
-        internal nl()
+        internal AllLabelsModes()
         {
         }
 
@@ -282,29 +282,29 @@ public static partial class Program
             return Program.labelModes;
         }
 
-        internal static readonly Program.nl azn = new Program.nl();
+        internal static readonly Program.AllLabelsModes Instance = new Program.AllLabelsModes();
     }
 
     [Serializable]
-    internal sealed class nm : Microsoft.FSharp.Core.FSharpFunc<D.LabelsMode, bool>
+    internal sealed class IsDatasetLabelsMode : Microsoft.FSharp.Core.FSharpFunc<D.LabelsMode, bool>
     {
-        public Annotations.DatasetModel d;
+        public Annotations.DatasetModel dataset;
 
         [DebuggerNonUserCode]
-        internal nm(Annotations.DatasetModel d) => this.d = d;
+        internal IsDatasetLabelsMode(Annotations.DatasetModel dataset) => this.dataset = dataset;
 
         public override bool Invoke(D.LabelsMode mode)
         {
-            D.LabelsMode current = this.d.networkView.labelsMode;
+            D.LabelsMode current = this.dataset.networkView.labelsMode;
             return mode.Equals(current, LanguagePrimitives.GenericEqualityComparer);
         }
     }
 
     [Serializable]
-    internal sealed class nn : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, int>
+    internal sealed class SelectedLabelsModeIndex : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, int>
     {
         [DebuggerNonUserCode]
-        internal nn()
+        internal SelectedLabelsModeIndex()
         {
         }
 
@@ -313,17 +313,17 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel state = tupledArg.Item2;
-            return ArrayModule.FindIndex<D.LabelsMode>(new Program.nm(state), Program.labelModes);
+            return ArrayModule.FindIndex<D.LabelsMode>(new Program.IsDatasetLabelsMode(state), Program.labelModes);
         }
 
-        internal static readonly Program.nn azo = new Program.nn();
+        internal static readonly Program.SelectedLabelsModeIndex Instance = new Program.SelectedLabelsModeIndex();
     }
 
     [Serializable]
-    internal sealed class no : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
+    internal sealed class LabelsModeIndexSelected : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal no()
+        internal LabelsModeIndexSelected()
         {
         }
 
@@ -334,14 +334,14 @@ public static partial class Program
             return idx == -1 ? Program.Msg.NoOp : Program.Msg.NewSetLabelsMode(Program.labelModes[idx]);
         }
 
-        internal static readonly Program.no azp = new Program.no();
+        internal static readonly Program.LabelsModeIndexSelected Instance = new Program.LabelsModeIndexSelected();
     }
 
     [Serializable]
-    internal sealed class np : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed class IsLegendPaneExpanded : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal np()
+        internal IsLegendPaneExpanded()
         {
         }
 
@@ -352,15 +352,15 @@ public static partial class Program
             return state.networkView.isLegendPaneExpanded;
         }
 
-        internal static readonly Program.np azq = new Program.np();
+        internal static readonly Program.IsLegendPaneExpanded Instance = new Program.IsLegendPaneExpanded();
     }
 
     [Serializable]
-    internal sealed class nq : 
+    internal sealed class LegendPaneExpandedChanged : 
       OptimizedClosures.FSharpFunc<bool, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal nq()
+        internal LegendPaneExpandedChanged()
         {
         }
 
@@ -371,14 +371,14 @@ public static partial class Program
             return Program.Msg.NewSetIsLegendPaneExpanded(isExpanded);
         }
 
-        internal static readonly Program.nq azr = new Program.nq();
+        internal static readonly Program.LegendPaneExpandedChanged Instance = new Program.LegendPaneExpandedChanged();
     }
 
     [Serializable]
-    internal sealed class nr : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed class HasColors : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal nr()
+        internal HasColors()
         {
         }
 
@@ -391,15 +391,15 @@ public static partial class Program
             return !current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
 
-        internal static readonly Program.nr azs = new Program.nr();
+        internal static readonly Program.HasColors Instance = new Program.HasColors();
     }
 
     [Serializable]
-    internal sealed class ns : 
+    internal sealed class AllColorsModes : 
       Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, D.ColorsMode[]>
     {
         [DebuggerNonUserCode]
-        internal ns()
+        internal AllColorsModes()
         {
         }
 
@@ -409,29 +409,29 @@ public static partial class Program
             return Program.colorModes;
         }
 
-        internal static readonly Program.ns azt = new Program.ns();
+        internal static readonly Program.AllColorsModes Instance = new Program.AllColorsModes();
     }
 
     [Serializable]
-    internal sealed class nt : Microsoft.FSharp.Core.FSharpFunc<D.ColorsMode, bool>
+    internal sealed class IsDatasetColorsMode : Microsoft.FSharp.Core.FSharpFunc<D.ColorsMode, bool>
     {
-        public Annotations.DatasetModel d;
+        public Annotations.DatasetModel dataset;
 
         [DebuggerNonUserCode]
-        internal nt(Annotations.DatasetModel d) => this.d = d;
+        internal IsDatasetColorsMode(Annotations.DatasetModel dataset) => this.dataset = dataset;
 
         public override bool Invoke(D.ColorsMode mode)
         {
-            D.ColorsMode current = this.d.networkView.colorsMode;
+            D.ColorsMode current = this.dataset.networkView.colorsMode;
             return mode.Equals(current, LanguagePrimitives.GenericEqualityComparer);
         }
     }
 
     [Serializable]
-    internal sealed class nu : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, int>
+    internal sealed class SelectedColorsModeIndex : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, int>
     {
         [DebuggerNonUserCode]
-        internal nu()
+        internal SelectedColorsModeIndex()
         {
         }
 
@@ -440,17 +440,17 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel state = tupledArg.Item2;
-            return ArrayModule.FindIndex<D.ColorsMode>(new Program.nt(state), Program.colorModes);
+            return ArrayModule.FindIndex<D.ColorsMode>(new Program.IsDatasetColorsMode(state), Program.colorModes);
         }
 
-        internal static readonly Program.nu azu = new Program.nu();
+        internal static readonly Program.SelectedColorsModeIndex Instance = new Program.SelectedColorsModeIndex();
     }
 
     [Serializable]
-    internal sealed class nv : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
+    internal sealed class ColorsModeIndexSelected : OptimizedClosures.FSharpFunc<int, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal nv()
+        internal ColorsModeIndexSelected()
         {
         }
 
@@ -461,15 +461,15 @@ public static partial class Program
             return idx == -1 ? Program.Msg.NoOp : Program.Msg.NewSetColorsMode(Program.colorModes[idx]);
         }
 
-        internal static readonly Program.nv azv = new Program.nv();
+        internal static readonly Program.ColorsModeIndexSelected Instance = new Program.ColorsModeIndexSelected();
     }
 
     [Serializable]
-    internal sealed class nw : 
+    internal sealed class DatasetAsVertexHoverLookup : 
       Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, Annotations.DatasetModel>
     {
         [DebuggerNonUserCode]
-        internal nw()
+        internal DatasetAsVertexHoverLookup()
         {
         }
 
@@ -481,14 +481,14 @@ public static partial class Program
             return state;
         }
 
-        internal static readonly Program.nw azw = new Program.nw();
+        internal static readonly Program.DatasetAsVertexHoverLookup Instance = new Program.DatasetAsVertexHoverLookup();
     }
 
     [Serializable]
-    internal sealed class nx : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
+    internal sealed class NetworkNodeClicked : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpValueOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
-        internal nx()
+        internal NetworkNodeClicked()
         {
         }
 
@@ -512,14 +512,14 @@ public static partial class Program
             return FSharpValueOption<Program.Msg>.ValueNone;
         }
 
-        internal static readonly Program.nx azx = new Program.nx();
+        internal static readonly Program.NetworkNodeClicked Instance = new Program.NetworkNodeClicked();
     }
 
     [Serializable]
-    internal sealed class ny : Microsoft.FSharp.Core.FSharpFunc<int, int>
+    internal sealed class AsActivityId : Microsoft.FSharp.Core.FSharpFunc<int, int>
     {
         [DebuggerNonUserCode]
-        internal ny()
+        internal AsActivityId()
         {
         }
 
@@ -528,14 +528,14 @@ public static partial class Program
             return id * 1;
         }
 
-        internal static readonly Program.ny azy = new Program.ny();
+        internal static readonly Program.AsActivityId Instance = new Program.AsActivityId();
     }
 
     [Serializable]
-    internal sealed class nz : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpOption<Program.Msg>>
+    internal sealed class GoToGanttActivityIfIdle : OptimizedClosures.FSharpFunc<object, Tuple<Program.Model, Annotations.DatasetModel>, FSharpOption<Program.Msg>>
     {
         [DebuggerNonUserCode]
-        internal nz()
+        internal GoToGanttActivityIfIdle()
         {
         }
 
@@ -549,19 +549,19 @@ public static partial class Program
             {
                 FSharpValueOption<int> idOpt = (FSharpValueOption<int>) param;
                 if (model.processingDisplay.Equals(Program.ProcessingDisplay.NoProcessing, LanguagePrimitives.GenericEqualityComparer))
-                    return FSharpOption<Program.Msg>.Some(Program.Msg.NewGoToGanttActivity(ValueOption.Map<int, int>(Program.ny.azy, idOpt)));
+                    return FSharpOption<Program.Msg>.Some(Program.Msg.NewGoToGanttActivity(ValueOption.Map<int, int>(Program.AsActivityId.Instance, idOpt)));
             }
             return null;
         }
 
-        internal static readonly Program.nz azz = new Program.nz();
+        internal static readonly Program.GoToGanttActivityIfIdle Instance = new Program.GoToGanttActivityIfIdle();
     }
 
     [Serializable]
-    internal sealed class oa : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed class ShowsNearCritical : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal oa()
+        internal ShowsNearCritical()
         {
         }
 
@@ -572,15 +572,15 @@ public static partial class Program
             return state.networkView.showNearCritical;
         }
 
-        internal static readonly Program.oa baa = new Program.oa();
+        internal static readonly Program.ShowsNearCritical Instance = new Program.ShowsNearCritical();
     }
 
     [Serializable]
-    internal sealed class ob : 
+    internal sealed class ShowNearCriticalChanged : 
       OptimizedClosures.FSharpFunc<bool, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal ob()
+        internal ShowNearCriticalChanged()
         {
         }
 
@@ -591,14 +591,14 @@ public static partial class Program
             return Program.Msg.NewSetShowNearCritical(show);
         }
 
-        internal static readonly Program.ob bab = new Program.ob();
+        internal static readonly Program.ShowNearCriticalChanged Instance = new Program.ShowNearCriticalChanged();
     }
 
     [Serializable]
-    internal sealed class oc : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, double>
+    internal sealed class NearCriticalThresholdDays : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, double>
     {
         [DebuggerNonUserCode]
-        internal oc()
+        internal NearCriticalThresholdDays()
         {
         }
 
@@ -610,33 +610,33 @@ public static partial class Program
             return !state.networkView.showNearCritical ? 0.0 : (double) state.networkView.nearCriticalThreshold / 1440.0;
         }
 
-        internal static readonly Program.oc bac = new Program.oc();
+        internal static readonly Program.NearCriticalThresholdDays Instance = new Program.NearCriticalThresholdDays();
     }
 
     [Serializable]
-    internal sealed class od : 
+    internal sealed class NearCriticalThresholdDaysChanged : 
       OptimizedClosures.FSharpFunc<double, Tuple<Program.Model, Annotations.DatasetModel>, Program.Msg>
     {
         [DebuggerNonUserCode]
-        internal od()
+        internal NearCriticalThresholdDaysChanged()
         {
         }
 
         public override Program.Msg Invoke(
-          double thresh,
+          double thresholdDays,
           Tuple<Program.Model, Annotations.DatasetModel> tupledArg)
         {
-            return Program.Msg.NewSetNearCriticalThreshold((int) (thresh * 1440.0));
+            return Program.Msg.NewSetNearCriticalThreshold((int) (thresholdDays * 1440.0));
         }
 
-        internal static readonly Program.od bad = new Program.od();
+        internal static readonly Program.NearCriticalThresholdDaysChanged Instance = new Program.NearCriticalThresholdDaysChanged();
     }
 
     [Serializable]
-    internal sealed class oe : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, double>
+    internal sealed class NearCriticalThresholdMaxDays : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, double>
     {
         [DebuggerNonUserCode]
-        internal oe()
+        internal NearCriticalThresholdMaxDays()
         {
         }
 
@@ -648,14 +648,14 @@ public static partial class Program
             return Math.Ceiling((double) state.networkView.nearCriticalThresholdMax / 1440.0);
         }
 
-        internal static readonly Program.oe bae = new Program.oe();
+        internal static readonly Program.NearCriticalThresholdMaxDays Instance = new Program.NearCriticalThresholdMaxDays();
     }
 
     [Serializable]
-    internal sealed class of : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed class IsWbsColors : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal of()
+        internal IsWbsColors()
         {
         }
 
@@ -668,14 +668,14 @@ public static partial class Program
             return current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
 
-        internal static readonly Program.of baf = new Program.of();
+        internal static readonly Program.IsWbsColors Instance = new Program.IsWbsColors();
     }
 
     [Serializable]
-    internal sealed class og : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed class IsCalendarColors : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal og()
+        internal IsCalendarColors()
         {
         }
 
@@ -688,14 +688,14 @@ public static partial class Program
             return current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
 
-        internal static readonly Program.og bag = new Program.og();
+        internal static readonly Program.IsCalendarColors Instance = new Program.IsCalendarColors();
     }
 
     [Serializable]
-    internal sealed class oh : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
+    internal sealed class IsConstraintColors : Microsoft.FSharp.Core.FSharpFunc<Tuple<Program.Model, Annotations.DatasetModel>, bool>
     {
         [DebuggerNonUserCode]
-        internal oh()
+        internal IsConstraintColors()
         {
         }
 
@@ -708,7 +708,7 @@ public static partial class Program
             return current.Equals(expected, LanguagePrimitives.GenericEqualityComparer);
         }
 
-        internal static readonly Program.oh bah = new Program.oh();
+        internal static readonly Program.IsConstraintColors Instance = new Program.IsConstraintColors();
     }
 
     [Serializable]

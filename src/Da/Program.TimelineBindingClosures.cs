@@ -724,10 +724,10 @@ namespace Da
         }
 
         [Serializable]
-        internal sealed partial class na : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel>, Msg>
+        internal sealed partial class ShowActivity : OptimizedClosures.FSharpFunc<object, Tuple<Model, Annotations.DatasetModel>, Msg>
         {
             [DebuggerNonUserCode]
-            internal na()
+            internal ShowActivity()
             {
             }
         }
