@@ -46,8 +46,8 @@ public static partial class Program
                 return global::Da.Program.Msg.NoOp;
         }
         return global::Da.Program.Msg.NewSelectTimelineNode(
-            FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
+            FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
                     FSharpValueOption<int>.NewValueSome(instant1),
                     node1.id,
                     SuperListBoxSelectionOffsetMode.Center)));
@@ -95,8 +95,8 @@ public static partial class Program
                 return global::Da.Program.Msg.NoOp;
         }
         return global::Da.Program.Msg.NewSelectTimelineNode(
-            FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-                new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
+            FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+                new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
                     FSharpValueOption<int>.NewValueSome(instant2),
                     node4.id,
                     SuperListBoxSelectionOffsetMode.Center)));

@@ -25,7 +25,7 @@ public static partial class Program {
 			throw new InvalidOperationException("a session is still in progress");
 		}
 		@this.cts = new CancellationTokenSource();
-		FSharpFunc<Unit, Unit> endSession = new Program.bl(@this);
+		FSharpFunc<Unit, Unit> endSession = new Program.EndSessionOnDispose(@this);
 		return new Program.CancellationSession(@this.cts.Token, endSession);
 	}
 
@@ -43,16 +43,16 @@ public static partial class Program {
 		}
 	}
 
-	internal static bool aqy(Program.Model @this, Program.Model that, IEqualityComparer comp, Unit unitVar) {
+	internal static bool modelEqualsFromReportListBox(Program.Model @this, Program.Model that, IEqualityComparer comp, Unit unitVar) {
 		if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._reportTableOfContentsListBox, that._reportTableOfContentsListBox)) {
 			if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this._ganttGridListBox, that._ganttGridListBox)) {
-				Da.Shared.Screen a = @this.screen;
-				Da.Shared.Screen b = that.screen;
-				if (a.Equals(b, comp)) {
+				Da.Shared.Screen thisScreen = @this.screen;
+				Da.Shared.Screen thatScreen = that.screen;
+				if (thisScreen.Equals(thatScreen, comp)) {
 					if (@this.isNetworkScreenEnabled == that.isNetworkScreenEnabled) {
-						FSharpValueOption<DatasetManagement.OpenProjectModel> c = @this.openProjectModel;
-						FSharpValueOption<DatasetManagement.OpenProjectModel> d = that.openProjectModel;
-						if (c.Equals(d, comp)) {
+						FSharpValueOption<DatasetManagement.OpenProjectModel> thisOpenProject = @this.openProjectModel;
+						FSharpValueOption<DatasetManagement.OpenProjectModel> thatOpenProject = that.openProjectModel;
+						if (thisOpenProject.Equals(thatOpenProject, comp)) {
 							if (@this.isShuttingDown == that.isShuttingDown) {
 								if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.cancellationSessionManager, that.cancellationSessionManager)) {
 									return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.calculationProgressVM, that.calculationProgressVM);
@@ -207,18 +207,18 @@ public static partial class Program {
 
 	[CompilationArgumentCounts(new int[] { 1, 1, })]
 	internal static TimelineNode pickProgressNodeAtInstant(Timeline timeline, int instant) {
-		TimelineNode[] a = TimelineModule.getProgressIntervalNodesIntersectingInstant(instant, timeline);
-		if (a.Length == 3) {
-			return a[1];
+		TimelineNode[] intersectingNodes = TimelineModule.getProgressIntervalNodesIntersectingInstant(instant, timeline);
+		if (intersectingNodes.Length == 3) {
+			return intersectingNodes[1];
 		}
-		if (a.Length == 2) {
-			if (TimelineModule.getLength(a[0]) == 0) {
-				return a[0];
+		if (intersectingNodes.Length == 2) {
+			if (TimelineModule.getLength(intersectingNodes[0]) == 0) {
+				return intersectingNodes[0];
 			} else {
-				return a[1];
+				return intersectingNodes[1];
 			}
 		} else {
-			return a[0];
+			return intersectingNodes[0];
 		}
 	}
 
@@ -239,15 +239,15 @@ public static partial class Program {
 	}
 
 	internal static FSharpValueOption<TimelineNodePtr> findRevisionNode(PartitionedDataset nextPartitionedDataset, int periodId, int dataDate, int batchId, SyntheticEventKind revisionKind) {
-		FSharpValueOption<TimelineNodePtr> a = ValueOption.Map(NodePtrAtDataDate(nextPartitionedDataset, dataDate), ValueOption.Bind(RevisionGroupNodeOfKind(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.timeline)));
-		if (a.IsSome) {
-			return a;
+		FSharpValueOption<TimelineNodePtr> byRevisionGroup = ValueOption.Map(NodePtrAtDataDate(nextPartitionedDataset, dataDate), ValueOption.Bind(RevisionGroupNodeOfKind(revisionKind), TimelineModule.getScheduleRevisedEventNodeWithSyntheticBatchId(periodId, batchId, nextPartitionedDataset.timeline)));
+		if (byRevisionGroup.IsSome) {
+			return byRevisionGroup;
 		}
 		return findRevisedEventNode(nextPartitionedDataset, periodId, dataDate, batchId);
 	}
 
-	internal static FSharpValueOption<TimelineNodePtr> findCorrespondingNode(Annotations.DatasetModel prevDatasetModel, PartitionedDataset nextPartitionedDataset, FSharpValueOption<TimelineNodePtr> matchValue, Unit unitVar) {
-		TimelineNodePtr current = matchValue.Item;
+	internal static FSharpValueOption<TimelineNodePtr> findCorrespondingNode(Annotations.DatasetModel prevDatasetModel, PartitionedDataset nextPartitionedDataset, FSharpValueOption<TimelineNodePtr> selectedNode, Unit unitVar) {
+		TimelineNodePtr current = selectedNode.Item;
 		TimelineNode node = current.Node;
 		int periodId = TimelineModule.getPeriodId(node);
 		Timeline nextTimeline = nextPartitionedDataset.timeline;
@@ -310,9 +310,9 @@ public static partial class Program {
 
 	[CompilationArgumentCounts(new int[] { 1, 1, })]
 	public static FSharpValueOption<TimelineNodePtr> getCorrespondingNodeInNewTimeline(Annotations.DatasetModel prevDatasetModel, PartitionedDataset nextPartitionedDataset) {
-		FSharpValueOption<TimelineNodePtr> a = prevDatasetModel.timelineState.selectedNode;
-		if (a.IsSome) {
-			return findCorrespondingNode(prevDatasetModel, nextPartitionedDataset, a, null);
+		FSharpValueOption<TimelineNodePtr> selectedNode = prevDatasetModel.timelineState.selectedNode;
+		if (selectedNode.IsSome) {
+			return findCorrespondingNode(prevDatasetModel, nextPartitionedDataset, selectedNode, null);
 		}
 		return FSharpValueOption<TimelineNodePtr>.ValueNone;
 	}
@@ -351,6 +351,6 @@ public static partial class Program {
 	}
 
 	internal static System.Threading.Tasks.Task<Types.Cancellable<PartitionedDataset>> startCalculation(Types.ApplicationContext appCtx, Model model, DelayCalculation.LoadedDataset loadedDataset, Guid datasetId, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Progress<DelayCalculation.CalculationProgress> progress, Unit unitVar0) {
-		return System.Threading.Tasks.Task.Run<Types.Cancellable<PartitionedDataset>>(new Func<Types.Cancellable<PartitionedDataset>>(new Program.fo(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress).Invoke));
+		return System.Threading.Tasks.Task.Run<Types.Cancellable<PartitionedDataset>>(new Func<Types.Cancellable<PartitionedDataset>>(new Program.RunInitialPipeline(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress).Invoke));
 	}
 }

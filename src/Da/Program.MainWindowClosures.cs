@@ -272,7 +272,7 @@ public static partial class Program
     }
 
     [Serializable]
-    internal sealed partial class bl : FSharpFunc<Unit, Unit>
+    internal sealed partial class EndSessionOnDispose : FSharpFunc<Unit, Unit>
     {
         public Program.CancellationSessionManager @this;
     }

@@ -11,9 +11,9 @@ namespace Da;
 public static partial class Program
 {
     // Model.Equals(Model): the fields after title and processingDisplay (the list controllers, manager and view model by reference).
-    internal static bool aqz(Model @this, Model that, Unit unitVar) =>
+    internal static bool modelEqualsFromDataset(Model @this, Model that, Unit unitVar) =>
         @this._dataset.Equals(that._dataset) && HashCompare.PhysicalEqualityIntrinsic(@this._timelineListBox, that._timelineListBox)
-        && aqy(@this, that, LanguagePrimitives.GenericEqualityERComparer, unitVar);
+        && modelEqualsFromReportListBox(@this, that, LanguagePrimitives.GenericEqualityERComparer, unitVar);
 
     /// A calculation in progress: its cancellation token; disposing it ends the session.
     public partial class CancellationSession
@@ -46,9 +46,9 @@ public static partial class Program
     }
 
     // ends the session of the manager
-    internal sealed partial class bl
+    internal sealed partial class EndSessionOnDispose
     {
-        internal bl(CancellationSessionManager @this) => this.@this = @this;
+        internal EndSessionOnDispose(CancellationSessionManager @this) => this.@this = @this;
 
         public override Unit Invoke(Unit unitVar)
         {

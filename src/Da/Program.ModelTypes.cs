@@ -447,7 +447,7 @@ namespace Da
                     Program.Model model = obj as Program.Model;
                     if (model != null)
                     {
-                        return string.Equals(this._title, model._title) && this._processingDisplay.Equals(model._processingDisplay, comp) && this._dataset.Equals(model._dataset, comp) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Controls.SuperListBoxController>(comp, this._timelineListBox, model._timelineListBox) && Program.aqy(this, model, comp, null);
+                        return string.Equals(this._title, model._title) && this._processingDisplay.Equals(model._processingDisplay, comp) && this._dataset.Equals(model._dataset, comp) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Controls.SuperListBoxController>(comp, this._timelineListBox, model._timelineListBox) && Program.modelEqualsFromReportListBox(this, model, comp, null);
                     }
                     return false;
                 }
@@ -465,7 +465,7 @@ namespace Da
                         {
                             if (this._processingDisplay.Equals(obj._processingDisplay))
                             {
-                                result = Program.aqz(this, obj, null);
+                                result = Program.modelEqualsFromDataset(this, obj, null);
                                 return result;
                             }
                         }

@@ -7,7 +7,7 @@ namespace Da;
 /// <summary>{| dataDate; nodeId; offsetMode |}: the timeline node to select (Msg.SelectTimelineNode), the data date
 /// to show it at (ValueNone: keep the node's own) and how the list scrolls to it.</summary>
 [Serializable]
-public sealed class qy<TDataDate, TNodeId, TOffsetMode>(TDataDate dataDate, TNodeId nodeId, TOffsetMode offsetMode) : AnonymousRecord {
+public sealed class TimelineNodeSelection<TDataDate, TNodeId, TOffsetMode>(TDataDate dataDate, TNodeId nodeId, TOffsetMode offsetMode) : AnonymousRecord {
     public TDataDate dataDate { get; } = dataDate;
     public TNodeId nodeId { get; } = nodeId;
     public TOffsetMode offsetMode { get; } = offsetMode;

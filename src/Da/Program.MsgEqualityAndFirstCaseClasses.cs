@@ -396,17 +396,17 @@ public static partial class Program
         public class SelectTimelineNode : Msg
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-            internal readonly FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item;
+            internal readonly FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item;
 
             [DebuggerNonUserCode]
-            internal SelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item) : base(7)
+            internal SelectTimelineNode(FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> item) : base(7)
             {
                 this.item = item;
             }
 
             [DebuggerNonUserCode]
             [CompilationMapping(SourceConstructFlags.Field, 7, 0)]
-            public FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> Item
+            public FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> Item
             {
                 [DebuggerNonUserCode]
                 get

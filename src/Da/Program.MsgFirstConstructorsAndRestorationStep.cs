@@ -54,7 +54,7 @@ namespace Da
 
             public static Msg NewCancelDatasetProcessing(RestorationStep item) => new Msg.CancelDatasetProcessing(item);
 
-            public static Msg NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>> item) => new Msg.SelectTimelineNode(item);
+            public static Msg NewSelectTimelineNode(FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>> item) => new Msg.SelectTimelineNode(item);
 
             public static Msg NewSelectScreen(Screen item) => new Msg.SelectScreen(item);
 

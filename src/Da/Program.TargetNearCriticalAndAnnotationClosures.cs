@@ -13,7 +13,7 @@ namespace Da
 {
     public static partial class Program
     {
-        internal sealed partial class em : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit> , Unit>>>>
+        internal sealed partial class SetTargetActivityViewUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit> , Unit>>>>
         {
           public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
@@ -22,15 +22,15 @@ namespace Da
             BackwardPassTarget graphTarget = activityId.IsSome ? BackwardPassTarget.NewActivity(activityId.Item) : BackwardPassTarget.ProjectFinish;
             Annotations.SimulationSettings settings = new Annotations.SimulationSettings(graphTarget, handle, dataset.simulationSettings.isEditingNearCritical, dataset.simulationSettings.nearCriticalMaxDays);
             Annotations.DatasetModel dataset2 = new Annotations.DatasetModel(dataset.id, dataset.name, settings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
-            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.ej(appCtx, model, dataset, graphTarget), null, new Program.ek(dataset), Program.el.asz));
+            return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.StartReanalysisWithTarget(appCtx, model, dataset, graphTarget), null, new Program.TargetReanalysisFinished(dataset), Program.TargetReanalysisFailed.Instance));
           }
         }
 
-        internal sealed class en : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class StartNearCriticalEditUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
 
-          internal en(Program.Model model)
+          internal StartNearCriticalEditUpdate(Program.Model model)
           {
             this.model = model;
           }
@@ -41,12 +41,12 @@ namespace Da
           }
         }
 
-        internal sealed class eo : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class EditNearCriticalUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
           public double days;
 
-          internal eo(Program.Model model, double days)
+          internal EditNearCriticalUpdate(Program.Model model, double days)
           {
             this.model = model;
             this.days = days;
@@ -58,11 +58,11 @@ namespace Da
           }
         }
 
-        internal sealed class ep : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class CancelNearCriticalEditUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
 
-          internal ep(Program.Model model)
+          internal CancelNearCriticalEditUpdate(Program.Model model)
           {
             this.model = model;
           }
@@ -74,14 +74,14 @@ namespace Da
           }
         }
 
-        internal sealed class eq : FSharpFunc<Unit, FSharpAsync<Types.Cancellable<DelayCalculation.PartitionedDataset>>>
+        internal sealed class StartReanalysisWithNearCriticalMax : FSharpFunc<Unit, FSharpAsync<Types.Cancellable<DelayCalculation.PartitionedDataset>>>
         {
           public Types.ApplicationContext appCtx;
           public Program.Model model;
           public Annotations.DatasetModel dataset;
           public int nearCriticalMaxMinutes;
 
-          internal eq(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel dataset, int nearCriticalMaxMinutes)
+          internal StartReanalysisWithNearCriticalMax(Types.ApplicationContext appCtx, Program.Model model, Annotations.DatasetModel dataset, int nearCriticalMaxMinutes)
           {
             this.appCtx = appCtx;
             this.model = model;
@@ -91,15 +91,15 @@ namespace Da
 
           public override FSharpAsync<Types.Cancellable<DelayCalculation.PartitionedDataset>> Invoke(Unit x)
           {
-            return FSharpAsync.AwaitTask<Types.Cancellable<DelayCalculation.PartitionedDataset>>(Program.arm(appCtx, model, dataset, nearCriticalMaxMinutes, x));
+            return FSharpAsync.AwaitTask<Types.Cancellable<DelayCalculation.PartitionedDataset>>(Program.reanalyseWithNearCriticalMaxAsync(appCtx, model, dataset, nearCriticalMaxMinutes, x));
           }
         }
 
-        internal sealed class er : FSharpFunc<Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>
+        internal sealed class NearCriticalReanalysisFinished : FSharpFunc<Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>
         {
-          internal static readonly Program.er ata = new Program.er();
+          internal static readonly Program.NearCriticalReanalysisFinished Instance = new Program.NearCriticalReanalysisFinished();
 
-          internal er()
+          internal NearCriticalReanalysisFinished()
           {
           }
 
@@ -109,26 +109,26 @@ namespace Da
           }
         }
 
-        internal sealed class es : FSharpFunc<System.Exception, Program.Msg>
+        internal sealed class NearCriticalReanalysisFailed : FSharpFunc<System.Exception, Program.Msg>
         {
-          internal static readonly Program.es atb = new Program.es();
+          internal static readonly Program.NearCriticalReanalysisFailed Instance = new Program.NearCriticalReanalysisFailed();
 
-          internal es()
+          internal NearCriticalReanalysisFailed()
           {
           }
 
-          public override Program.Msg Invoke(System.Exception arg0)
+          public override Program.Msg Invoke(System.Exception exn)
           {
-            return Program.Msg.NewErrorOccurred(arg0);
+            return Program.Msg.NewErrorOccurred(exn);
           }
         }
 
-        internal sealed class et : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class SubmitNearCriticalEditUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Types.ApplicationContext appCtx;
           public Program.Model model;
 
-          internal et(Types.ApplicationContext appCtx, Program.Model model)
+          internal SubmitNearCriticalEditUpdate(Types.ApplicationContext appCtx, Program.Model model)
           {
             this.appCtx = appCtx;
             this.model = model;
@@ -136,19 +136,19 @@ namespace Da
 
           public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            int num1 = (int)Math.Ceiling(dataset.simulationSettings.nearCriticalMaxDays * 1440.0);
-            int num2 = 0 > num1 ? 0 : num1;
-            double days = (double)num2 / 1440.0;
+            int requestedMinutes = (int)Math.Ceiling(dataset.simulationSettings.nearCriticalMaxDays * 1440.0);
+            int nearCriticalMaxMinutes = 0 > requestedMinutes ? 0 : requestedMinutes;
+            double days = (double)nearCriticalMaxMinutes / 1440.0;
             Annotations.DatasetModel dataset2 = new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, false, days), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
-            return num2 == dataset.partitioned.simulated.simulationParameters.nearCriticalMax ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.eq(appCtx, model, dataset, num2), null, Program.er.ata, Program.es.atb));
+            return nearCriticalMaxMinutes == dataset.partitioned.simulated.simulationParameters.nearCriticalMax ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.StartReanalysisWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes), null, Program.NearCriticalReanalysisFinished.Instance, Program.NearCriticalReanalysisFailed.Instance));
           }
         }
 
-        internal sealed class eu : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class ClearNearCriticalUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
           public Program.Model model;
 
-          internal eu(Program.Model model)
+          internal ClearNearCriticalUpdate(Program.Model model)
           {
             this.model = model;
           }
@@ -159,11 +159,11 @@ namespace Da
           }
         }
         
-        internal sealed class ew : FSharpFunc<Simulation.DiffSimulation, int>
+        internal sealed class MaxActivityFloatOfSimulation : FSharpFunc<Simulation.DiffSimulation, int>
         {
-            internal static readonly Program.ew atc = new Program.ew();
+            internal static readonly Program.MaxActivityFloatOfSimulation Instance = new Program.MaxActivityFloatOfSimulation();
 
-            internal ew()
+            internal MaxActivityFloatOfSimulation()
             {
             }
 
@@ -173,28 +173,28 @@ namespace Da
             }
         }
         
-        internal sealed class ex : FSharpFunc<TimelineNodePtr, qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>
+        internal sealed class CenteredSelectionOfNodePtr : FSharpFunc<TimelineNodePtr, TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>
         {
-            internal static readonly Program.ex atd = new Program.ex();
+            internal static readonly Program.CenteredSelectionOfNodePtr Instance = new Program.CenteredSelectionOfNodePtr();
             
 
-            internal ex()
+            internal CenteredSelectionOfNodePtr()
             {
             }
 
-            public override qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
+            public override TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode> Invoke(TimelineNodePtr nodePtr)
             {
-                return new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.dataDate), nodePtr.nodeId, SuperListBoxSelectionOffsetMode.Center);
+                return new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.NewValueSome(nodePtr.dataDate), nodePtr.nodeId, SuperListBoxSelectionOffsetMode.Center);
             }
         }
         
-        internal sealed partial class ey : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed partial class ReanalysisCompletedAfterTargetChangedUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Program.Model model;
             public DelayCalculation.PartitionedDataset partitioned;
 
-            internal ey(Types.ApplicationContext appCtx, Program.Model model, DelayCalculation.PartitionedDataset partitioned)
+            internal ReanalysisCompletedAfterTargetChangedUpdate(Types.ApplicationContext appCtx, Program.Model model, DelayCalculation.PartitionedDataset partitioned)
             {
                 this.appCtx = appCtx;
                 this.model = model;
@@ -202,13 +202,13 @@ namespace Da
             }
         }
         
-        internal sealed partial class ez : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed partial class ReanalysisCompletedAfterNearCriticalEditUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Types.ApplicationContext appCtx;
             public Program.Model model;
             public DelayCalculation.PartitionedDataset partitioned;
 
-            internal ez(Types.ApplicationContext appCtx, Program.Model model, DelayCalculation.PartitionedDataset partitioned)
+            internal ReanalysisCompletedAfterNearCriticalEditUpdate(Types.ApplicationContext appCtx, Program.Model model, DelayCalculation.PartitionedDataset partitioned)
             {
                 this.appCtx = appCtx;
                 this.model = model;
@@ -216,12 +216,12 @@ namespace Da
             }
         }
         
-        internal sealed class fa : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class SelectNetworkNodeUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
             public int nodeId;
 
-            internal fa(Program.Model model, int nodeId)
+            internal SelectNetworkNodeUpdate(Program.Model model, int nodeId)
             {
                 this.model = model;
                 this.nodeId = nodeId;
@@ -230,15 +230,15 @@ namespace Da
             public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
             {
                 FSharpValueOption<TimelineNodePtr> positionOpt = dataset.timelineState.selectedNode;
-                return positionOpt.IsNone ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : Program.arn(model, nodeId, dataset, positionOpt, null);
+                return positionOpt.IsNone ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : Program.selectNetworkNode(model, nodeId, dataset, positionOpt, null);
             }
         }
         
-        internal sealed class fb : FSharpFunc<TimelineNodePtr, FSharpValueOption<int>>
+        internal sealed class CachedAnnotationPageOfNode : FSharpFunc<TimelineNodePtr, FSharpValueOption<int>>
         {
             public Annotations.DatasetModel dataset;
 
-            internal fb(Annotations.DatasetModel dataset)
+            internal CachedAnnotationPageOfNode(Annotations.DatasetModel dataset)
             {
                 this.dataset = dataset;
             }
@@ -249,12 +249,12 @@ namespace Da
             }
         }
         
-        internal sealed class fc : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class SetAnnotationPagesUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
             public AnnotationPage[] annotationPages;
 
-            internal fc(Program.Model model, AnnotationPage[] annotationPages)
+            internal SetAnnotationPagesUpdate(Program.Model model, AnnotationPage[] annotationPages)
             {
                 this.model = model;
                 this.annotationPages = annotationPages;
@@ -262,10 +262,10 @@ namespace Da
 
             public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
             {
-                int index = UtilFs.ValueOption.getOrElse<int>(0, Microsoft.FSharp.Core.ValueOption.Bind<TimelineNodePtr, int>(new Program.fb(dataset), dataset.timelineState.selectedNode));
+                int selectedPageIdx = UtilFs.ValueOption.getOrElse<int>(0, Microsoft.FSharp.Core.ValueOption.Bind<TimelineNodePtr, int>(new Program.CachedAnnotationPageOfNode(dataset), dataset.timelineState.selectedNode));
                 Annotations.NetworkViewState networkViewState1 = dataset.networkView;
                 Annotations.AnnotationState annotationState1 = networkViewState1.annotations;
-                Annotations.AnnotationState annotationState2 = new Annotations.AnnotationState(annotationState1.show, annotationState1.setId, annotationPages, index, annotationState1.cachedSelectedPageByTimelineNode);
+                Annotations.AnnotationState annotationState2 = new Annotations.AnnotationState(annotationState1.show, annotationState1.setId, annotationPages, selectedPageIdx, annotationState1.cachedSelectedPageByTimelineNode);
                 Annotations.NetworkViewState networkViewState2 = new Annotations.NetworkViewState(networkViewState1.isLegendPaneExpanded, networkViewState1.colorsMode, networkViewState1.labelsMode, networkViewState1.showNearCritical, networkViewState1.nearCriticalThreshold, networkViewState1.nearCriticalThresholdMax, annotationState2, networkViewState1.renderInputs, networkViewState1.chainCodeOnlyLabelCache, networkViewState1.chainCodeAndNameLabelCache);
                 Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(dataset.id, dataset.name, dataset.simulationSettings, dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, networkViewState2, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
                 return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset1), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
@@ -273,18 +273,18 @@ namespace Da
       }
         
         
-        internal sealed class fd : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed class PrevAnnotationPageUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
-            internal fd(Program.Model model)
+            internal PrevAnnotationPageUpdate(Program.Model model)
             {
                 this.model = model;
             }
 
             public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
             {
-                FSharpValueOption<TimelineNodePtr> valueOption = dataset.timelineState.selectedNode;
-                return valueOption.IsNone ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : Program.aro(model, dataset, valueOption, null);
+                FSharpValueOption<TimelineNodePtr> selected = dataset.timelineState.selectedNode;
+                return selected.IsNone ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : Program.prevAnnotationPage(model, dataset, selected, null);
             }
         }
         

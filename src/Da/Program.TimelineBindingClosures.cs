@@ -602,7 +602,7 @@ namespace Da
                             model.timelineListBox.ScrollToTop();
                         }
 
-                        return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].id, SuperListBoxSelectionOffsetMode.Center)));
+                        return Msg.NewSelectTimelineNode(FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].id, SuperListBoxSelectionOffsetMode.Center)));
                     }
                 }
 
@@ -635,7 +635,7 @@ namespace Da
                             model.timelineListBox.ScrollToBottom();
                         }
 
-                        return Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].id, SuperListBoxSelectionOffsetMode.Center)));
+                        return Msg.NewSelectTimelineNode(FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, matchValue.Item[0].id, SuperListBoxSelectionOffsetMode.Center)));
                     }
                 }
 

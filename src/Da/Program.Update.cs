@@ -104,7 +104,7 @@ public static partial class Program
                 d.timelineState.revisionSortKeys, TimelineNodeDetailsModule.emptyNodeDetails));
         var model2 = modelWith(model, processing: ProcessingDisplay.NoProcessing, dataset: d2);
         return selection.IsNone ? result(model2)
-            : new SelectTimelineNodeUpdate(model2, FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(ex.atd.Invoke(selection.Item))).Invoke(d2);
+            : new SelectTimelineNodeUpdate(model2, FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(CenteredSelectionOfNodePtr.Instance.Invoke(selection.Item))).Invoke(d2);
     }
 
     internal sealed partial class SelectTimelineNodeUpdate
@@ -245,8 +245,8 @@ public static partial class Program
             node => node.nodeType is TimelineNodeType.ScheduleRevisionGroup, d.timelineState.revisionSortKeys);
         var roots = d.partitioned.timeline.periodRoots.rawArrayUnsafe;
         var model2 = modelWith(model, processing: ProcessingDisplay.NoProcessing, dataset: d);
-        return roots.Length == 0 ? result(model2) : new SelectTimelineNodeUpdate(model2, FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
-            new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, roots[roots.Length - 1].id, SuperListBoxSelectionOffsetMode.Center))).Invoke(d);
+        return roots.Length == 0 ? result(model2) : new SelectTimelineNodeUpdate(model2, FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(
+            new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, roots[roots.Length - 1].id, SuperListBoxSelectionOffsetMode.Center))).Invoke(d);
     }
 
     /// CancelDatasetProcessing(RestoreBackwardPassTarget): the target the canceled reanalysis replaced.
@@ -264,17 +264,17 @@ public static partial class Program
     static UpdateResult restoreNearCriticalMax(Model model, Unit unitVar)
     {
         var m = modelWith(model, processing: ProcessingDisplay.NoProcessing);
-        return model.dataset.IsNone ? result(m) : new ep(m).Invoke(model.dataset.Item);
+        return model.dataset.IsNone ? result(m) : new CancelNearCriticalEditUpdate(m).Invoke(model.dataset.Item);
     }
 
     // SetTargetActivityView
-    internal sealed partial class em
+    internal sealed partial class SetTargetActivityViewUpdate
     {
         public Types.ApplicationContext appCtx;
         public Model model;
         public ElementHandle handle;
 
-        internal em(Types.ApplicationContext appCtx, Model model, ElementHandle handle)
+        internal SetTargetActivityViewUpdate(Types.ApplicationContext appCtx, Model model, ElementHandle handle)
         {
             this.appCtx = appCtx;
             this.model = model;
@@ -282,14 +282,14 @@ public static partial class Program
         }
     }
 
-    internal sealed class ej(Types.ApplicationContext appCtx, Model model, DatasetModel dataset, BackwardPassTarget newTarget)
+    internal sealed class StartReanalysisWithTarget(Types.ApplicationContext appCtx, Model model, DatasetModel dataset, BackwardPassTarget newTarget)
         : FSharpFunc<Unit, FSharpAsync<Types.Cancellable<DelayCalculation.PartitionedDataset>>>
     {
         public override FSharpAsync<Types.Cancellable<DelayCalculation.PartitionedDataset>> Invoke(Unit x) =>
             FSharpAsync.AwaitTask(reanalyseWithTargetAsync(appCtx, model, dataset, newTarget, x));
     }
 
-    internal sealed class ek(DatasetModel dataset) : FSharpFunc<Types.Cancellable<DelayCalculation.PartitionedDataset>, Msg>
+    internal sealed class TargetReanalysisFinished(DatasetModel dataset) : FSharpFunc<Types.Cancellable<DelayCalculation.PartitionedDataset>, Msg>
     {
         public override Msg Invoke(Types.Cancellable<DelayCalculation.PartitionedDataset> partitioned) =>
             partitioned is Types.Cancellable<DelayCalculation.PartitionedDataset>.Complete complete
@@ -297,27 +297,27 @@ public static partial class Program
                 : Msg.NewCancelDatasetProcessing(RestorationStep.NewRestoreBackwardPassTarget(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle));
     }
 
-    internal sealed class el : FSharpFunc<Exception, Msg>
+    internal sealed class TargetReanalysisFailed : FSharpFunc<Exception, Msg>
     {
-        internal static readonly el asz = new el();
+        internal static readonly TargetReanalysisFailed Instance = new TargetReanalysisFailed();
 
         public override Msg Invoke(Exception exn) => Msg.NewErrorOccurred(exn);
     }
 
     // ReanalysisCompletedAfterTargetChanged
-    internal sealed partial class ey
+    internal sealed partial class ReanalysisCompletedAfterTargetChangedUpdate
     {
         public override UpdateResult Invoke(DatasetModel dataset) => adoptPartitioned(model, dataset, partitioned);
     }
 
     // ReanalysisCompletedAfterNearCriticalEdit
-    internal sealed partial class ez
+    internal sealed partial class ReanalysisCompletedAfterNearCriticalEditUpdate
     {
         public override UpdateResult Invoke(DatasetModel dataset) => adoptPartitioned(model, dataset, partitioned);
     }
 
     // SelectNetworkNode: the activity of the vertex (the first of a chain) becomes the activity to find.
-    internal static UpdateResult arn(Model model, int nodeId, DatasetModel dataset, FSharpValueOption<TimelineNodePtr> positionOpt, Unit unitVar)
+    internal static UpdateResult selectNetworkNode(Model model, int nodeId, DatasetModel dataset, FSharpValueOption<TimelineNodePtr> positionOpt, Unit unitVar)
     {
         using var io = checkOut(dataset, positionOpt.Item);
         var visual = structureOf(dataset, io).visual;
@@ -338,26 +338,26 @@ public static partial class Program
     }
 
     // PrevAnnotationPage / NextAnnotationPage
-    internal static UpdateResult aro(Model model, DatasetModel dataset, FSharpValueOption<TimelineNodePtr> selected, Unit unitVar) =>
+    internal static UpdateResult prevAnnotationPage(Model model, DatasetModel dataset, FSharpValueOption<TimelineNodePtr> selected, Unit unitVar) =>
         moveAnnotationPage(model, dataset, selected.Item, -1);
 
-    internal static UpdateResult arp(Model model, DatasetModel dataset, FSharpValueOption<TimelineNodePtr> selected, Unit unitVar) =>
+    internal static UpdateResult nextAnnotationPage(Model model, DatasetModel dataset, FSharpValueOption<TimelineNodePtr> selected, Unit unitVar) =>
         moveAnnotationPage(model, dataset, selected.Item, 1);
 
     // the calculations, each in a cancellation session, off the UI thread
-    internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> arf(Types.ApplicationContext appCtx, Model model, DelayCalculation.LoadedDataset loadedDataset,
+    internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> initialCalculationAsync(Types.ApplicationContext appCtx, Model model, DelayCalculation.LoadedDataset loadedDataset,
         Guid datasetId, DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache, Progress<DelayCalculation.CalculationProgress> progress, Unit unitVar) =>
         startCalculation(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress, unitVar);
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> reanalyseWithTargetAsync(Types.ApplicationContext appCtx, Model model,
         DatasetModel dataset, BackwardPassTarget newTarget, Unit unitVar) =>
-        Task.Run(new ge(appCtx, model, dataset, newTarget, new Progress<DelayCalculation.CalculationProgress>(new gd(model).Invoke)).Invoke);
+        Task.Run(new RunResimulationWithTarget(appCtx, model, dataset, newTarget, new Progress<DelayCalculation.CalculationProgress>(new gd(model).Invoke)).Invoke);
 
-    internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> arm(Types.ApplicationContext appCtx, Model model, DatasetModel dataset,
+    internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> reanalyseWithNearCriticalMaxAsync(Types.ApplicationContext appCtx, Model model, DatasetModel dataset,
         int nearCriticalMaxMinutes, Unit unitVar) =>
-        Task.Run(new gg(appCtx, model, dataset, nearCriticalMaxMinutes, new Progress<DelayCalculation.CalculationProgress>(new gf(model).Invoke)).Invoke);
+        Task.Run(new RunResimulationWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes, new Progress<DelayCalculation.CalculationProgress>(new gf(model).Invoke)).Invoke);
 
-    internal sealed partial class fo
+    internal sealed partial class RunInitialPipeline
     {
         internal Types.Cancellable<DelayCalculation.PartitionedDataset> Invoke()
         {
@@ -368,7 +368,7 @@ public static partial class Program
         }
     }
 
-    internal sealed partial class ge
+    internal sealed partial class RunResimulationWithTarget
     {
         internal Types.Cancellable<DelayCalculation.PartitionedDataset> Invoke()
         {
@@ -378,7 +378,7 @@ public static partial class Program
         }
     }
 
-    internal sealed partial class gg
+    internal sealed partial class RunResimulationWithNearCriticalMax
     {
         internal Types.Cancellable<DelayCalculation.PartitionedDataset> Invoke()
         {
@@ -389,22 +389,22 @@ public static partial class Program
     }
 
     // FlushLogs
-    internal static Task<int> arq(Types.ApplicationContext appCtx, Unit unitVar) => Task.Run(new gh(appCtx).Invoke);
+    internal static Task<int> flushLogsAsync(Types.ApplicationContext appCtx, Unit unitVar) => Task.Run(new gh(appCtx).Invoke);
 
     // Exit: waits for the analysis sets still being saved
-    internal static Task<Unit> arr(Types.ApplicationContext appCtx, Unit unitVar) => TaskBuilder.run(new gj(appCtx));
+    internal static Task<Unit> awaitPendingSavesAsync(Types.ApplicationContext appCtx, Unit unitVar) => TaskBuilder.run(new AwaitPendingSaves(appCtx));
 
-    internal sealed partial class gj
+    internal sealed partial class AwaitPendingSaves
     {
         public override TaskBuilder.Step<Unit> Invoke(Unit unitVar)
         {
-            var awt = Task.WhenAll(DatasetManagement.saveDatasetDebouncer.Processing, DatasetManagement.saveStoredDatasetDebouncer.Processing).GetAwaiter();
-            return awt.IsCompleted ? new gi(awt).Invoke(null) : TaskBuilder.Step<Unit>.NewAwait(awt, new gi(awt));
+            var savesAwaiter = Task.WhenAll(DatasetManagement.saveDatasetDebouncer.Processing, DatasetManagement.saveStoredDatasetDebouncer.Processing).GetAwaiter();
+            return savesAwaiter.IsCompleted ? new gi(savesAwaiter).Invoke(null) : TaskBuilder.Step<Unit>.NewAwait(savesAwaiter, new gi(savesAwaiter));
         }
     }
 
     // the geometry of a structure-change batch: its relationships' edges are shown (added) or hidden (removed)
-    static void arb(VertexData[] vertices, EdgeStyle[] edgeStyles, bool[] edgeVisibility, System.Collections.Generic.Dictionary<int, Trees.ActivityGeometry> actGeoLookup,
+    static void setBatchEdgeVisibility(VertexData[] vertices, EdgeStyle[] edgeStyles, bool[] edgeVisibility, System.Collections.Generic.Dictionary<int, Trees.ActivityGeometry> actGeoLookup,
         System.Collections.Generic.Dictionary<int, Trees.RelationshipGeometry> relGeoLookup, ScheduleStructure.StructureChangeBatch batch)
     {
         void show(int relId, bool visible)

@@ -26,7 +26,7 @@ public static partial class Program
         {
             FSharpValueOption<TimelineNodePtr> bqv = dataset.timelineState.selectedNode;
             if (bqv.Tag != 0)
-                return Program.arp(this.model, dataset, bqv, null);
+                return Program.nextAnnotationPage(this.model, dataset, bqv, null);
             return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(this.model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
@@ -165,7 +165,7 @@ public static partial class Program
         [DebuggerNonUserCode]
         internal fj(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
 
-        public override FSharpAsync<int> Invoke(Microsoft.FSharp.Core.Unit x) => FSharpAsync.AwaitTask<int>(Program.arq(this.appCtx, x));
+        public override FSharpAsync<int> Invoke(Microsoft.FSharp.Core.Unit x) => FSharpAsync.AwaitTask<int>(Program.flushLogsAsync(this.appCtx, x));
     }
 
     internal sealed class fk : FSharpFunc<int, Program.Msg>
@@ -187,7 +187,7 @@ public static partial class Program
         [DebuggerNonUserCode]
         internal fl(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
 
-        public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit x) => FSharpAsync.AwaitTask<Microsoft.FSharp.Core.Unit>(Program.arr(this.appCtx, x));
+        public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit x) => FSharpAsync.AwaitTask<Microsoft.FSharp.Core.Unit>(Program.awaitPendingSavesAsync(this.appCtx, x));
     }
 
     internal sealed class fm : FSharpFunc<Microsoft.FSharp.Core.Unit, Program.Msg>
@@ -217,7 +217,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed partial class fo
+    internal sealed partial class RunInitialPipeline
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
@@ -226,7 +226,7 @@ public static partial class Program
         public DelayCalculation.ScheduleInputsOutputsCache inputsOutputsCache;
         public Progress<DelayCalculation.CalculationProgress> progress;
 
-        public fo(
+        public RunInitialPipeline(
           Types.ApplicationContext appCtx,
           Program.Model model,
           DelayCalculation.LoadedDataset loadedDataset,
@@ -488,7 +488,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed partial class ge
+    internal sealed partial class RunResimulationWithTarget
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
@@ -496,7 +496,7 @@ public static partial class Program
         public Primavera.Scheduling.Engine.BackwardPassTarget newTarget;
         public Progress<DelayCalculation.CalculationProgress> progress;
 
-        public ge(
+        public RunResimulationWithTarget(
           Types.ApplicationContext appCtx,
           Program.Model model,
           Annotations.DatasetModel dataset,
@@ -526,7 +526,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed partial class gg
+    internal sealed partial class RunResimulationWithNearCriticalMax
     {
         public Types.ApplicationContext appCtx;
         public Program.Model model;
@@ -534,7 +534,7 @@ public static partial class Program
         public int nearCriticalMaxMinutes;
         public Progress<DelayCalculation.CalculationProgress> progress;
 
-        public gg(
+        public RunResimulationWithNearCriticalMax(
           Types.ApplicationContext appCtx,
           Program.Model model,
           Annotations.DatasetModel dataset,
@@ -581,11 +581,11 @@ public static partial class Program
         }
     }
 
-    internal sealed partial class gj : FSharpFunc<Microsoft.FSharp.Core.Unit, TaskBuilder.Step<Microsoft.FSharp.Core.Unit>>
+    internal sealed partial class AwaitPendingSaves : FSharpFunc<Microsoft.FSharp.Core.Unit, TaskBuilder.Step<Microsoft.FSharp.Core.Unit>>
     {
         public Types.ApplicationContext appCtx;
 
         [DebuggerNonUserCode]
-        internal gj(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
+        internal AwaitPendingSaves(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
     }
 }

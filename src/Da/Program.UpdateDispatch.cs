@@ -272,58 +272,58 @@ namespace Da
 				{
 					Da.Shared.ElementHandle targetActivityViewEntity = ((Program.Msg.SetTargetActivityView)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.em(appCtx, model, targetActivityViewEntity), model);
+					return ifDatasetExists<Program.Msg>(new Program.SetTargetActivityViewUpdate(appCtx, model, targetActivityViewEntity), model);
 				}
 
 				case Program.Msg.Tags.StartNearCriticalEdit:
-					return ifDatasetExists<Program.Msg>(new Program.en(model), model);
+					return ifDatasetExists<Program.Msg>(new Program.StartNearCriticalEditUpdate(model), model);
 
 				case Program.Msg.Tags.EditNearCritical:
 				{
 					double nearCriticalValue = ((Program.Msg.EditNearCritical)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.eo(model, nearCriticalValue), model);
+					return ifDatasetExists<Program.Msg>(new Program.EditNearCriticalUpdate(model, nearCriticalValue), model);
 				}
 
 				case Program.Msg.Tags.CancelNearCriticalEdit:
-					return ifDatasetExists<Program.Msg>(new Program.ep(model), model);
+					return ifDatasetExists<Program.Msg>(new Program.CancelNearCriticalEditUpdate(model), model);
 
 				case Program.Msg.Tags.SubmitNearCriticalEdit:
-					return ifDatasetExists<Program.Msg>(new Program.et(appCtx, model), model);
+					return ifDatasetExists<Program.Msg>(new Program.SubmitNearCriticalEditUpdate(appCtx, model), model);
 
 				case Program.Msg.Tags.ClearNearCritical:
-					return ifDatasetExists<Program.Msg>(new Program.eu(model), model);
+					return ifDatasetExists<Program.Msg>(new Program.ClearNearCriticalUpdate(model), model);
 
 				case Program.Msg.Tags.ReanalysisCompletedAfterTargetChanged:
 				{
 					DelayCalculation.PartitionedDataset partitionedDataset = ((Program.Msg.ReanalysisCompletedAfterTargetChanged)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.ey(appCtx, model, partitionedDataset), model);
+					return ifDatasetExists<Program.Msg>(new Program.ReanalysisCompletedAfterTargetChangedUpdate(appCtx, model, partitionedDataset), model);
 				}
 
 				case Program.Msg.Tags.ReanalysisCompletedAfterNearCriticalEdit:
 				{
 					DelayCalculation.PartitionedDataset partitionedDataset = ((Program.Msg.ReanalysisCompletedAfterNearCriticalEdit)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.ez(appCtx, model, partitionedDataset), model);
+					return ifDatasetExists<Program.Msg>(new Program.ReanalysisCompletedAfterNearCriticalEditUpdate(appCtx, model, partitionedDataset), model);
 				}
 
 				case Program.Msg.Tags.SelectNetworkNode:
 				{
 					int nodeId = ((Program.Msg.SelectNetworkNode)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.fa(model, nodeId), model);
+					return ifDatasetExists<Program.Msg>(new Program.SelectNetworkNodeUpdate(model, nodeId), model);
 				}
 
 				case Program.Msg.Tags.SetAnnotationPages:
 				{
 					Da.Shared.AnnotationPage[] annotationPages = ((Program.Msg.SetAnnotationPages)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.fc(model, annotationPages), model);
+					return ifDatasetExists<Program.Msg>(new Program.SetAnnotationPagesUpdate(model, annotationPages), model);
 				}
 
 				case Program.Msg.Tags.PrevAnnotationPage:
-					return ifDatasetExists<Program.Msg>(new Program.fd(model), model);
+					return ifDatasetExists<Program.Msg>(new Program.PrevAnnotationPageUpdate(model), model);
 
 				case Program.Msg.Tags.NextAnnotationPage:
 					return ifDatasetExists<Program.Msg>(new Program.fe(model), model);

@@ -24,12 +24,12 @@ namespace Da
                 return;
 
             selectedId = timelineController.SelectedId;
-            var selectionProps = new qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
+            var selectionProps = new TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>(
                 FSharpValueOption<int>.ValueNone,
                 selectedId.Value,
                 SuperListBoxSelectionOffsetMode.None);
             dispatch.Invoke(Msg.NewSelectTimelineNode(
-                FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(selectionProps)));
+                FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>>.NewValueSome(selectionProps)));
         }
 
         static FSharpFunc<FSharpFunc<Msg, Unit>, Unit> TimelineSelectionSubscription(SuperListBoxController timelineController)
@@ -174,7 +174,7 @@ namespace Da
             Dictionary<int, Trees.RelationshipGeometry> relGeoLookup)
         {
             return FuncConvert.FromAction<ScheduleStructure.StructureChangeBatch>(batch =>
-                arb(vertices, edgeStyles, edgeVisibility, actGeoLookup, relGeoLookup, batch));
+                setBatchEdgeVisibility(vertices, edgeStyles, edgeVisibility, actGeoLookup, relGeoLookup, batch));
         }
 
         // TIMELINE NODES
@@ -254,7 +254,7 @@ namespace Da
             Progress<DelayCalculation.CalculationProgress> progress)
         {
             return FuncConvert.FromFunc<Unit, FSharpAsync<Types.Cancellable<DelayCalculation.PartitionedDataset>>>(x =>
-                FSharpAsync.AwaitTask(arf(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress, x)));
+                FSharpAsync.AwaitTask(initialCalculationAsync(appCtx, model, loadedDataset, datasetId, inputsOutputsCache, progress, x)));
         }
 
         static FSharpFunc<Types.Cancellable<DelayCalculation.PartitionedDataset>, Msg> DatasetPartitioned(
@@ -284,11 +284,11 @@ namespace Da
             : FSharpFunc<Annotations.DatasetModel, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>>>
         {
             public Model model;
-            public FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> props;
+            public FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> props;
 
             internal SelectTimelineNodeUpdate(
                 Model model,
-                FSharpValueOption<qy<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> props)
+                FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, SuperListBoxSelectionOffsetMode>> props)
             {
                 this.model = model;
                 this.props = props;

@@ -128,8 +128,8 @@ public class ProgramUpdateTests
         list.SetIsCollapsed(group, false);
         int header = list.VisibleItems.First(r => r.ParentId == group).Id; // the group's column headers, a row with no node
 
-        var row = new qy<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, header, Controls.SuperListBoxSelectionOffsetMode.None);
-        Assert.Same(model, Update(Program.Msg.NewSelectTimelineNode(FSharpValueOption<qy<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>>.NewValueSome(row)), model));
+        var row = new TimelineNodeSelection<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>(FSharpValueOption<int>.ValueNone, header, Controls.SuperListBoxSelectionOffsetMode.None);
+        Assert.Same(model, Update(Program.Msg.NewSelectTimelineNode(FSharpValueOption<TimelineNodeSelection<FSharpValueOption<int>, int, Controls.SuperListBoxSelectionOffsetMode>>.NewValueSome(row)), model));
     }
 
     [Fact]
