@@ -26,7 +26,7 @@ public static partial class Program
     };
 
     static int maxActivityFloat(DelayCalculation.PartitionedDataset p) =>
-        p.simulated.simulations.rawArrayUnsafe.Select(fu.atm.Invoke).DefaultIfEmpty(0).Max();
+        p.simulated.simulations.rawArrayUnsafe.Select(SimulationMaxActivityFloat.Instance.Invoke).DefaultIfEmpty(0).Max();
 
     /// The report of the analysis (its target and near-critical maximum named), listed in the table of contents.
     static Report.ReportData createReport(Model model, string name, DelayCalculation.PartitionedDataset p)
@@ -50,9 +50,9 @@ public static partial class Program
         var calendarViews = schedule.calendars.versions.rawArrayUnsafe.Select(v => new Types.CalendarView(v, WbsTrees.getRandomColor(rand))).ToArray();
         // grouped by name, each group by project, the groups by their first project
         var sortedCalendarViews = SeqModule.ToArray(SeqModule.Concat<IEnumerable<Types.CalendarView>, Types.CalendarView>(
-            SeqModule.SortBy(fp.ath, SeqModule.Map(fr.atj, SeqModule.GroupBy(fs.atk, calendarViews)))));
+            SeqModule.SortBy(FirstProjectOfGroup.Instance, SeqModule.Map(SortCalendarGroupByFirstProject.Instance, SeqModule.GroupBy(CalendarName.Instance, calendarViews)))));
         var (rootWbs, wbsViews) = WbsTrees.buildWbsViewTree(schedule.wbs);
-        int maxFinish = p.simulated.simulations.rawArrayUnsafe.Select(ft.atl.Invoke).DefaultIfEmpty(0).Max();
+        int maxFinish = p.simulated.simulations.rawArrayUnsafe.Select(SimulationMaxProjectFinish.Instance.Invoke).DefaultIfEmpty(0).Max();
         return new ScheduleElementViews(new GlobalActivityViews(schedule.network, snapshots[snapshots.Length - 1]),
             new TypedIndexArray<Types.CalendarView>(calendarViews), constraintViews, sortedCalendarViews, wbsViews, rootWbs,
             new TimeColorer(schedule.baseDate, schedule.baseDate.AddMinutes(Math.Max(maxFinish, snapshots[snapshots.Length - 1].dataDate))));

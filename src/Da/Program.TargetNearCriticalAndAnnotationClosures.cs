@@ -288,10 +288,10 @@ namespace Da
             }
         }
         
-        internal sealed partial class fe : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
+        internal sealed partial class NextAnnotationPageUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>>
         {
             public Program.Model model;
-            internal fe(Model model)
+            internal NextAnnotationPageUpdate(Model model)
             {
                 this.model = model;
             }

@@ -220,8 +220,8 @@ public static partial class Program
             if (actId.IsSome)
             {
                 if (structure.visual.IsSome && structure.visual.Item.tree.activityGeometryLookup.TryGetValue(actId.Item, out var geometry))
-                    vertexId = FSharpValueOption<int>.NewValueSome(fz.atr.Invoke(geometry));
-                var bar = ArrayModule.TryFindIndex(new ga(actId.Item, io.inputs.activityWbsNodes.rawArrayUnsafe[actId.Item]), bars) ?? ArrayModule.TryFindIndex(new gb(actId.Item), bars);
+                    vertexId = FSharpValueOption<int>.NewValueSome(ActivityGeometryNodeId.Instance.Invoke(geometry));
+                var bar = ArrayModule.TryFindIndex(new IsActivityBarInWbsNode(actId.Item, io.inputs.activityWbsNodes.rawArrayUnsafe[actId.Item]), bars) ?? ArrayModule.TryFindIndex(new IsActivityBar(actId.Item), bars);
                 barId = bar == null ? FSharpValueOption<int>.ValueNone : FSharpValueOption<int>.NewValueSome(bar.Value);
             }
             else
@@ -231,7 +231,7 @@ public static partial class Program
             }
             var d2 = datasetWith(d, activityFind: new ActivityFindState(find.isActive, find.openFindSearchAutomatically,
                 FSharpValueOption<ActivityToFind>.NewValueSome(new ActivityToFind(handle.Item, actId, vertexId, barId))));
-            new gc(model, d2, structure, vertexId, barId).Invoke();
+            new FocusFoundActivity(model, d2, structure, vertexId, barId).Invoke();
             return result(modelWith(model, dataset: d2));
         }
     }
@@ -351,11 +351,11 @@ public static partial class Program
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> reanalyseWithTargetAsync(Types.ApplicationContext appCtx, Model model,
         DatasetModel dataset, BackwardPassTarget newTarget, Unit unitVar) =>
-        Task.Run(new RunResimulationWithTarget(appCtx, model, dataset, newTarget, new Progress<DelayCalculation.CalculationProgress>(new gd(model).Invoke)).Invoke);
+        Task.Run(new RunResimulationWithTarget(appCtx, model, dataset, newTarget, new Progress<DelayCalculation.CalculationProgress>(new ShowTargetReanalysisProgress(model).Invoke)).Invoke);
 
     internal static Task<Types.Cancellable<DelayCalculation.PartitionedDataset>> reanalyseWithNearCriticalMaxAsync(Types.ApplicationContext appCtx, Model model, DatasetModel dataset,
         int nearCriticalMaxMinutes, Unit unitVar) =>
-        Task.Run(new RunResimulationWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes, new Progress<DelayCalculation.CalculationProgress>(new gf(model).Invoke)).Invoke);
+        Task.Run(new RunResimulationWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes, new Progress<DelayCalculation.CalculationProgress>(new ShowNearCriticalReanalysisProgress(model).Invoke)).Invoke);
 
     internal sealed partial class RunInitialPipeline
     {
@@ -389,7 +389,7 @@ public static partial class Program
     }
 
     // FlushLogs
-    internal static Task<int> flushLogsAsync(Types.ApplicationContext appCtx, Unit unitVar) => Task.Run(new gh(appCtx).Invoke);
+    internal static Task<int> flushLogsAsync(Types.ApplicationContext appCtx, Unit unitVar) => Task.Run(new FlushLogsJob(appCtx).Invoke);
 
     // Exit: waits for the analysis sets still being saved
     internal static Task<Unit> awaitPendingSavesAsync(Types.ApplicationContext appCtx, Unit unitVar) => TaskBuilder.run(new AwaitPendingSaves(appCtx));
@@ -399,7 +399,7 @@ public static partial class Program
         public override TaskBuilder.Step<Unit> Invoke(Unit unitVar)
         {
             var savesAwaiter = Task.WhenAll(DatasetManagement.saveDatasetDebouncer.Processing, DatasetManagement.saveStoredDatasetDebouncer.Processing).GetAwaiter();
-            return savesAwaiter.IsCompleted ? new gi(savesAwaiter).Invoke(null) : TaskBuilder.Step<Unit>.NewAwait(savesAwaiter, new gi(savesAwaiter));
+            return savesAwaiter.IsCompleted ? new AfterPendingSavesAwaited(savesAwaiter).Invoke(null) : TaskBuilder.Step<Unit>.NewAwait(savesAwaiter, new AfterPendingSavesAwaited(savesAwaiter));
         }
     }
 

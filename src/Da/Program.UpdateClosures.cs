@@ -19,26 +19,26 @@ namespace Da;
 
 public static partial class Program
 {
-    internal sealed partial class fe : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed partial class NextAnnotationPageUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>> Invoke(
           Annotations.DatasetModel dataset)
         {
-            FSharpValueOption<TimelineNodePtr> bqv = dataset.timelineState.selectedNode;
-            if (bqv.Tag != 0)
-                return Program.nextAnnotationPage(this.model, dataset, bqv, null);
+            FSharpValueOption<TimelineNodePtr> selectedNode = dataset.timelineState.selectedNode;
+            if (selectedNode.Tag != 0)
+                return Program.nextAnnotationPage(this.model, dataset, selectedNode, null);
             return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(this.model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
 
-    internal sealed class ff : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class GoToNetworkActivityUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
         public FSharpValueOption<int> actId;
 
         [DebuggerNonUserCode]
-        internal ff(Program.Model model, FSharpValueOption<int> actId)
+        internal GoToNetworkActivityUpdate(Program.Model model, FSharpValueOption<int> actId)
         {
             this.model = model;
             this.actId = actId;
@@ -57,14 +57,14 @@ public static partial class Program
         }
     }
 
-    internal sealed class fg : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class GoToGanttActivityUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
         public FSharpValueOption<int> actId;
 
         [DebuggerNonUserCode]
-        internal fg(Program.Model model, FSharpValueOption<int> actId)
+        internal GoToGanttActivityUpdate(Program.Model model, FSharpValueOption<int> actId)
         {
             this.model = model;
             this.actId = actId;
@@ -78,7 +78,7 @@ public static partial class Program
         }
     }
 
-    internal sealed class fh : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class ChangeRevisionSortKeyUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
@@ -89,7 +89,7 @@ public static partial class Program
         public Da.Shared.RevisionKey key;
 
         [DebuggerNonUserCode]
-        internal fh(Program.Model model, SyntheticEventKind kind, int keyNum, Da.Shared.RevisionKey key)
+        internal ChangeRevisionSortKeyUpdate(Program.Model model, SyntheticEventKind kind, int keyNum, Da.Shared.RevisionKey key)
         {
             this.model = model;
             this.kind = kind;
@@ -101,24 +101,24 @@ public static partial class Program
           Annotations.DatasetModel dataset)
         {
             TimelineModule.RevisionSortKeys keys = TimelineModule.updateRevisionKey(this.kind, this.keyNum, this.key, dataset.timelineState.revisionSortKeys);
-            Guid brm = dataset.id;
-            string brn = dataset.name;
-            Annotations.SimulationSettings bro = dataset.simulationSettings;
-            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> brp = dataset.unifiedSchedule;
-            DelayCalculation.PartitionedDataset brq = dataset.partitioned;
-            Annotations.TimelineState brr1 = dataset.timelineState;
-            FSharpValueOption<TimelineNodePtr> bqv = brr1.selectedNode;
-            DateTime bqw = brr1.instant;
-            DateTime bqx = brr1.targetFinish;
-            Da.Shared.ITimelineNodeDetails bqz = brr1.nodeDetails;
-            Annotations.TimelineState brr2 = new Annotations.TimelineState(bqv, bqw, bqx, keys, bqz);
-            Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(brm, brn, bro, brp, brq, brr2, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            Guid id = dataset.id;
+            string name = dataset.name;
+            Annotations.SimulationSettings simulationSettings = dataset.simulationSettings;
+            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule = dataset.unifiedSchedule;
+            DelayCalculation.PartitionedDataset partitioned = dataset.partitioned;
+            Annotations.TimelineState timelineState = dataset.timelineState;
+            FSharpValueOption<TimelineNodePtr> selectedNode = timelineState.selectedNode;
+            DateTime instant = timelineState.instant;
+            DateTime targetFinish = timelineState.targetFinish;
+            Da.Shared.ITimelineNodeDetails nodeDetails = timelineState.nodeDetails;
+            Annotations.TimelineState newTimelineState = new Annotations.TimelineState(selectedNode, instant, targetFinish, keys, nodeDetails);
+            Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(id, name, simulationSettings, unifiedSchedule, partitioned, newTimelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             TimelineModule.sortRevisionKind(this.model.timelineListBox, this.kind, keys, dataset.partitioned.timeline);
             return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.title, this.model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset1), this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.ganttGridListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
 
-    internal sealed class fi : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
+    internal sealed class ChangeRevisionSortKeyDirectionUpdate : FSharpFunc<Annotations.DatasetModel, Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>>
     {
         public Program.Model model;
 
@@ -129,7 +129,7 @@ public static partial class Program
         public Da.Shared.RevisionKeyDirection keyDir;
 
         [DebuggerNonUserCode]
-        internal fi(Program.Model model, SyntheticEventKind kind, int keyNum, Da.Shared.RevisionKeyDirection keyDir)
+        internal ChangeRevisionSortKeyDirectionUpdate(Program.Model model, SyntheticEventKind kind, int keyNum, Da.Shared.RevisionKeyDirection keyDir)
         {
             this.model = model;
             this.kind = kind;
@@ -141,73 +141,73 @@ public static partial class Program
           Annotations.DatasetModel dataset)
         {
             TimelineModule.RevisionSortKeys keys = TimelineModule.updateRevisionKeyDirection(this.kind, this.keyNum, this.keyDir, dataset.timelineState.revisionSortKeys);
-            Guid brm = dataset.id;
-            string brn = dataset.name;
-            Annotations.SimulationSettings bro = dataset.simulationSettings;
-            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> brp = dataset.unifiedSchedule;
-            DelayCalculation.PartitionedDataset brq = dataset.partitioned;
-            Annotations.TimelineState brr1 = dataset.timelineState;
-            FSharpValueOption<TimelineNodePtr> bqv = brr1.selectedNode;
-            DateTime bqw = brr1.instant;
-            DateTime bqx = brr1.targetFinish;
-            Da.Shared.ITimelineNodeDetails bqz = brr1.nodeDetails;
-            Annotations.TimelineState brr2 = new Annotations.TimelineState(bqv, bqw, bqx, keys, bqz);
-            Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(brm, brn, bro, brp, brq, brr2, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
+            Guid id = dataset.id;
+            string name = dataset.name;
+            Annotations.SimulationSettings simulationSettings = dataset.simulationSettings;
+            Types.UnifiedSchedule<Primavera.Scheduling.Calendars.ProcessedCalendar> unifiedSchedule = dataset.unifiedSchedule;
+            DelayCalculation.PartitionedDataset partitioned = dataset.partitioned;
+            Annotations.TimelineState timelineState = dataset.timelineState;
+            FSharpValueOption<TimelineNodePtr> selectedNode = timelineState.selectedNode;
+            DateTime instant = timelineState.instant;
+            DateTime targetFinish = timelineState.targetFinish;
+            Da.Shared.ITimelineNodeDetails nodeDetails = timelineState.nodeDetails;
+            Annotations.TimelineState newTimelineState = new Annotations.TimelineState(selectedNode, instant, targetFinish, keys, nodeDetails);
+            Annotations.DatasetModel dataset1 = new Annotations.DatasetModel(id, name, simulationSettings, unifiedSchedule, partitioned, newTimelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             TimelineModule.sortRevisionKind(this.model.timelineListBox, this.kind, keys, dataset.partitioned.timeline);
             return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>>(new Program.Model(this.model.title, this.model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset1), this.model.timelineListBox, this.model.reportTableOfContentsListBox, this.model.ganttGridListBox, this.model.screen, this.model.isNetworkScreenEnabled, this.model.openProjectModel, this.model.isShuttingDown, this.model.cancellationSessionManager, this.model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>.Empty);
         }
     }
 
-    internal sealed class fj : FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<int>>
+    internal sealed class FlushLogsAsync : FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<int>>
     {
         public Types.ApplicationContext appCtx;
 
         [DebuggerNonUserCode]
-        internal fj(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
+        internal FlushLogsAsync(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
 
         public override FSharpAsync<int> Invoke(Microsoft.FSharp.Core.Unit x) => FSharpAsync.AwaitTask<int>(Program.flushLogsAsync(this.appCtx, x));
     }
 
-    internal sealed class fk : FSharpFunc<int, Program.Msg>
+    internal sealed class FlushLogsCompletedMsg : FSharpFunc<int, Program.Msg>
     {
-        internal static readonly Program.fk ate = new Program.fk();
+        internal static readonly Program.FlushLogsCompletedMsg Instance = new Program.FlushLogsCompletedMsg();
 
         [DebuggerNonUserCode]
-        internal fk()
+        internal FlushLogsCompletedMsg()
         {
         }
 
-        public override Program.Msg Invoke(int _arg3) => Program.Msg.FlushLogsCompleted;
+        public override Program.Msg Invoke(int flushResult) => Program.Msg.FlushLogsCompleted;
     }
 
-    internal sealed class fl : FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>>
+    internal sealed class AwaitPendingSavesAsync : FSharpFunc<Microsoft.FSharp.Core.Unit, FSharpAsync<Microsoft.FSharp.Core.Unit>>
     {
         public Types.ApplicationContext appCtx;
 
         [DebuggerNonUserCode]
-        internal fl(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
+        internal AwaitPendingSavesAsync(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
 
         public override FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit x) => FSharpAsync.AwaitTask<Microsoft.FSharp.Core.Unit>(Program.awaitPendingSavesAsync(this.appCtx, x));
     }
 
-    internal sealed class fm : FSharpFunc<Microsoft.FSharp.Core.Unit, Program.Msg>
+    internal sealed class ShutDownMsg : FSharpFunc<Microsoft.FSharp.Core.Unit, Program.Msg>
     {
-        internal static readonly Program.fm atf = new Program.fm();
+        internal static readonly Program.ShutDownMsg Instance = new Program.ShutDownMsg();
 
         [DebuggerNonUserCode]
-        internal fm()
+        internal ShutDownMsg()
         {
         }
 
-        public override Program.Msg Invoke(Microsoft.FSharp.Core.Unit _arg4) => Program.Msg.ShutDown;
+        public override Program.Msg Invoke(Microsoft.FSharp.Core.Unit unitVar) => Program.Msg.ShutDown;
     }
 
-    internal sealed class fn : FSharpFunc<string, bool>
+    internal sealed class IsNotNullOrEmpty : FSharpFunc<string, bool>
     {
-        internal static readonly Program.fn atg = new Program.fn();
+        internal static readonly Program.IsNotNullOrEmpty Instance = new Program.IsNotNullOrEmpty();
 
         [DebuggerNonUserCode]
-        internal fn()
+        internal IsNotNullOrEmpty()
         {
         }
 
@@ -243,12 +243,12 @@ public static partial class Program
         }
     }
 
-    internal sealed class fp : FSharpFunc<IEnumerable<Types.CalendarView>, int>
+    internal sealed class FirstProjectOfGroup : FSharpFunc<IEnumerable<Types.CalendarView>, int>
     {
-        internal static readonly Program.fp ath = new Program.fp();
+        internal static readonly Program.FirstProjectOfGroup Instance = new Program.FirstProjectOfGroup();
 
         [DebuggerNonUserCode]
-        internal fp()
+        internal FirstProjectOfGroup()
         {
         }
 
@@ -259,24 +259,24 @@ public static partial class Program
         }
     }
 
-    internal sealed class fq : FSharpFunc<Types.CalendarView, int>
+    internal sealed class CalendarFirstProject : FSharpFunc<Types.CalendarView, int>
     {
-        internal static readonly Program.fq ati = new Program.fq();
+        internal static readonly Program.CalendarFirstProject Instance = new Program.CalendarFirstProject();
 
         [DebuggerNonUserCode]
-        internal fq()
+        internal CalendarFirstProject()
         {
         }
 
         public override int Invoke(Types.CalendarView view) => view.calendar.firstProject;
     }
 
-    internal sealed class fr : FSharpFunc<Tuple<string, IEnumerable<Types.CalendarView>>, IEnumerable<Types.CalendarView>>
+    internal sealed class SortCalendarGroupByFirstProject : FSharpFunc<Tuple<string, IEnumerable<Types.CalendarView>>, IEnumerable<Types.CalendarView>>
     {
-        internal static readonly Program.fr atj = new Program.fr();
+        internal static readonly Program.SortCalendarGroupByFirstProject Instance = new Program.SortCalendarGroupByFirstProject();
 
         [DebuggerNonUserCode]
-        internal fr()
+        internal SortCalendarGroupByFirstProject()
         {
         }
 
@@ -285,88 +285,88 @@ public static partial class Program
         {
             string name = tupledArg.Item1;
             IEnumerable<Types.CalendarView> source = tupledArg.Item2;
-            return SeqModule.SortBy<Types.CalendarView, int>(Program.fq.ati, source);
+            return SeqModule.SortBy<Types.CalendarView, int>(Program.CalendarFirstProject.Instance, source);
         }
     }
 
-    internal sealed class fs : FSharpFunc<Types.CalendarView, string>
+    internal sealed class CalendarName : FSharpFunc<Types.CalendarView, string>
     {
-        internal static readonly Program.fs atk = new Program.fs();
+        internal static readonly Program.CalendarName Instance = new Program.CalendarName();
 
         [DebuggerNonUserCode]
-        internal fs()
+        internal CalendarName()
         {
         }
 
         public override string Invoke(Types.CalendarView view) => view.calendar.calName;
     }
 
-    internal sealed class ft : FSharpFunc<Simulation.DiffSimulation, int>
+    internal sealed class SimulationMaxProjectFinish : FSharpFunc<Simulation.DiffSimulation, int>
     {
-        internal static readonly Program.ft atl = new Program.ft();
+        internal static readonly Program.SimulationMaxProjectFinish Instance = new Program.SimulationMaxProjectFinish();
 
         [DebuggerNonUserCode]
-        internal ft()
+        internal SimulationMaxProjectFinish()
         {
         }
 
         public override int Invoke(Simulation.DiffSimulation s) => s.maxProjectFinish;
     }
 
-    internal sealed class fu : FSharpFunc<Simulation.DiffSimulation, int>
+    internal sealed class SimulationMaxActivityFloat : FSharpFunc<Simulation.DiffSimulation, int>
     {
-        internal static readonly Program.fu atm = new Program.fu();
+        internal static readonly Program.SimulationMaxActivityFloat Instance = new Program.SimulationMaxActivityFloat();
 
         [DebuggerNonUserCode]
-        internal fu()
+        internal SimulationMaxActivityFloat()
         {
         }
 
         public override int Invoke(Simulation.DiffSimulation s) => s.maxActivityFloat;
     }
 
-    internal sealed class fv : FSharpFunc<ScheduleStructure.ScheduleStructureInfo, bool>
+    internal sealed class HasVisualStructure : FSharpFunc<ScheduleStructure.ScheduleStructureInfo, bool>
     {
-        internal static readonly Program.fv atn = new Program.fv();
+        internal static readonly Program.HasVisualStructure Instance = new Program.HasVisualStructure();
 
         [DebuggerNonUserCode]
-        internal fv()
+        internal HasVisualStructure()
         {
         }
 
         public override bool Invoke(ScheduleStructure.ScheduleStructureInfo structure) => structure.visual.Tag == 1;
     }
 
-    internal sealed class fw : FSharpFunc<Controls.SuperListBoxItem, int>
+    internal sealed class ItemParentId : FSharpFunc<Controls.SuperListBoxItem, int>
     {
-        internal static readonly Program.fw ato = new Program.fw();
+        internal static readonly Program.ItemParentId Instance = new Program.ItemParentId();
 
         [DebuggerNonUserCode]
-        internal fw()
+        internal ItemParentId()
         {
         }
 
         public override int Invoke(Controls.SuperListBoxItem item) => item.ParentId * 1;
     }
 
-    internal sealed class fx : FSharpFunc<TimelineNodePtr, int>
+    internal sealed class TimelineNodeId : FSharpFunc<TimelineNodePtr, int>
     {
-        internal static readonly Program.fx atp = new Program.fx();
+        internal static readonly Program.TimelineNodeId Instance = new Program.TimelineNodeId();
 
         [DebuggerNonUserCode]
-        internal fx()
+        internal TimelineNodeId()
         {
         }
 
         public override int Invoke(TimelineNodePtr nodePtr) => nodePtr.nodeId;
     }
 
-    internal sealed class fy : FSharpFunc<ScheduleStructure.VisualStructure, Da.Shared.NetworkRenderInputs>
+    internal sealed class VisualRenderInputs : FSharpFunc<ScheduleStructure.VisualStructure, Da.Shared.NetworkRenderInputs>
     {
-        internal static readonly Program.fy atq = new Program.fy();
+        internal static readonly Program.VisualRenderInputs Instance = new Program.VisualRenderInputs();
 
         [DebuggerNonUserCode]
-        internal fy()
+        internal VisualRenderInputs()
         {
         }
 
@@ -377,25 +377,25 @@ public static partial class Program
         }
     }
 
-    internal sealed class fz : FSharpFunc<Trees.ActivityGeometry, int>
+    internal sealed class ActivityGeometryNodeId : FSharpFunc<Trees.ActivityGeometry, int>
     {
-        internal static readonly Program.fz atr = new Program.fz();
+        internal static readonly Program.ActivityGeometryNodeId Instance = new Program.ActivityGeometryNodeId();
 
         [DebuggerNonUserCode]
-        internal fz()
+        internal ActivityGeometryNodeId()
         {
         }
 
         public override int Invoke(Trees.ActivityGeometry geom) => geom.nodeId;
     }
 
-    internal sealed class ga : FSharpFunc<Annotations.ActivityOrWbsNode, bool>
+    internal sealed class IsActivityBarInWbsNode : FSharpFunc<Annotations.ActivityOrWbsNode, bool>
     {
         public int id;
         public int currentWbsNode;
 
         [DebuggerNonUserCode]
-        internal ga(int id, int currentWbsNode)
+        internal IsActivityBarInWbsNode(int id, int currentWbsNode)
         {
             this.id = id;
             this.currentWbsNode = currentWbsNode;
@@ -409,12 +409,12 @@ public static partial class Program
         }
     }
 
-    internal sealed class gb : FSharpFunc<Annotations.ActivityOrWbsNode, bool>
+    internal sealed class IsActivityBar : FSharpFunc<Annotations.ActivityOrWbsNode, bool>
     {
         public int id;
 
         [DebuggerNonUserCode]
-        internal gb(int id) => this.id = id;
+        internal IsActivityBar(int id) => this.id = id;
 
         public override bool Invoke(Annotations.ActivityOrWbsNode wbsNodeOrAct)
         {
@@ -427,7 +427,7 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class gc
+    internal sealed class FocusFoundActivity
     {
         public Program.Model model;
         public Annotations.DatasetModel dataset;
@@ -435,7 +435,7 @@ public static partial class Program
         public FSharpValueOption<int> vertexId;
         public FSharpValueOption<int> barId;
 
-        public gc(
+        public FocusFoundActivity(
           Program.Model model,
           Annotations.DatasetModel dataset,
           ScheduleStructure.ScheduleStructureInfo structure,
@@ -457,17 +457,17 @@ public static partial class Program
                     FSharpValueOption<int> vertexId = this.vertexId;
                     if (vertexId.Tag == 0)
                         break;
-                    int num1 = vertexId.Item;
+                    int vertex = vertexId.Item;
                     if (this.structure.visual.Tag != 1)
                         break;
-                    this.dataset.networkView.renderInputs.FocusOnVertex(num1);
+                    this.dataset.networkView.renderInputs.FocusOnVertex(vertex);
                     break;
                 case 3:
                     FSharpValueOption<int> barId = this.barId;
                     if (barId.Tag == 0)
                         break;
-                    int num2 = barId.Item;
-                    this.dataset.ganttView.renderInputs.FocusOnBar(num2);
+                    int bar = barId.Item;
+                    this.dataset.ganttView.renderInputs.FocusOnBar(bar);
                     break;
             }
         }
@@ -476,11 +476,11 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class gd
+    internal sealed class ShowTargetReanalysisProgress
     {
         public Program.Model model;
 
-        public gd(Program.Model model) => this.model = model;
+        public ShowTargetReanalysisProgress(Program.Model model) => this.model = model;
 
         internal void Invoke(DelayCalculation.CalculationProgress progress) => this.model.calculationProgressVM.UpdateProperties(progress);
     }
@@ -514,11 +514,11 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class gf
+    internal sealed class ShowNearCriticalReanalysisProgress
     {
         public Program.Model model;
 
-        public gf(Program.Model model) => this.model = model;
+        public ShowNearCriticalReanalysisProgress(Program.Model model) => this.model = model;
 
         internal void Invoke(DelayCalculation.CalculationProgress progress) => this.model.calculationProgressVM.UpdateProperties(progress);
     }
@@ -552,11 +552,11 @@ public static partial class Program
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class gh
+    internal sealed class FlushLogsJob
     {
         public Types.ApplicationContext appCtx;
 
-        public gh(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
+        public FlushLogsJob(Types.ApplicationContext appCtx) => this.appCtx = appCtx;
 
         internal int Invoke()
         {
@@ -565,18 +565,18 @@ public static partial class Program
         }
     }
 
-    internal sealed class gi : FSharpFunc<Microsoft.FSharp.Core.Unit, TaskBuilder.Step<Microsoft.FSharp.Core.Unit>>
+    internal sealed class AfterPendingSavesAwaited : FSharpFunc<Microsoft.FSharp.Core.Unit, TaskBuilder.Step<Microsoft.FSharp.Core.Unit>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public TaskAwaiter awt;
+        public TaskAwaiter awaiter;
 
         [DebuggerNonUserCode]
-        internal gi(TaskAwaiter awt) => this.awt = awt;
+        internal AfterPendingSavesAwaited(TaskAwaiter awt) => this.awaiter = awt;
 
         public override TaskBuilder.Step<Microsoft.FSharp.Core.Unit> Invoke(
           Microsoft.FSharp.Core.Unit unitVar0)
         {
-            this.awt.GetResult();
+            this.awaiter.GetResult();
             return TaskBuilder.Step<Microsoft.FSharp.Core.Unit>.NewReturn(null);
         }
     }

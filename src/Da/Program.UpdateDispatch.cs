@@ -326,20 +326,20 @@ namespace Da
 					return ifDatasetExists<Program.Msg>(new Program.PrevAnnotationPageUpdate(model), model);
 
 				case Program.Msg.Tags.NextAnnotationPage:
-					return ifDatasetExists<Program.Msg>(new Program.fe(model), model);
+					return ifDatasetExists<Program.Msg>(new Program.NextAnnotationPageUpdate(model), model);
 
 				case Program.Msg.Tags.GoToNetworkActivity:
 				{
 					FSharpValueOption<int> activity = ((Program.Msg.GoToNetworkActivity)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.ff(model, activity), model);
+					return ifDatasetExists<Program.Msg>(new Program.GoToNetworkActivityUpdate(model, activity), model);
 				}
 
 				case Program.Msg.Tags.GoToGanttActivity:
 				{
 					FSharpValueOption<int> activity = ((Program.Msg.GoToGanttActivity)msg).item;
 
-					return ifDatasetExists<Program.Msg>(new Program.fg(model, activity), model);
+					return ifDatasetExists<Program.Msg>(new Program.GoToGanttActivityUpdate(model, activity), model);
 				}
 
 				case Program.Msg.Tags.ChangeRevisionSortKey:
@@ -349,7 +349,7 @@ namespace Da
 					int keyNumber = sortKeyMsg._keyNumber;
 					Da.Shared.RevisionKey revisionKey = sortKeyMsg.item3;
 
-					return ifDatasetExists<Program.Msg>(new Program.fh(model, eventKind, keyNumber, revisionKey), model);
+					return ifDatasetExists<Program.Msg>(new Program.ChangeRevisionSortKeyUpdate(model, eventKind, keyNumber, revisionKey), model);
 				}
 
 				case Program.Msg.Tags.ChangeRevisionSortKeyDirection:
@@ -359,13 +359,13 @@ namespace Da
 					int keyNumber = sortKeyDirectionMsg._keyNumber;
 					Da.Shared.RevisionKeyDirection direction = sortKeyDirectionMsg.item3;
 
-					return ifDatasetExists<Program.Msg>(new Program.fi(model, eventKind, keyNumber, direction), model);
+					return ifDatasetExists<Program.Msg>(new Program.ChangeRevisionSortKeyDirectionUpdate(model, eventKind, keyNumber, direction), model);
 				}
 
 				case Program.Msg.Tags.FlushLogs:
 					return new UpdateResult(
 						new Program.Model(model.title, Program.ProcessingDisplay.NewSimpleMessage("Sending Logs"), model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM),
-						Elmish.Cmd.OfAsync.either<Unit, int, Program.Msg>(new Program.fj(appCtx), null, Program.fk.ate, ErrorOccurredMsg));
+						Elmish.Cmd.OfAsync.either<Unit, int, Program.Msg>(new Program.FlushLogsAsync(appCtx), null, Program.FlushLogsCompletedMsg.Instance, ErrorOccurredMsg));
 
 				case Program.Msg.Tags.FlushLogsCompleted:
 					return new UpdateResult(
@@ -375,7 +375,7 @@ namespace Da
 				case Program.Msg.Tags.Exit:
 					return new UpdateResult(
 						new Program.Model(model.title, Program.ProcessingDisplay.NewSimpleMessage("Saving"), model.dataset, model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, true, model.cancellationSessionManager, model.calculationProgressVM),
-						Elmish.Cmd.OfAsync.perform<Unit, Unit, Program.Msg>(new Program.fl(appCtx), null, Program.fm.atf));
+						Elmish.Cmd.OfAsync.perform<Unit, Unit, Program.Msg>(new Program.AwaitPendingSavesAsync(appCtx), null, Program.ShutDownMsg.Instance));
 
 				case Program.Msg.Tags.ShutDown:
 					shutDownApplication();
