@@ -1,7 +1,7 @@
 using System;
 using Da.Shared;
 
-namespace e.l;
+namespace Da.Startup;
 
 internal static class Report
 {

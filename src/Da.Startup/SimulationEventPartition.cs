@@ -1,4 +1,4 @@
-namespace e;
+namespace Da.Startup;
 
 /// <summary>Startup code of the SimulationEventPartition module: the value behind <c>SimulationEventPartitionModule.zero</c>.</summary>
 internal static class SimulationEventPartitionStartup

@@ -2,7 +2,7 @@
 #pragma warning disable CS0162 // Unreachable code detected
 #pragma warning disable CS0164 // This label has not been referenced
 #pragma warning disable CS0618 // Type or member is obsolete
-namespace e
+namespace Da.Startup
 {
     using System;
     using System.Collections;

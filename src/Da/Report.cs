@@ -22,7 +22,7 @@ namespace Da
         {
             get
             {
-                return global::e.l.Report.EmptyRange;
+                return global::Da.Startup.Report.EmptyRange;
             }
         }
 

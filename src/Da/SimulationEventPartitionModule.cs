@@ -9,7 +9,7 @@ namespace Da
         public static SimulationEventPartition zero {
             get
             {
-                return e.SimulationEventPartitionStartup.Zero;
+                return Startup.SimulationEventPartitionStartup.Zero;
             }
         }
     }

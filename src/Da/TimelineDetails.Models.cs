@@ -152,14 +152,14 @@ namespace Da
             DelayCalculation.PartitionedDataset partitioned, ScheduleRevisionProps revision, AnnotatedSyntheticEvent matchValue) =>
             getStructureChangeDetails(views, partitioned, revision,
                 new[] { ((AnnotatedSyntheticEvent.AnnotatedStructureChanged)matchValue).item.@event.batch }, false,
-                global::e.TimelineWindowModule.RevisedNetworkRevisionMainTextFragments);
+                global::Da.Startup.TimelineWindowModule.RevisedNetworkRevisionMainTextFragments);
 
         /// A network revision with inversion (tag 1): the activities and relationships all its batches added and removed.
         internal static ITimelineNodeDetails getActivityRemainingWorkRevisedDetails(Annotations.ScheduleElementViews views,
             DelayCalculation.PartitionedDataset partitioned, ScheduleRevisionProps revision, AnnotatedSyntheticEvent matchValue) =>
             getStructureChangeDetails(views, partitioned, revision,
                 ((AnnotatedSyntheticEvent.AnnotatedStructureInverted)matchValue).item.@event.batches, true,
-                global::e.TimelineWindowModule.RevisedNetworkRevisionInvertedMainTextFragments);
+                global::Da.Startup.TimelineWindowModule.RevisedNetworkRevisionInvertedMainTextFragments);
 
         internal static ITimelineNodeDetails getStructureChangeDetails(Annotations.ScheduleElementViews views,
             DelayCalculation.PartitionedDataset partitioned, ScheduleRevisionProps revision, ScheduleStructure.StructureChangeBatch[] batches,
