@@ -1,4 +1,4 @@
-// Stand-in for the Da.App start project, which is not part of the first commit (src/projects/Da/Da/Da.App/Program.cs
+// Stand-in for the Da.App start project, which is not part of the first commit (src/Da/Program.BindingsAndMain.cs
 // says the program starts there): the WPF application with the main window, driven by Da.Program.run.
 using System;
 using System.Windows;

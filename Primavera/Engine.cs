@@ -37,7 +37,7 @@ namespace Primavera.Scheduling
             public static Impulse NotProvided => None;
             public static Impulse ShiftingChanged { get; } = new Impulse(1);
             public static Impulse SoftDependenciesChanged { get; } = new Impulse(2);
-            /// The spelling Scheduler/Da/src/simulation/Simulation.cs uses.
+            /// The spelling src/Da/Simulation.Intervals.cs uses.
             public static Impulse NewSoftDependenciesChanged => SoftDependenciesChanged;
         }
 

@@ -8,7 +8,7 @@ using Primavera;
 namespace Da;
 
 // The bindings of the items of the "Open Project" window's lists (the node tree and the stored sets), over the
-// getter and setter closures of drarira/Da/DatasetManagement.cs and Da/DatasetManagement.Persistence.cs.
+// getter and setter closures of DatasetManagement.ItemBindingClosures.cs and DatasetManagement.BindingClosures.cs.
 public static partial class DatasetManagement
 {
     public static FSharpList<Binding<Tuple<Tuple<A, OpenProjectModel>, IOpenedDatasetNode>, Msg>> openedDatasetNodeBindings<A>() =>

@@ -10,7 +10,7 @@ using HashCompare = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare;
 namespace Da;
 
 // The records and unions of the "Open Project" dialog that the module's versions use but none declares.
-// The node records OpenedSnapshot, OpenedXerFile and OpenedFolder are declared in da.views/DatasetManagement.cs.
+// The node records OpenedSnapshot, OpenedXerFile and OpenedFolder are declared in DatasetManagement.BindingsAndNodeRecords.cs.
 public static partial class DatasetManagement
 {
     /// <summary>What is known of a path to add: nothing (look at the disk), a folder, or a file.</summary>

@@ -163,7 +163,7 @@ public static partial class Program
     static FSharpFunc<Unit, FSharpList<Binding<Tuple<a, WbsNodeView>, Msg>>> wbsNodeChildBindings<a>() =>
         FuncConvert.FromFunc<Unit, FSharpList<Binding<Tuple<a, WbsNodeView>, Msg>>>(_ => wbsNodeBindings<a>());
 
-    // Revision sort keys (revisionSortKeyBindings): the Da/Program.6.cs functions as closures, and the closures of
+    // Revision sort keys (revisionSortKeyBindings): the Program.SortKeyFunctions.cs functions as closures, and the closures of
     // the groups that have none (network and calendar-definition revisions).
     static FSharpFunc<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, R> sortKeyGet<a, b, R>(Func<Tuple<Tuple<a, b>, TimelineModule.RevisionSortKeys>, R> f) =>
         FuncConvert.FromFunc(f);

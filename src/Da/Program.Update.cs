@@ -14,7 +14,7 @@ using UpdateResult = System.Tuple<Da.Program.Model, Microsoft.FSharp.Collections
 
 namespace Da;
 
-// The update cases of messages 5-19 and the closures and tasks of the update (AllProject.cs has the dispatch on the tags).
+// The update cases of messages 5-19 and the closures and tasks of the update (Program.UpdateDispatch.cs has the dispatch on the tags).
 public static partial class Program
 {
     public static FSharpFunc<Msg, FSharpFunc<Model, UpdateResult>> update(Types.ApplicationContext appCtx) => new UpdateClosure(appCtx);
