@@ -90,12 +90,12 @@ public static partial class Simulation
         Microsoft.FSharp.Core.Unit unitVar)
     {
         LagChangedEvent lagChanged = ((SyntheticEvent.LagChanged)@event).item;
-        var nowIgnored = lagChanged.afterLag == 0;
+        var isZeroLag = lagChanged.afterLag == 0;
 
         schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+            !isZeroLag ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id | Primavera.Scheduling.RelationshipInputs.HasLagBit) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id & ~Primavera.Scheduling.RelationshipInputs.HasLagBit);
         schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+            !isZeroLag ? (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id | Primavera.Scheduling.RelationshipInputs.HasLagBit) : (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id & ~Primavera.Scheduling.RelationshipInputs.HasLagBit);
         schedule.lags.rawArrayUnsafe[lagChanged.relId] = lagChanged.afterLag;
         schedule.remLags.rawArrayUnsafe[lagChanged.relId] = Primavera.Scheduling.Engine.computeRemainingLag(schedule, schedule.activities.rawArrayUnsafe[lagChanged.succId],
             schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId]);
@@ -201,13 +201,13 @@ public static partial class Simulation
                     {
                         schedule.activitySuspendResumeDates.Remove(e.actId);
                         var act = schedule.activities.rawArrayUnsafe[e.actId];
-                        act.exists_hasSuspension = (byte)(act.exists_hasSuspension & ~0b01000000);
+                        act.exists_hasSuspension = (byte)(act.exists_hasSuspension & ~Primavera.Scheduling.ActivityInputs.HasSuspensionBit);
                     }
                     else
                     {
                         schedule.activitySuspendResumeDates[e.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(e.afterSuspend), e.afterResume.Tag == 0 ? int.MinValue : e.afterResume.Item * 1);
                         var act = schedule.activities.rawArrayUnsafe[e.actId];
-                        act.exists_hasSuspension = (byte)(act.exists_hasSuspension | 0b01000000);
+                        act.exists_hasSuspension = (byte)(act.exists_hasSuspension | Primavera.Scheduling.ActivityInputs.HasSuspensionBit);
                     }
                     return;
                 }
@@ -362,13 +362,13 @@ public static partial class Simulation
         {
             schedule.activitySuspendResumeDates.Remove(suspendResChanged.actId);
             var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.actId];
-            activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension & ~0b01000000);
+            activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension & ~Primavera.Scheduling.ActivityInputs.HasSuspensionBit);
         }
         else
         {
             schedule.activitySuspendResumeDates[suspendResChanged.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(suspendResChanged.afterSuspend), suspendResChanged.afterResume.Tag == 0 ? int.MinValue : suspendResChanged.afterResume.Item * 1);
             var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.actId];
-            activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension | 0b01000000);
+            activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension | Primavera.Scheduling.ActivityInputs.HasSuspensionBit);
         }
 
         var secondPosition = rand.Next(5);
@@ -383,12 +383,12 @@ public static partial class Simulation
         System.Random rand, SyntheticEvent @event, Microsoft.FSharp.Core.Unit unitVar)
     {
         LagChangedEvent lagChanged = ((SyntheticEvent.LagChanged)@event).item;
-        var nowIgnored = lagChanged.afterLag == 0;
+        var isZeroLag = lagChanged.afterLag == 0;
 
         schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+            !isZeroLag ? (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id | Primavera.Scheduling.RelationshipInputs.HasLagBit) : (schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId].exists_ignored_hasLag_unused_isFinal_relType_id & ~Primavera.Scheduling.RelationshipInputs.HasLagBit);
         schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id = 
-            !nowIgnored ? (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id | 536870912) : (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id & ~536870912);
+            !isZeroLag ? (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id | Primavera.Scheduling.RelationshipInputs.HasLagBit) : (schedule.successorRelationships[unifiedSchedule.network.unifiedRelIdToSuccRelIdx.rawArrayUnsafe[lagChanged.relId]].exists_ignored_hasLag_unused_isFinal_relType_id & ~Primavera.Scheduling.RelationshipInputs.HasLagBit);
         schedule.lags.rawArrayUnsafe[lagChanged.relId] = lagChanged.afterLag;
         schedule.remLags.rawArrayUnsafe[lagChanged.relId] = Primavera.Scheduling.Engine.computeRemainingLag(schedule, schedule.activities.rawArrayUnsafe[lagChanged.succId],
             schedule.predecessorRelationships.rawArrayUnsafe[lagChanged.relId]);
