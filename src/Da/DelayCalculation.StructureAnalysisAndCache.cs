@@ -28,7 +28,7 @@ public static partial class DelayCalculation {
         for (int i = 0, n = dataset.diffs.rawArrayUnsafe.Length - 1; i <= n; ++i) {
             int percent = (int)(((double)i) / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
             reportPercent.Invoke(percent);
-            DiffedSnapshots diffedSnapshots = dataset.diffs.rawArrayUnsafe[i * 1];
+            DiffedSnapshots diffedSnapshots = dataset.diffs.rawArrayUnsafe[i];
             token.ThrowIfCancellationRequested();
             if (diffedSnapshots.structureChangeBatches.Length == 0) {
                 continue;
@@ -96,18 +96,18 @@ public static partial class DelayCalculation {
         int numSchedules = dataset.unified.snapshots.rawArrayUnsafe.Length;
         UtilFs.Collections.TypedIndexArray<ScheduleStructure.ScheduleStructureInfo> allChangesWithNonChanges = new UtilFs.Collections.TypedIndexArray<Da.ScheduleStructure.ScheduleStructureInfo>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<Da.ScheduleStructure.ScheduleStructureInfo>(numSchedules));
         for (int o = 0, olen = postAdditionsChanges.rawArrayUnsafe.Length - 2; o <= olen; ++o) {
-            ScheduleStructure.ScheduleStructureInfo structureDelayChange = postAdditionsChanges.rawArrayUnsafe[o * 1];
+            ScheduleStructure.ScheduleStructureInfo structureDelayChange = postAdditionsChanges.rawArrayUnsafe[o];
             int p = structureDelayChange.firstProject;
             int q = postAdditionsChanges.rawArrayUnsafe[o + 1].firstProject - 1;
             if (p <= q) {
                 do {
-                    allChangesWithNonChanges.rawArrayUnsafe[p * 1] = structureDelayChange;
+                    allChangesWithNonChanges.rawArrayUnsafe[p] = structureDelayChange;
                 } while (++p <= q);
             }
         }
         Da.ScheduleStructure.ScheduleStructureInfo structureDelayChange2 = postAdditionsChanges.rawArrayUnsafe[postAdditionsChanges.rawArrayUnsafe.Length - 0 - 1];
         for (int r = structureDelayChange2.firstProject, rlen = allChangesWithNonChanges.rawArrayUnsafe.Length; r < rlen; ++r) {
-            allChangesWithNonChanges.rawArrayUnsafe[r * 1] = structureDelayChange2;
+            allChangesWithNonChanges.rawArrayUnsafe[r] = structureDelayChange2;
         }
         return new DelayCalculation.StructureAnalyzedDataset(dataset, dataset.unified, postAdditionsChanges, allChangesWithNonChanges, performanceTimer.Elapsed);
     }
@@ -154,7 +154,7 @@ public static partial class DelayCalculation {
                         Microsoft.FSharp.Core.FSharpValueOption<int> item2 = change.Item2.Item2;
                         TKey key = change.Item1;
                         TValue item3 = Microsoft.FSharp.Core.ValueOption.GetValue<TValue>(item);
-                        int item4 = (item2.Tag != 0 ? (item2.Item * 1) : int.MinValue);
+                        int item4 = (item2.Tag != 0 ? item2.Item : int.MinValue);
                         ret[key] = new System.ValueTuple<TValue, int>(item3, item4);
                     }
                 }

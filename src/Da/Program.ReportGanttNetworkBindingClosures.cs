@@ -24,12 +24,12 @@ public static partial class Program
             {
                 case 0:
                 case 1:
-                    return Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityId * 1));
+                    return Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityId));
                 case 2:
                 case 3:
-                    return Program.Msg.NewSetActivityToFind(FSharpValueOption<D.ElementHandle>.NewValueSome(state.scheduleElementViews.activityViews.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityId * 1))));
+                    return Program.Msg.NewSetActivityToFind(FSharpValueOption<D.ElementHandle>.NewValueSome(state.scheduleElementViews.activityViews.GetActivityElementHandle(FSharpValueOption<int>.NewValueSome(activityId))));
                 default:
-                    return Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityId * 1));
+                    return Program.Msg.NewGoToGanttActivity(FSharpValueOption<int>.NewValueSome(activityId));
             }
         }
 
@@ -173,7 +173,7 @@ public static partial class Program
                 {
                     if (index == state.ganttView.renderInputs.BarData.Length - 1)
                         return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToNetworkActivity(FSharpValueOption<int>.ValueNone));
-                    Annotations.ActivityOrWbsNode activityOrWbsNode = state.ganttView.wbsActivityUnificationTree.barLookup.rawArrayUnsafe[index * 1];
+                    Annotations.ActivityOrWbsNode activityOrWbsNode = state.ganttView.wbsActivityUnificationTree.barLookup.rawArrayUnsafe[index];
                     if (activityOrWbsNode.activityId != int.MinValue)
                         return FSharpValueOption<Program.Msg>.NewValueSome(Program.Msg.NewGoToNetworkActivity(FSharpValueOption<int>.NewValueSome(activityOrWbsNode.activityId)));
                 }
@@ -525,7 +525,7 @@ public static partial class Program
 
         public override int Invoke(int id)
         {
-            return id * 1;
+            return id;
         }
 
         internal static readonly Program.AsActivityId Instance = new Program.AsActivityId();

@@ -346,7 +346,7 @@ public static partial class Program
         {
         }
 
-        public override int Invoke(Controls.SuperListBoxItem item) => item.ParentId * 1;
+        public override int Invoke(Controls.SuperListBoxItem item) => item.ParentId;
     }
 
     internal sealed class TimelineNodeId : FSharpFunc<TimelineNodePtr, int>

@@ -932,7 +932,7 @@ namespace Da
 
             public override TextFragment[] Invoke(int i, Customization.CustomizedDiff t)
             {
-                return Report.periodRangeFragments(baseDate, i * 1, t);
+                return Report.periodRangeFragments(baseDate, i, t);
             }
         }
 
@@ -1124,7 +1124,7 @@ namespace Da
             public override Report.PeriodData Invoke(int i, Customization.CustomizedDiff t)
             {
                 return Report.makePeriodData(partitioned, baseDate, targetActivityId, nearCriticalThreshold, periodFragments,
-                                             codes, names, vm, i * 1, t);
+                                             codes, names, vm, i, t);
             }
         }
 

@@ -2392,7 +2392,7 @@ namespace Da
                     StructureChange.FragnetAdded defaultCase = (StructureChange.FragnetAdded)discreteStructureChange;
                     addedFragnets.Add(defaultCase.item);
                 }
-                return new StructureChangeBatch(idx * 1, addedFragnets.ToArray(), removedFragnets.ToArray(), addedRelationships.ToArray(), removedRelationships.ToArray());
+                return new StructureChangeBatch(idx, addedFragnets.ToArray(), removedFragnets.ToArray(), addedRelationships.ToArray(), removedRelationships.ToArray());
             }
         }
 

@@ -31,10 +31,7 @@ public static partial class Simulation {
 
                 schedule.structure = evt_1.afterStructure;
                 schedule.topoSortedActivityIds = structures.rawArrayUnsafe[evt_1.afterStructure].topoSortedActIds;
-                ResizeArray.sortBy<int, int>(FuncConvert.FromFunc<int, int>((int x) => {
-                    int index = x | 0;
-                    return structures.rawArrayUnsafe[evt_1.afterStructure].topoSortOrdinals.rawArrayUnsafe[index] | 0;
-                }), schedule.topoSortedAlapActivityIds);
+                ResizeArray.sortBy<int, int>(FuncConvert.FromFunc<int, int>((int x) => structures.rawArrayUnsafe[evt_1.afterStructure].topoSortOrdinals.rawArrayUnsafe[x]), schedule.topoSortedAlapActivityIds);
                 int inversionRoll = rand.Next(5);
                 return AnnotatedSyntheticEvent.NewAnnotatedStructureInverted(new FloatChange<int, int, StructureInvertedEvent>(rand.Next(5), inversionRoll, evt_1));
             case 2:
@@ -228,7 +225,7 @@ public static partial class Simulation {
             }
 
             if (earlyActuals.Count > 0) {
-                var simEvent = new SimulationEvent(events.Count * 1, intervalFinish, intervalFinish, targetFinish - currTargetFinish.contents, SimulationEventDetail.NewEarlyActuals(earlyActuals.ToArray()));
+                var simEvent = new SimulationEvent(events.Count, intervalFinish, intervalFinish, targetFinish - currTargetFinish.contents, SimulationEventDetail.NewEarlyActuals(earlyActuals.ToArray()));
                 events.Add(simEvent);
             } else {
             }

@@ -205,7 +205,7 @@ public static partial class Simulation
                     }
                     else
                     {
-                        schedule.activitySuspendResumeDates[e.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(e.afterSuspend), e.afterResume.Tag == 0 ? int.MinValue : e.afterResume.Item * 1);
+                        schedule.activitySuspendResumeDates[e.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(e.afterSuspend), e.afterResume.Tag == 0 ? int.MinValue : e.afterResume.Item);
                         var act = schedule.activities.rawArrayUnsafe[e.actId];
                         act.exists_hasSuspension = (byte)(act.exists_hasSuspension | Primavera.Scheduling.ActivityInputs.HasSuspensionBit);
                     }
@@ -366,7 +366,7 @@ public static partial class Simulation
         }
         else
         {
-            schedule.activitySuspendResumeDates[suspendResChanged.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(suspendResChanged.afterSuspend), suspendResChanged.afterResume.Tag == 0 ? int.MinValue : suspendResChanged.afterResume.Item * 1);
+            schedule.activitySuspendResumeDates[suspendResChanged.actId] = (Microsoft.FSharp.Core.ValueOption.GetValue(suspendResChanged.afterSuspend), suspendResChanged.afterResume.Tag == 0 ? int.MinValue : suspendResChanged.afterResume.Item);
             var activity = schedule.activities.rawArrayUnsafe[suspendResChanged.actId];
             activity.exists_hasSuspension = (byte)(activity.exists_hasSuspension | Primavera.Scheduling.ActivityInputs.HasSuspensionBit);
         }
