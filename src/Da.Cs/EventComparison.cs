@@ -159,7 +159,7 @@ namespace Da.Cs
             System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
             Primavera.ActivityConstraint leftConstraint = @this.beforeConstraint;
             Primavera.ActivityConstraint rightConstraint = obj.beforeConstraint;
-            int result = leftConstraint.CompareTo((object)rightConstraint, comparer);
+            int result = leftConstraint.CompareTo(rightConstraint, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
@@ -171,7 +171,7 @@ namespace Da.Cs
 
             leftConstraint = @this.afterConstraint;
             rightConstraint = obj.afterConstraint;
-            result = leftConstraint.CompareTo((object)rightConstraint, comparer);
+            result = leftConstraint.CompareTo(rightConstraint, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
@@ -185,7 +185,7 @@ namespace Da.Cs
         {
             Primavera.ActivityConstraint leftConstraint = @this.beforeConstraint;
             Primavera.ActivityConstraint rightConstraint = objTemp.beforeConstraint;
-            int result = leftConstraint.CompareTo((object)rightConstraint, comp);
+            int result = leftConstraint.CompareTo(rightConstraint, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
@@ -197,7 +197,7 @@ namespace Da.Cs
 
             leftConstraint = @this.afterConstraint;
             rightConstraint = objTemp.afterConstraint;
-            result = leftConstraint.CompareTo((object)rightConstraint, comp);
+            result = leftConstraint.CompareTo(rightConstraint, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
@@ -224,13 +224,13 @@ namespace Da.Cs
 
             Microsoft.FSharp.Core.FSharpValueOption<int> leftOption = @this.beforeActualStart;
             Microsoft.FSharp.Core.FSharpValueOption<int> rightOption = obj.beforeActualStart;
-            result = leftOption.CompareTo((object)rightOption, comparer);
+            result = leftOption.CompareTo(rightOption, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterActualStart;
             rightOption = obj.afterActualStart;
-            return leftOption.CompareTo((object)rightOption, comparer);
+            return leftOption.CompareTo(rightOption, comparer);
         }
 
         internal static int CompareActualStartChangedWithComparer(System.Collections.IComparer comp, Da.ActualStartImproperlyChangedEvent @this, Da.ActualStartImproperlyChangedEvent objTemp, Microsoft.FSharp.Core.Unit unitVar)
@@ -249,13 +249,13 @@ namespace Da.Cs
 
             Microsoft.FSharp.Core.FSharpValueOption<int> leftOption = @this.beforeActualStart;
             Microsoft.FSharp.Core.FSharpValueOption<int> rightOption = objTemp.beforeActualStart;
-            result = leftOption.CompareTo((object)rightOption, comp);
+            result = leftOption.CompareTo(rightOption, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterActualStart;
             rightOption = objTemp.afterActualStart;
-            return leftOption.CompareTo((object)rightOption, comp);
+            return leftOption.CompareTo(rightOption, comp);
         }
 
         internal static int CompareActualFinishChanged(Da.ActualFinishImproperlyChangedEvent @this, Da.ActualFinishImproperlyChangedEvent obj, Microsoft.FSharp.Core.Unit unitVar)
@@ -275,13 +275,13 @@ namespace Da.Cs
 
             Microsoft.FSharp.Core.FSharpValueOption<int> leftOption = @this.beforeActualFinish;
             Microsoft.FSharp.Core.FSharpValueOption<int> rightOption = obj.beforeActualFinish;
-            result = leftOption.CompareTo((object)rightOption, comparer);
+            result = leftOption.CompareTo(rightOption, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterActualFinish;
             rightOption = obj.afterActualFinish;
-            return leftOption.CompareTo((object)rightOption, comparer);
+            return leftOption.CompareTo(rightOption, comparer);
         }
 
         internal static int CompareActualFinishChangedWithComparer(System.Collections.IComparer comp, Da.ActualFinishImproperlyChangedEvent @this, Da.ActualFinishImproperlyChangedEvent objTemp, Microsoft.FSharp.Core.Unit unitVar)
@@ -300,13 +300,13 @@ namespace Da.Cs
 
             Microsoft.FSharp.Core.FSharpValueOption<int> leftOption = @this.beforeActualFinish;
             Microsoft.FSharp.Core.FSharpValueOption<int> rightOption = objTemp.beforeActualFinish;
-            result = leftOption.CompareTo((object)rightOption, comp);
+            result = leftOption.CompareTo(rightOption, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterActualFinish;
             rightOption = objTemp.afterActualFinish;
-            return leftOption.CompareTo((object)rightOption, comp);
+            return leftOption.CompareTo(rightOption, comp);
         }
 
         internal static int CompareForecastDurationChanged(Da.ForecastDurationChangedEvent @this, Da.ForecastDurationChangedEvent obj, Microsoft.FSharp.Core.Unit unitVar)
@@ -366,25 +366,25 @@ namespace Da.Cs
             System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
             Microsoft.FSharp.Core.FSharpValueOption<int> leftOption = @this.beforeSuspend;
             Microsoft.FSharp.Core.FSharpValueOption<int> rightOption = obj.beforeSuspend;
-            int result = leftOption.CompareTo((object)rightOption, comparer);
+            int result = leftOption.CompareTo(rightOption, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.beforeResume;
             rightOption = obj.beforeResume;
-            result = leftOption.CompareTo((object)rightOption, comparer);
+            result = leftOption.CompareTo(rightOption, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterSuspend;
             rightOption = obj.afterSuspend;
-            result = leftOption.CompareTo((object)rightOption, comparer);
+            result = leftOption.CompareTo(rightOption, comparer);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterResume;
             rightOption = obj.afterResume;
-            return leftOption.CompareTo((object)rightOption, comparer);
+            return leftOption.CompareTo(rightOption, comparer);
         }
 
         internal static int CompareSuspendResumeChangedWithComparer(System.Collections.IComparer comp, Da.SuspendResumeChangedEvent @this, Da.SuspendResumeChangedEvent objTemp, int n, Microsoft.FSharp.Core.Unit unitVar)
@@ -393,25 +393,25 @@ namespace Da.Cs
 
             Microsoft.FSharp.Core.FSharpValueOption<int> leftOption = @this.beforeSuspend;
             Microsoft.FSharp.Core.FSharpValueOption<int> rightOption = objTemp.beforeSuspend;
-            int result = leftOption.CompareTo((object)rightOption, comp);
+            int result = leftOption.CompareTo(rightOption, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.beforeResume;
             rightOption = objTemp.beforeResume;
-            result = leftOption.CompareTo((object)rightOption, comp);
+            result = leftOption.CompareTo(rightOption, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterSuspend;
             rightOption = objTemp.afterSuspend;
-            result = leftOption.CompareTo((object)rightOption, comp);
+            result = leftOption.CompareTo(rightOption, comp);
             if (result < 0) return result;
             if (result > 0) return result;
 
             leftOption = @this.afterResume;
             rightOption = objTemp.afterResume;
-            return leftOption.CompareTo((object)rightOption, comp);
+            return leftOption.CompareTo(rightOption, comp);
         }
 
         internal static int CompareLagChanged(Da.LagChangedEvent @this, Da.LagChangedEvent obj, Microsoft.FSharp.Core.Unit unitVar)

@@ -15,23 +15,23 @@ namespace Da.Startup
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly Color defaultColor = global::Da.Helpers.Colors.gray;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color green = new Color((byte)0, (byte)255, (byte)54);
+    internal static readonly Color green = new Color(0, 255, 54);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color lime = new Color((byte)201, (byte)255, (byte)0);
+    internal static readonly Color lime = new Color(201, 255, 0);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color violet = new Color((byte)224, (byte)0, (byte)255);
+    internal static readonly Color violet = new Color(224, 0, 255);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color pink = new Color((byte)255, (byte)0, (byte)170);
+    internal static readonly Color pink = new Color(255, 0, 170);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color periwinkle = new Color((byte)123, (byte)131, (byte)255);
+    internal static readonly Color periwinkle = new Color(123, 131, 255);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color skyBlue = new Color((byte)123, (byte)195, (byte)255);
+    internal static readonly Color skyBlue = new Color(123, 195, 255);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color paleYellow = new Color((byte)255, (byte)238, (byte)161);
+    internal static readonly Color paleYellow = new Color(255, 238, 161);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color paleOrange = new Color((byte)255, (byte)209, (byte)161);
+    internal static readonly Color paleOrange = new Color(255, 209, 161);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly Color brown = new Color((byte)124, (byte)58, (byte)58);
+    internal static readonly Color brown = new Color(124, 58, 58);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly ActivityViewModel emptyActivityViewModel = new ActivityViewModel(FSharpValueOption<int>.ValueNone, "", "", global::Da.Helpers.Colors.gray, "", "", "", "", System.DateTime.MinValue, System.DateTime.MinValue, false, false, 0, 0, default(OverlayNodeGlowStyle), default(OverlayEdgeStyle), false);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

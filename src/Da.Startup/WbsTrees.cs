@@ -397,7 +397,7 @@ namespace Da
                     this.color = value;
                     if (doTrigger)
                     {
-                        this.propertyChangedEvent.Trigger((WbsNodeViewModel) this,
+                        this.propertyChangedEvent.Trigger(this,
                                         new PropertyChangedEventArgs("Color"));
                     }
                 }
@@ -413,7 +413,7 @@ namespace Da
                     this.name = value;
                     if (doTrigger)
                     {
-                        this.propertyChangedEvent.Trigger((WbsTrees.WbsNodeViewModel) this,
+                        this.propertyChangedEvent.Trigger(this,
                                         new PropertyChangedEventArgs("Name"));
                     }
                 }

@@ -101,11 +101,11 @@ namespace Da {
 			if (result != 0) {
 				return result;
 			}
-			result = this._beforeActualFinish.CompareTo((object)other._beforeActualFinish, comp);
+			result = this._beforeActualFinish.CompareTo(other._beforeActualFinish, comp);
 			if (result != 0) {
 				return result;
 			}
-			return this._afterActualFinish.CompareTo((object)other._afterActualFinish, comp);
+			return this._afterActualFinish.CompareTo(other._afterActualFinish, comp);
 		}
 		
 		public int GetHashCode(IEqualityComparer comp) {
@@ -477,19 +477,19 @@ namespace Da {
 			if (result != 0) {
 				return result;
 			}
-			result = this._beforeSuspend.CompareTo((object)other._beforeSuspend, comp);
+			result = this._beforeSuspend.CompareTo(other._beforeSuspend, comp);
 			if (result != 0) {
 				return result;
 			}
-			result = this._beforeResume.CompareTo((object)other._beforeResume, comp);
+			result = this._beforeResume.CompareTo(other._beforeResume, comp);
 			if (result != 0) {
 				return result;
 			}
-			result = this._afterSuspend.CompareTo((object)other._afterSuspend, comp);
+			result = this._afterSuspend.CompareTo(other._afterSuspend, comp);
 			if (result != 0) {
 				return result;
 			}
-			return this._afterResume.CompareTo((object)other._afterResume, comp);
+			return this._afterResume.CompareTo(other._afterResume, comp);
 		}
 		
 		public int GetHashCode(IEqualityComparer comp) {

@@ -131,8 +131,8 @@ namespace Da {
                 AnnotatedActivityWbsNodeChanged x => HashCompare.GenericComparisonWithComparerIntrinsic(comp, x.item, ((AnnotatedActivityWbsNodeChanged)other).item),
                 AnnotatedActivityNameChanged x => HashCompare.GenericComparisonWithComparerIntrinsic(comp, x.item, ((AnnotatedActivityNameChanged)other).item),
                 AnnotatedLagChanged x => HashCompare.GenericComparisonWithComparerIntrinsic(comp, x.item, ((AnnotatedLagChanged)other).item),
-                AnnotatedWbsNodeAddedOrRemoved x => x.item.CompareTo((object)((AnnotatedWbsNodeAddedOrRemoved)other).item, comp),
-                AnnotatedWbsNodeNameChanged x => x.item.CompareTo((object)((AnnotatedWbsNodeNameChanged)other).item, comp),
+                AnnotatedWbsNodeAddedOrRemoved x => x.item.CompareTo(((AnnotatedWbsNodeAddedOrRemoved)other).item, comp),
+                AnnotatedWbsNodeNameChanged x => x.item.CompareTo(((AnnotatedWbsNodeNameChanged)other).item, comp),
             };
         }
 
@@ -180,8 +180,8 @@ namespace Da {
                 AnnotatedActivityWbsNodeChanged x => HashCompare.GenericEqualityWithComparerIntrinsic(comp, x.item, ((AnnotatedActivityWbsNodeChanged)other).item),
                 AnnotatedActivityNameChanged x => HashCompare.GenericEqualityWithComparerIntrinsic(comp, x.item, ((AnnotatedActivityNameChanged)other).item),
                 AnnotatedLagChanged x => HashCompare.GenericEqualityWithComparerIntrinsic(comp, x.item, ((AnnotatedLagChanged)other).item),
-                AnnotatedWbsNodeAddedOrRemoved x => x.item.Equals((object)((AnnotatedWbsNodeAddedOrRemoved)other).item, comp),
-                AnnotatedWbsNodeNameChanged x => x.item.Equals((object)((AnnotatedWbsNodeNameChanged)other).item, comp),
+                AnnotatedWbsNodeAddedOrRemoved x => x.item.Equals(((AnnotatedWbsNodeAddedOrRemoved)other).item, comp),
+                AnnotatedWbsNodeNameChanged x => x.item.Equals(((AnnotatedWbsNodeNameChanged)other).item, comp),
             };
         }
 

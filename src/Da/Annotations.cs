@@ -202,9 +202,9 @@ namespace Da {
             public int CompareTo(TimeRangeView obj) {
                 if (this == null) return obj == null ? 0 : -1;
                 if (obj == null) return 1;
-                int num = this._startColor.CompareTo((object)obj._startColor, LanguagePrimitives.GenericComparer);
+                int num = this._startColor.CompareTo(obj._startColor, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
-                num = this._finishColor.CompareTo((object)obj._finishColor, LanguagePrimitives.GenericComparer);
+                num = this._finishColor.CompareTo(obj._finishColor, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
                 return string.CompareOrdinal(this._year, obj._year);
             }
@@ -217,9 +217,9 @@ namespace Da {
                 var obj2 = (TimeRangeView)obj;
                 if (this == null) return obj == null ? 0 : -1;
                 if (obj == null) return 1;
-                int num = this._startColor.CompareTo((object)obj2._startColor, comp);
+                int num = this._startColor.CompareTo(obj2._startColor, comp);
                 if (num != 0) return num;
-                num = this._finishColor.CompareTo((object)obj2._finishColor, comp);
+                num = this._finishColor.CompareTo(obj2._finishColor, comp);
                 if (num != 0) return num;
                 return string.CompareOrdinal(this._year, obj2._year);
             }
@@ -228,8 +228,8 @@ namespace Da {
                 if (this == null) return 0;
                 int num = 0;
                 num = -1640531527 + (((this._year == null) ? 0 : this._year.GetHashCode()) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((Color)this._finishColor).GetHashCode(comp) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((Color)this._startColor).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_finishColor.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_startColor.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 return num;
             }
 
@@ -245,8 +245,8 @@ namespace Da {
                 if (this == null) return obj == null;
                 var obj2 = obj as TimeRangeView;
                 if (obj2 == null) return false;
-                if (!((Color)this._startColor).Equals((object)obj2._startColor, comp)) return false;
-                if (!((Color)this._finishColor).Equals((object)obj2._finishColor, comp)) return false;
+                if (!_startColor.Equals(obj2._startColor, comp)) return false;
+                if (!_finishColor.Equals(obj2._finishColor, comp)) return false;
                 return string.Equals(this._year, obj2._year);
             }
 
@@ -444,12 +444,12 @@ namespace Da {
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_chainCodeAndNameLabelCache) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_chainCodeOnlyLabelCache) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_renderInputs) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((AnnotationState)_annotations).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_annotations.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (_nearCriticalThresholdMax + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (_nearCriticalThreshold + (((num << 6) + (num >> 2))));
                 num = -1640531527 + ((_showNearCritical ? 1 : 0) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((LabelsMode)_labelsMode).GetHashCode(comp) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((ColorsMode)_colorsMode).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_labelsMode.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_colorsMode.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + ((_isLegendPaneExpanded ? 1 : 0) + (((num << 6) + (num >> 2))));
                 return num;
             }
@@ -467,12 +467,12 @@ namespace Da {
                 var obj2 = obj as NetworkViewState;
                 if (obj2 == null) return false;
                 if (this._isLegendPaneExpanded != obj2._isLegendPaneExpanded) return false;
-                if (!this._colorsMode.Equals((object)obj2._colorsMode, comp)) return false;
-                if (!this._labelsMode.Equals((object)obj2._labelsMode, comp)) return false;
+                if (!this._colorsMode.Equals(obj2._colorsMode, comp)) return false;
+                if (!this._labelsMode.Equals(obj2._labelsMode, comp)) return false;
                 if (this._showNearCritical != obj2._showNearCritical) return false;
                 if (this._nearCriticalThreshold != obj2._nearCriticalThreshold) return false;
                 if (this._nearCriticalThresholdMax != obj2._nearCriticalThresholdMax) return false;
-                if (!((AnnotationState)this._annotations).Equals((object)obj2._annotations, comp)) return false;
+                if (!_annotations.Equals(obj2._annotations, comp)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._renderInputs, obj2._renderInputs)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._chainCodeOnlyLabelCache, obj2._chainCodeOnlyLabelCache)) return false;
                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._chainCodeAndNameLabelCache, obj2._chainCodeAndNameLabelCache);
@@ -648,7 +648,7 @@ namespace Da {
                 if (this == null) return 0;
                 int num = 0;
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_gridRowViewModels) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((GanttWbsActivityUnificationTree)_wbsActivityUnificationTree).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_wbsActivityUnificationTree.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_renderInputs) + (((num << 6) + (num >> 2))));
                 return num;
             }
@@ -666,7 +666,7 @@ namespace Da {
                 var obj2 = obj as GanttViewState;
                 if (obj2 == null) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._renderInputs, obj2._renderInputs)) return false;
-                if (!((GanttWbsActivityUnificationTree)this._wbsActivityUnificationTree).Equals((object)obj2._wbsActivityUnificationTree, comp)) return false;
+                if (!_wbsActivityUnificationTree.Equals(obj2._wbsActivityUnificationTree, comp)) return false;
                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._gridRowViewModels, obj2._gridRowViewModels);
             }
 
@@ -721,8 +721,8 @@ namespace Da {
             public int GetHashCode(IEqualityComparer comp) {
                 if (this == null) return 0;
                 int num = 0;
-                num = -1640531527 + (((PushPullSummary)_summary).GetHashCode(comp) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((GeometryCalloutData)_geometryCalloutData).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_summary.GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_geometryCalloutData.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_lineItems) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_description) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, _nodeType) + (((num << 6) + (num >> 2))));
@@ -747,9 +747,9 @@ namespace Da {
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._nodeType, obj2._nodeType)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._description, obj2._description)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._lineItems, obj2._lineItems)) return false;
-                if (!((GeometryCalloutData)_geometryCalloutData).Equals((object)obj2._geometryCalloutData, comp)) return false;
+                if (!_geometryCalloutData.Equals(obj2._geometryCalloutData, comp)) return false;
                 PushPullSummary summary = this._summary;
-                return ((PushPullSummary)summary).Equals((object)obj2._summary, comp);
+                return summary.Equals(obj2._summary, comp);
             }
 
             public bool Equals(TimelineNodeDetails obj) {
@@ -790,7 +790,7 @@ namespace Da {
                 if (obj == null) return 1;
                 int num = string.CompareOrdinal(this._actConstraint, obj._actConstraint);
                 if (num != 0) return num;
-                return this._color.CompareTo((object)obj._color, LanguagePrimitives.GenericComparer);
+                return this._color.CompareTo(obj._color, LanguagePrimitives.GenericComparer);
             }
 
             public int CompareTo(object obj) {
@@ -803,13 +803,13 @@ namespace Da {
                 if (obj == null) return 1;
                 int num = string.CompareOrdinal(this._actConstraint, obj2._actConstraint);
                 if (num != 0) return num;
-                return this._color.CompareTo((object)obj2._color, comp);
+                return this._color.CompareTo(obj2._color, comp);
             }
 
             public int GetHashCode(IEqualityComparer comp) {
                 if (this == null) return 0;
                 int num = 0;
-                num = -1640531527 + (((Color)this._color).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_color.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (((this._actConstraint == null) ? 0 : this._actConstraint.GetHashCode()) + (((num << 6) + (num >> 2))));
                 return num;
             }
@@ -827,7 +827,7 @@ namespace Da {
                 var obj2 = obj as ActivityConstraintView;
                 if (obj2 == null) return false;
                 if (!string.Equals(this._actConstraint, obj2._actConstraint)) return false;
-                return this._color.Equals((object)obj2._color, comp);
+                return this._color.Equals(obj2._color, comp);
             }
 
             public bool Equals(ActivityConstraintView obj) {
@@ -884,7 +884,7 @@ namespace Da {
                 if (this == null) return 0;
                 int num = 0;
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_timeColorer) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((WbsTrees.WbsNodeView)_rootWbsNodeView).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_rootWbsNodeView.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_wbsNodeViews) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_sortedCalendarViews) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_constraintViews) + (((num << 6) + (num >> 2))));
@@ -910,7 +910,7 @@ namespace Da {
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._constraintViews, obj2._constraintViews)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._sortedCalendarViews, obj2._sortedCalendarViews)) return false;
                 if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._wbsNodeViews, obj2._wbsNodeViews)) return false;
-                if (!((WbsTrees.WbsNodeView)this._rootWbsNodeView).Equals((object)obj2._rootWbsNodeView, comp)) return false;
+                if (!_rootWbsNodeView.Equals(obj2._rootWbsNodeView, comp)) return false;
                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._timeColorer, obj2._timeColorer);
             }
 
@@ -964,7 +964,7 @@ namespace Da {
                 if (this == null) return 0;
                 int num = 0;
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_nodeDetails) + (((num << 6) + (num >> 2))));
-                num = -1640531527 + (((TimelineModule.RevisionSortKeys)_revisionSortKeys).GetHashCode(comp) + (((num << 6) + (num >> 2))));
+                num = -1640531527 + (_revisionSortKeys.GetHashCode(comp) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_targetFinish) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic(comp, (object)_instant) + (((num << 6) + (num >> 2))));
                 num = -1640531527 + (((FSharpValueOption<TimelineNodePtr>)_selectedNode).GetHashCode(comp) + (((num << 6) + (num >> 2))));
@@ -986,7 +986,7 @@ namespace Da {
                 if (!((FSharpValueOption<TimelineNodePtr>)this._selectedNode).Equals((object)obj2._selectedNode, comp)) return false;
                 if (!DateTime.Equals(_instant, obj2._instant)) return false;
                 if (!DateTime.Equals(_targetFinish, obj2._targetFinish)) return false;
-                if (!((TimelineModule.RevisionSortKeys)this._revisionSortKeys).Equals((object)obj2._revisionSortKeys, comp)) return false;
+                if (!_revisionSortKeys.Equals(obj2._revisionSortKeys, comp)) return false;
                 return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this._nodeDetails, obj2._nodeDetails);
             }
 
@@ -1038,13 +1038,13 @@ namespace Da {
             public int CompareTo(ActivityToFind obj) {
                 if (this == null) return obj == null ? 0 : -1;
                 if (obj == null) return 1;
-                int num = this._handle.CompareTo((object)obj._handle, LanguagePrimitives.GenericComparer);
+                int num = this._handle.CompareTo(obj._handle, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
-                num = this._activityId.CompareTo((object)obj._activityId, LanguagePrimitives.GenericComparer);
+                num = this._activityId.CompareTo(obj._activityId, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
-                num = this._vertexId.CompareTo((object)obj._vertexId, LanguagePrimitives.GenericComparer);
+                num = this._vertexId.CompareTo(obj._vertexId, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
-                return this._barId.CompareTo((object)obj._barId, LanguagePrimitives.GenericComparer);
+                return this._barId.CompareTo(obj._barId, LanguagePrimitives.GenericComparer);
             }
 
             public int CompareTo(object obj) {
@@ -1055,13 +1055,13 @@ namespace Da {
                 var obj2 = (ActivityToFind)obj;
                 if (this == null) return obj == null ? 0 : -1;
                 if (obj == null) return 1;
-                int num = this._handle.CompareTo((object)obj2._handle, comp);
+                int num = this._handle.CompareTo(obj2._handle, comp);
                 if (num != 0) return num;
-                num = this._activityId.CompareTo((object)obj2._activityId, comp);
+                num = this._activityId.CompareTo(obj2._activityId, comp);
                 if (num != 0) return num;
-                num = this._vertexId.CompareTo((object)obj2._vertexId, comp);
+                num = this._vertexId.CompareTo(obj2._vertexId, comp);
                 if (num != 0) return num;
-                return this._barId.CompareTo((object)obj2._barId, comp);
+                return this._barId.CompareTo(obj2._barId, comp);
             }
 
             public int GetHashCode(IEqualityComparer comp) {
@@ -1082,7 +1082,7 @@ namespace Da {
                 if (this == null) return obj == null;
                 var obj2 = obj as ActivityToFind;
                 if (obj2 == null) return false;
-                if (!this._handle.Equals((object)obj2._handle, comp)) return false;
+                if (!this._handle.Equals(obj2._handle, comp)) return false;
                 if (!this._activityId.Equals((object)obj2._activityId, comp)) return false;
                 if (!this._vertexId.Equals((object)obj2._vertexId, comp)) return false;
                 return this._barId.Equals((object)obj2._barId, comp);
@@ -1135,7 +1135,7 @@ namespace Da {
                 if (num != 0) return num;
                 num = this._openFindSearchAutomatically.CompareTo(obj._openFindSearchAutomatically);
                 if (num != 0) return num;
-                return this._activity.CompareTo((object)obj._activity, LanguagePrimitives.GenericComparer);
+                return this._activity.CompareTo(obj._activity, LanguagePrimitives.GenericComparer);
             }
 
             public int CompareTo(object obj) {
@@ -1150,7 +1150,7 @@ namespace Da {
                 if (num != 0) return num;
                 num = this._openFindSearchAutomatically.CompareTo(obj2._openFindSearchAutomatically);
                 if (num != 0) return num;
-                return this._activity.CompareTo((object)obj2._activity, comp);
+                return this._activity.CompareTo(obj2._activity, comp);
             }
 
             public int GetHashCode(IEqualityComparer comp) {
@@ -1228,9 +1228,9 @@ namespace Da {
             public int CompareTo(SimulationSettings obj) {
                 if (this == null) return obj == null ? 0 : -1;
                 if (obj == null) return 1;
-                int num = this._target.CompareTo((object)obj._target, LanguagePrimitives.GenericComparer);
+                int num = this._target.CompareTo(obj._target, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
-                num = this._targetHandle.CompareTo((object)obj._targetHandle, LanguagePrimitives.GenericComparer);
+                num = this._targetHandle.CompareTo(obj._targetHandle, LanguagePrimitives.GenericComparer);
                 if (num != 0) return num;
                 num = this._isEditingNearCritical.CompareTo(obj._isEditingNearCritical);
                 if (num != 0) return num;
@@ -1245,9 +1245,9 @@ namespace Da {
                 var obj2 = (SimulationSettings)obj;
                 if (this == null) return obj == null ? 0 : -1;
                 if (obj == null) return 1;
-                int num = this._target.CompareTo((object)obj2._target, comp);
+                int num = this._target.CompareTo(obj2._target, comp);
                 if (num != 0) return num;
-                num = this._targetHandle.CompareTo((object)obj2._targetHandle, comp);
+                num = this._targetHandle.CompareTo(obj2._targetHandle, comp);
                 if (num != 0) return num;
                 num = this._isEditingNearCritical.CompareTo(obj2._isEditingNearCritical);
                 if (num != 0) return num;
@@ -1272,8 +1272,8 @@ namespace Da {
                 if (this == null) return obj == null;
                 var obj2 = obj as SimulationSettings;
                 if (obj2 == null) return false;
-                if (!this._target.Equals((object)obj2._target, comp)) return false;
-                if (!this._targetHandle.Equals((object)obj2._targetHandle, comp)) return false;
+                if (!this._target.Equals(obj2._target, comp)) return false;
+                if (!this._targetHandle.Equals(obj2._targetHandle, comp)) return false;
                 if (this._isEditingNearCritical != obj2._isEditingNearCritical) return false;
                 return this._nearCriticalMaxDays == obj2._nearCriticalMaxDays;
             }
@@ -1366,7 +1366,7 @@ namespace Da {
             public GlobalActivityViews @this;
 
             object IListSection.SectionItem => null;
-            IList IListSection.Elements => ((GlobalActivityViews)@this).views;
+            IList IListSection.Elements => @this.views;
         }
 
         public static partial class TimelineNodeDetailsModule
@@ -1684,7 +1684,7 @@ namespace Da {
                         }
                         else if (act.actualStart < Int32.MaxValue)
                         {
-                            int startTime = (int)(act.actualStart);
+                            int startTime = act.actualStart;
                             start = baseDate.AddMinutes(startTime);
                         }
                         else
@@ -1699,7 +1699,7 @@ namespace Da {
                         }
                         else if (act.actualFinish < Int32.MaxValue)
                         {
-                            int finishTime = (int)(act.actualFinish);
+                            int finishTime = act.actualFinish;
                             finish = baseDate.AddMinutes(finishTime);
                         }
                         else

@@ -55,9 +55,9 @@ namespace Da
                     case HasCycle hasCycle:
                         return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Primavera.Activity[]>(comp, hasCycle.item, ((HasCycle)other).item);
                     case UsesUnsupportedFeatures usesUnsupportedFeatures:
-                        return usesUnsupportedFeatures.item.Equals((object)((UsesUnsupportedFeatures)other).item, comp);
+                        return usesUnsupportedFeatures.item.Equals(((UsesUnsupportedFeatures)other).item, comp);
                     default:
-                        return ((ParseError)this).item.Equals((object)((ParseError)other).item, comp);
+                        return ((ParseError)this).item.Equals(((ParseError)other).item, comp);
                 }
             }
 

@@ -49,7 +49,7 @@ namespace Da
 
       // Determine delay per diff.
       var orderedDiffs = PSeqModule.ordered<Customization.CustomizedDiff>(
-        (IEnumerable<Customization.CustomizedDiff>) dataset.diffs);
+         dataset.diffs);
       var cancellableDiffs = PSeqModule.withCancellation(token, orderedDiffs);
       var diffsToSimulations = PSeqModule.map(
         FSharpFunc<Customization.CustomizedDiff, Simulation.DiffSimulation>.FromConverter(custom =>
@@ -251,7 +251,7 @@ namespace Da
       [DebuggerNonUserCode]
       public static VisitState Visited => new VisitState(
         2,
-        (sbyte) 0
+         0
       );
 
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -128,7 +128,7 @@ public static partial class DelayCalculation
         {
             get
             {
-                return new SnapshotFacet(12, 0U, (int)0);
+                return new SnapshotFacet(12, 0U, 0);
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]

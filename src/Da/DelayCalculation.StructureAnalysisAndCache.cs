@@ -4,15 +4,15 @@ public static partial class DelayCalculation {
     public static DelayCalculation.StructureAnalyzedDataset analyzeStructureOfDataset(System.Threading.CancellationToken token, Microsoft.FSharp.Core.FSharpFunc<int, Microsoft.FSharp.Core.Unit> reportPercent, DelayCalculation.DiffedDataset dataset) {
         double attr80 = 80.0;
         System.Diagnostics.Stopwatch performanceTimer = System.Diagnostics.Stopwatch.StartNew();
-        reportPercent.Invoke((int)0);
+        reportPercent.Invoke(0);
         Types.UnifiedNetwork network = dataset.unified.schedule.network;
         System.Collections.Generic.Stack<int> stack = new System.Collections.Generic.Stack<int>();
         UtilFs.Collections.TypedIndexArray<DelayCalculation.VisitState> visitArray = new UtilFs.Collections.TypedIndexArray<DelayCalculation.VisitState>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<DelayCalculation.VisitState>(network.numActivities));
         UtilFs.Collections.TypedIndexArray<Types.UnifiedWbsNode> wbsArray = dataset.unified.schedule.wbs.nodes;
         UtilFs.Collections.TypedIndexArray<bool> buffersIsCustomized = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(dataset.unified.snapshots.rawArrayUnsafe[0].activityExists.rawArrayUnsafe.Length));
-        System.Array.Copy((System.Array)dataset.unified.snapshots.rawArrayUnsafe[0].activityExists.rawArrayUnsafe, (System.Array)buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
+        System.Array.Copy(dataset.unified.snapshots.rawArrayUnsafe[0].activityExists.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
         UtilFs.Collections.TypedIndexArray<bool> calendarsIsCustomized = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(dataset.unified.snapshots.rawArrayUnsafe[0].relationshipExists.rawArrayUnsafe.Length));
-        System.Array.Copy((System.Array)dataset.unified.snapshots.rawArrayUnsafe[0].relationshipExists.rawArrayUnsafe, (System.Array)calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
+        System.Array.Copy(dataset.unified.snapshots.rawArrayUnsafe[0].relationshipExists.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
         UtilFs.Collections.TypedIndexArray<bool> buffersIsCustomized2 = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(buffersIsCustomized.rawArrayUnsafe.Length));
         UtilFs.Collections.TypedIndexArray<bool> calendarsIsCustomized2 = new UtilFs.Collections.TypedIndexArray<bool>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<bool>(calendarsIsCustomized.rawArrayUnsafe.Length));
         var allSchedulesInOrder = new System.Collections.Generic.List<System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>>();
@@ -26,7 +26,7 @@ public static partial class DelayCalculation {
         System.Diagnostics.Stopwatch topoTimer = new System.Diagnostics.Stopwatch();
         totalTimer.Start();
         for (int i = 0, n = dataset.diffs.rawArrayUnsafe.Length - 1; i <= n; ++i) {
-            int percent = (int)(((double)i) / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
+            int percent = (int)(i / (dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
             reportPercent.Invoke(percent);
             DiffedSnapshots diffedSnapshots = dataset.diffs.rawArrayUnsafe[i];
             token.ThrowIfCancellationRequested();
@@ -34,8 +34,8 @@ public static partial class DelayCalculation {
                 continue;
             }
             copyTimer.Start();
-            System.Array.Copy((System.Array)buffersIsCustomized.rawArrayUnsafe, (System.Array)buffersIsCustomized2.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
-            System.Array.Copy((System.Array)calendarsIsCustomized.rawArrayUnsafe, (System.Array)calendarsIsCustomized2.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
+            System.Array.Copy(buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized2.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
+            System.Array.Copy(calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized2.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
             copyTimer.Stop();
             batchTimer.Start();
             ScheduleStructure.StructureChangeBatch[] structureChangeBatchArray = diffedSnapshots.structureChangeBatches;
@@ -63,8 +63,8 @@ public static partial class DelayCalculation {
                 }
                 allSchedulesInOrder.Add(new System.Tuple<int, int[], Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule>>(scheduleIndexOfPrecedingChange, orderArr, treeifiedSchedule));
                 copyTimer.Start();
-                System.Array.Copy((System.Array)diffedSnapshots.after.activityExists.rawArrayUnsafe, (System.Array)buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
-                System.Array.Copy((System.Array)diffedSnapshots.after.relationshipExists.rawArrayUnsafe, (System.Array)calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
+                System.Array.Copy(diffedSnapshots.after.activityExists.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe, buffersIsCustomized.rawArrayUnsafe.Length);
+                System.Array.Copy(diffedSnapshots.after.relationshipExists.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe, calendarsIsCustomized.rawArrayUnsafe.Length);
                 copyTimer.Stop();
                 scheduleIndexOfPrecedingChange = diffedSnapshots.after.projectId;
             } else {
@@ -73,7 +73,7 @@ public static partial class DelayCalculation {
         }
         totalTimer.Stop();
         Serilog.Log.Verbose("total = {tot}, ba = {ba}, copy = {copy}, treeify = {treeify}, cycle = {cycle}, topo = {topo}", new object[]{totalTimer.ElapsedMilliseconds, batchTimer.ElapsedMilliseconds, copyTimer.ElapsedMilliseconds, treeifyTimer.ElapsedMilliseconds, cycleTimer.ElapsedMilliseconds, topoTimer.ElapsedMilliseconds});
-        int finalPercent = (int)((double)dataset.diffs.rawArrayUnsafe.Length / ((double)dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
+        int finalPercent = (int)(dataset.diffs.rawArrayUnsafe.Length / (dataset.diffs.rawArrayUnsafe.Length + 1.0) * 80.0);
         reportPercent.Invoke(finalPercent);
         int[] finalOrder = analyzeScheduleStructure(network, stack, visitArray, buffersIsCustomized, calendarsIsCustomized);
         Microsoft.FSharp.Core.FSharpValueOption<Trees.TreeifiedSchedule> finalTreeified;
@@ -119,7 +119,7 @@ public static partial class DelayCalculation {
             }
             UtilFs.Collections.TypedIndexArray<T> ret2 = bufSelector.Invoke(prevCustomizedSnapshot);
             ret = new UtilFs.Collections.TypedIndexArray<T>(Microsoft.FSharp.Collections.ArrayModule.ZeroCreate<T>(ret2.rawArrayUnsafe.Length));
-            System.Array.Copy((System.Array)ret2.rawArrayUnsafe, (System.Array)ret.rawArrayUnsafe, ret.rawArrayUnsafe.Length);
+            System.Array.Copy(ret2.rawArrayUnsafe, ret.rawArrayUnsafe, ret.rawArrayUnsafe.Length);
             System.Collections.Generic.List<System.ValueTuple<int, T>>.Enumerator enumerator = changes.GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {

@@ -76,7 +76,7 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
             else
             {
                 EngineEventProps engineEventProps = obj;
-                if (object.ReferenceEquals((object) engineEventProps, null))
+                if (object.ReferenceEquals(engineEventProps, null))
                     return 1;
                 IComparer genericComparer = LanguagePrimitives.GenericComparer;
                 int num1 = this.timelineEventIdx;
@@ -94,7 +94,7 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
                     IComparer comp1 = genericComparer;
                     TimelineNodeDescription description1 = this.description;
                     TimelineNodeDescription description2 = engineEventProps.description;
-                    int num4 = ((IStructuralComparable) description1).CompareTo((object) description2, comp1);
+                    int num4 = ((IStructuralComparable) description1).CompareTo(description2, comp1);
                     if (num4 != 0)
                         num3 = num4;
                     else
@@ -102,7 +102,7 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
                         IComparer genericComparer1 = LanguagePrimitives.GenericComparer;
                         SimulationEventPartition simulationPartition1 = this.simulationPartition;
                         SimulationEventPartition simulationPartition2 = engineEventProps.simulationPartition;
-                        int num5 = ((IStructuralComparable) simulationPartition1).CompareTo((object) simulationPartition2, genericComparer1);
+                        int num5 = ((IStructuralComparable) simulationPartition1).CompareTo(simulationPartition2, genericComparer1);
                         if (num5 != 0)
                             num3 = num5;
                         else
@@ -110,7 +110,7 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
                             IComparer comp2 = genericComparer1;
                             TargetFinishStats targetFinishStats1 = this.targetFinishStats;
                             TargetFinishStats targetFinishStats2 = engineEventProps.targetFinishStats;
-                            int num6 = ((IStructuralComparable) targetFinishStats1).CompareTo((object) targetFinishStats2, comp2);
+                            int num6 = targetFinishStats1.CompareTo(targetFinishStats2, comp2);
                             if (num6 != 0)
                                 num3 = num6;
                             else
@@ -118,7 +118,7 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
                                 IComparer comp3 = genericComparer1;
                                 Shared.PushPullSummary pushPullSummary1 = this.pushPullSummary;
                                 Shared.PushPullSummary pushPullSummary2 = engineEventProps.pushPullSummary;
-                                num3 = ((IStructuralComparable) pushPullSummary1).CompareTo((object) pushPullSummary2, comp3);
+                                num3 = pushPullSummary1.CompareTo(pushPullSummary2, comp3);
                             }
                         }
                     }
@@ -134,7 +134,7 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
             EngineEventProps engineEventProps = (EngineEventProps) obj;
             if (this == null)
                 return engineEventProps != null ? -1 : 0;
-            if (object.ReferenceEquals((object) engineEventProps, null))
+            if (object.ReferenceEquals(engineEventProps, null))
                 return 1;
             int num1 = this.timelineEventIdx;
             int timelineEventIdx = engineEventProps.timelineEventIdx;
@@ -145,16 +145,16 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
                 num2 = num1 > timelineEventIdx ? 1 : 0;
             if (num2 != 0)
                 return num2;
-            int num3 = this.description.CompareTo((object) engineEventProps.description, comp);
+            int num3 = this.description.CompareTo(engineEventProps.description, comp);
             if (num3 != 0)
                 return num3;
-            int num4 = this.simulationPartition.CompareTo((object) engineEventProps.simulationPartition, comp);
+            int num4 = this.simulationPartition.CompareTo(engineEventProps.simulationPartition, comp);
             if (num4 != 0)
                 return num4;
-            int num5 = this.targetFinishStats.CompareTo((object) engineEventProps.targetFinishStats, comp);
+            int num5 = this.targetFinishStats.CompareTo(engineEventProps.targetFinishStats, comp);
             if (num5 != 0)
                 return num5;
-            return this.pushPullSummary.CompareTo((object) engineEventProps.pushPullSummary, comp);
+            return this.pushPullSummary.CompareTo(engineEventProps.pushPullSummary, comp);
         }
 
         public int GetHashCode(IEqualityComparer comp)
@@ -181,13 +181,13 @@ public sealed class EngineEventProps : IEquatable<EngineEventProps>, IStructural
                 return false;
             if (this.timelineEventIdx != x.timelineEventIdx)
                 return false;
-            if (!this.description.Equals((object) x.description, comp))
+            if (!this.description.Equals(x.description, comp))
                 return false;
-            if (!this.simulationPartition.Equals((object) x.simulationPartition, comp))
+            if (!this.simulationPartition.Equals(x.simulationPartition, comp))
                 return false;
-            if (!this.targetFinishStats.Equals((object) x.targetFinishStats, comp))
+            if (!this.targetFinishStats.Equals(x.targetFinishStats, comp))
                 return false;
-            return this.pushPullSummary.Equals((object) x.pushPullSummary, comp);
+            return this.pushPullSummary.Equals(x.pushPullSummary, comp);
         }
 
         public bool Equals(EngineEventProps obj)

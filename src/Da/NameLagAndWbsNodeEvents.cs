@@ -193,9 +193,9 @@ public sealed class ActivityNameChangedEvent
         else
         {
             int rel = 0;
-            rel = unchecked(-1640531527 + (int)afterNameField + ((rel << 6) + (rel >> 2)));
-            rel = unchecked(-1640531527 + (int)beforeNameField + ((rel << 6) + (rel >> 2)));
-            return unchecked(-1640531527 + (int)actIdField + ((rel << 6) + (rel >> 2)));
+            rel = unchecked(-1640531527 + afterNameField + ((rel << 6) + (rel >> 2)));
+            rel = unchecked(-1640531527 + beforeNameField + ((rel << 6) + (rel >> 2)));
+            return unchecked(-1640531527 + actIdField + ((rel << 6) + (rel >> 2)));
         }
     }
     public sealed override int GetHashCode()
@@ -205,7 +205,7 @@ public sealed class ActivityNameChangedEvent
     public bool Equals(object obj, System.Collections.IEqualityComparer comp)
     {
         if (this == null)
-            return (object)obj == null;
+            return obj == null;
         else
         {
             Da.ActivityNameChangedEvent other;
@@ -406,11 +406,11 @@ public sealed class LagChangedEvent
         else
         {
             int offset = 0;
-            offset = unchecked(-1640531527 + (int)afterLagField + ((offset << 6) + (offset >> 2)));
-            offset = unchecked(-1640531527 + (int)beforeLagField + ((offset << 6) + (offset >> 2)));
-            offset = unchecked(-1640531527 + (int)succIdField + ((offset << 6) + (offset >> 2)));
-            offset = unchecked(-1640531527 + (int)predIdField + ((offset << 6) + (offset >> 2)));
-            return unchecked(-1640531527 + (int)relIdField + ((offset << 6) + (offset >> 2)));
+            offset = unchecked(-1640531527 + afterLagField + ((offset << 6) + (offset >> 2)));
+            offset = unchecked(-1640531527 + beforeLagField + ((offset << 6) + (offset >> 2)));
+            offset = unchecked(-1640531527 + succIdField + ((offset << 6) + (offset >> 2)));
+            offset = unchecked(-1640531527 + predIdField + ((offset << 6) + (offset >> 2)));
+            return unchecked(-1640531527 + relIdField + ((offset << 6) + (offset >> 2)));
         }
     }
     public sealed override int GetHashCode()
@@ -420,7 +420,7 @@ public sealed class LagChangedEvent
     public bool Equals(object obj, System.Collections.IEqualityComparer comp)
     {
         if (this == null)
-            return (object)obj == null;
+            return obj == null;
         else
         {
             Da.LagChangedEvent other;
@@ -697,8 +697,8 @@ public sealed class WbsNodeAddedOrRemovedEvent
         {
             int rel = 0;
             rel = unchecked(-1640531527 + ((isAddedField ? 1 : 0) + ((rel << 6) + (rel >> 2))));
-            rel = unchecked(-1640531527 + (int)sourceProjectField + ((rel << 6) + (rel >> 2)));
-            return unchecked(-1640531527 + (int)wbsNodeIdField + ((rel << 6) + (rel >> 2)));
+            rel = unchecked(-1640531527 + sourceProjectField + ((rel << 6) + (rel >> 2)));
+            return unchecked(-1640531527 + wbsNodeIdField + ((rel << 6) + (rel >> 2)));
         }
     }
     public sealed override int GetHashCode()
@@ -708,7 +708,7 @@ public sealed class WbsNodeAddedOrRemovedEvent
     public bool Equals(object obj, System.Collections.IEqualityComparer comp)
     {
         if (this == null)
-            return (object)obj == null;
+            return obj == null;
         else
         {
             Da.WbsNodeAddedOrRemovedEvent other;
@@ -951,9 +951,9 @@ public sealed class WbsNodeNameChangedEvent
         else
         {
             int rel = 0;
-            rel = unchecked(-1640531527 + (int)afterNameField + ((rel << 6) + (rel >> 2)));
-            rel = unchecked(-1640531527 + (int)beforeNameField + ((rel << 6) + (rel >> 2)));
-            return unchecked(-1640531527 + (int)wbsNodeIdField + ((rel << 6) + (rel >> 2)));
+            rel = unchecked(-1640531527 + afterNameField + ((rel << 6) + (rel >> 2)));
+            rel = unchecked(-1640531527 + beforeNameField + ((rel << 6) + (rel >> 2)));
+            return unchecked(-1640531527 + wbsNodeIdField + ((rel << 6) + (rel >> 2)));
         }
     }
     public sealed override int GetHashCode()
@@ -963,7 +963,7 @@ public sealed class WbsNodeNameChangedEvent
     public bool Equals(object obj, System.Collections.IEqualityComparer comp)
     {
         if (this == null)
-            return (object)obj == null;
+            return obj == null;
         else
         {
             Da.WbsNodeNameChangedEvent other;

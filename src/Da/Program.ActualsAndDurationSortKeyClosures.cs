@@ -35,7 +35,7 @@ public static partial class Program {
         internal ActualStartKey1Index() {}
         public override int Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
-            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>((FSharpFunc<Da.Shared.RevisionKey, bool>) new ActualStartKey1Matches(sortKeys), activityBeforeAfterFloatKeys);
+            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>(new ActualStartKey1Matches(sortKeys), activityBeforeAfterFloatKeys);
         }
         internal static readonly ActualStartKey1Index<T1, T2> Instance = new ActualStartKey1Index<T1, T2>();
     }
@@ -104,7 +104,7 @@ public static partial class Program {
         internal ActualStartKey2Index() {}
         public override int Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
-            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>((FSharpFunc<Da.Shared.RevisionKey, bool>) new ActualStartKey2Matches(sortKeys), activityBeforeAfterFloatKeys);
+            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>(new ActualStartKey2Matches(sortKeys), activityBeforeAfterFloatKeys);
         }
         internal static readonly ActualStartKey2Index<T1, T2> Instance = new ActualStartKey2Index<T1, T2>();
     }
@@ -183,7 +183,7 @@ public static partial class Program {
         internal ActualFinishKey1Index() {}
         public override int Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
-            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>((FSharpFunc<Da.Shared.RevisionKey, bool>) new ActualFinishKey1Matches(sortKeys), activityBeforeAfterFloatKeys);
+            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>(new ActualFinishKey1Matches(sortKeys), activityBeforeAfterFloatKeys);
         }
         internal static readonly ActualFinishKey1Index<T1, T2> Instance = new ActualFinishKey1Index<T1, T2>();
     }
@@ -252,7 +252,7 @@ public static partial class Program {
         internal ActualFinishKey2Index() {}
         public override int Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
-            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>((FSharpFunc<Da.Shared.RevisionKey, bool>) new ActualFinishKey2Matches(sortKeys), activityBeforeAfterFloatKeys);
+            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>(new ActualFinishKey2Matches(sortKeys), activityBeforeAfterFloatKeys);
         }
         internal static readonly ActualFinishKey2Index<T1, T2> Instance = new ActualFinishKey2Index<T1, T2>();
     }
@@ -331,7 +331,7 @@ public static partial class Program {
         internal ForecastDurationKey1Index() {}
         public override int Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
-            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>((FSharpFunc<Da.Shared.RevisionKey, bool>) new ForecastDurationKey1Matches(sortKeys), forecastDurationChangedKeys);
+            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>(new ForecastDurationKey1Matches(sortKeys), forecastDurationChangedKeys);
         }
         internal static readonly ForecastDurationKey1Index<T1, T2> Instance = new ForecastDurationKey1Index<T1, T2>();
     }
@@ -400,7 +400,7 @@ public static partial class Program {
         internal ForecastDurationKey2Index() {}
         public override int Invoke(Tuple<Tuple<T1, T2>, TimelineModule.RevisionSortKeys> tupledArg) {
             TimelineModule.RevisionSortKeys sortKeys = tupledArg.Item2;
-            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>((FSharpFunc<Da.Shared.RevisionKey, bool>) new ForecastDurationKey2Matches(sortKeys), forecastDurationChangedKeys);
+            return Microsoft.FSharp.Collections.ArrayModule.FindIndex<Da.Shared.RevisionKey>(new ForecastDurationKey2Matches(sortKeys), forecastDurationChangedKeys);
         }
         internal static readonly ForecastDurationKey2Index<T1, T2> Instance = new ForecastDurationKey2Index<T1, T2>();
     }

@@ -10,13 +10,13 @@ namespace Da
                 global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Shared.ColorsMode mode = data.networkView.colorsMode;
                 global::Da.Shared.ColorsMode expected = global::Da.Shared.ColorsMode.StartDateColors;
-                if (mode.Equals((object)expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
+                if (mode.Equals(expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
                     return true;
                 }
                 mode = data.networkView.colorsMode;
                 expected = global::Da.Shared.ColorsMode.FinishDateColors;
-                return mode.Equals((object)expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
+                return mode.Equals(expected, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer);
             }
 
             internal static readonly global::Da.Program.IsDateColors Instance = new global::Da.Program.IsDateColors();
@@ -54,7 +54,7 @@ namespace Da
                 global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Shared.Screen screen = model.screen;
                 global::Da.Shared.Screen networkScreen = global::Da.Shared.Screen.Network;
-                if (screen.Equals((object)networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
+                if (screen.Equals(networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
                     return global::Da.Program.Msg.NewSetShowDelayAnnotations(show);
                 }
@@ -79,7 +79,7 @@ namespace Da
                 global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Shared.Screen screen = model.screen;
                 global::Da.Shared.Screen networkScreen = global::Da.Shared.Screen.Network;
-                if (screen.Equals((object)networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
+                if (screen.Equals(networkScreen, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
                     return global::Da.Program.Msg.NewSetShowDelayAnnotations(!data.networkView.annotations.show);
                 }
@@ -566,7 +566,7 @@ namespace Da
                 global::Da.Annotations.DatasetModel data = tupledArg.Item2;
                 global::Da.Program.ProcessingDisplay processing = model.processingDisplay;
                 global::Da.Program.ProcessingDisplay noProcessing = global::Da.Program.ProcessingDisplay.NoProcessing;
-                if (processing.Equals((object)noProcessing, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
+                if (processing.Equals(noProcessing, global::Microsoft.FSharp.Core.LanguagePrimitives.GenericEqualityComparer))
                 {
                     return global::Da.Program.Msg.NewSetIsFindActive(!data.activityFind.isActive, true);
                 }

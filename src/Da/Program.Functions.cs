@@ -21,7 +21,7 @@ namespace Da;
 
 public static partial class Program {
 	internal static Program.CancellationSession beginSession(Program.CancellationSessionManager @this, Unit unitVar0) {
-		if (((object)@this.cts) != null) {
+		if (@this.cts != null) {
 			throw new InvalidOperationException("a session is still in progress");
 		}
 		@this.cts = new CancellationTokenSource();
@@ -30,7 +30,7 @@ public static partial class Program {
 	}
 
 	internal static void endSession(Program.CancellationSessionManager @this, Unit unitVar0) {
-		if (((object)@this.cts) == null) {
+		if (@this.cts == null) {
 			throw new InvalidOperationException("cannot end a nonexistent session");
 		}
 		@this.cts.Dispose();
@@ -38,7 +38,7 @@ public static partial class Program {
 	}
 
 	internal static void cancelSession(Program.CancellationSessionManager @this, Unit unitVar0) {
-		if (((object)@this.cts) != null) {
+		if (@this.cts != null) {
 			@this.cts.Cancel();
 		}
 	}

@@ -139,12 +139,12 @@ namespace Da
                                 case 2:
                                     var self = (RestoreBackwardPassTarget)this;
                                     var that = (RestoreBackwardPassTarget)other;
-                                    var result = self.item1.CompareTo((object)that.item1, comp);
+                                    var result = self.item1.CompareTo(that.item1, comp);
                                     if (result != 0)
                                     {
                                         return result;
                                     }
-                                    return self.item2.CompareTo((object)that.item2, comp);
+                                    return self.item2.CompareTo(that.item2, comp);
                             }
                             return 0;
                         }
@@ -209,7 +209,7 @@ namespace Da
                                 case 2:
                                     var self = (RestoreBackwardPassTarget)this;
                                     var that = (RestoreBackwardPassTarget)y;
-                                    return self.item1.Equals((object)that.item1, comp) ? self.item2.Equals((object)that.item2, comp) : false;
+                                    return self.item1.Equals(that.item1, comp) ? self.item2.Equals(that.item2, comp) : false;
                             }
                             return true;
                         }

@@ -607,7 +607,7 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel state = tupledArg.Item2;
-            return !state.networkView.showNearCritical ? 0.0 : (double) state.networkView.nearCriticalThreshold / 1440.0;
+            return !state.networkView.showNearCritical ? 0.0 : state.networkView.nearCriticalThreshold / 1440.0;
         }
 
         internal static readonly Program.NearCriticalThresholdDays Instance = new Program.NearCriticalThresholdDays();
@@ -645,7 +645,7 @@ public static partial class Program
         {
             Program.Model model = tupledArg.Item1;
             Annotations.DatasetModel state = tupledArg.Item2;
-            return Math.Ceiling((double) state.networkView.nearCriticalThresholdMax / 1440.0);
+            return Math.Ceiling(state.networkView.nearCriticalThresholdMax / 1440.0);
         }
 
         internal static readonly Program.NearCriticalThresholdMaxDays Instance = new Program.NearCriticalThresholdMaxDays();

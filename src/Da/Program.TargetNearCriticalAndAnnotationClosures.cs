@@ -69,7 +69,7 @@ namespace Da
 
           public override Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>> Invoke(Annotations.DatasetModel dataset)
           {
-            double days = (double)dataset.partitioned.simulated.simulationParameters.nearCriticalMax / (double)1440;
+            double days = dataset.partitioned.simulated.simulationParameters.nearCriticalMax / (double)1440;
             return new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, false, days), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind)), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty);
           }
         }
@@ -138,7 +138,7 @@ namespace Da
           {
             int requestedMinutes = (int)Math.Ceiling(dataset.simulationSettings.nearCriticalMaxDays * 1440.0);
             int nearCriticalMaxMinutes = 0 > requestedMinutes ? 0 : requestedMinutes;
-            double days = (double)nearCriticalMaxMinutes / 1440.0;
+            double days = nearCriticalMaxMinutes / 1440.0;
             Annotations.DatasetModel dataset2 = new Annotations.DatasetModel(dataset.id, dataset.name, new Annotations.SimulationSettings(dataset.simulationSettings.target, dataset.simulationSettings.targetHandle, false, days), dataset.unifiedSchedule, dataset.partitioned, dataset.timelineState, dataset.scheduleCache, dataset.reportView, dataset.networkView, dataset.ganttView, dataset.scheduleElementViews, dataset.activityFind);
             return nearCriticalMaxMinutes == dataset.partitioned.simulated.simulationParameters.nearCriticalMax ? new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, model.processingDisplay, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>.Empty) : new Tuple<Program.Model, FSharpList<FSharpFunc<FSharpFunc<Program.Msg, Unit>, Unit>>>(new Program.Model(model.title, Program.ProcessingDisplay.CalculationProgress, FSharpValueOption<Annotations.DatasetModel>.NewValueSome(dataset2), model.timelineListBox, model.reportTableOfContentsListBox, model.ganttGridListBox, model.screen, model.isNetworkScreenEnabled, model.openProjectModel, model.isShuttingDown, model.cancellationSessionManager, model.calculationProgressVM), Cmd.OfAsync.either<Unit, Types.Cancellable<DelayCalculation.PartitionedDataset>, Program.Msg>(new Program.StartReanalysisWithNearCriticalMax(appCtx, model, dataset, nearCriticalMaxMinutes), null, Program.NearCriticalReanalysisFinished.Instance, Program.NearCriticalReanalysisFailed.Instance));
           }

@@ -100,25 +100,25 @@ namespace Da
                 return result;
             }
 
-            result = _description.CompareTo((object)other._description, comp);
+            result = _description.CompareTo(other._description, comp);
             if (result != 0)
             {
                 return result;
             }
 
-            result = _simulationPartition.CompareTo((object)other._simulationPartition, comp);
+            result = _simulationPartition.CompareTo(other._simulationPartition, comp);
             if (result != 0)
             {
                 return result;
             }
 
-            result = _targetFinishStats.CompareTo((object)other._targetFinishStats, comp);
+            result = _targetFinishStats.CompareTo(other._targetFinishStats, comp);
             if (result != 0)
             {
                 return result;
             }
 
-            return _pushPullSummary.CompareTo((object)other._pushPullSummary, comp);
+            return _pushPullSummary.CompareTo(other._pushPullSummary, comp);
         }
 
         public int GetHashCode(IEqualityComparer comp)
@@ -147,10 +147,10 @@ namespace Da
 
             return _timelineEventIdx == other._timelineEventIdx
                 && _durationType == other._durationType
-                && _description.Equals((object)other._description, comp)
-                && _simulationPartition.Equals((object)other._simulationPartition, comp)
-                && _targetFinishStats.Equals((object)other._targetFinishStats, comp)
-                && _pushPullSummary.Equals((object)other._pushPullSummary, comp);
+                && _description.Equals(other._description, comp)
+                && _simulationPartition.Equals(other._simulationPartition, comp)
+                && _targetFinishStats.Equals(other._targetFinishStats, comp)
+                && _pushPullSummary.Equals(other._pushPullSummary, comp);
         }
 
         public bool Equals(ProgressIntervalProps? obj)
@@ -278,25 +278,25 @@ namespace Da
                 return result;
             }
 
-            result = _description.CompareTo((object)other._description, comp);
+            result = _description.CompareTo(other._description, comp);
             if (result != 0)
             {
                 return result;
             }
 
-            result = _simulationPartition.CompareTo((object)other._simulationPartition, comp);
+            result = _simulationPartition.CompareTo(other._simulationPartition, comp);
             if (result != 0)
             {
                 return result;
             }
 
-            result = _targetFinishStats.CompareTo((object)other._targetFinishStats, comp);
+            result = _targetFinishStats.CompareTo(other._targetFinishStats, comp);
             if (result != 0)
             {
                 return result;
             }
 
-            return _pushPullSummary.CompareTo((object)other._pushPullSummary, comp);
+            return _pushPullSummary.CompareTo(other._pushPullSummary, comp);
         }
 
         public int GetHashCode(IEqualityComparer comp)
@@ -327,10 +327,10 @@ namespace Da
             return _timelineEventIdx == other._timelineEventIdx
                 && _batchId == other._batchId
                 && _numRevisions == other._numRevisions
-                && _description.Equals((object)other._description, comp)
-                && _simulationPartition.Equals((object)other._simulationPartition, comp)
-                && _targetFinishStats.Equals((object)other._targetFinishStats, comp)
-                && _pushPullSummary.Equals((object)other._pushPullSummary, comp);
+                && _description.Equals(other._description, comp)
+                && _simulationPartition.Equals(other._simulationPartition, comp)
+                && _targetFinishStats.Equals(other._targetFinishStats, comp)
+                && _pushPullSummary.Equals(other._pushPullSummary, comp);
         }
 
         public bool Equals(ScheduleRevisedEventProps? obj)

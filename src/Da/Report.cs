@@ -48,7 +48,7 @@ namespace Da
                 get => currentTransform;
                 set
                 {
-                    bool changed = !value.Equals((object) currentTransform, LanguagePrimitives.GenericEqualityComparer);
+                    bool changed = !value.Equals(currentTransform, LanguagePrimitives.GenericEqualityComparer);
                     currentTransform = value;
                     if (changed)
                     {
@@ -68,7 +68,7 @@ namespace Da
                 get => currentRange;
                 set
                 {
-                    bool changed = !value.Equals((object) currentRange, LanguagePrimitives.GenericEqualityComparer);
+                    bool changed = !value.Equals(currentRange, LanguagePrimitives.GenericEqualityComparer);
                     currentRange = value;
                     if (changed)
                     {
@@ -487,8 +487,8 @@ namespace Da
                 return @this._id == other._id
                        && string.Equals(@this._code, other._code)
                        && string.Equals(@this._name, other._name)
-                       && @this._stats.Equals((object) other._stats, comp)
-                       && @this._timelineData.Equals((object) other._timelineData, comp)
+                       && @this._stats.Equals(other._stats, comp)
+                       && @this._timelineData.Equals(other._timelineData, comp)
                        && @this._nearCriticalThreshold.Equals((object) other._nearCriticalThreshold, comp)
                        && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Report.ReportDataVM>(comp,
                             @this._vm, other._vm);
@@ -729,7 +729,7 @@ namespace Da
                     {
                         if (string.Equals(_datasetName, other._datasetName))
                         {
-                            return _overallCurCumChartData.Equals((object) other._overallCurCumChartData, comp);
+                            return _overallCurCumChartData.Equals(other._overallCurCumChartData, comp);
                         }
                         return false;
                     }
@@ -873,7 +873,7 @@ namespace Da
                     Report.ReportData other = obj as Report.ReportData;
                     if (other != null)
                     {
-                        return _overview.Equals((object) other._overview, comp)
+                        return _overview.Equals(other._overview, comp)
                                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<
                                     TypedIndexArray<Report.PeriodData>>(comp, _periods, other._periods)
                                && _loadedSection == other._loadedSection
@@ -1196,8 +1196,8 @@ namespace Da
         internal static TextFragment[] periodRangeFragments(System.DateTime baseDate, int idx,
           Customization.CustomizedDiff diff)
         {
-            System.DateTime start = baseDate.AddMinutes((double) diff.before.dataDate);
-            System.DateTime finish = baseDate.AddMinutes((double) diff.after.dataDate);
+            System.DateTime start = baseDate.AddMinutes(diff.before.dataDate);
+            System.DateTime finish = baseDate.AddMinutes(diff.after.dataDate);
             return new TextFragment[5]
             {
                 new TextFragment(start.ToString("MMM d "), TextFragmentEmphasis.Subdued),
@@ -1218,8 +1218,8 @@ namespace Da
             if (!startMatchesPrevFinish)
             {
                 int prevCumFinish = partitioned.simulated.simulations.rawArrayUnsafe[idx - 1].finalTargetFinish;
-                string prevFinishText = baseDate.AddMinutes((double) prevCumFinish).ToString();
-                string startText = baseDate.AddMinutes((double) cumStart).ToString();
+                string prevFinishText = baseDate.AddMinutes(prevCumFinish).ToString();
+                string startText = baseDate.AddMinutes(cumStart).ToString();
                 message.AppendLine(
                          $"The calculated target finish date at the end of the previous period ({prevFinishText}) does not match the calculated target finish date at the start of the current period ({startText}).")
                        .AppendLine();
@@ -1227,8 +1227,8 @@ namespace Da
 
             if (!startDatesMatch)
             {
-                string calculatedText = baseDate.AddMinutes((double) cumStart).ToString();
-                string xerText = baseDate.AddMinutes((double) xerCumStart.Value).ToString();
+                string calculatedText = baseDate.AddMinutes(cumStart).ToString();
+                string xerText = baseDate.AddMinutes(xerCumStart.Value).ToString();
                 message.Append(
                          $"Calculated project finish date at period start is {calculatedText}, which does not match xer date of {xerText}. ")
                        .AppendLine(
@@ -1238,8 +1238,8 @@ namespace Da
 
             if (!finishDatesMatch)
             {
-                string calculatedText = baseDate.AddMinutes((double) cumFinish).ToString();
-                string xerText = baseDate.AddMinutes((double) xerCumFinish.Value).ToString();
+                string calculatedText = baseDate.AddMinutes(cumFinish).ToString();
+                string xerText = baseDate.AddMinutes(xerCumFinish.Value).ToString();
                 message.Append(
                          $"Calculated project finish date at period finish is {calculatedText}, which does not match xer date of {xerText}. ")
                        .AppendLine(
@@ -1276,7 +1276,7 @@ namespace Da
             {
                 FSharpMap<int, ValueTuple<ActivityTimelineTransform, TimescaleRange>> adjustments;
                 ActivityTimelineTransform identity = new ActivityTimelineTransform(0.0, 1.0, 0.0, 1.0);
-                if (report._vm.currentTransform.Equals((object) identity, LanguagePrimitives.GenericEqualityComparer))
+                if (report._vm.currentTransform.Equals(identity, LanguagePrimitives.GenericEqualityComparer))
                 {
                     adjustments = report._storedTimelineAdjustments.Remove(report._loadedSection);
                 }

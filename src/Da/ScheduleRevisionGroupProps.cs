@@ -66,7 +66,7 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
             else
             {
                 ScheduleRevisionGroupProps revisionGroupProps = obj;
-                if (object.ReferenceEquals((object) revisionGroupProps, null))
+                if (object.ReferenceEquals(revisionGroupProps, null))
                     return 1;
                 IComparer genericComparer = LanguagePrimitives.GenericComparer;
                 int num1 = this.columnHeaderNodeId;
@@ -84,7 +84,7 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
                     IComparer comp1 = genericComparer;
                     SyntheticEventKind revisionKind1 = this.revisionKind;
                     SyntheticEventKind revisionKind2 = revisionGroupProps.revisionKind;
-                    int num4 = ((IStructuralComparable) revisionKind1).CompareTo((object) revisionKind2, comp1);
+                    int num4 = ((IStructuralComparable) revisionKind1).CompareTo(revisionKind2, comp1);
                     if (num4 != 0)
                         num3 = num4;
                     else
@@ -105,7 +105,7 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
                             IComparer comp2 = genericComparer1;
                             TimelineNodeDescription description1 = this.description;
                             TimelineNodeDescription description2 = revisionGroupProps.description;
-                            num7 = ((IStructuralComparable) description1).CompareTo((object) description2, comp2);
+                            num7 = ((IStructuralComparable) description1).CompareTo(description2, comp2);
                         }
                         num3 = num7;
                     }
@@ -121,7 +121,7 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
             ScheduleRevisionGroupProps revisionGroupProps = (ScheduleRevisionGroupProps) obj;
             if (this == null)
                 return revisionGroupProps != null ? -1 : 0;
-            if (object.ReferenceEquals((object) revisionGroupProps, null))
+            if (object.ReferenceEquals(revisionGroupProps, null))
                 return 1;
             int num1 = this.columnHeaderNodeId;
             int columnHeaderNodeId = revisionGroupProps.columnHeaderNodeId;
@@ -132,7 +132,7 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
                 num2 = num1 > columnHeaderNodeId ? 1 : 0;
             if (num2 != 0)
                 return num2;
-            int num3 = this.revisionKind.CompareTo((object) revisionGroupProps.revisionKind, comp);
+            int num3 = this.revisionKind.CompareTo(revisionGroupProps.revisionKind, comp);
             if (num3 != 0)
                 return num3;
             int num4 = this.numRevisions;
@@ -144,7 +144,7 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
                 num5 = num4 > numRevisions ? 1 : 0;
             if (num5 != 0)
                 return num5;
-            return this.description.CompareTo((object) revisionGroupProps.description, comp);
+            return this.description.CompareTo(revisionGroupProps.description, comp);
         }
 
         public int GetHashCode(IEqualityComparer comp)
@@ -170,11 +170,11 @@ public sealed class ScheduleRevisionGroupProps : IEquatable<ScheduleRevisionGrou
                 return false;
             if (this.columnHeaderNodeId != revisionGroupProps.columnHeaderNodeId)
                 return false;
-            if (!this.revisionKind.Equals((object) revisionGroupProps.revisionKind, comp))
+            if (!this.revisionKind.Equals(revisionGroupProps.revisionKind, comp))
                 return false;
             if (this.numRevisions != revisionGroupProps.numRevisions)
                 return false;
-            return this.description.Equals((object) revisionGroupProps.description, comp);
+            return this.description.Equals(revisionGroupProps.description, comp);
         }
 
         public bool IsSortable

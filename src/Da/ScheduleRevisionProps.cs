@@ -44,12 +44,12 @@ namespace Da
             {
                 return 1;
             }
-            int result = _revision.CompareTo((object)obj._revision, LanguagePrimitives.GenericComparer);
+            int result = _revision.CompareTo(obj._revision, LanguagePrimitives.GenericComparer);
             if (result != 0)
             {
                 return result;
             }
-            return _targetProps.CompareTo((object)obj._targetProps, LanguagePrimitives.GenericComparer);
+            return _targetProps.CompareTo(obj._targetProps, LanguagePrimitives.GenericComparer);
         }
 
         public int CompareTo(object obj)
@@ -64,12 +64,12 @@ namespace Da
             {
                 return 1;
             }
-            int result = _revision.CompareTo((object)other._revision, comp);
+            int result = _revision.CompareTo(other._revision, comp);
             if (result != 0)
             {
                 return result;
             }
-            return _targetProps.CompareTo((object)other._targetProps, comp);
+            return _targetProps.CompareTo(other._targetProps, comp);
         }
 
         public int GetHashCode(IEqualityComparer comp)
@@ -92,7 +92,7 @@ namespace Da
             {
                 return false;
             }
-            return _revision.Equals((object)other._revision, comp) && _targetProps.Equals((object)other._targetProps, comp);
+            return _revision.Equals(other._revision, comp) && _targetProps.Equals(other._targetProps, comp);
         }
 
         public bool Equals(ScheduleRevisionProps obj)

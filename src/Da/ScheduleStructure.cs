@@ -1827,7 +1827,7 @@ namespace Da
                 [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
                 get
                 {
-                    return new ActivitySide(1, (byte)0);
+                    return new ActivitySide(1, 0);
                 }
             }
 

@@ -331,7 +331,7 @@ namespace Da {
                 } else {
                 }
                 if (nextInterval >= nextReportingMin.contents) {
-                    reportFraction.Invoke((double)(nextInterval - periodStart) * periodInvLength);
+                    reportFraction.Invoke((nextInterval - periodStart) * periodInvLength);
                     while (nextInterval >= nextReportingMin.contents) {
                         nextReportingMin.contents = nextReportingMin.contents + periodReportingUnit;
                     }

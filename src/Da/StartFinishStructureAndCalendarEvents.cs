@@ -622,7 +622,7 @@ namespace Da
       int num = 0;
       num = -1640531527 + afterStructureValue + (((num << 6) + (num >> 2)));
       num = -1640531527 + beforeStructureValue + (((num << 6) + (num >> 2)));
-      num = -1640531527 + global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(((IEqualityComparer)(comp)), batchesValue) + (((num << 6) + (num >> 2)));
+      num = -1640531527 + global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(comp, batchesValue) + (((num << 6) + (num >> 2)));
       num = -1640531527 + sourceProjectValue + (((num << 6) + (num >> 2)));
       return num;
     }
@@ -644,7 +644,7 @@ namespace Da
       {
         if (this.sourceProjectValue == structureInvertedEvent.sourceProjectValue)
         {
-          if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(((IEqualityComparer)(comp)), batchesValue, structureInvertedEvent.batchesValue))
+          if (global::Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<global::Da.ScheduleStructure.StructureChangeBatch[]>(comp, batchesValue, structureInvertedEvent.batchesValue))
           {
             if (this.beforeStructureValue == structureInvertedEvent.beforeStructureValue)
             {

@@ -77,10 +77,10 @@ namespace Da
         {
             SyntheticBatch syntheticBatch = this;
             int result;
-            if ((object)syntheticBatch != null)
+            if (syntheticBatch != null)
             {
                 SyntheticBatch syntheticBatch2 = obj;
-                if ((object)syntheticBatch2 != null)
+                if (syntheticBatch2 != null)
                 {
                     result = SyntheticBatchComparison.Compare(this, obj, null);
                 }
@@ -106,10 +106,10 @@ namespace Da
             SyntheticBatch syntheticBatch = (SyntheticBatch)obj;
             SyntheticBatch syntheticBatch2 = this;
             int result;
-            if ((object)syntheticBatch2 != null)
+            if (syntheticBatch2 != null)
             {
                 SyntheticBatch syntheticBatch3 = (SyntheticBatch)obj;
-                if ((object)syntheticBatch3 != null)
+                if (syntheticBatch3 != null)
                 {
                     result = SyntheticBatchComparison.CompareWith(comp, this, syntheticBatch, null);
                 }

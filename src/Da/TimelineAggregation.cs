@@ -25,8 +25,8 @@ namespace Da {
         }
 
         public int CompareTo(ActivityProgressStatsAccumulator obj) {
-            return ((this == null) ? (((object) obj == null) ? 0 : (-1)) :
-                ((object) obj == null) ? 1 :
+            return ((this == null) ? ((obj == null) ? 0 : (-1)) :
+                (obj == null) ? 1 :
                 compareAccumulatorFields(this, obj, null));
         }
 
@@ -66,8 +66,8 @@ namespace Da {
 
         public bool Equals(ActivityProgressStatsAccumulator obj) {
             if (this == null)
-                return (object) obj == null;
-            return ((object) obj != null)
+                return obj == null;
+            return (obj != null)
                    && _criticalDelay == obj._criticalDelay
                    && _nearCriticalDelay == obj._nearCriticalDelay
                    && _nonCriticalDelay == obj._nonCriticalDelay
@@ -566,7 +566,7 @@ namespace Da {
                 }
             }
 
-            statsByActivity.Sort((Comparison<(int, ActivityProgressStats)>) new EarliestImpactComparison(earliestCriticalImpacts).Invoke);
+            statsByActivity.Sort(new EarliestImpactComparison(earliestCriticalImpacts).Invoke);
             return statsByActivity;
         }
 

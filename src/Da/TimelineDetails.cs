@@ -733,7 +733,7 @@ namespace Da
         }
 
         internal static DateTime? toDateTime(DateTime baseDate, FSharpValueOption<int> minutes) =>
-            minutes.IsSome ? baseDate.AddMinutes(minutes.Item) : (DateTime?)null;
+            minutes.IsSome ? baseDate.AddMinutes(minutes.Item) : null;
 
         internal static string toNiceDateTimeString(DateTime baseDate, FSharpValueOption<int> minutes) =>
             minutes.IsSome ? Da.Shared.Helpers.getNiceDateTimeString(baseDate.AddMinutes(minutes.Item)) : "N/A";

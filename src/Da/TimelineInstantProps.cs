@@ -62,8 +62,8 @@ namespace Da
       {
         if (obj != null)
         {
-          TimelineInstantProps left = (TimelineInstantProps)this;
-          TimelineInstantProps right = (TimelineInstantProps)obj;
+          TimelineInstantProps left = this;
+          TimelineInstantProps right = obj;
 
           int indexResult;
           IComparer genericComparer = LanguagePrimitives.GenericComparer;
@@ -101,7 +101,7 @@ namespace Da
             else
             {
               IComparer genericComparer3 = LanguagePrimitives.GenericComparer;
-              int lastEventResult = left._lastSimEvtIdx.CompareTo((object)right._lastSimEvtIdx, genericComparer3);
+              int lastEventResult = left._lastSimEvtIdx.CompareTo(right._lastSimEvtIdx, genericComparer3);
               if (lastEventResult < 0)
               {
                 return lastEventResult;
@@ -115,7 +115,7 @@ namespace Da
               else
               {
                 IComparer genericComparer4 = LanguagePrimitives.GenericComparer;
-                int statsResult = left._targetFinishStats.CompareTo((object)right._targetFinishStats, genericComparer4);
+                int statsResult = left._targetFinishStats.CompareTo(right._targetFinishStats, genericComparer4);
                 if (statsResult < 0)
                 {
                   return statsResult;
@@ -129,7 +129,7 @@ namespace Da
                 else
                 {
                   IComparer genericComparer5 = LanguagePrimitives.GenericComparer;
-                  int descriptionResult = left._description.CompareTo((object)right._description, genericComparer5);
+                  int descriptionResult = left._description.CompareTo(right._description, genericComparer5);
 
                   return descriptionResult;
                 }
@@ -165,7 +165,7 @@ namespace Da
       {
         if ((TimelineInstantProps)obj != null)
         {
-          TimelineInstantProps left = (TimelineInstantProps)this;
+          TimelineInstantProps left = this;
           TimelineInstantProps right = other;
 
           int indexResult;
@@ -201,7 +201,7 @@ namespace Da
 
             else
             {
-              int lastEventResult = left._lastSimEvtIdx.CompareTo((object)right._lastSimEvtIdx, comp);
+              int lastEventResult = left._lastSimEvtIdx.CompareTo(right._lastSimEvtIdx, comp);
               if (lastEventResult < 0)
               {
                 return lastEventResult;
@@ -214,7 +214,7 @@ namespace Da
 
               else
               {
-                int statsResult = left._targetFinishStats.CompareTo((object)right._targetFinishStats, comp);
+                int statsResult = left._targetFinishStats.CompareTo(right._targetFinishStats, comp);
                 if (statsResult < 0)
                 {
                   return statsResult;
@@ -227,7 +227,7 @@ namespace Da
 
                 else
                 {
-                  int descriptionResult = left._description.CompareTo((object)right._description, comp);
+                  int descriptionResult = left._description.CompareTo(right._description, comp);
 
                   return descriptionResult;
                 }
@@ -258,7 +258,7 @@ namespace Da
 
       if (this != null)
       {
-        TimelineInstantProps self = (TimelineInstantProps)this;
+        TimelineInstantProps self = this;
         {
           hash = 0;
 
@@ -293,7 +293,7 @@ namespace Da
     {
       if (this != null)
       {
-        TimelineInstantProps self = (TimelineInstantProps)this;
+        TimelineInstantProps self = this;
         if (obj is TimelineInstantProps)
         {
           TimelineInstantProps other = (TimelineInstantProps)obj;
@@ -303,9 +303,9 @@ namespace Da
             {
               if (self._lastSimEvtIdx.Equals((object)other._lastSimEvtIdx, comp))
               {
-                if (self._targetFinishStats.Equals((object)other._targetFinishStats, comp))
+                if (self._targetFinishStats.Equals(other._targetFinishStats, comp))
                 {
-                  return self._description.Equals((object)other._description, comp);
+                  return self._description.Equals(other._description, comp);
                 }
                 else
                 {
@@ -342,11 +342,11 @@ namespace Da
     {
       if (this != null)
       {
-        TimelineInstantProps self = (TimelineInstantProps)this;
+        TimelineInstantProps self = this;
 
         if (obj != null)
         {
-          TimelineInstantProps other = (TimelineInstantProps)obj;
+          TimelineInstantProps other = obj;
           if (self._timelineEventIdx == other._timelineEventIdx)
           {
             if (self._instant == other._instant)

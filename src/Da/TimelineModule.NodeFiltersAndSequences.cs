@@ -292,7 +292,7 @@ namespace Da
             public override bool Invoke(TimelineNode node)
             {
                 var scheduleRevisionGroup = node.nodeType as TimelineNodeType.ScheduleRevisionGroup;
-                return scheduleRevisionGroup != null && ((IStructuralEquatable)scheduleRevisionGroup.Item.revisionKind).Equals(kind, LanguagePrimitives.GenericEqualityComparer);
+                return scheduleRevisionGroup != null && scheduleRevisionGroup.Item.revisionKind.Equals(kind, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 

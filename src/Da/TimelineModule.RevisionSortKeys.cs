@@ -185,7 +185,7 @@ namespace Da
                 timelineEventNodes.revision.SelectMany(revisionNode =>
                     revisionNode.childNodes.Where(categoryNode =>
                         categoryNode.nodeType is TimelineNodeType.ScheduleRevisionGroup group
-                        && group.Item.revisionKind.Equals((object)revKind, LanguagePrimitives.GenericEqualityComparer)));
+                        && group.Item.revisionKind.Equals(revKind, LanguagePrimitives.GenericEqualityComparer)));
         }
 
         [Serializable]

@@ -202,7 +202,7 @@ namespace Da
                 global::System.Collections.IComparer genericComparer = LanguagePrimitives.GenericComparer;
                 TimelinePeriodProps timelinePeriodProps1 = timelinePeriod1.item;
                 TimelinePeriodProps timelinePeriodProps2 = timelinePeriod2.item;
-                return timelinePeriodProps1.CompareTo((object) timelinePeriodProps2, genericComparer);
+                return timelinePeriodProps1.CompareTo(timelinePeriodProps2, genericComparer);
             }
           }
           else
@@ -242,44 +242,44 @@ namespace Da
                 TimelineNodeType.TimelineInstant timelineInstant2 = (TimelineNodeType.TimelineInstant) timelineNodeType;
                 TimelineInstantProps timelineInstantProps1 = timelineInstant1.item;
                 TimelineInstantProps timelineInstantProps2 = timelineInstant2.item;
-                return timelineInstantProps1.CompareTo((object) timelineInstantProps2, comp);
+                return timelineInstantProps1.CompareTo(timelineInstantProps2, comp);
               case 2:
                 TimelineNodeType.ProgressInterval progressInterval1 = (TimelineNodeType.ProgressInterval) this;
                 TimelineNodeType.ProgressInterval progressInterval2 = (TimelineNodeType.ProgressInterval) timelineNodeType;
                 ProgressIntervalProps progressIntervalProps1 = progressInterval1.item;
                 ProgressIntervalProps progressIntervalProps2 = progressInterval2.item;
-                return progressIntervalProps1.CompareTo((object) progressIntervalProps2, comp);
+                return progressIntervalProps1.CompareTo(progressIntervalProps2, comp);
               case 3:
                 TimelineNodeType.ScheduleRevisedEvent revisedEvent1 = (TimelineNodeType.ScheduleRevisedEvent) this;
                 TimelineNodeType.ScheduleRevisedEvent revisedEvent2 = (TimelineNodeType.ScheduleRevisedEvent) timelineNodeType;
                 ScheduleRevisedEventProps revisedEventProps1 = revisedEvent1.item;
                 ScheduleRevisedEventProps revisedEventProps2 = revisedEvent2.item;
-                return revisedEventProps1.CompareTo((object) revisedEventProps2, comp);
+                return revisedEventProps1.CompareTo(revisedEventProps2, comp);
               case 4:
                 TimelineNodeType.EngineEvent engineEvent1 = (TimelineNodeType.EngineEvent) this;
                 TimelineNodeType.EngineEvent engineEvent2 = (TimelineNodeType.EngineEvent) timelineNodeType;
                 EngineEventProps engineEventProps1 = engineEvent1.item;
                 EngineEventProps engineEventProps2 = engineEvent2.item;
-                return engineEventProps1.CompareTo((object) engineEventProps2, comp);
+                return engineEventProps1.CompareTo(engineEventProps2, comp);
               case 5:
                 TimelineNodeType.ScheduleRevisionGroup revisionGroup1 = (TimelineNodeType.ScheduleRevisionGroup) this;
                 TimelineNodeType.ScheduleRevisionGroup revisionGroup2 = (TimelineNodeType.ScheduleRevisionGroup) timelineNodeType;
                 ScheduleRevisionGroupProps revisionGroupProps1 = revisionGroup1.item;
                 ScheduleRevisionGroupProps revisionGroupProps2 = revisionGroup2.item;
-                return revisionGroupProps1.CompareTo((object) revisionGroupProps2, comp);
+                return revisionGroupProps1.CompareTo(revisionGroupProps2, comp);
               case 6:
                 TimelineNodeType.ScheduleRevision revision1 = (TimelineNodeType.ScheduleRevision) this;
                 TimelineNodeType.ScheduleRevision revision2 = (TimelineNodeType.ScheduleRevision) timelineNodeType;
                 ScheduleRevisionProps revisionProps1 = revision1.item;
                 ScheduleRevisionProps revisionProps2 = revision2.item;
-                return revisionProps1.CompareTo((object) revisionProps2, comp);
+                return revisionProps1.CompareTo(revisionProps2, comp);
               case 0:
               default:
                 TimelineNodeType.TimelinePeriod timelinePeriod1 = (TimelineNodeType.TimelinePeriod) this;
                 TimelineNodeType.TimelinePeriod timelinePeriod2 = (TimelineNodeType.TimelinePeriod) timelineNodeType;
                 TimelinePeriodProps timelinePeriodProps1 = timelinePeriod1.item;
                 TimelinePeriodProps timelinePeriodProps2 = timelinePeriod2.item;
-                return timelinePeriodProps1.CompareTo((object) timelinePeriodProps2, comp);
+                return timelinePeriodProps1.CompareTo(timelinePeriodProps2, comp);
             }
           }
           else
@@ -368,44 +368,44 @@ namespace Da
                 TimelineNodeType.TimelineInstant timelineInstant2 = (TimelineNodeType.TimelineInstant) timelineNodeType;
                 TimelineInstantProps timelineInstantProps1 = timelineInstant1.item;
                 TimelineInstantProps timelineInstantProps2 = timelineInstant2.item;
-                return timelineInstantProps1.Equals((object) timelineInstantProps2, comp);
+                return timelineInstantProps1.Equals(timelineInstantProps2, comp);
               case 2:
                 TimelineNodeType.ProgressInterval progressInterval1 = (TimelineNodeType.ProgressInterval) this;
                 TimelineNodeType.ProgressInterval progressInterval2 = (TimelineNodeType.ProgressInterval) timelineNodeType;
                 ProgressIntervalProps progressIntervalProps1 = progressInterval1.item;
                 ProgressIntervalProps progressIntervalProps2 = progressInterval2.item;
-                return progressIntervalProps1.Equals((object) progressIntervalProps2, comp);
+                return progressIntervalProps1.Equals(progressIntervalProps2, comp);
               case 3:
                 TimelineNodeType.ScheduleRevisedEvent revisedEvent1 = (TimelineNodeType.ScheduleRevisedEvent) this;
                 TimelineNodeType.ScheduleRevisedEvent revisedEvent2 = (TimelineNodeType.ScheduleRevisedEvent) timelineNodeType;
                 ScheduleRevisedEventProps revisedEventProps1 = revisedEvent1.item;
                 ScheduleRevisedEventProps revisedEventProps2 = revisedEvent2.item;
-                return revisedEventProps1.Equals((object) revisedEventProps2, comp);
+                return revisedEventProps1.Equals(revisedEventProps2, comp);
               case 4:
                 TimelineNodeType.EngineEvent engineEvent1 = (TimelineNodeType.EngineEvent) this;
                 TimelineNodeType.EngineEvent engineEvent2 = (TimelineNodeType.EngineEvent) timelineNodeType;
                 EngineEventProps engineEventProps1 = engineEvent1.item;
                 EngineEventProps engineEventProps2 = engineEvent2.item;
-                return engineEventProps1.Equals((object) engineEventProps2, comp);
+                return engineEventProps1.Equals(engineEventProps2, comp);
               case 5:
                 TimelineNodeType.ScheduleRevisionGroup revisionGroup1 = (TimelineNodeType.ScheduleRevisionGroup) this;
                 TimelineNodeType.ScheduleRevisionGroup revisionGroup2 = (TimelineNodeType.ScheduleRevisionGroup) timelineNodeType;
                 ScheduleRevisionGroupProps revisionGroupProps1 = revisionGroup1.item;
                 ScheduleRevisionGroupProps revisionGroupProps2 = revisionGroup2.item;
-                return revisionGroupProps1.Equals((object) revisionGroupProps2, comp);
+                return revisionGroupProps1.Equals(revisionGroupProps2, comp);
               case 6:
                 TimelineNodeType.ScheduleRevision revision1 = (TimelineNodeType.ScheduleRevision) this;
                 TimelineNodeType.ScheduleRevision revision2 = (TimelineNodeType.ScheduleRevision) timelineNodeType;
                 ScheduleRevisionProps revisionProps1 = revision1.item;
                 ScheduleRevisionProps revisionProps2 = revision2.item;
-                return revisionProps1.Equals((object) revisionProps2, comp);
+                return revisionProps1.Equals(revisionProps2, comp);
               case 0:
               default:
                 TimelineNodeType.TimelinePeriod timelinePeriod1 = (TimelineNodeType.TimelinePeriod) this;
                 TimelineNodeType.TimelinePeriod timelinePeriod2 = (TimelineNodeType.TimelinePeriod) timelineNodeType;
                 TimelinePeriodProps timelinePeriodProps1 = timelinePeriod1.item;
                 TimelinePeriodProps timelinePeriodProps2 = timelinePeriod2.item;
-                return timelinePeriodProps1.Equals((object) timelinePeriodProps2, comp);
+                return timelinePeriodProps1.Equals(timelinePeriodProps2, comp);
             }
           }
           else

@@ -83,8 +83,8 @@ namespace Da
       {
         if (obj != null)
         {
-          TimelinePeriodProps left = (TimelinePeriodProps)this;
-          TimelinePeriodProps right = (TimelinePeriodProps)obj;
+          TimelinePeriodProps left = this;
+          TimelinePeriodProps right = obj;
 
           int idResult;
           IComparer genericComparer = LanguagePrimitives.GenericComparer;
@@ -150,7 +150,7 @@ namespace Da
                 else
                 {
                   IComparer genericComparer5 = LanguagePrimitives.GenericComparer;
-                  int descriptionResult = left._description.CompareTo((object)right._description, genericComparer5);
+                  int descriptionResult = left._description.CompareTo(right._description, genericComparer5);
                   if (descriptionResult < 0)
                   {
                     return descriptionResult;
@@ -164,7 +164,7 @@ namespace Da
                   else
                   {
                     IComparer genericComparer6 = LanguagePrimitives.GenericComparer;
-                    int partitionResult = left._simulationPartition.CompareTo((object)right._simulationPartition, genericComparer6);
+                    int partitionResult = left._simulationPartition.CompareTo(right._simulationPartition, genericComparer6);
                     if (partitionResult < 0)
                     {
                       return partitionResult;
@@ -178,7 +178,7 @@ namespace Da
                     else
                     {
                       IComparer genericComparer7 = LanguagePrimitives.GenericComparer;
-                      int statsResult = left._targetFinishStats.CompareTo((object)right._targetFinishStats, genericComparer7);
+                      int statsResult = left._targetFinishStats.CompareTo(right._targetFinishStats, genericComparer7);
                       if (statsResult < 0)
                       {
                         return statsResult;
@@ -195,7 +195,7 @@ namespace Da
                         Da.Shared.PushPullSummary pushPullSummary = left._pushPullSummary;
                         Da.Shared.PushPullSummary otherSummary = right._pushPullSummary;
 
-                        return pushPullSummary.CompareTo((object)otherSummary, genericComparer8);
+                        return pushPullSummary.CompareTo(otherSummary, genericComparer8);
                       }
                     }
                   }
@@ -232,7 +232,7 @@ namespace Da
       {
         if ((TimelinePeriodProps)obj != null)
         {
-          TimelinePeriodProps left = (TimelinePeriodProps)this;
+          TimelinePeriodProps left = this;
           TimelinePeriodProps right = other;
 
           int idResult;
@@ -294,7 +294,7 @@ namespace Da
 
                 else
                 {
-                  int descriptionResult = left._description.CompareTo((object)right._description, comp);
+                  int descriptionResult = left._description.CompareTo(right._description, comp);
                   if (descriptionResult < 0)
                   {
                     return descriptionResult;
@@ -307,7 +307,7 @@ namespace Da
 
                   else
                   {
-                    int partitionResult = left._simulationPartition.CompareTo((object)right._simulationPartition, comp);
+                    int partitionResult = left._simulationPartition.CompareTo(right._simulationPartition, comp);
                     if (partitionResult < 0)
                     {
                       return partitionResult;
@@ -320,7 +320,7 @@ namespace Da
 
                     else
                     {
-                      int statsResult = left._targetFinishStats.CompareTo((object)right._targetFinishStats, comp);
+                      int statsResult = left._targetFinishStats.CompareTo(right._targetFinishStats, comp);
                       if (statsResult < 0)
                       {
                         return statsResult;
@@ -336,7 +336,7 @@ namespace Da
                         Da.Shared.PushPullSummary pushPullSummary = left._pushPullSummary;
                         Da.Shared.PushPullSummary otherSummary = right._pushPullSummary;
 
-                        return pushPullSummary.CompareTo((object)otherSummary, comp);
+                        return pushPullSummary.CompareTo(otherSummary, comp);
                       }
                     }
                   }
@@ -368,7 +368,7 @@ namespace Da
 
       if (this != null)
       {
-        TimelinePeriodProps self = (TimelinePeriodProps)this;
+        TimelinePeriodProps self = this;
         {
           hash = 0;
 
@@ -412,7 +412,7 @@ namespace Da
     {
       if (this != null)
       {
-        TimelinePeriodProps self = (TimelinePeriodProps)this;
+        TimelinePeriodProps self = this;
         if (obj is TimelinePeriodProps)
         {
           TimelinePeriodProps other = (TimelinePeriodProps)obj;
@@ -424,16 +424,16 @@ namespace Da
               {
                 if (self._periodFinishDate == other._periodFinishDate)
                 {
-                  if (self._description.Equals((object)other._description, comp))
+                  if (self._description.Equals(other._description, comp))
                   {
-                    if (self._simulationPartition.Equals((object)other._simulationPartition, comp))
+                    if (self._simulationPartition.Equals(other._simulationPartition, comp))
                     {
-                      if (self._targetFinishStats.Equals((object)other._targetFinishStats, comp))
+                      if (self._targetFinishStats.Equals(other._targetFinishStats, comp))
                       {
                         Da.Shared.PushPullSummary pushPullSummary = self._pushPullSummary;
                         Da.Shared.PushPullSummary otherSummary = other._pushPullSummary;
 
-                        return pushPullSummary.Equals((object)otherSummary, comp);
+                        return pushPullSummary.Equals(otherSummary, comp);
                       }
                       else
                       {
@@ -485,11 +485,11 @@ namespace Da
     {
       if (this != null)
       {
-        TimelinePeriodProps self = (TimelinePeriodProps)this;
+        TimelinePeriodProps self = this;
 
         if (obj != null)
         {
-          TimelinePeriodProps other = (TimelinePeriodProps)obj;
+          TimelinePeriodProps other = obj;
           if (self._periodId == other._periodId)
           {
             if (self._periodNumber == other._periodNumber)

@@ -25,7 +25,7 @@ namespace Da
         public List<ValueTuple<CoordinateInterval, PushPullType>> intervals { get; }
         public List<ValueTuple<double, PushPullType>> points { get; }
 
-        public override string ToString() => global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TimelineSubEventAccumulator, string>>((global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<TimelineSubEventAccumulator, string>, global::Microsoft.FSharp.Core.Unit, string, string>)new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<Da.TimelineSubEventAccumulator, string>, global::Microsoft.FSharp.Core.Unit, string, string, Da.TimelineSubEventAccumulator>("%+A")).Invoke(this);
+        public override string ToString() => global::Microsoft.FSharp.Core.ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<TimelineSubEventAccumulator, string>>(new global::Microsoft.FSharp.Core.PrintfFormat<global::Microsoft.FSharp.Core.FSharpFunc<Da.TimelineSubEventAccumulator, string>, global::Microsoft.FSharp.Core.Unit, string, string, Da.TimelineSubEventAccumulator>("%+A")).Invoke(this);
 
         [System.Runtime.CompilerServices.CompilerGenerated]
         public override int GetHashCode()
@@ -42,7 +42,7 @@ namespace Da
         public int GetHashCode(IEqualityComparer comp)
         {
             var str = this;
-            if ((object)str != null)
+            if (str != null)
             {
                 int num = 0;
                 num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<List<(double, PushPullType)>>(comp, str.points) + ((num << 6) + (num >> 2)));
@@ -60,7 +60,7 @@ namespace Da
         public override bool Equals(object obj)
         {
             TimelineSubEventAccumulator that = obj as TimelineSubEventAccumulator;
-            if ((object)that != null)
+            if (that != null)
                 return this.Equals(that);
             else
                 return false;
@@ -70,8 +70,8 @@ namespace Da
         public bool Equals(TimelineSubEventAccumulator obj)
         {
             var str = this;
-            if ((object)str != null)
-                if ((object)obj != null)
+            if (str != null)
+                if (obj != null)
                     if (str.amount == obj.amount)
                         if (str.push == obj.push)
                             if (str.pull == obj.pull)
@@ -100,10 +100,10 @@ namespace Da
         public bool Equals(object obj, IEqualityComparer comp)
         {
             var str = this;
-            if ((object)str != null)
+            if (str != null)
             {
                 var that = obj as Da.TimelineSubEventAccumulator;
-                if ((object)that != null)
+                if (that != null)
                 {
                     if (str.amount == that.amount)
                         if (str.push == that.push)

@@ -335,7 +335,7 @@ namespace Da
       {
         if (obj != null)
         {
-          int num1 = this._connStrings.CompareTo((object) obj._connStrings, LanguagePrimitives.GenericComparer);
+          int num1 = this._connStrings.CompareTo(obj._connStrings, LanguagePrimitives.GenericComparer);
           if (num1 < 0)
             return num1;
           if (num1 > 0)
@@ -360,7 +360,7 @@ namespace Da
         global::Da.Types.DatabaseMetadata databaseMetadata = (global::Da.Types.DatabaseMetadata) obj;
         if (databaseMetadata != null)
         {
-          int num = this._connStrings.CompareTo((object) databaseMetadata._connStrings, comp);
+          int num = this._connStrings.CompareTo(databaseMetadata._connStrings, comp);
           if (num < 0)
             return num;
           if (num > 0)
@@ -395,7 +395,7 @@ namespace Da
       public bool Equals(object obj, IEqualityComparer comp)
       {
         global::Da.Types.DatabaseMetadata databaseMetadata = obj as global::Da.Types.DatabaseMetadata;
-        if (databaseMetadata != null && this._connStrings.Equals((object) databaseMetadata._connStrings, comp) && string.Equals(this._parsedSchedulesCacheFolder, databaseMetadata._parsedSchedulesCacheFolder))
+        if (databaseMetadata != null && this._connStrings.Equals(databaseMetadata._connStrings, comp) && string.Equals(this._parsedSchedulesCacheFolder, databaseMetadata._parsedSchedulesCacheFolder))
           return string.Equals(this._simulationsCacheFolder, databaseMetadata._simulationsCacheFolder);
         return false;
       }
@@ -501,7 +501,7 @@ namespace Da
       {
         global::Da.Types.ApplicationContext applicationContext = obj as global::Da.Types.ApplicationContext;
         if (applicationContext != null && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Framework.AppManager>(comp, this._appManager, applicationContext._appManager) && (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Window>(comp, this._mainWindow, applicationContext._mainWindow) && string.Equals(this._dataDir, applicationContext._dataDir)))
-          return this._database.Equals((object) applicationContext._database, comp);
+          return this._database.Equals(applicationContext._database, comp);
         return false;
       }
 
@@ -632,7 +632,7 @@ namespace Da
       public bool Equals(object obj, IEqualityComparer comp)
       {
         global::Da.Types.UnifiedCalendarVersion calendarVersion = obj as global::Da.Types.UnifiedCalendarVersion;
-        if (calendarVersion != null && this._id == calendarVersion._id && (this._calId == calendarVersion._calId && this._processedId == calendarVersion._processedId) && (string.Equals(this._verName, calendarVersion._verName) && string.Equals(this._calName, calendarVersion._calName)) && this._conversionFactors.Equals((object) calendarVersion._conversionFactors, comp))
+        if (calendarVersion != null && this._id == calendarVersion._id && (this._calId == calendarVersion._calId && this._processedId == calendarVersion._processedId) && (string.Equals(this._verName, calendarVersion._verName) && string.Equals(this._calName, calendarVersion._calName)) && this._conversionFactors.Equals(calendarVersion._conversionFactors, comp))
           return this._firstProject == calendarVersion._firstProject;
         return false;
       }
@@ -1054,7 +1054,7 @@ namespace Da
         {
           if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<global::Da.Types.UnifiedWbsNode>>(comp, this._nodes, unifiedWbs._nodes) && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<int[]>(comp, this._postorderedNodes, unifiedWbs._postorderedNodes))
           {
-            if (this._rootNode.Equals((object) unifiedWbs._rootNode, comp))
+            if (this._rootNode.Equals(unifiedWbs._rootNode, comp))
               return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<TypedIndexArray<string>>(comp, this._nodeNames, unifiedWbs._nodeNames);
             return false;
           }
@@ -1655,8 +1655,8 @@ namespace Da
       public bool Equals(object obj, IEqualityComparer comp)
       {
         global::Da.Types.UnifiedSchedule<TProcessedCalendar> unifiedSchedule = obj as global::Da.Types.UnifiedSchedule<TProcessedCalendar>;
-        if (unifiedSchedule != null && DateTime.Equals(this._baseDate, unifiedSchedule._baseDate) && (this._network.Equals((object) unifiedSchedule._network, comp) && this._calendars.Equals((object) unifiedSchedule._calendars, comp)))
-          return this._wbs.Equals((object) unifiedSchedule._wbs, comp);
+        if (unifiedSchedule != null && DateTime.Equals(this._baseDate, unifiedSchedule._baseDate) && (this._network.Equals(unifiedSchedule._network, comp) && this._calendars.Equals(unifiedSchedule._calendars, comp)))
+          return this._wbs.Equals(unifiedSchedule._wbs, comp);
         return false;
       }
 
@@ -2314,10 +2314,10 @@ namespace Da
       public bool Equals(object obj, IEqualityComparer comp)
       {
         global::Da.Types.CalendarView calendarView = obj as global::Da.Types.CalendarView;
-        if (calendarView != null && this._calendar.Equals((object) calendarView._calendar, comp))
+        if (calendarView != null && this._calendar.Equals(calendarView._calendar, comp))
         {
           Color color = this._color;
-          return color.Equals((object) calendarView._color, comp);
+          return color.Equals(calendarView._color, comp);
         }
         return false;
       }
@@ -2372,7 +2372,7 @@ namespace Da
           if (string.Equals(value, this.name))
             return;
           this.name = value;
-          this.propertyChangedEvent.Trigger((object) this, new PropertyChangedEventArgs("Name"));
+          this.propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs("Name"));
         }
       }
 
@@ -2382,10 +2382,10 @@ namespace Da
         set
         {
           Color color = this.color;
-          if (value.Equals((object) color, LanguagePrimitives.GenericEqualityComparer))
+          if (value.Equals(color, LanguagePrimitives.GenericEqualityComparer))
             return;
           this.color = value;
-          this.propertyChangedEvent.Trigger((object) this, new PropertyChangedEventArgs("Color"));
+          this.propertyChangedEvent.Trigger(this, new PropertyChangedEventArgs("Color"));
         }
       }
     }
